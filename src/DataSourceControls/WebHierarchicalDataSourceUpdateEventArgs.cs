@@ -1,0 +1,36 @@
+using System.Web.UI;
+using System.ComponentModel;
+using System.Web.UI.WebControls;
+
+namespace Infragistics.Web.UI.DataSourceControls
+{
+    /// <summary>
+    /// Contains event data for the update events of the <see cref="WebHierarchicalDataSource"/> control.
+    /// </summary>
+    /// <remarks>
+    /// <para class="body">This object is passed to the event handlers of the <see cref="WebHierarchicalDataSource.Updating"/> event.</para>
+    /// </remarks>
+    /// <seealso cref="WebHierarchicalDataSourceStatusEventArgs"/>
+    /// <seealso cref="WebHierarchicalDataSourceSelectEventArgs"/>
+    /// <seealso cref="System.ComponentModel.CancelEventArgs"/>
+    /// <seealso cref="WebHierarchicalDataSourceUpdateEventHandler"/>
+    public class WebHierarchicalDataSourceUpdateEventArgs : WebHierarchicalDataSourceCancelEventArgs
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WebHierarchicalDataSourceUpdateEventArgs"/> class.
+        /// </summary>
+        public WebHierarchicalDataSourceUpdateEventArgs()
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WebHierarchicalDataSourceUpdateEventArgs"/> class.
+        /// </summary>
+        /// <param name="dataView">The name of the data view.</param>
+        /// <param name="originalDataSource">The data object acting as a data source for the data view.</param>
+        public WebHierarchicalDataSourceUpdateEventArgs(DataView dataView, IDataSource originalDataSource)
+            : base(dataView, originalDataSource)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Web.UI;
+
+namespace Infragistics.Web.UI.EditorControls
+{
+    class WebCaptchaAssemblyRef
+    {
+         
+        internal const string WebCaptcha = "igCaptcha.js";
+        internal const string WebCaptchaFolder = "Infragistics.Web.UI.EditorControls.WebCaptcha.js";
+        /// <summary>
+        /// Resource folder name used for release script resources, alongside the plain folder
+        /// above.
+        /// </summary>
+        internal const string WebCaptchaFolder_release = "Infragistics.Web.UI.EditorControls.WebCaptcha.js_obf";
+    }
+}

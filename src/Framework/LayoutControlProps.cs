@@ -1,0 +1,10 @@
+namespace Infragistics.Web.UI.Framework
+{
+    public enum LayoutControlProps
+    {
+        /// <summary>
+        /// No properties of its own; Count is fixed at 1.
+        /// </summary>
+        Count = 1
+    }
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Web.UI.GridControls
+{
+    public enum ColumnResizingProps
+    {
+        /// <summary>
+        /// No properties; Count is 0.
+        /// </summary>
+        Count = 0
+    }
+}

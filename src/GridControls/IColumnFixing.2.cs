@@ -1,0 +1,13 @@
+namespace Infragistics.Web.UI.GridControls
+{
+	/// <summary>
+	/// Exposes the columns that are currently fixed.
+	/// </summary>
+	public interface IColumnFixing : IBehaviorInterface
+	{
+		/// <summary>
+		/// The fixed column entries.
+		/// </summary>
+		FixedColumnInfoCollection FixedColumns{ get; }
+	}
+}
