@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+
+namespace Fensarix.Web.ExampleHost
+{
+    /// <summary>
+    /// Serves the example site on 127.0.0.1 through System.Web.Hosting:
+    /// Fensarix.Web.ExampleHost.exe PORT [SITE_DIRECTORY]
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
+            string site = args.Length > 1 ? args[1]
+                : Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "../../../..");
+            PageHost host = PageHost.Create(site);
+
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            Console.WriteLine("Serving " + Path.GetFullPath(site) + " on http://127.0.0.1:" + port + "/");
+            while (true)
+            {
+                HttpListenerContext context = listener.GetContext();
+                try
+                {
+                    Serve(host, context);
+                }
+                catch (Exception ex)
+                {
+                    Console.Error.WriteLine(ex);
+                    context.Response.StatusCode = 500;
+                }
+                context.Response.Close();
+            }
+        }
+
+        private static void Serve(PageHost host, HttpListenerContext context)
+        {
+            HttpListenerRequest request = context.Request;
+            List<KeyValuePair<string, string>> headers = new List<KeyValuePair<string, string>>();
+            foreach (string name in request.Headers.AllKeys)
+                headers.Add(new KeyValuePair<string, string>(name, request.Headers[name]));
+            MemoryStream body = new MemoryStream();
+            if (request.HasEntityBody)
+                request.InputStream.CopyTo(body);
+
+            PageResponse answer = host.Process(request.HttpMethod, request.RawUrl, headers.ToArray(), body.ToArray());
+            context.Response.StatusCode = answer.Status;
+            foreach (KeyValuePair<string, string> h in answer.Headers)
+            {
+                if (string.Equals(h.Key, "Content-Length", StringComparison.OrdinalIgnoreCase))
+                    continue;
+                if (string.Equals(h.Key, "Content-Type", StringComparison.OrdinalIgnoreCase))
+                    context.Response.ContentType = h.Value;
+                else
+                    context.Response.AddHeader(h.Key, h.Value);
+            }
+            context.Response.OutputStream.Write(answer.Body, 0, answer.Body.Length);
+        }
+    }
+}
