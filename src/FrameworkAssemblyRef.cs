@@ -1,5 +1,21 @@
 using System.Web;
 
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.CoreScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.ControlMain, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.CoreScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.ControlMainClientBinding, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.CoreScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.Collections, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.CoreScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.UIBehaviors, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.CoreScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.Enums, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.CoreScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.Objects, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.CoreScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.ObjectsClientBinding, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.CoreScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.ClientStateManager, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.CoreScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.Callback, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.CoreScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.PropertyManagers, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.SharedScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.Animation, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.SharedScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.LayoutPane, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.SharedScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.ResizeBehavior, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.SharedScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.DragDrop, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.FrameworkAssemblyRef.SharedScriptFolder + "." + Infragistics.Web.UI.FrameworkAssemblyRef.DropDown, "text/javascript")]
+
 namespace Infragistics.Web.UI
 {
 	internal class FrameworkAssemblyRef

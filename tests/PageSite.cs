@@ -6,6 +6,8 @@ using System.Text.RegularExpressions;
 using System.Web;
 using Fensarix.Web.ExampleHost;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Fensarix.Web.Tests
 {
     /// <summary>

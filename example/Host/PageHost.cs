@@ -34,10 +34,11 @@ namespace Fensarix.Web.ExampleHost
             siteDirectory = Path.GetFullPath(siteDirectory);
             string bin = Path.Combine(siteDirectory, "bin");
             Directory.CreateDirectory(bin);
-            string here = Path.GetDirectoryName(typeof(PageHost).Assembly.Location);
-            foreach (string file in Directory.GetFiles(here, "*.dll"))
+            // CodeBase, not Location: a test runner may load this assembly from a shadow copy.
+            string self = new Uri(typeof(PageHost).Assembly.CodeBase).LocalPath;
+            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(self), "*.dll"))
                 CopyIfNewer(file, Path.Combine(bin, Path.GetFileName(file)));
-            CopyIfNewer(typeof(PageHost).Assembly.Location, Path.Combine(bin, Path.GetFileName(typeof(PageHost).Assembly.Location)));
+            CopyIfNewer(self, Path.Combine(bin, Path.GetFileName(self)));
             return (PageHost)ApplicationHost.CreateApplicationHost(typeof(PageHost), "/", siteDirectory);
         }
 

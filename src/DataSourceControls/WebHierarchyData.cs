@@ -33,6 +33,8 @@ namespace Infragistics.Web.UI.DataSourceControls
 
                     if (records != null)
                     {
+                        this.CheckColumns(records, relation.ChildColumns);
+                        this.CheckColumns(_dataRecord.OwnerCollection, relation.ParentColumns);
                         string[] ChildColumns = relation.ChildColumns;
                         object[] ParentValues = _dataRecord.GetValues(relation.ParentColumns);
 
@@ -82,6 +84,27 @@ namespace Infragistics.Web.UI.DataSourceControls
             return true;
         }
 		#endregion //AreEqual
+
+		#region CheckColumns
+
+		/// <summary>
+		/// A record reads a name that its data lacks as an empty unbound value, so a relation column
+		/// missing from the data would match nothing without a word. When the records have a schema,
+		/// every relation column must be in it.
+		/// </summary>
+		private void CheckColumns(DataRecordCollection records, string[] columns)
+		{
+			DataSourceAdapter adapter = records == null ? null : records.OwnerAdapter;
+			if (adapter == null || adapter.Schema == null || adapter.Schema.Count == 0)
+				return;
+
+			foreach (string column in columns)
+			{
+				if (adapter.DataFieldFromName(column) == null)
+					throw new Exception(string.Format(SR.GetString("EX_InvalidDataRelation"), _ownerDataSource.ID, column));
+			}
+		}
+		#endregion //CheckColumns
 
 		#region Path (Property)
 
@@ -203,9 +226,11 @@ namespace Infragistics.Web.UI.DataSourceControls
 					
                 if (records != null)
 				{
+					this.CheckColumns(records, rel.ChildColumns);
 					string[] ChildColumns = rel.ChildColumns;
 					if (_dataRecord != null)
 					{
+                        this.CheckColumns(_dataRecord.OwnerCollection, rel.ParentColumns);
                         SelectedValues = _dataRecord.GetValues(rel.ParentColumns);
 					}
                     else if (lastIndex > 0 && pathEntries[lastIndex] != null)

@@ -55,7 +55,7 @@ namespace Infragistics.Web.UI.DisplayControls
             // for vertical.
             ProgressBarRoles backgroundRole, fillRole;
 
-            if (_progressBar.Orientation == ProgressBarOrientation.Horizontal)
+            if (_progressBar.Orientation == Orientation.Horizontal)
             {
                 directionStyleAttribute = HtmlTextWriterStyle.Left;
                 offsetStyleAttribute = HtmlTextWriterStyle.Top;
@@ -93,7 +93,7 @@ namespace Infragistics.Web.UI.DisplayControls
                 // Unset height defaults to 30px when horizontal and 100px when vertical; width
                 // below uses the reverse.
                 writer.AddStyleAttribute(HtmlTextWriterStyle.Height, 
-                    (_progressBar.Orientation == ProgressBarOrientation.Horizontal) ? "30px" : "100px");
+                    (_progressBar.Orientation == Orientation.Horizontal) ? "30px" : "100px");
             }
             else
             {
@@ -103,7 +103,7 @@ namespace Infragistics.Web.UI.DisplayControls
             if (_progressBar.Width.ToString().Length <= 0)
             {
                 writer.AddStyleAttribute(HtmlTextWriterStyle.Width,
-                    (_progressBar.Orientation == ProgressBarOrientation.Horizontal) ? "100px" : "30px");
+                    (_progressBar.Orientation == Orientation.Horizontal) ? "100px" : "30px");
             }
             else
             {
@@ -167,11 +167,11 @@ namespace Infragistics.Web.UI.DisplayControls
             // Zero on the cross axis; only the direction axis moves.
             writer.AddStyleAttribute(offsetStyleAttribute, "0%");
 
-            if (_progressBar.FillMode == ProgressBarFillMode.Snapping)
+            if (_progressBar.FillMode == ProgressBarFillMode.Expose)
             {
                 // set fill to initial 100 - snap%
                 // if forward, this is the negative number (so offset is (0, snap-100)
-                if (_progressBar.FillDirection == ProgressBarFillDirection.Forward)
+                if (_progressBar.FillDirection == ProgressBarFillDirection.FromLeftOrTop)
                     writer.AddStyleAttribute(directionStyleAttribute, "-" + snapPercent);
                 else
                     writer.AddStyleAttribute(directionStyleAttribute, snapPercent);
@@ -198,18 +198,18 @@ namespace Infragistics.Web.UI.DisplayControls
             // "fill" marker lets the client script find and move the fill element.
             AddXAttribute(writer, ClientAttributeMarker, "fill");
 
-            if (_progressBar.FillMode == ProgressBarFillMode.Snapping)
+            if (_progressBar.FillMode == ProgressBarFillMode.Expose)
             {
                 // Set initial fill to '0 - snap%' or 'snap%' depending on direction.
                 // So when forward, if snapping halfway, the fill will work forward and stop half way.
-                    if (_progressBar.FillDirection == ProgressBarFillDirection.Forward)
+                    if (_progressBar.FillDirection == ProgressBarFillDirection.FromLeftOrTop)
                         writer.AddStyleAttribute(directionStyleAttribute, snapPercent);
                     else
                         writer.AddStyleAttribute(directionStyleAttribute, "-" + snapPercent);
             }
             else
             {
-                if (_progressBar.FillDirection == ProgressBarFillDirection.Forward)
+                if (_progressBar.FillDirection == ProgressBarFillDirection.FromLeftOrTop)
                     writer.AddStyleAttribute(directionStyleAttribute, "-" + snapPercent);
                 else
                     writer.AddStyleAttribute(directionStyleAttribute, snapPercent);
@@ -237,7 +237,7 @@ namespace Infragistics.Web.UI.DisplayControls
             writer.AddStyleAttribute(offsetStyleAttribute, "0%");
             // Foreground label wrapper is shifted the same way as the fill wrapper, and the label
             // opposite, so text stays put while being clipped.
-            if (_progressBar.FillDirection == ProgressBarFillDirection.Forward)
+            if (_progressBar.FillDirection == ProgressBarFillDirection.FromLeftOrTop)
                 writer.AddStyleAttribute(directionStyleAttribute, "-" + snapPercent);
             else
                 writer.AddStyleAttribute(directionStyleAttribute, snapPercent);
@@ -257,7 +257,7 @@ namespace Infragistics.Web.UI.DisplayControls
             // "f_label" marker for the foreground label element.
             AddXAttribute(writer, ClientAttributeMarker, "f_label");
 
-            if (_progressBar.FillDirection == ProgressBarFillDirection.Forward)
+            if (_progressBar.FillDirection == ProgressBarFillDirection.FromLeftOrTop)
                 writer.AddStyleAttribute(directionStyleAttribute, snapPercent);
             else
                 writer.AddStyleAttribute(directionStyleAttribute, "-" + snapPercent);
@@ -268,6 +268,7 @@ namespace Infragistics.Web.UI.DisplayControls
 
 
             // close opening tags
+            writer.RenderEndTag();
             writer.RenderEndTag();
             writer.RenderEndTag();
             

@@ -1,5 +1,7 @@
 using System.Web.UI;
 
+[assembly: WebResource(Infragistics.Web.UI.DisplayControls.WebProgressBarAssemblyRef.WebProgressBarFolder + "." + Infragistics.Web.UI.DisplayControls.WebProgressBarAssemblyRef.WebProgressBar, "text/javascript")]
+
 
 namespace Infragistics.Web.UI.DisplayControls
 {

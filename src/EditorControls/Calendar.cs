@@ -16,7 +16,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.Script.Serialization;
 using System.Web.Configuration;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Collections;
 using Infragistics.Web.UI;
 
 namespace Infragistics.Web.UI.EditorControls

@@ -47,20 +47,16 @@ namespace Infragistics.Web.UI.EditorControls
 
                 ExtractDataLength(wav, out length, out dataLen);
                 totalDataLen += dataLen;
-                // The output size is the sum of each clip minus 8 bytes. For example, clips of
-                // 1044 and 2044 bytes give 1036 + 2036 = 3072, which is the new 44-byte header
-                // plus 1000 + 2000 data bytes minus 8; the second 8 bytes go to the RIFF length
-                // field. With a single clip the full length is used instead.
-                totalAudioLength += audioFiles.Count == 1 ? (int)wav.Length : length;
             }
 
-
-            // With several clips the array comes out 8 bytes longer than header plus data. The
-            // final 8 bytes stay zero.
+            // The output is one 44-byte header followed by the data of every clip. For example,
+            // clips of 1044 and 2044 bytes give 44 + 1000 + 2000 = 3044 bytes. The RIFF length
+            // field counts everything after its first 8 bytes.
+            totalAudioLength = 44 + totalDataLen;
             byte[] finalWav = new byte[totalAudioLength];
 
             MemoryStream mem = new MemoryStream(finalWav);
-            GenerateHeader(mem, totalAudioLength, totalDataLen);
+            GenerateHeader(mem, totalAudioLength - 8, totalDataLen);
 
             foreach (byte[] wav in audioFiles)
             {

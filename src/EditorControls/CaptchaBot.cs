@@ -13,7 +13,6 @@ using System.Web.UI.Design;
 using Infragistics.Web.UI.LayoutControls;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.Shared.Framework.Localization;
 
 namespace Infragistics.Web.UI.EditorControls
 {

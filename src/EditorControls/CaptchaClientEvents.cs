@@ -6,7 +6,6 @@ using System.Web.UI.Design;
 using System.Web.UI;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Web;
 
 
 

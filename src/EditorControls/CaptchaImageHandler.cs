@@ -76,7 +76,13 @@ namespace Infragistics.Web.UI.EditorControls
 				if (((string)context.Session["CaptchaImagesPath"]).Equals(""))
 				{
 					CaptchaImage img = new CaptchaImage(settings);
-					img.Image.Save(context.Response.OutputStream, ImageFormat.Gif);
+					context.Response.ContentType = "image/png";
+					// The PNG encoder needs a seekable stream, which the response stream is not.
+					using (MemoryStream png = new MemoryStream())
+					{
+						img.Image.Save(png, ImageFormat.Png);
+						png.WriteTo(context.Response.OutputStream);
+					}
 				}
 				else // The source of the image is an external folder with a set of images 
 				{

@@ -108,7 +108,7 @@ namespace Infragistics.Web.UI.EditorControls
 				writer.AddAttribute(HtmlTextWriterAttribute.Class, StyleBot.GetStyleClassString(StyleBotStyles.CaptchaImageWrapDiv));
 				writer.RenderBeginTag(HtmlTextWriterTag.Div);
 					
-				if (_webCaptcha.CaptchaDictionaryMode == CaptchaDictionaryMode.Numeric ||
+				if (_webCaptcha.CaptchaDictionaryMode == CaptchaDictionaryMode.Off ||
 					_webCaptcha.CaptchaDictionaryMode == CaptchaDictionaryMode.Words)
 				{
 

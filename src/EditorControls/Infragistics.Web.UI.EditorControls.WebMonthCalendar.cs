@@ -159,7 +159,7 @@ namespace Infragistics.Web.UI.EditorControls {
             if (calendar.ClientEvents.SelectionChanged.Length > 0 ||
                 calendar.ClientEvents.SelectionChanging.Length > 0)
                 num += 512;
-            else if (calendar.AutoPostBackFlags.SelectionChanged != LiveAutoPostBack.None) {
+            else if (calendar.AutoPostBackFlags.SelectionChanged != AutoPostBackFlag.Off) {
                 num += 1024;
             }
 
@@ -718,7 +718,7 @@ namespace Infragistics.Web.UI.EditorControls {
                 dows[0] = dows[6] = "&nbsp;";
             }
             String yearMonthPattern = ci.DateTimeFormat.YearMonthPattern;
-            if (calendar.TitleFormat == CalendarTitleFormat.MonthOnly) {
+            if (calendar.TitleFormat == CalendarTitleFormat.Month) {
                 yearMonthPattern = "MMMM";
             }
             else if (yearMonthPattern == null || yearMonthPattern.Length < 1) {

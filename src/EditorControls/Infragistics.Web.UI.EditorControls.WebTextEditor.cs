@@ -172,7 +172,7 @@ namespace Infragistics.Web.UI.EditorControls
                 // The spin image URLs are written only when spin buttons are shown, and the custom
                 // button URLs only when the custom button is shown. The client must infer from the
                 // display settings which images are present.
-                if (buttons.SpinButtonsDisplay != SpinButtonsDisplayType.None)
+                if (buttons.SpinButtonsDisplay != ButtonDisplay.None)
                 {
                     button = buttons.UpperSpinButton;
                     // The loop runs with 1, 2 and 3, which are the hover, pressed and disabled
@@ -183,7 +183,7 @@ namespace Infragistics.Web.UI.EditorControls
                     for (iProperty = 0; iProperty++ < 3; )
                         buf.Append(GetUrl(button, 1, iProperty)).Append(',');
                 }
-                if (buttons.CustomButtonDisplay != CustomButtonDisplayType.None)
+                if (buttons.CustomButtonDisplay != ButtonDisplay.None)
                 {
                     button = buttons.CustomButton;
                     for (iProperty = 0; iProperty++ < 3; )

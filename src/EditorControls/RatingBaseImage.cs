@@ -3,7 +3,6 @@ using System.Text;
 using System.Drawing.Design;
 using Infragistics.Web.UI.Framework;
 using System.ComponentModel;
-using Resources = Infragistics.Web.UI.EditorControls.SR;
 
 namespace Infragistics.Web.UI.EditorControls
 {
@@ -162,7 +161,7 @@ namespace Infragistics.Web.UI.EditorControls
         /// </summary>
         [LocalizedDescription("LD_WR_P_ToolTipFormat")]
         [NotifyParentProperty(true)]
-        [Infragistics.Web.UI.Framework.LocalizedDefaultValue("LD_WR_P_ToolTipFormatString")]
+        [LocalizedDefaultValue("LD_WR_P_ToolTipFormatString")]
         public virtual string ToolTipFormat
         {
             get
@@ -204,7 +203,7 @@ namespace Infragistics.Web.UI.EditorControls
             {
                 return String.Empty;
             }
-            string s = Resources.GetString("LD_HasData");
+            string s = SR.GetString("LD_HasData");
             // Falls back to a fixed English text when the resource is missing or empty.
             return ((s != null && s.Length > 0) ? s : "(Has Data)");
         }

@@ -20,6 +20,16 @@ namespace Infragistics.Web.UI.EditorControls
     public class RatingBot : RunBot
     {
         private WebRating _webRating;
+
+        // Client property slots of the rating, one for each member of WebRatingProps; PropCount
+        // reserves them.
+        internal const int ValueID = (int)WebRatingProps.Value;
+        internal const int ReadOnlyID = (int)WebRatingProps.ReadOnly;
+        internal const int AverageID = (int)WebRatingProps.Average;
+        internal const int VoteCountID = (int)WebRatingProps.VoteCount;
+        internal const int PrecisionID = (int)WebRatingProps.Precision;
+        internal const int EnableContinuousSelectionID = (int)WebRatingProps.EnableContinuousSelection;
+        internal const int EnableSelectionOnHoverID = (int)WebRatingProps.SelectionOnHover;
         
         #region Constructor
 
@@ -92,11 +102,11 @@ namespace Infragistics.Web.UI.EditorControls
             this.WriteClientOnlyProperty("wrfd", this._webRating.FillDirection);
             this.WriteClientOnlyProperty("wrt", this._webRating.ToolTip);
             this.WriteClientOnlyProperty("wrtf", this._webRating.RatingImage.ToolTipFormat);
-            this.WriteClientOnlyProperty("wrf", StyleBot.GetStyleClassString((int)WebRating.Elements.Control));
+            this.WriteClientOnlyProperty("wrf", StyleBot.GetStyleClassString((int)WebRatingRoles.Control));
             this.WriteClientOnlyProperty("wrea", this._webRating.EnableAnimations);
             this.WriteClientOnlyProperty("wrti", this._webRating.TabIndex);
             this.WriteClientOnlyProperty("wrfc", this._webRating.EnableFocusOnClick);
-            this.WriteClientOnlyProperty("wre", StyleBot.GetStyleClassString((int)WebRating.Elements.ControlFocus));
+            this.WriteClientOnlyProperty("wre", StyleBot.GetStyleClassString((int)WebRatingRoles.ControlFocus));
 
             // Tells the client script whether HTML5 rendering is used, and so which of the
             // following style classes it receives.
@@ -106,13 +116,13 @@ namespace Infragistics.Web.UI.EditorControls
             {
                 // Horizontal and vertical layouts use different span style classes under the same
                 // key.
-                if (this._webRating.Orientation == WebRating.RatingOrientation.Horizontal)
+                if (this._webRating.Orientation == Orientation.Horizontal)
                 {
-                    this.WriteClientOnlyProperty("wrsc", StyleBot.GetStyleClassString((int)WebRating.Elements.ImageSpan));
+                    this.WriteClientOnlyProperty("wrsc", StyleBot.GetStyleClassString((int)WebRatingRoles.ImageSpan));
                 }
                 else
                 {
-                    this.WriteClientOnlyProperty("wrsc", StyleBot.GetStyleClassString((int)WebRating.Elements.ImageSpanVert));
+                    this.WriteClientOnlyProperty("wrsc", StyleBot.GetStyleClassString((int)WebRatingRoles.ImageSpanVert));
                 }
 
                 if (this._webRating.IsCustom)
@@ -196,11 +206,10 @@ namespace Infragistics.Web.UI.EditorControls
             if (bRated)
             {
                 // The event is queued here and raised later in RaisePostDataChangedEvent, carrying
-                // both the new vote and the old value.
-                this.EventList.Add(new Pair("value", new RatingRatedEventArgs(vote, oldValue)));
-                // Value is put back to the value it had before the vote; the vote reaches handlers
-                // only through the event args.
-                _webRating.Value = oldValue;
+                // both the old value and the new vote.
+                this.EventList.Add(new Pair("value", new RatingRatedEventArgs(oldValue, vote)));
+                // The vote becomes the new value.
+                _webRating.Value = vote;
             }
         }
         #endregion Base Overloads

@@ -6,6 +6,8 @@ using Infragistics.Web.UI.Framework;
 
 using Infragistics.Web.UI.EditorControls;
 
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.EditorControls.SliderAssemblyRef.SliderFolder + "." + Infragistics.Web.UI.EditorControls.SliderAssemblyRef.SliderBehavior, "text/javascript")]
+
 namespace Infragistics.Web.UI.EditorControls
 {
 	/// <summary>

@@ -110,7 +110,7 @@ namespace Infragistics.Web.UI.EditorControls
                     writer.AddAttribute(HtmlTextWriterAttribute.Title, tooltip);
                 }
             }
-            RunBot.AddMainCssClassAttribute(writer, slider.CssClass, 0, base.ClientAttributeMain, "slider");
+            RunBot.AddMainCssClassAttribute(writer, slider.CssClass, 0, ClientAttributeMain, "slider");
             writer.AddAttribute(HtmlTextWriterAttribute.Id, slider.ClientID);
 
             if (_vert)
@@ -868,7 +868,7 @@ namespace Infragistics.Web.UI.EditorControls
             else
             {
                 // The secondary fill is rendered before the primary one.
-                if (mode >= SliderTrackFillValueMode.SecondaryValue && slider.EnableSecondaryValue)
+                if (mode >= SliderTrackFillValueMode.Range && slider.EnableSecondaryValue)
                 {
                     AddXAttribute(writer, ClientAttributeMarker, Client_MarkerTrack2);
                     AddCssClassAttribute(writer, css.SecondaryValueFillCssClass, _vert ? 6 : 3);

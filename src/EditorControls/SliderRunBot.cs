@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web;
 using System.ComponentModel.Design;
 using System.Drawing;
-using Infragistics.Web.UI.Shared;
 using Infragistics.Shared;
 using System.Globalization;
 using System.Text;

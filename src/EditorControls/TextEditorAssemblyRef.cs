@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using Infragistics;
 using Infragistics.Documents.Excel;
 
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.EditorControls.TextEditorAssemblyRef.TextEditorFolder + "." + Infragistics.Web.UI.EditorControls.TextEditorAssemblyRef.TextEditorBehavior, "text/javascript")]
+
 namespace Infragistics.Web.UI.EditorControls
 {
 	/// <summary>

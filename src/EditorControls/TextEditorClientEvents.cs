@@ -280,7 +280,7 @@ namespace Infragistics.Web.UI.EditorControls
 		/// CustomButtonClick follow the owner's AutoPostBackFlags; every other event, including
 		/// those in subclasses, returns Off.
 		/// </summary>
-		protected override Framework.AutoPostBackFlag PostBackAction(int indexOfClientEventName)
+		protected override AutoPostBackFlag PostBackAction(int indexOfClientEventName)
 		{
 			// The cast assumes the owner is a WebTextEditor. The constructor only accepts one,
 			// including for WebDatePicker owners.
@@ -290,7 +290,7 @@ namespace Infragistics.Web.UI.EditorControls
 			if (indexOfClientEventName == CustomButtonClickID)
 				return ((WebTextEditor)Owner).AutoPostBackFlags.CustomButtonClick;
 
-			return Framework.AutoPostBackFlag.Off;
+			return AutoPostBackFlag.Off;
 		}
 	}
 }

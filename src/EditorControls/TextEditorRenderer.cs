@@ -222,7 +222,8 @@ namespace Infragistics.Web.UI.EditorControls
             if (inputText.Length > 0)
                 writer.AddAttribute(HtmlTextWriterAttribute.Value, inputText);
 
-            writer.AddStyleAttribute(HtmlTextWriterStyle.TextAlign, editor.HorizontalAlign.ToString().ToLowerInvariant());
+            if (editor.HorizontalAlign != HorizontalAlign.NotSet)
+                writer.AddStyleAttribute(HtmlTextWriterStyle.TextAlign, editor.HorizontalAlign.ToString().ToLowerInvariant());
 
             writer.RenderBeginTag(HtmlTextWriterTag.Input);
             writer.RenderEndTag();
@@ -256,12 +257,13 @@ namespace Infragistics.Web.UI.EditorControls
             {
                 writer.AddAttribute("wrap", "off");
             }
-            if (editor.MultiLine.Overflow != OverflowType.Visible)
+            if (editor.MultiLine.Overflow != ContentOverflow.Visible)
             {
                 writer.AddStyleAttribute(HtmlTextWriterStyle.Overflow, editor.MultiLine.Overflow.ToString().ToLowerInvariant());
             }
 
-            writer.AddStyleAttribute(HtmlTextWriterStyle.TextAlign, editor.HorizontalAlign.ToString().ToLowerInvariant());
+            if (editor.HorizontalAlign != HorizontalAlign.NotSet)
+                writer.AddStyleAttribute(HtmlTextWriterStyle.TextAlign, editor.HorizontalAlign.ToString().ToLowerInvariant());
 
 
             writer.RenderBeginTag(HtmlTextWriterTag.Textarea);
@@ -835,7 +837,7 @@ namespace Infragistics.Web.UI.EditorControls
         #region GetCssClassAttribute
         private string GetCssClassAttribute(string cssClass, int appStylingIndex)
         {
-            return Infragistics.Web.UI.Framework.StyleBot.GetCssClassAttribute(cssClass, appStylingIndex);
+            return this.StyleBot.GetCssClassAttribute(cssClass, appStylingIndex);
         }
 
         bool IsAppStyling

@@ -19,6 +19,8 @@ using System.Web.Configuration;
 using System.Web.SessionState;
 using Infragistics.Web.UI.EditorControls;
 
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.EditorControls.CalendarAssemblyRef.CalendarFolder + "." + Infragistics.Web.UI.EditorControls.CalendarAssemblyRef.CalendarBehavior, "text/javascript")]
+
 namespace Infragistics.Web.UI.EditorControls
 {
 	/// <summary>

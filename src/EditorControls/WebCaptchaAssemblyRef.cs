@@ -1,5 +1,7 @@
 using System.Web.UI;
 
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.EditorControls.WebCaptchaAssemblyRef.WebCaptchaFolder + "." + Infragistics.Web.UI.EditorControls.WebCaptchaAssemblyRef.WebCaptcha, "text/javascript")]
+
 namespace Infragistics.Web.UI.EditorControls
 {
     class WebCaptchaAssemblyRef

@@ -63,7 +63,7 @@ namespace Infragistics.Web.UI.EditorControls
             :
             base()
         {
-            this._editType = Framework.EditType.MaskType;
+            this._editType = WebTextEditor.MaskedEdit;
         }
 
         #endregion

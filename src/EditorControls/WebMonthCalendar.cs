@@ -9,7 +9,6 @@ using System.Drawing.Design;
 using System.Web.UI.WebControls;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.Shared;
 
 namespace Infragistics.Web.UI.EditorControls
 {
@@ -153,7 +152,7 @@ namespace Infragistics.Web.UI.EditorControls
 				CalendarSelectedDates dates = this.SelectedDates;
 				// Setting SelectedDate always replaces the whole selection. Any earlier multiple
 				// selection is cleared before the single value is added.
-				dates.RangeMax = dates.RangeMax = DateTime.MinValue;
+				dates.RangeMin = dates.RangeMax = DateTime.MinValue;
 				dates.Clear();
 				// MinValue and any date in year 1 both mean "no date". Assigning either leaves the
 				// selection empty, and the getter then falls back according to AllowNull.

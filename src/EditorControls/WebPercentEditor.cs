@@ -22,7 +22,7 @@ namespace Infragistics.Web.UI.EditorControls
             :
             base()
         {
-            this._editType = Framework.EditType.PercentType;
+            this._editType = WebTextEditor.Percent;
         }
 
         #region MinDecimalPlaces

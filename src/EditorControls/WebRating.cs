@@ -145,11 +145,11 @@ namespace Infragistics.Web.UI.EditorControls
 		{
 			get
 			{
-				return RunBot.GetValue(RunBot.ValueID, DefaultValue);
+				return RunBot.GetValue(RatingBot.ValueID, DefaultValue);
 			}
 			set
 			{
-				RunBot.SetValue(RunBot.ValueID, value); 
+				RunBot.SetValue(RatingBot.ValueID, value); 
 			}
 		}
 
@@ -897,6 +897,44 @@ namespace Infragistics.Web.UI.EditorControls
 
 		}
 		#endregion //LoadViewState
+
+		#region ItemState
+
+		/// <summary>
+		/// States of a rating item, numbered as the image collection's CssClasses reads them.
+		/// </summary>
+		internal static class ItemState
+		{
+			internal const int Empty = 0;
+			internal const int Selected = 1;
+			internal const int Hovered = 2;
+		}
+
+		#endregion //ItemState
+
+		#region RatingStyleMarker
+
+		/// <summary>
+		/// The parts of the rating markup that RatingRenderer writes, each mapped to the style role
+		/// that gives its class name.
+		/// </summary>
+		internal static class RatingStyleMarker
+		{
+			internal const WebRatingRoles Rating = WebRatingRoles.Control;
+			internal const WebRatingRoles Disabled = WebRatingRoles.ControlDisabled;
+			internal const WebRatingRoles HorImage = WebRatingRoles.ImageSpan;
+			internal const WebRatingRoles VertImage = WebRatingRoles.ImageSpanVert;
+			internal const WebRatingRoles EmptyState = WebRatingRoles.EmptyContainer;
+			internal const WebRatingRoles SelectedState = WebRatingRoles.SelectedContainer;
+			internal const WebRatingRoles HoveredState = WebRatingRoles.HoveredContainer;
+			internal const WebRatingRoles RatingImage = WebRatingRoles.EmptyImg;
+			internal const WebRatingRoles RatingImageSelected = WebRatingRoles.SelectedImg;
+			internal const WebRatingRoles RatingImageHovered = WebRatingRoles.HoveredImg;
+			internal const WebRatingRoles RatingImageDisabled = WebRatingRoles.DisabledEmptyImg;
+			internal const WebRatingRoles RatingImageDiabledSelected = WebRatingRoles.DisabledSelectedImg;
+		}
+
+		#endregion //RatingStyleMarker
 	}
 	#endregion //WebRating Class
 

@@ -1,3 +1,6 @@
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.EditorControls.WebRatingAssemblyRef.WebRatingFolder + "." + Infragistics.Web.UI.EditorControls.WebRatingAssemblyRef.WebRating, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.EditorControls.WebRatingAssemblyRef.WebRatingFolder + "." + Infragistics.Web.UI.EditorControls.WebRatingAssemblyRef.WebRatingEx, "text/javascript")]
+
 namespace Infragistics.Web.UI.EditorControls
 {
     /// <summary>

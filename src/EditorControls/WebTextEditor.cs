@@ -13,7 +13,6 @@ using Infragistics.Web.UI.Framework;
 using System.Drawing;
 
 using System.Web.UI.WebControls;
-using Infragistics.Web.UI.EditorControls.Serialization;
 using Infragistics.Web.UI.Framework.Persistence;
 
 namespace Infragistics.Web.UI.EditorControls
@@ -101,6 +100,16 @@ namespace Infragistics.Web.UI.EditorControls
 		internal const string ServerEvent_EnterKeyPress = "EnterKeyPress";
 		internal const string ServerEvent_CustomButtonClick = "CustomButtonClick";
 		internal const string ServerEvent_TextChanged = "TextChanged";
+
+		// Values of _editType, one for each editor class. The renderer and the run bot compare
+		// with these numbers, and every edit type from NumericEdit up is a WebNumericEditor.
+		internal const int TextEdit = 0;
+		internal const int MaskedEdit = 1;
+		internal const int DateTimeEdit = 2;
+		internal const int DatePickerEdit = 3;
+		internal const int NumericEdit = 4;
+		internal const int Currency = 5;
+		internal const int Percent = 6;
 
 		#endregion //Constants
 
@@ -1415,7 +1424,7 @@ namespace Infragistics.Web.UI.EditorControls
 				// Multi-line mode never has buttons.
 				if ( this._hasButtons == 0 || this.DesignMode )
 				{
-					this._hasButtons = (this.Buttons.SpinButtonsDisplay != SpinButtonsDisplay.Never || this.Buttons.CustomButtonDisplay != CustomButtonDisplay.Never) && this.TextMode != TextBoxMode.MultiLine ? 1 : -1;
+					this._hasButtons = (this.Buttons.SpinButtonsDisplay != ButtonDisplay.None || this.Buttons.CustomButtonDisplay != ButtonDisplay.None) && this.TextMode != TextBoxMode.MultiLine ? 1 : -1;
 				}
 
 				return this._hasButtons > 0;

@@ -7,7 +7,7 @@ namespace Infragistics.Web.UI.Framework
 	/// <summary>
 	/// Represents an Ultra-specific UIObject that is a member of a collection.
 	/// </summary>
-    public class CollectionUIObject : UIObject, ICollectionObject
+    public class CollectionUIObject : UIObject, ICollectionObject, IDataObject
     {
         #region Constructor
 

@@ -1221,6 +1221,67 @@ namespace Infragistics.Web.UI.Framework
 
 
         /// <summary>
+        /// Gets the specified view state property as the given type; a stored value of another
+        /// type is converted, and one that does not convert gives the default.
+        /// </summary>
+        /// <param name="id">The ID.</param>
+        /// <param name="def">The def.</param>
+        /// <returns></returns>
+        protected internal T GetValue<T>( string id, T def )
+        {
+            return ConvertValue( ViewState[ id ], def );
+        }
+
+        /// <summary>
+        /// Gets the specified positional client property as the given type; a stored value of
+        /// another type (the client sends numbers as int or decimal) is converted, and one that
+        /// does not convert gives the default.
+        /// </summary>
+        /// <param name="index">The index.</param>
+        /// <param name="def">The def.</param>
+        /// <returns></returns>
+        protected internal T GetValue<T>( int index, T def )
+        {
+            return ConvertValue( GetValue( index, ( object ) def ), def );
+        }
+
+        private static T ConvertValue<T>( object value, T def )
+        {
+            if ( value is T )
+            {
+                return ( T ) value;
+            }
+            if ( value == null )
+            {
+                return def;
+            }
+            try
+            {
+                if ( typeof( T ).IsEnum )
+                {
+                    return ( T ) Enum.ToObject( typeof( T ), value );
+                }
+                return ( T ) Convert.ChangeType( value, typeof( T ), System.Globalization.CultureInfo.InvariantCulture );
+            }
+            catch ( InvalidCastException )
+            {
+                return def;
+            }
+            catch ( FormatException )
+            {
+                return def;
+            }
+            catch ( OverflowException )
+            {
+                return def;
+            }
+            catch ( ArgumentException )
+            {
+                return def;
+            }
+        }
+
+        /// <summary>
         /// Sets the value of a positional client side property.
         /// </summary>
         /// <param name="index">The index.</param>

@@ -3,7 +3,6 @@
 using System.Web.UI;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Data;
-using Infragistics.Web.UI.Framework.Xml;
 using System.Web.UI.WebControls;
 using System.ComponentModel;
 

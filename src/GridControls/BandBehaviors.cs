@@ -74,7 +74,7 @@ namespace Infragistics.Web.UI.GridControls
 		/// <returns>
 		/// The index at which the ICollectionObject is inserted.
 		/// </returns>
-		protected internal override int InternalInsert(int index, Infragistics.Web.UI.Framework.ICollectionObject collectionObject)
+		protected internal override int InternalInsert(int index, ICollectionObject collectionObject)
 		{
 			// A direct cast throws if the owner is not an IBand, so ValidateOwner must hold before
 			// inserting.

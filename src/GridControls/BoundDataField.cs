@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Infragistics.Web.UI.Framework.Data;
-using Infragistics.Web.UI.Framework.Editors;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI;
 using System.Web;

@@ -6,9 +6,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Web.UI;
 using System.ComponentModel.Design;
-using Infragistics.Web.UI.Framework.Design;
 using System.Web.UI.Design;
-using Infragistics.Web.UI.GridControls.Design;
 #endregion //Using directives
 
 namespace Infragistics.Web.UI.GridControls

@@ -7,14 +7,11 @@ using System.Web.UI.WebControls;
 using System.Web.UI;
 using System.Drawing.Design;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Providers;
 using System.IO;
 using System.Xml;
-using Infragistics.Web.UI.Framework.Util;
 
 using System.Data;
 using Infragistics.Web.UI.GridControls;
-using Infragistics.Web.UI.Framework.Model;
 using System.ComponentModel.Design;
 
 
@@ -1584,7 +1581,7 @@ namespace Infragistics.Web.UI.GridControls
 		#endregion
 
 		#region BehaviorEvents_FooterXslRendering
-		private void BehaviorEvents_FooterXslRendering(Object sender, Infragistics.Web.UI.CancelRenderingXslEventArgs e){
+		private void BehaviorEvents_FooterXslRendering(Object sender, CancelRenderingXslEventArgs e){
 			// Only multi-column footers are split into regions; the default footer rendering is
 			// kept otherwise.
 			if (!this.Grid.HasMultiColFooters)

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Infragistics.Web.UI.Design;
 using Infragistics.Web.UI.Framework;
 
 namespace Infragistics.Web.UI.GridControls

@@ -12,7 +12,6 @@ namespace Infragistics.Web.UI.GridControls
     using Infragistics.Web.UI.Framework;
     using Infragistics.Web.UI.Framework.AppStyling;
     using Infragistics.Web.UI.Framework.Persistence;
-    using Infragistics.Web.UI.GridControls.Print;
 
     /// <summary>
     /// Grid behavior for reordering columns by dragging their headers. It styles the drag

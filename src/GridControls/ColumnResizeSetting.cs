@@ -5,7 +5,6 @@ using System.ComponentModel.Design;
 using System.Web;
 
 using Infragistics.Shared;
-using Infragistics.Web.Shared;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Persistence;
 namespace Infragistics.Web.UI.GridControls {

@@ -6,7 +6,6 @@ using System.ComponentModel.Design;
 using System.Web;
 
 using Infragistics.Shared;
-using Infragistics.Web.Shared;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Persistence;
 
@@ -49,7 +48,7 @@ namespace Infragistics.Web.UI.GridControls {
             // Only changes made after tracking has started mark the collection dirty. Items added
             // during markup parsing are not dirty, so they are not saved into view state.
             base.InternalAdd(columnResizeSetting);
-            if (IsTrackingViewState) {
+            if (((System.Web.UI.IStateManager)this).IsTrackingViewState) {
                 this.SetDirty();
             }
         }

@@ -10,12 +10,8 @@ using Infragistics.Shared;
 using Infragistics.Web.UI.Framework.AppStyling;
 using Infragistics.Web.UI.Framework;
 using System.ComponentModel.Design;
-using Infragistics.JSONWriters;
 using System.Collections;
-using Infragistics.Web.Shared;
 using Infragistics.Web.UI.Framework.Persistence;
-using Infragistics.Web.UI.GridControls.WebHierarchicalDataGrids;
-using Infragistics.Web.UI.GridControls.WebDataGrids;
 using System.Web.Script.Serialization;
 using System.Web.UI.Design;
 
@@ -349,7 +345,7 @@ namespace Infragistics.Web.UI.GridControls {
         protected override void SaveClientProperties() {
             // The short names "ric", "apcr", "agc" and "imld" are keys that the client script
             // reads, so they must not change.
-            this.WriteClientOnlyProperty("ric", this.ResolveCssClass(this.ResizeIndicatorCssClass, (int)TableStyleElement.ResizeIndicator));
+            this.WriteClientOnlyProperty("ric", this.ResolveCssClass(this.ResizeIndicatorCssClass, (int)WebDataGridColumnResizingRoles.ResizeIndicator));
             this.WriteClientOnlyProperty("apcr", this.AutoPostBackFlags.ColumnResized);
             if (this.Grid is ContainerGrid) {
                 this.WriteClientOnlyProperty("agc", (this.Grid.AutoGenerateColumns || ((ContainerGrid)this.Grid).Band == null || this.Grid.Columns.Count != ((ContainerGrid)this.Grid).Band.Columns.Count));
@@ -414,7 +410,7 @@ namespace Infragistics.Web.UI.GridControls {
         }
 
         private RoleInfo[] _roleInfos = new RoleInfo[] {
-            new RoleInfo("ResizeIndicator", -1, null, (int)TableStyleElement.ResizeIndicator)
+            new RoleInfo("ResizeIndicator", -1, null, (int)WebDataGridColumnResizingRoles.ResizeIndicator)
         };
      
         /// <summary>

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Text;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Infragistics.Web.UI.GridControls.Documents.XlsDocGenerators;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Script.Serialization;
@@ -20,11 +19,9 @@ using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework.Data;
 using Infragistics.Web.UI.Framework.Persistence;
-using Infragistics.Web.UI.GridControls.Documents.XlsDocGenerators.Type;
-using SR = Infragistics.Web.UI.GridControls.SR;
+using SR = Infragistics.Web.UI.SR;
 using System.Reflection;
 using System.Web.UI.Design;
-using Infragistics.Web.UI.GridControls.Documents.Common;
 using System.Diagnostics;
 using System.Xml.XPath;
 using System.Xml;
@@ -503,7 +500,7 @@ namespace Infragistics.Web.UI.GridControls
 
 			// The group area hooks are attached only for the location set on the main grid.
 			if ( this._immediatelyBeforeContentEvent == null &&
-					this.MainGrid.GroupingSettings.GroupAreaVisibility == GroupAreaVisibility.Default &&
+					this.MainGrid.GroupingSettings.GroupAreaVisibility == Visibility.Visible &&
 					this.MainGrid.GroupingSettings.GroupByAreaLocation == GroupByAreaLocation.Top )
 			{
 				this._immediatelyBeforeContentEvent = new GridBehaviorEvents.ImmediatelyBeforeContentRenderHandler( MainGrid.Renderer.BehaviorEvents_ImmediatelyBeforeContentRender );
@@ -511,7 +508,7 @@ namespace Infragistics.Web.UI.GridControls
 			}
 
 			if ( this._afterContentEvent == null &&
-					this.MainGrid.GroupingSettings.GroupAreaVisibility == GroupAreaVisibility.Default &&
+					this.MainGrid.GroupingSettings.GroupAreaVisibility == Visibility.Visible &&
 					this.MainGrid.GroupingSettings.GroupByAreaLocation == GroupByAreaLocation.Bottom )
 			{
 				this._afterContentEvent = new GridBehaviorEvents.AfterContentRenderHandler( MainGrid.Renderer.BehaviorEvents_AfterContentRender );
@@ -638,29 +635,29 @@ namespace Infragistics.Web.UI.GridControls
 				switch ( isMerged )
 				{
 					case Merged.Top:
-						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)StyleClasses.GroupedCellMergedTop ) );
+						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)WebHierarchicalDataGridRoles.MergedCellTop ) );
 						e.StrBuilder.Append( " " );
-						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)StyleClasses.GroupedCell ) );
+						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)WebHierarchicalDataGridRoles.MergedCell ) );
 						break;
 					case Merged.Middle:
-						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)StyleClasses.GroupedCell ) );
+						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)WebHierarchicalDataGridRoles.MergedCell ) );
 						break;
 					case Merged.Bottom:
-						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)StyleClasses.GroupedCellMergedBottom ) );
+						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)WebHierarchicalDataGridRoles.MergedCellBottom ) );
 						e.StrBuilder.Append( " " );
-						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)StyleClasses.GroupedCell ) );
+						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)WebHierarchicalDataGridRoles.MergedCell ) );
 						break;
 					default:
-						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)StyleClasses.GroupedCellMergedTop ) );
+						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)WebHierarchicalDataGridRoles.MergedCellTop ) );
 						e.StrBuilder.Append( " " );
-						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)StyleClasses.GroupedCell ) );
+						e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)WebHierarchicalDataGridRoles.MergedCell ) );
 						break;
 				}
 				if ( e.Cell.ExtraInternalProps.ContainsKey( "NeedsExpandedMergeClass" ) &&
 						( bool )e.Cell.ExtraInternalProps["NeedsExpandedMergeClass"] )
 				{
 					e.StrBuilder.Append( " " );
-					e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)StyleClasses.GroupedCellMergedMiddle ) );
+					e.StrBuilder.Append( MainGrid.RunBot.StyleBot.GetStyleClassString( (int)WebHierarchicalDataGridRoles.MergedCellExpanded ) );
 				}
 			}
 		}
@@ -2102,7 +2099,7 @@ namespace Infragistics.Web.UI.GridControls
 								lastCell = ( GridRecordItem )tdHolders[colKey]["lastCell"];
 								pathCell = ( GridRecordItem )tdHolders[colKey]["prevCell"];
 								mergedCount = ( int )tdHolders[colKey]["mergedCount"];
-								if ( DataBot.Compare( firstCell.Value, cell.Value ) != 0 )
+								if ( Framework.Data.DataBot.Compare( firstCell.Value, cell.Value ) != 0 )
 								{
 									// The run ended before this row. With more than one cell, it
 									// is drawn as Top…Bottom, using the stored last cell and not
@@ -2192,7 +2189,7 @@ namespace Infragistics.Web.UI.GridControls
 								lastCell = ( GridRecordItem )tdHolders[colKey]["lastCell"];
 								pathCell = ( GridRecordItem )tdHolders[colKey]["prevCell"];
 								mergedCount = ( int )tdHolders[colKey]["mergedCount"];
-								if ( DataBot.Compare( firstCell.Value, cell.Value ) != 0 )
+								if ( Framework.Data.DataBot.Compare( firstCell.Value, cell.Value ) != 0 )
 								{
 									if ( mergedCount > 1 )
 									{
@@ -2290,7 +2287,7 @@ namespace Infragistics.Web.UI.GridControls
 						lastCell = ( GridRecordItem )tdHolders[colKey]["lastCell"];
 						pathCell = ( GridRecordItem )tdHolders[colKey]["prevCell"];
 						mergedCount = ( int )tdHolders[colKey]["mergedCount"];
-						if ( DataBot.Compare( firstCell.Value, cell.Value ) == 0 )
+						if ( Framework.Data.DataBot.Compare( firstCell.Value, cell.Value ) == 0 )
 						{
 							firstCell.ExtraInternalProps["IsMerged"] = Merged.Top;
 							cell.ExtraInternalProps["IsMerged"] = Merged.Bottom;

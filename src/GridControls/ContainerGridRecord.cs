@@ -14,7 +14,7 @@ namespace Infragistics.Web.UI.GridControls
 	/// A record in a nested grid. It can own row islands (child grids) and keeps its expand state
 	/// in the view state so that the state lasts across postbacks.
 	/// </summary>
-	public class ContainerGridRecord : GridRecord, IXPathDataNavigableParent
+	public class ContainerGridRecord : GridRecord, IXPathDataNavigableParent, IHierarchicalDataObject
 	{
 		#region Members
 		private const string EXPANDED = "P0";

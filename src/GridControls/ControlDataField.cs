@@ -332,9 +332,9 @@ namespace Infragistics.Web.UI.GridControls
         {
             get
             {
-                // Stored as int; Default means the field was never set explicitly, and Hidden
+                // Stored as int; NotSet means the field was never set explicitly, and Hidden
                 // reports false for it.
-                return (DefaultableBoolean)GetValue(Hidden_Index, (int)DefaultableBoolean.Default);
+                return (DefaultableBoolean)GetValue(Hidden_Index, (int)DefaultableBoolean.NotSet);
             }
             set
             {

@@ -124,6 +124,7 @@ namespace Infragistics.Web.UI.GridControls
         protected internal new BaseGrid ControlMain
         {
             get { return base.ControlMain as Infragistics.Web.UI.GridControls.BaseGrid; }
+            set { base.ControlMain = value; }
         }
         #endregion //ControlMain
 

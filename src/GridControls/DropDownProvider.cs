@@ -10,7 +10,6 @@ using System.Web.UI.WebControls;
 using Infragistics.Web.UI.EditorControls;
 using Infragistics.Web.UI.ListControls;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.GridControls.Design;
 
 using Infragistics.Web.UI.Framework.Data;
 

@@ -690,6 +690,17 @@ namespace Infragistics.Web.UI.GridControls
 
 		// -1: not initialized, 0: nothing requested, 1: number editor requested, 2: date editor requested
 		internal int Flag = -1;
+
+		/// <summary>
+		/// Flag values named by the grids that set them.
+		/// </summary>
+		internal static class SharedGridEditorsLoaderFlag
+		{
+			/// <summary>
+			/// Both editors: the columns of bands loaded on demand are not known when the page renders.
+			/// </summary>
+			internal const int LoadOnDemand = 3;
+		}
 		internal event InitializeDefaultEditorsEventHandler InitializeDefaultEditorsHandler;
 		private EventHandler _pagePreRenderComplete;
 		private EventHandler _pageLoadComplete;

@@ -15,7 +15,7 @@ namespace Infragistics.Web.UI.GridControls
         //     Initializes a new instance of the ExcelCellExportedEventArgs class.
 
         internal ExcelCellExportedEventArgs(Worksheet ws, WorksheetCell worksheetCell, int rowIndex, int columnIndex, int outlineLevel, bool isHeader, bool isFooter, bool isSummary)
-            : base(null, isHeader: isHeader, isFooter: isFooter, isSummary: isSummary, summaryResult: null)
+            : base(null, isHeaderCell: isHeader, isFooterCell: isFooter, isSummaryCell: isSummary, summary: null)
         {
             _worksheet = ws;
             _worksheetCell = worksheetCell;

@@ -6,8 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Xml;
 using Infragistics.Web.UI;
-using Infragistics.Web.Shared;
-using Infragistics.Web.UI.Data;
 using Infragistics.Web.UI.Framework;
 using System.ComponentModel;
 using System.Collections;
@@ -1648,7 +1646,7 @@ namespace Infragistics.Web.UI.GridControls
                         cds = cdsDefault;
 
                     // Template and GroupFields cannot be filtered
-                    if (filterRow.Items[i].Column is TemplateDataField || filterRow.Items[i].Column.GetDataType() == ((int)GridFieldDataType.Group))
+                    if (filterRow.Items[i].Column is TemplateDataField || filterRow.Items[i].Column.GetDataType() == ((int)WebDataGridTypes.Group))
                         columnNotSupported = true;
 
                     ColumnFilter cf = this.ColumnFilters.GetFilter(columnKey);
@@ -2202,7 +2200,7 @@ namespace Infragistics.Web.UI.GridControls
         		cds = new ColumnFilteringSetting();
         	}
             
-            if (cds.Enabled && (column.GetDataType() != (int)GridFieldDataType.Group))
+            if (cds.Enabled && (column.GetDataType() != (int)WebDataGridTypes.Group))
             {
                 column.HeaderCaption.XmlAttributes["filBtnId"] = ControlRunBot.GetXAttributeValue(new string[] { "mkr", "filBtn" });
 

@@ -9,7 +9,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 
 using System.Xml;
-using Infragistics.Web.UI.Framework.XPathDataNavigable;
 using System.Xml.XPath;
 using System.Security.Permissions;
 

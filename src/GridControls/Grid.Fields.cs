@@ -10,7 +10,6 @@ using WebControls = System.Web.UI.WebControls;
 using System.Data;
 using System.Diagnostics.CodeAnalysis;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.XPathDataNavigable;
 using System.Web.UI;
 using System.Linq;
 

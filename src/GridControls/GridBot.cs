@@ -11,7 +11,6 @@ using System.Web.UI.WebControls;
 using System.Xml.Xsl;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.TextControls;
 using Infragistics.Web.UI.Framework.Data;
 using Infragistics.Web.UI.Framework.AppStyling;
 using System.Text;

@@ -3,9 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Design;
-using Infragistics.Web.UI.Framework.Design.Resources;
-using Infragistics.Web.UI.Framework.Caching;
 using Infragistics.Web.UI.Framework.Data;
 
 

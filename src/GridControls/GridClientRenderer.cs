@@ -10,9 +10,6 @@ using Infragistics.Web.UI;
 using Infragistics.Web.UI.GridControls;
 using Infragistics.Web.UI.ListControls;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.Resources;
-using Infragistics.Framework;
-using Infragistics.Services.Common;
 using Infragistics.Web.UI.Framework.Data;
 
 namespace Infragistics.Web.UI.GridControls
@@ -42,7 +39,7 @@ namespace Infragistics.Web.UI.GridControls
                 base.Records();
             else
             {
-                StringBuilder cssClass = new StringBuilder( StyleBot.GetStyleClassString( (int)WebDataGridRoles.Records, Grid.ItemCssClass ) );
+                StringBuilder cssClass = new StringBuilder( StyleBot.GetStyleClassString( (int)WebDataGridRoles.Item, Grid.ItemCssClass ) );
                 Grid.BehaviorEvents.OnAddCellCssClass( cssClass );
 
                 // Non-IE browsers also get a no-walk marker attribute on the tbody. IE gets only

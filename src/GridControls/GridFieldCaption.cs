@@ -5,7 +5,6 @@ using System.Xml.XPath;
 
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Services.Common;
 
 namespace Infragistics.Web.UI.GridControls
 {
@@ -300,7 +299,7 @@ namespace Infragistics.Web.UI.GridControls
             attributes["key"] = this.FieldKey.Replace(":", "%3A").Replace("\"", "%22");
             string cssClass = fld.OwnerCollection.Grid.RunBot.StyleBot.GetStyleClassString( (int)Role, this.CssClassResolved );
             if ( fld is GroupField )
-                cssClass = fld.OwnerCollection.Grid.RunBot.StyleBot.GetStyleClassString( (int)WebDataGridRoles.GroupByCaption, cssClass );
+                cssClass = fld.OwnerCollection.Grid.RunBot.StyleBot.GetStyleClassString( (int)WebDataGridRoles.GroupFieldHeaderCaption, cssClass );
             if (!string.IsNullOrEmpty(OwnerField.HiddenCssClass))
             {
                 if (cssClass.Length > 0) { cssClass += " "; }
@@ -360,7 +359,7 @@ namespace Infragistics.Web.UI.GridControls
                 {
                     
                     UnboundCheckBoxField chk = (UnboundCheckBoxField)OwnerField;
-                    if (chk.HeaderCheckBoxMode != HeaderCheckBoxMode.None)
+                    if (chk.HeaderCheckBoxMode != CheckBoxMode.Off)
                     {
                         CheckBoxState state = chk.HeaderCheckBoxState;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Infragistics.Web.UI.GridControls.DataDisplay;
 using Infragistics.Web.UI.Framework.Persistence;
 using Infragistics.Web.UI.Framework.Data;
 using System.Web.UI;
@@ -140,7 +139,7 @@ namespace Infragistics.Web.UI.GridControls
 
                 // Unbound columns need a matching entry in the grid's UnboundFields; the Find
                 // check keeps a second column with the same key from adding a duplicate entry.
-                if (Grid.UnboundFields.Find(item.Key) == null)
+                if (Grid.UnboundFields.Find(item.Key, false) == null)
                 {
                     Grid.UnboundFields.Add(new Infragistics.Web.UI.Framework.Data.DataField(item.Key, item.Type, null, true));
                 }
@@ -166,7 +165,7 @@ namespace Infragistics.Web.UI.GridControls
                 // The check-box variant copies the header check state and mode into the data
                 // field, so a header value set before the add carries over. A data field that
                 // already exists with this key keeps its old values.
-                if (Grid.UnboundFields.Find(item.Key) == null)
+                if (Grid.UnboundFields.Find(item.Key, false) == null)
                 {
                     UnboundCheckboxDataField dataField = new UnboundCheckboxDataField(item.Key, item.Type, null, true);
                     dataField.HeaderChecked = item.HeaderCheckedInternal;
@@ -243,7 +242,7 @@ namespace Infragistics.Web.UI.GridControls
             if (item is UnboundCheckBoxField)
             {
 
-                if (this.Grid != null && Grid.UnboundFields.Find(item.Key) == null)
+                if (this.Grid != null && Grid.UnboundFields.Find(item.Key, false) == null)
                 {
                     UnboundCheckboxDataField dataField = new UnboundCheckboxDataField(item.Key, item.Type, null, true);
                     dataField.HeaderChecked = ((UnboundCheckBoxField)item).HeaderCheckedInternal;
@@ -253,7 +252,7 @@ namespace Infragistics.Web.UI.GridControls
                 }
             }
             else
-                if (item is UnboundField && this.Grid != null && Grid.UnboundFields.Find(item.Key) == null)
+                if (item is UnboundField && this.Grid != null && Grid.UnboundFields.Find(item.Key, false) == null)
                 {
                     Grid.UnboundFields.Add(new Infragistics.Web.UI.Framework.Data.DataField(item.Key, item.Type, null, true));
                 }
@@ -396,7 +395,7 @@ namespace Infragistics.Web.UI.GridControls
             if (item is UnboundCheckBoxField)
             {
 
-                if (this.Grid != null && Grid.UnboundFields.Find(item.Key) == null)
+                if (this.Grid != null && Grid.UnboundFields.Find(item.Key, false) == null)
                 {
                     UnboundCheckboxDataField dataField = new UnboundCheckboxDataField(item.Key, item.Type, null, true);
                     dataField.HeaderChecked = ((UnboundCheckBoxField)item).HeaderCheckedInternal;
@@ -406,7 +405,7 @@ namespace Infragistics.Web.UI.GridControls
                 }
             }
             else
-                if (item is UnboundField && this.Grid != null && Grid.UnboundFields.Find(item.Key) == null)
+                if (item is UnboundField && this.Grid != null && Grid.UnboundFields.Find(item.Key, false) == null)
                 {
                     Grid.UnboundFields.Add(new Infragistics.Web.UI.Framework.Data.DataField(item.Key, item.Type, null, true));
                 }

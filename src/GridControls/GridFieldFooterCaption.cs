@@ -7,7 +7,6 @@ using System.Security.Permissions;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Infragistics.Web.UI.GridControls.DataDisplay;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Data;
 namespace Infragistics.Web.UI.GridControls

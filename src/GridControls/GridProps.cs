@@ -98,4 +98,28 @@ namespace Infragistics.Web.UI.GridControls
         Hidden = 1
     }
 
+    /// <summary>
+    /// The data type codes of the grid's fields, as the client reads them: the numeric types are
+    /// 1 to 11 and the date is 12.
+    /// </summary>
+    public enum WebDataGridTypes
+    {
+        String = 0,
+        Int16 = 1,
+        Int32 = 2,
+        Int64 = 3,
+        Byte = 4,
+        SByte = 5,
+        UInt16 = 6,
+        UInt32 = 7,
+        UInt64 = 8,
+        Float = 9,
+        Double = 10,
+        Decimal = 11,
+        DateTime = 12,
+        Bool = 13,
+        Char = 14,
+        VariantBinary = 15,
+        Group = 16
+    }
 }

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Web;
 using System.Web.UI;
 using Infragistics.Web.UI.GridControls;
-using Infragistics.Web.UI.GridControls.DataDisplay;
 using Infragistics.Web.UI.Framework;
 using System.Drawing.Design;
 using System.ComponentModel;

@@ -6,7 +6,6 @@ using System.Security.Permissions;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Infragistics.Web.UI.GridControls.DataDisplay;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Data;
 using Infragistics.Web.UI.Framework.Persistence;
@@ -173,7 +172,7 @@ namespace Infragistics.Web.UI.GridControls
         /// <summary>
         /// Binds the record whose view state has been loaded unless data loading is deferred.
         /// </summary>
-        protected override void OnItemViewStateLoaded(int index, Framework.ICollectionObject item)
+        protected override void OnItemViewStateLoaded(int index, ICollectionObject item)
         {
             base.OnItemViewStateLoaded(index, item);
 
@@ -228,7 +227,7 @@ namespace Infragistics.Web.UI.GridControls
         /// Creates a new record for the collection.
         /// </summary>
         /// <param name="objectType">The type name of the object to create.</param>
-        protected internal override Framework.ICollectionObject CreateCollectionObject(string objectType)
+        protected internal override ICollectionObject CreateCollectionObject(string objectType)
         {
 
             return this.CreateRecord();

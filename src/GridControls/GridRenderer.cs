@@ -1144,8 +1144,8 @@ namespace Infragistics.Web.UI.GridControls
             if (((this.Grid.ShowHeader && top) || (this.Grid.ShowFooter && !top)))
             {
                 resultHtml += string.Format("<tr><td class=\"{0}\">&nbsp;</td></tr>",
-                _grid.RunBot.StyleBot.GetStyleClassString(top ? (int)GridStyles.CaptionVSIntersectionHTMLStyleSet : (int)GridStyles.FooterVSIntersectionHTMLStyleSet) + " " +
-                _grid.RunBot.StyleBot.GetStyleClassString(top ? (int)GridStyles.CaptionVSIntersectionColumnHTMLStyleSet : (int)GridStyles.FooterVSIntersectionColumnHTMLStyleSet));
+                _grid.RunBot.StyleBot.GetStyleClassString(top ? (int)WebDataGridRoles.HeaderScrollbarIntersection : (int)WebDataGridRoles.FooterScrollbarIntersection) + " " +
+                _grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.ScrollbarIntersection));
             }
 
             if (top)
@@ -1452,7 +1452,7 @@ namespace Infragistics.Web.UI.GridControls
                         (!Grid.HeightOfControl.IsEmpty && !_designMode ? string.Format(
                             "<td {0} class=\"{1}\" style=\"margin:0px;padding:0px;display:none;\"></td>",
                             RunBot.GetXAttributeString(ClientAttributeMarker, "vsb"),
-                            Grid.RunBot.StyleBot.GetStyleClassString((int)GridStyles.AbsoluteVSBarIntersectionXslt)) : string.Empty)));
+                            Grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.ScrollbarIntersection)) : string.Empty)));
 
                 // The run-time branch returns early so the design-time preview below is never
                 // written as well.

@@ -326,4 +326,27 @@ namespace Infragistics.Web.UI.GridControls
 		MergedCellExpanded = 24,
 		Count = 25
 	}
+
+	/// <summary>
+	/// The style roles of the hierarchical grid under the names that its renderer uses.
+	/// </summary>
+	internal static class StyleKeys
+	{
+		internal const int GridContainer = (int)WebHierarchicalDataGridRoles.Control;
+		internal const int ExpansionButton = (int)WebHierarchicalDataGridRoles.ExpandButtonCssClass;
+		internal const int ExpansionHeaderAndFooter = (int)WebHierarchicalDataGridRoles.ExpansionColumnHeaderCssClass;
+		internal const int ExpansionArea = (int)WebHierarchicalDataGridRoles.ExpansionColumnCssClass;
+		internal const int ExpansionFooter = (int)WebHierarchicalDataGridRoles.ExpansionColumnFooterCssClass;
+		internal const int GroupedColumnsGroupedByArea = (int)WebHierarchicalDataGridRoles.GroupAreaCssClass;
+		internal const int CellHeader = (int)WebHierarchicalDataGridRoles.GroupIndentHeaderCellCssClass;
+		internal const int CellAlternate = (int)WebHierarchicalDataGridRoles.GroupIndentFooterCellCssClass;
+		internal const int GroupedColumnsAddRow = (int)WebHierarchicalDataGridRoles.GroupIndentAddNewRowCellCssClass;
+		internal const int GroupedColumnsGroupedByColumnStart = (int)WebHierarchicalDataGridRoles.GroupIndentCellCssClass;
+		internal const int GroupedColumnsGroupedRow = (int)WebHierarchicalDataGridRoles.GroupedRowCssClass;
+		internal const int GroupedColumnsGroupedByLabelColumn = (int)WebHierarchicalDataGridRoles.GroupedColumnCssClass;
+		internal const int GroupedColumnsGroupedByEndColumn = (int)WebHierarchicalDataGridRoles.GroupedColumnRightEdgeCssClass;
+		internal const int GroupedColumnsGroupedByLastLabelColumn = (int)WebHierarchicalDataGridRoles.GroupedColumnRightEdgeEndCssClass;
+		internal const int GroupedColumnsGroupedByLabelBand = (int)WebHierarchicalDataGridRoles.GroupedBandCssClass;
+		internal const int GroupedColumnsGroupedByEndBand = (int)WebHierarchicalDataGridRoles.GroupedBandRightEdgeCssClass;
+	}
 }

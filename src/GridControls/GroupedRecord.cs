@@ -9,7 +9,6 @@ using System.ComponentModel;
 
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Data;
-using Infragistics.Web.UI.Framework.Data.Expressions;
 
 namespace Infragistics.Web.UI.GridControls
 {

@@ -1116,7 +1116,7 @@ namespace Infragistics.Web.UI.GridControls
                     if (gc != null)
                     {
                         // A column key that is not grouped is ignored, and no event fires.
-                        if (!whdg.OnGroupedColumnsChanging(b, GroupByChangeAction.Ungroup, gc))
+                        if (!whdg.OnGroupedColumnsChanging(b, GroupByChangeAction.Ungroup, new GroupedColumn[] { gc }))
                         {
                             b.GroupingSettings.GroupedColumns.Remove(gc);
 
@@ -1171,7 +1171,7 @@ namespace Infragistics.Web.UI.GridControls
                     GroupedColumn gc = new GroupedColumn(colKey);
                     if (actionInfo.ContainsKey("sortDir") && actionInfo["sortDir"] != null)
                         gc.SortDirection = (GroupingSortDirection)actionInfo["sortDir"];
-                    if (!whdg.OnGroupedColumnsChanging(b, GroupByChangeAction.Group, gc))
+                    if (!whdg.OnGroupedColumnsChanging(b, GroupByChangeAction.Group, new GroupedColumn[] { gc }))
                     {
                         b.GroupingSettings.GroupedColumns.Add(gc);
 
@@ -1194,7 +1194,7 @@ namespace Infragistics.Web.UI.GridControls
                     if (actionInfo.ContainsKey("sortDir") && actionInfo["sortDir"] != null)
                         gc.SortDirection = (GroupingSortDirection)actionInfo["sortDir"];
                     int colIdx = (int)actionInfo["colIdx"];
-                    if (!whdg.OnGroupedColumnsChanging(b, GroupByChangeAction.Group, gc))
+                    if (!whdg.OnGroupedColumnsChanging(b, GroupByChangeAction.Group, new GroupedColumn[] { gc }))
                     {
                         // An index at or past the end appends, so the index is clamped only at the
                         // top end.
@@ -1221,7 +1221,7 @@ namespace Infragistics.Web.UI.GridControls
                     // collection operations run.
                     GroupedColumn gc = b.GroupingSettings.GroupedColumns[colKey];
                     int colIdx = (int)actionInfo["colIdx"];
-                    if (!whdg.OnGroupedColumnsChanging(b, GroupByChangeAction.Move, gc, colIdx))
+                    if (!whdg.OnGroupedColumnsChanging(b, GroupByChangeAction.Move, new GroupedColumn[] { gc }, colIdx))
                     {
                         if (colIdx >= b.GroupingSettings.GroupedColumns.Count)
                         {
@@ -1288,7 +1288,7 @@ namespace Infragistics.Web.UI.GridControls
                     GroupedColumn gc = b.GroupingSettings.GroupedColumns[colKey];
                     if (gc != null)
                     {
-                        if (!whdg.OnGroupedColumnsChanging(b, GroupByChangeAction.ChangeSortDirection, gc))
+                        if (!whdg.OnGroupedColumnsChanging(b, GroupByChangeAction.ChangeSortDirection, new GroupedColumn[] { gc }))
                         {
                             gc.SortDirection = sortDir;
 

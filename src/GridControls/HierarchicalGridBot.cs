@@ -272,7 +272,7 @@ namespace Infragistics.Web.UI.GridControls
             int index = base.LoadClientObjects(objects);
 
             //idx incremented within this function appropriately
-            GridGroupingSettings groupSettings = Grid.GroupingSettings;
+            HierarchicalGridGroupingSettings groupSettings = Grid.GroupingSettings;
             ((IClientState)groupSettings).LoadClientState( objects[index] as object[] );
 			index++;
 

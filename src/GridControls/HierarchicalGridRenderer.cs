@@ -5,14 +5,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Xml;
 using Infragistics.Web.UI.GridControls;
-using Infragistics.Web.UI.GridControls.GridModel;
-using Infragistics.Web.UI.GridControls.GridView;
 using Infragistics.Web.UI.LayoutControls;
 using Infragistics.Web.UI.DataSourceControls;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Data;
-using Infragistics.Web.UI.Framework.Layout;
-using Infragistics.Web.UI.Framework.Rendering.Context;
 
 namespace Infragistics.Web.UI.GridControls
 {
@@ -28,6 +24,7 @@ namespace Infragistics.Web.UI.GridControls
 
 		internal const string RowIslandStartFormat = "<tr {0}=\"{1}\" style=\"{2}\">{3}<td colspan=\"{4}\" class=\"{5}\" style=\"overflow:visible;\"><div {6}>";
 		internal const string RowIslandEndFormat = "</div></td></tr>";
+		private const string TEMPLATE_XSL_NAMESPACE = GridRenderer.XMLNS;
 
 
 		private WebHierarchicalDataGrid _grid;
@@ -561,7 +558,7 @@ namespace Infragistics.Web.UI.GridControls
 
 			o.WriteRaw( String.Format(
 				"<tbody {0} class=\"{1}\">",
-				grid.RunBot.GetXAttributeString( this.ClientAttributeMarker, "rows" ),
+				grid.RunBot.GetXAttributeString( ClientAttributeMarker, "rows" ),
 				"{@class}"
 				)
 			);
@@ -571,13 +568,13 @@ namespace Infragistics.Web.UI.GridControls
 				&& grid.Band.GroupingSettings.EnableColumnGroupingResolved
 				&& grid.GroupedRows.Count > 0 )
 			{
-				o.WriteStartElement( "apply-templates", BaseMatch.TEMPLATE_XSL_NAMESPACE );
+				o.WriteStartElement( "apply-templates", TEMPLATE_XSL_NAMESPACE );
 				o.WriteAttributeString( "select", "../GroupedRows" );
 				o.WriteEndElement();
 			}
 			else
 			{
-				o.WriteStartElement( "apply-templates", BaseMatch.TEMPLATE_XSL_NAMESPACE );
+				o.WriteStartElement( "apply-templates", TEMPLATE_XSL_NAMESPACE );
 				o.WriteAttributeString( "select", "Record" );
 				o.WriteEndElement();
 			}
@@ -605,7 +602,7 @@ namespace Infragistics.Web.UI.GridControls
 
 			htmlWriter.AddAttribute( grid.RunBot.XAttribute,
 				grid.RunBot.GetXAttributeValue(
-					this.ClientAttributeMarker, "expColBtn", "un", "{@adr}" )
+					ClientAttributeMarker, "expColBtn", "un", "{@adr}" )
 					);
 			htmlWriter.AddAttribute( HtmlTextWriterAttribute.Class,
 				this.Grid.RunBot.StyleBot.GetStyleClassString( StyleKeys.ExpansionButton ) );
@@ -798,7 +795,7 @@ namespace Infragistics.Web.UI.GridControls
 		private void RenderGroupByArea( object sender, RenderEventArgs e )
 		{
 			if ( ( object )Grid.GridView == sender
-				&& Grid.GroupingSettings.GroupAreaVisibility == GroupByAreaVisibility.InlineAboveHeader )
+				&& Grid.GroupingSettings.GroupAreaVisibility == Visibility.Visible )
 			{
 				string groupAreaHtml = "";
 				IBand band = ( IBand )Grid;
@@ -1173,7 +1170,7 @@ namespace Infragistics.Web.UI.GridControls
 
 			htmlWriter.AddAttribute( grid.RunBot.XAttribute,
 				grid.RunBot.GetXAttributeValue(
-					this.ClientAttributeMarker,
+					ClientAttributeMarker,
 					"grpExpColBtn", "un", "{@index}_{../@indent}_{@srtIndex}_{@endIndex}" )
 				);
 
@@ -1201,7 +1198,7 @@ namespace Infragistics.Web.UI.GridControls
 
 			htmlWriter.AddAttribute( Grid.RunBot.XAttribute,
 				Grid.GridView.RunBot.GetXAttributeValue(
-					this.ClientAttributeMarker, "rmvGrpColBtn" )
+					ClientAttributeMarker, "rmvGrpColBtn" )
 				);
 
 			htmlWriter.AddStyleAttribute( HtmlTextWriterStyle.Position, "absolute" );
@@ -1234,7 +1231,7 @@ namespace Infragistics.Web.UI.GridControls
 				writer.AddStyleAttribute( HtmlTextWriterStyle.Height, "350px" );
 			}
 
-			string cssClass = Grid.RunBot.StyleBot.GetStyleClassString( Infragistics.Web.UI.GridControls.StyleKeys.GridContainer, Grid.ControlStyle.CssClass );
+			string cssClass = Grid.RunBot.StyleBot.GetStyleClassString( StyleKeys.GridContainer, Grid.ControlStyle.CssClass );
 			writer.AddAttribute( HtmlTextWriterAttribute.Class, cssClass );
 			writer.RenderBeginTag( HtmlTextWriterTag.Div );
 

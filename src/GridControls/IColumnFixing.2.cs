@@ -3,7 +3,7 @@ namespace Infragistics.Web.UI.GridControls
 	/// <summary>
 	/// Exposes the columns that are currently fixed.
 	/// </summary>
-	public interface IColumnFixing : IBehaviorInterface
+	public partial interface IColumnFixing : IBehaviorInterface
 	{
 		/// <summary>
 		/// The fixed column entries.

@@ -5,7 +5,7 @@ namespace Infragistics.Web.UI.GridControls
 	/// <summary>
 	/// Column fixing interface to be implemented by column fixing behavior
 	/// </summary>
-	public interface IColumnFixing : IColumnSettings
+	public partial interface IColumnFixing : IColumnSettings
 	{
 		/// <summary>
 		/// Occurs when the fixed state of columns in the <tt>WebDataGrid</tt> changes

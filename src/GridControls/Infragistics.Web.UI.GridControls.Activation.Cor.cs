@@ -792,7 +792,7 @@ namespace Infragistics.Web.UI.GridControls
 
 			// This repeats the client handling for slots 1 and 2 outside the positional path, and
 			// raises no change events.
-			tmpDict = GetValue( 1, null ) as Dictionary<string, object>;
+			tmpDict = GetValue( 1, (object)null ) as Dictionary<string, object>;
 			if ( tmpDict != null )
 			{
 				this._activeCellIDPair = new ItemIDPair( tmpDict );
@@ -808,7 +808,7 @@ namespace Infragistics.Web.UI.GridControls
 				}
 			}
 
-			tmpIndecies = GetValue( 2, null ) as object[];
+			tmpIndecies = GetValue( 2, (object)null ) as object[];
 			if ( tmpIndecies != null )
 			{
 				this._activeGroupedRowIndecies = tmpIndecies;

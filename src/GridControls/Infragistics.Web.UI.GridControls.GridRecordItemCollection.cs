@@ -35,7 +35,7 @@ namespace Infragistics.Web.UI.GridControls
         protected override ControlDataItem CreateControlDataItem(int index)
         {
             // Assumes the grid's Fields collection has an entry at index.
-            GridField column = this.Grid.Fields[index];
+            GridField column = this.Grid.Fields[index] as GridField;
 
             // Check for UnboundCheckBoxField first
             if (column is UnboundCheckBoxField)

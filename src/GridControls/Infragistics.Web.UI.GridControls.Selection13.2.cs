@@ -10,7 +10,6 @@ namespace Infragistics.Web.UI.GridControls
     using System.Web.UI.WebControls;
 
     using Infragistics.Web.UI.EditorControls;
-    using Infragistics.Web.UI.GridControls.ClientStructures;
     using Infragistics.Web.UI.Framework;
     using Infragistics.Web.UI.Framework.AppStyling;
 
@@ -386,9 +385,9 @@ namespace Infragistics.Web.UI.GridControls
             {
                 // The value is read by positional property index and defaults to Cell when nothing
                 // is stored.
-                return (CellClickAction)this.GetValue((int)SelectionProps.CellClickAction, CellClickAction.Cell);
+                return (CellClickAction)this.GetValue((int)GridSelectionProps.CellClickAction, CellClickAction.Cell);
             }
-            set { this.SetValue((int)SelectionProps.CellClickAction, value); }
+            set { this.SetValue((int)GridSelectionProps.CellClickAction, value); }
         }
 
         #endregion // CellClickAction
@@ -406,11 +405,11 @@ namespace Infragistics.Web.UI.GridControls
         {
             get 
             {
-                return (SelectType)this.GetValue((int)SelectionProps.CellSelectType, SelectType.Single);
+                return (SelectType)this.GetValue((int)GridSelectionProps.CellSelectType, SelectType.Single);
             }
             set 
             {
-                this.SetValue((int)SelectionProps.CellSelectType, value);
+                this.SetValue((int)GridSelectionProps.CellSelectType, value);
             }
         }
 
@@ -428,11 +427,11 @@ namespace Infragistics.Web.UI.GridControls
         {
             get 
             {
-                return (SelectType)this.GetValue((int)SelectionProps.RowSelectType, SelectType.None);
+                return (SelectType)this.GetValue((int)GridSelectionProps.RowSelectType, SelectType.None);
             }
             set 
             {
-                this.SetValue((int)SelectionProps.RowSelectType, value);
+                this.SetValue((int)GridSelectionProps.RowSelectType, value);
             }
         }
 
@@ -451,7 +450,7 @@ namespace Infragistics.Web.UI.GridControls
         {
             get
             {
-                // This uses the raw positional index 4 rather than the SelectionProps enum the
+                // This uses the raw positional index 4 rather than the GridSelectionProps enum the
                 // other select types use; the enum value for ColumnSelectType has to stay 4.
                 return (SelectType)this.GetValue(4, SelectType.None);
             }
@@ -745,11 +744,11 @@ namespace Infragistics.Web.UI.GridControls
                         });
                     }
                 }
-                this.SetValue((int)SelectionProps.SelectedCells, list.ToArray());
+                this.SetValue((int)GridSelectionProps.SelectedCells, list.ToArray());
             }
             else
             {
-                this.SetValue((int)SelectionProps.SelectedCells, null);
+                this.SetValue((int)GridSelectionProps.SelectedCells, null);
             }
 
             if (this.SelectedRows.Count > 0)
@@ -772,11 +771,11 @@ namespace Infragistics.Web.UI.GridControls
                                 : this.SelectedRows._idPairs[i]);
                 }
 
-                this.SetValue((int)SelectionProps.SelectedRows, list.ToArray());
+                this.SetValue((int)GridSelectionProps.SelectedRows, list.ToArray());
             }
             else
             {
-                this.SetValue((int)SelectionProps.SelectedRows, null);
+                this.SetValue((int)GridSelectionProps.SelectedRows, null);
             }
 
             if (this.SelectedColumns.Count > 0)
@@ -793,11 +792,11 @@ namespace Infragistics.Web.UI.GridControls
                         list.Add(column.Index);
                 }
 
-                this.SetValue((int)SelectionProps.SelectedColumns, list.ToArray());
+                this.SetValue((int)GridSelectionProps.SelectedColumns, list.ToArray());
             }
             else
             {                
-                this.SetValue((int)SelectionProps.SelectedColumns, null);
+                this.SetValue((int)GridSelectionProps.SelectedColumns, null);
             }
 
             base.SaveClientProperties();
@@ -819,12 +818,12 @@ namespace Infragistics.Web.UI.GridControls
 				// This null is passed as the default, so a missing value gives null and the block
 				// is skipped.
 				object missingValueFlag = null;
-				object[] childList = this.GetValue((int)SelectionProps.SelectedCells, missingValueFlag) as object[];
+				object[] childList = this.GetValue((int)GridSelectionProps.SelectedCells, missingValueFlag) as object[];
 				if (childList != null)
 				{
 					// Reading again with a null string default clears or consumes the stored
 					// value, so the cell list is not applied a second time.
-					this.GetValue((int)SelectionProps.SelectedCells, null as string);
+					this.GetValue((int)GridSelectionProps.SelectedCells, null as string);
 
 					foreach (object[] child in childList)
 					{
@@ -852,7 +851,7 @@ namespace Infragistics.Web.UI.GridControls
 					}
 				}
 
-				childList = this.GetValue((int)SelectionProps.SelectedRows, missingValueFlag) as object[];
+				childList = this.GetValue((int)GridSelectionProps.SelectedRows, missingValueFlag) as object[];
 				if (childList != null)
 				{
 					foreach (object child in childList)
@@ -880,7 +879,7 @@ namespace Infragistics.Web.UI.GridControls
 					}
 				}
 
-				childList = this.GetValue((int)SelectionProps.SelectedColumns, missingValueFlag) as object[];
+				childList = this.GetValue((int)GridSelectionProps.SelectedColumns, missingValueFlag) as object[];
 				if (childList != null)
 				{
 					foreach (object child in childList)
@@ -913,7 +912,7 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			// This handles one incoming selection list at a time. The previous state is
 			// snapshotted so a change event can report both the old and the new collection.
-			if (this._hasBeenReset == false && index == (int)SelectionProps.SelectedCells)
+			if (this._hasBeenReset == false && index == (int)GridSelectionProps.SelectedCells)
 			{
 				if (value is object[])
 				{
@@ -965,7 +964,7 @@ namespace Infragistics.Web.UI.GridControls
 						this.EventList.Add(new Pair(GridSelectionProps.SelectedCells, new Pair(oldState, this.SelectedCells)));
 				}
 			}
-			else if (this._hasBeenReset == false && index == (int)SelectionProps.SelectedRows)
+			else if (this._hasBeenReset == false && index == (int)GridSelectionProps.SelectedRows)
 			{
 				if (value is object[])
 				{
@@ -1005,7 +1004,7 @@ namespace Infragistics.Web.UI.GridControls
 						this.EventList.Add(new Pair(GridSelectionProps.SelectedRows, new Pair(oldState, this.SelectedRows)));
 				}
 			}
-			else if (this._hasBeenReset == false && index == (int)SelectionProps.SelectedColumns)
+			else if (this._hasBeenReset == false && index == (int)GridSelectionProps.SelectedColumns)
 			{
 				if (value is object[])
 				{

@@ -1,6 +1,29 @@
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
 
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridBaseScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridEditorProvidersScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridClientBindingScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridActivationScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridClipboardScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataColumnFixingScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridColumnMovingScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridColumnResizingScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridEditBaseScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridRowAddingScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridDeletingScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridRowEditingTemplateScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridEditingScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridSummaryRowScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridVirtualScrollingScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataCellEditingScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridFilteringScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridPagingScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridRowSelectorsScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridSelectionScript, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridScriptFolder + "." + Infragistics.Web.UI.GridControls.WebDataGridAssemblyRef.WebDataGridSortingScript, "text/javascript")]
+
 namespace Infragistics.Web.UI.GridControls
 {
 	internal class WebDataGridAssemblyRef

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using Infragistics.Documents.Reports.Report.Section;
 using Infragistics.Documents.Reports.Report;
 using System.IO;
-using Infragistics.Web.UI.Documents;
 
 
 

@@ -161,15 +161,15 @@ namespace Infragistics.Web.UI.GridControls
 					// Dates are sent as tilde-separated parts so the client can rebuild them, for
 					// example 2010-03-05 14:07:09.250 becomes "2010~3~5~14~7~9~250".
 					string strTempDateTime = string.Format(@"{0}~{1}~{2}~{3}~{4}~{5}~{6}", tempDateTime.Year.ToString(), tempDateTime.Month.ToString(), tempDateTime.Day.ToString(), tempDateTime.Hour.ToString(), tempDateTime.Minute.ToString(), tempDateTime.Second.ToString(), tempDateTime.Millisecond.ToString());
-					this.WriteClientOnlyProperty("radv", this.BaseGrid.JavaScriptSerializer.Serialize(strTempDateTime));
+					this.WriteClientOnlyProperty("radv", BaseGrid.JavaScriptSerializer.Serialize(strTempDateTime));
 				}
 				else
-					this.WriteClientOnlyProperty("radv", this.BaseGrid.JavaScriptSerializer.Serialize(this.DefaultValue));
+					this.WriteClientOnlyProperty("radv", BaseGrid.JavaScriptSerializer.Serialize(this.DefaultValue));
 			}
 			else
 			{
 				// Null and DBNull are still written, so the client always receives a radv entry.
-				this.WriteClientOnlyProperty("radv", this.BaseGrid.JavaScriptSerializer.Serialize(this.DefaultValue));
+				this.WriteClientOnlyProperty("radv", BaseGrid.JavaScriptSerializer.Serialize(this.DefaultValue));
 			}
 
 

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.GridControls;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Collections;
 
 
 

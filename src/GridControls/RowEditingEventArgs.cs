@@ -224,7 +224,7 @@ namespace Infragistics.Web.UI.GridControls
 			get { return GetValue<string>(ColumnKeyID, string.Empty); }
 			set
 			{
-				SetValue<string>(ColumnKeyID, value);
+				SetValue(ColumnKeyID, value);
 			}
 		}
 		#endregion //ColumnKey
@@ -241,7 +241,7 @@ namespace Infragistics.Web.UI.GridControls
 			get { return GetValue<string>(ControlIDID, string.Empty); }
 			set 
 			{
-				SetValue<string>(ControlIDID, value);
+				SetValue(ControlIDID, value);
 			}
 		}
 		#endregion //ControlID
@@ -256,7 +256,7 @@ namespace Infragistics.Web.UI.GridControls
 		public string GetValueJavaScript
 		{
 			get { return GetValue<string>(GetValueJavaScriptID, string.Empty); }
-			set { SetValue<string>(GetValueJavaScriptID, value); }
+			set { SetValue(GetValueJavaScriptID, value); }
 		}
 		#endregion //GetValueJavaScript
 
@@ -270,7 +270,7 @@ namespace Infragistics.Web.UI.GridControls
 		public string SetValueJavaScript
 		{
 			get { return GetValue<string>(SetValueJavaScriptID, string.Empty); }
-			set { SetValue<string>(SetValueJavaScriptID, value); }
+			set { SetValue(SetValueJavaScriptID, value); }
 		}
 		#endregion // SetValueJavaScript
 		#endregion //Properties

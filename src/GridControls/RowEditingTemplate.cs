@@ -1,13 +1,11 @@
 using System;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.WebUIDropDownControls;
 using System.ComponentModel;
 using System.Web.UI.WebControls;
 using System.Collections;
 using System.Web.UI;
 
 using System.Collections.Generic;
-using Infragistics.Web.Resources;
 
 namespace Infragistics.Web.UI.GridControls
 {
@@ -272,9 +270,9 @@ namespace Infragistics.Web.UI.GridControls
 		protected override void RegisterScripts(List<ScriptReference> scriptReferences)
         {
             base.RegisterScripts(scriptReferences);
-            scriptReferences.Add(Infragistics.Web.UI.Framework.ControlRunBot.ResolveScriptReference("Infragistics.Web.UI.SharedScripts", "Infragistics.Web.UI.SharedScripts_obf", "igAnimation.js"));
-            scriptReferences.Add(Infragistics.Web.UI.Framework.ControlRunBot.ResolveScriptReference("Infragistics.Web.UI.SharedScripts", "Infragistics.Web.UI.SharedScripts_obf", "igDropDown.js"));
-            scriptReferences.Add(Infragistics.Web.UI.Framework.ControlRunBot.ResolveScriptReference("Infragistics.Web.UI.GridControls.WebDataGrid.js", "Infragistics.Web.UI.GridControls.WebDataGrid.js_obf", "igWebDataGridRowEditingTemplate.js"));
+            scriptReferences.Add(this.ControlRunBot.ResolveScriptReference("Infragistics.Web.UI.SharedScripts", "Infragistics.Web.UI.SharedScripts_obf", "igAnimation.js"));
+            scriptReferences.Add(this.ControlRunBot.ResolveScriptReference("Infragistics.Web.UI.SharedScripts", "Infragistics.Web.UI.SharedScripts_obf", "igDropDown.js"));
+            scriptReferences.Add(this.ControlRunBot.ResolveScriptReference("Infragistics.Web.UI.GridControls.WebDataGrid.js", "Infragistics.Web.UI.GridControls.WebDataGrid.js_obf", "igWebDataGridRowEditingTemplate.js"));
         }
 
         #endregion //Event Handling Methods and Variables
@@ -725,11 +723,11 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			get
 			{
-				return (EditMouseClickAction)this.GetValue((int)EditModeActionProperties.MouseClick, EditMouseClickAction.Double);
+				return (EditMouseClickAction)this.GetValue((int)EditModeActionsProps.MouseClick, EditMouseClickAction.Double);
 			}
 			set
 			{
-				this.SetValue((int)EditModeActionProperties.MouseClick, value);
+				this.SetValue((int)EditModeActionsProps.MouseClick, value);
 			}
 		}
 
@@ -747,11 +745,11 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			get
 			{
-				return (bool)this.GetValue((int)EditModeActionProperties.EnableF2, true);
+				return (bool)this.GetValue((int)EditModeActionsProps.EnableF2, true);
 			}
 			set
 			{
-				this.SetValue((int)EditModeActionProperties.EnableF2, value);
+				this.SetValue((int)EditModeActionsProps.EnableF2, value);
 			}
 		}
 		#endregion //EnableF2
@@ -767,11 +765,11 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			get
 			{
-				return (bool)this.GetValue((int)EditModeActionProperties.EnableOnActive, false);
+				return (bool)this.GetValue((int)EditModeActionsProps.EnableOnActive, false);
 			}
 			set
 			{
-				this.SetValue((int)EditModeActionProperties.EnableOnActive, value);
+				this.SetValue((int)EditModeActionsProps.EnableOnActive, value);
 			}
 		}
 		#endregion //EnableOnActive
@@ -787,11 +785,11 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			get
 			{
-				return (bool)this.GetValue((int)EditModeActionProperties.EnableOnKeyPress, false);
+				return (bool)this.GetValue((int)EditModeActionsProps.EnableOnKeyPress, false);
 			}
 			set
 			{
-				this.SetValue((int)EditModeActionProperties.EnableOnKeyPress, value);
+				this.SetValue((int)EditModeActionsProps.EnableOnKeyPress, value);
 			}
 		}
 		#endregion //EnableOnKeyPress
@@ -845,7 +843,7 @@ namespace Infragistics.Web.UI.GridControls
 			get
 			{
 				// One more than the base, for RowSelectorMouseClick. MouseClick and EnableF2 here
-				// use RowEditModeProperties keys with different defaults: None and false.
+				// use the same keys with different defaults: None and false.
 				return 5;
 			}
 		}
@@ -864,11 +862,11 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			get
 			{
-				return (EditMouseClickAction)this.GetValue((int)RowEditModeProperties.MouseClick, EditMouseClickAction.None);
+				return (EditMouseClickAction)this.GetValue((int)EditModeActionsProps.MouseClick, EditMouseClickAction.None);
 			}
 			set
 			{
-				this.SetValue((int)RowEditModeProperties.MouseClick, value);
+				this.SetValue((int)EditModeActionsProps.MouseClick, value);
 			}
 		}
 
@@ -886,11 +884,11 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			get
 			{
-				return (bool)this.GetValue((int)RowEditModeProperties.EnableF2, false);
+				return (bool)this.GetValue((int)EditModeActionsProps.EnableF2, false);
 			}
 			set
 			{
-				this.SetValue((int)RowEditModeProperties.EnableF2, value);
+				this.SetValue((int)EditModeActionsProps.EnableF2, value);
 			}
 		}
 		#endregion //EnableF2
@@ -907,11 +905,11 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			get
 			{
-				return (EditMouseClickAction)this.GetValue((int)RowEditModeProperties.RowSelectorMouseClick, EditMouseClickAction.Double);
+				return (EditMouseClickAction)this.GetValue((int)RowEditModeActionsProps.RowSelectorMouseClick, EditMouseClickAction.Double);
 			}
 			set
 			{
-				this.SetValue((int)RowEditModeProperties.RowSelectorMouseClick, value);
+				this.SetValue((int)RowEditModeActionsProps.RowSelectorMouseClick, value);
 			}
 		}
 		#endregion //RowSelectorMouseClick

@@ -176,11 +176,11 @@ namespace Infragistics.Web.UI.GridControls
         /// </summary>
         protected override void SaveClientProperties()
         {
-            WebDataGridRunBot runBot = this.Grid.RunBot;
-            WebDataGridStyleBot gridClassFactory = runBot.StyleBot;
+            RunBot runBot = this.Grid.RunBot;
+            Framework.AppStyling.StyleBot gridClassFactory = runBot.StyleBot;
             // The short keys "rn" and "rsc" are the property names that the client script reads.
             this.WriteClientOnlyProperty("rn", this.RowNumbering);
-            this.WriteClientOnlyProperty("rsc", this.ResolveCssClass(RowSelectorCssClass, Infragistics.Web.UI.GridControls.WebDataGridStyleBot.Role.Data));
+            this.WriteClientOnlyProperty("rsc", this.ResolveCssClass(RowSelectorCssClass, (int)WebDataGridRowSelectorRoles.RowSelector));
 
             base.SaveClientProperties();
 
@@ -257,7 +257,7 @@ namespace Infragistics.Web.UI.GridControls
         {
             // The theme class comes first and any class from the event args is added after it,
             // joined by a space.
-            string cssClass = this.ResolveCssClass(RowSelectorCssClass, Infragistics.Web.UI.GridControls.WebDataGridStyleBot.Role.Data);
+            string cssClass = this.ResolveCssClass(RowSelectorCssClass, (int)WebDataGridRowSelectorRoles.RowSelector);
             if (e.CssClass.Length > 0)
                 cssClass = cssClass + " " + e.CssClass;
 
@@ -302,8 +302,8 @@ namespace Infragistics.Web.UI.GridControls
             // The builder skips empty parts, so header cells get no stray spaces when the theme or
             // the user class is empty.
             CssClassBuilder cssClass = new CssClassBuilder();
-            cssClass.Append(ResolveCssClass(RowSelectorCssClass, Infragistics.Web.UI.GridControls.WebDataGridStyleBot.Role.Data));
-            cssClass.Append(ResolveCssClass(HeaderRowSelectorCssClass, Infragistics.Web.UI.GridControls.WebDataGridStyleBot.Role.TableHeader));
+            cssClass.Append(ResolveCssClass(RowSelectorCssClass, (int)WebDataGridRowSelectorRoles.RowSelector));
+            cssClass.Append(ResolveCssClass(HeaderRowSelectorCssClass, (int)WebDataGridRowSelectorRoles.HeaderRowSelector));
             this.RenderMarginXsl(e.Writer, cssClass.ToString(), true);
         }
 
@@ -312,8 +312,8 @@ namespace Infragistics.Web.UI.GridControls
             get
             {
                 CssClassBuilder cssClass = new CssClassBuilder();
-                cssClass.Append(ResolveCssClass(RowSelectorCssClass, Infragistics.Web.UI.GridControls.WebDataGridStyleBot.Role.Data));
-                cssClass.Append(ResolveCssClass(FooterRowSelectorCssClass, Infragistics.Web.UI.GridControls.WebDataGridStyleBot.Role.TableFooter));
+                cssClass.Append(ResolveCssClass(RowSelectorCssClass, (int)WebDataGridRowSelectorRoles.RowSelector));
+                cssClass.Append(ResolveCssClass(FooterRowSelectorCssClass, (int)WebDataGridRowSelectorRoles.FooterRowSelector));
                 return cssClass.ToString();
             }
         }

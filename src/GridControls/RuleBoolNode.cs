@@ -2,7 +2,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Data;
 using Infragistics.Web.UI;
-using Infragistics.Web.UI.Layout;
 using System.ComponentModel.Design;
 
   

@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Data;
 using Infragistics.Web.UI;
-using Infragistics.Web.UI.Layout;
 using System.ComponentModel.Design;
 
   

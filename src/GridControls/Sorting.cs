@@ -276,7 +276,7 @@ namespace Infragistics.Web.UI.GridControls
 						if (column != null)
 						{
 							if ((columnSetting == null || columnSetting.Groupable))
-								AddHeaderImgToCaption((GridField)column, groupedColumn.SortDirection == GroupingSortingDirection.Ascending ? SortDirection.Ascending : SortDirection.Descending);
+								AddHeaderImgToCaption((GridField)column, groupedColumn.SortDirection == GroupingSortDirection.Ascending ? SortDirection.Ascending : SortDirection.Descending);
 						}
 					}
 				}
@@ -761,7 +761,7 @@ namespace Infragistics.Web.UI.GridControls
 						e.StrBuilder.Append(" ");
 						// This cast assumes the grid is a ContainerGrid; only that grid subscribes
 						// the handlers that set NeedsExpandedMergeClass.
-						e.StrBuilder.Append(((ContainerGrid)Grid).MainGrid.RunBot.StyleBot.GetStyleClassString(StyleBot.StyleClassType.CellContentMergedExpanded));
+						e.StrBuilder.Append(((ContainerGrid)Grid).MainGrid.RunBot.StyleBot.GetStyleClassString((int)WebHierarchicalDataGridRoles.MergedCellExpanded));
 					}
 				}
 			}
@@ -1278,7 +1278,7 @@ namespace Infragistics.Web.UI.GridControls
 			this.WriteClientOnlyProperty("hmc", _needsMerging);
 			this.WriteClientOnlyProperty("cmc", this.ResolveCssClass(null, MERGED_CELL_ROLE));
 			if (Grid is ContainerGrid)
-				this.WriteClientOnlyProperty("mce", ((ContainerGrid)Grid).MainGrid.RunBot.StyleBot.GetStyleClassString(StyleBot.StyleClassType.CellContentMergedExpanded));
+				this.WriteClientOnlyProperty("mce", ((ContainerGrid)Grid).MainGrid.RunBot.StyleBot.GetStyleClassString((int)WebHierarchicalDataGridRoles.MergedCellExpanded));
 
 			// Write client properties
 			object[] vals = null; 

@@ -13,7 +13,6 @@ using System.Xml;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.AppStyling;
 using Infragistics.Web.UI.Framework.Data;
-using Infragistics.Web.UI.Framework.JSON;
 using System.Linq;
 
 namespace Infragistics.Web.UI.GridControls
@@ -1477,12 +1476,12 @@ namespace Infragistics.Web.UI.GridControls
 		/// class: 0 Summary, 1 SummaryButton, 2 SummaryDropDown, 3 SummaryDropDownItem, 4
 		/// SummaryRow.
 		/// </summary>
-		private AppStyling.RoleInfo[] _roleInfos = {			
-			new AppStyling.RoleInfo("Summary", -1, null, 0),
-			new AppStyling.RoleInfo("SummaryButton", -1, null, 0),
-			new AppStyling.RoleInfo("SummaryDropDown", -1, null, 0),
-			new AppStyling.RoleInfo("SummaryDropDownItem", -1, null, 0),
-			new AppStyling.RoleInfo("SummaryRow", -1, null, 0) };
+		private Framework.AppStyling.RoleInfo[] _roleInfos = {			
+			new Framework.AppStyling.RoleInfo("Summary", -1, null, 0),
+			new Framework.AppStyling.RoleInfo("SummaryButton", -1, null, 0),
+			new Framework.AppStyling.RoleInfo("SummaryDropDown", -1, null, 0),
+			new Framework.AppStyling.RoleInfo("SummaryDropDownItem", -1, null, 0),
+			new Framework.AppStyling.RoleInfo("SummaryRow", -1, null, 0) };
 		/// <summary>
 		/// Gets the number of expsed css classes.
 		/// </summary>

@@ -6,8 +6,6 @@ using System.Drawing.Design;
 using System.Web.UI.Design;
 using Infragistics.Web.UI.EditorControls;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Behaviors;
-using Infragistics.Web.UI.GridControls.Design;
 
 
 namespace Infragistics.Web.UI.GridControls

@@ -13,7 +13,6 @@ using Infragistics.Web.UI.Framework;
 using Infragistics.Web;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.GridControls;
-using Infragistics.Web.UI.Framework.DataBinding;
 
 namespace Infragistics.Web.UI.GridControls
 {

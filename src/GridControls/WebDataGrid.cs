@@ -15,7 +15,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Xml;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Filter;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.EditorControls;
 using Infragistics.Web.UI.ListControls;
@@ -199,7 +198,7 @@ namespace Infragistics.Web.UI.GridControls
 
 		private void GenerateFooterXmlAttributes( Hashtable attributes )
 		{
-			attributes[@"class"] = this.RunBot.StyleBot.GetStyleClassString(GridStyleType.Footer);
+			attributes[@"class"] = this.RunBot.StyleBot.GetStyleClassString(WebDataGridRoles.Footer);
 		} 
 		#endregion //Methods
 
@@ -2736,7 +2735,7 @@ namespace Infragistics.Web.UI.GridControls
 		#region GenerateHeaderXmlAttributes
 		private void GenerateHeaderXmlAttributes( Hashtable attributes )
 		{
-			attributes[ @"class" ] = this.RunBot.StyleBot.GetStyleClassString( GridStyleType.Header );
+			attributes[ @"class" ] = this.RunBot.StyleBot.GetStyleClassString( WebDataGridRoles.Header );
 		} 
 		#endregion //GenerateHeaderXmlAttributes
 

@@ -135,4 +135,32 @@ namespace Infragistics.Web.UI.GridControls
 	}
 
 	#endregion //WebDataGridFilterRoles
+
+	#region FilteringCssClasRoles
+	/// <summary>
+	/// The filtering roles under the short names that the filtering behavior uses.
+	/// </summary>
+	internal enum FilteringCssClasRoles : byte
+	{
+		FILRW = WebDataGridFilterRoles.FilterRow,
+		FILRT = WebDataGridFilterRoles.FilterRowTop,
+		FILRB = WebDataGridFilterRoles.FilterRowBottom,
+		FILRD = WebDataGridFilterRoles.FilterRuleDropDown,
+		FILRDI = WebDataGridFilterRoles.FilterRuleDropDownItem,
+		FILRDS = WebDataGridFilterRoles.FilterRuleDropDownSelectedItem,
+		FILB = WebDataGridFilterRoles.FilterButton,
+		FILMA = WebDataGridFilterRoles.FilterDisabled,
+		FILRDH = WebDataGridFilterRoles.FilterRuleDropDownHoverItem,
+		SINTER = WebDataGridFilterRoles.FilterScrollbarIntersection,
+		SCIMG = WebDataGridFilterRoles.FilterRowSelectorImage,
+		FILRWC = WebDataGridFilterRoles.FilterRowSelectorCssClass,
+		DFROW = WebDataGridFilterRoles.FilterRowCell,
+		DFROWT = WebDataGridFilterRoles.FilterRowTopCell,
+		DFROWB = WebDataGridFilterRoles.FilterRowBottomCell,
+		FIROW = WebDataGridFilterRoles.FilterRowExpansionColumnCssClass,
+		FILHB = WebDataGridFilterRoles.FilterHeaderButton,
+		FILRDL = WebDataGridFilterRoles.FilterCheckboxList,
+		FILCLI = WebDataGridFilterRoles.FilterCheckboxListItem
+	}
+	#endregion //FilteringCssClasRoles
 }

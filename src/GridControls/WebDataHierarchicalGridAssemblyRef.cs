@@ -1,3 +1,5 @@
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.GridControls.WebDataHierarchicalGridAssemblyRef.WebHierarchicalDataGridFolder + "." + Infragistics.Web.UI.GridControls.WebDataHierarchicalGridAssemblyRef.WebHierarchicalDataGridScript, "text/javascript")]
+
 namespace Infragistics.Web.UI.GridControls 
 {
     /// <summary>

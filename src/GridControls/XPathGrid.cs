@@ -76,12 +76,12 @@ namespace Infragistics.Web.UI.GridControls
                 return grid.HeaderXml.Xml;
 
             if (grid.HasFields && grid.Fields.Count > 0)
-                return grid.Fields.Xml;
+                return ((IXPathDataNavigableObject)grid.Fields).Xml;
 
             if (grid.HasFooterXml)
                 return grid.FooterXml.Xml;
 
-            return grid.Rows.Xml;    
+            return ((IXPathDataNavigableObject)grid.Rows).Xml;    
         }
     }
 }

@@ -142,7 +142,7 @@ namespace Infragistics.Web.UI.GridControls
         protected override void GenerateAttributes()
         {
             XPathAttributes["ID"] = _grid.ClientID;
-            XPathAttributes["class"] = _grid.RunBot.StyleBot.GetStyleClassString((int)Infragistics.Web.UI.NamedStyle.GridMain, _grid.ControlStyle.CssClass);
+            XPathAttributes["class"] = _grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.Control, _grid.ControlStyle.CssClass);
 
             // Caller attributes are copied after ID and class, so they can replace them, but
             // cellSpacing is written last and always wins.
@@ -183,7 +183,7 @@ namespace Infragistics.Web.UI.GridControls
         {   
             // The base root goes straight to the records; XPathGrid overrides this to put header
             // and fields first.
-            return _grid.Records.Xml;
+            return ((IXPathDataNavigableObject)_grid.Records).Xml;
         }
     }
 }

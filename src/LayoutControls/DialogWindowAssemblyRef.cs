@@ -1,6 +1,8 @@
 using Infragistics.Web.UI.Framework.AppStyling;
 using Infragistics.Web.UI.Framework;
 
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.LayoutControls.DialogWindowAssemblyRef.DialogWindowFolder + "." + Infragistics.Web.UI.LayoutControls.DialogWindowAssemblyRef.DialogWindowBehavior, "text/javascript")]
+
 namespace Infragistics.Web.UI.LayoutControls
 {
 	/// <summary>

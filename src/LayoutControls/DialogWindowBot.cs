@@ -325,7 +325,7 @@ namespace Infragistics.Web.UI.LayoutControls
 				// only render css and image when enabled
 
 				// cssClass
-				string cssClass = StyleBot.GetCssClassAttribute( resizer.CssClass,(int)Design.Editors.AppStyling.RoleType.ResizingHandle );
+				string cssClass = StyleBot.GetCssClassAttribute( resizer.CssClass,(int)DialogWindowRoles.ResizingHandle );
 				if ( cssClass.Length > 0 )
 				{
 					if ( sb.Length > 0 ) sb.Append( '|' );
@@ -434,7 +434,7 @@ namespace Infragistics.Web.UI.LayoutControls
 			#region mbc
 
 			// Written on every save, even when the resolved class is empty.
-			WriteClientOnlyProperty( "mbc", this.StyleBot.GetCssClassAttribute( this._dialogWindow.ModalBackgroundCssClass,(int)Design.Editors.AppStyling.RoleType.ModalBackground ) );
+			WriteClientOnlyProperty( "mbc", this.StyleBot.GetCssClassAttribute( this._dialogWindow.ModalBackgroundCssClass,(int)DialogWindowRoles.ModalBackground ) );
 			#endregion // mbc
 
 			#endregion // ClientOnly

@@ -639,7 +639,7 @@ namespace Infragistics.Web.UI.LayoutControls
 			if ( null != dw && dw.Modal )
 			{
 				output.Append( ClientMarkerModalBackground )
-					.Append( this.GetCssClassAttribute(dw.ModalBackgroundCssClass,(int)AppStyling.RenderElementType.ModalBackground).Replace(" ","&nbsp;") );
+					.Append( this.GetCssClassAttribute(dw.ModalBackgroundCssClass,(int)DialogWindowRoles.ModalBackground).Replace(" ","&nbsp;") );
 			}
 
 			return output.ToString();
@@ -746,7 +746,7 @@ namespace Infragistics.Web.UI.LayoutControls
 			this.RunBot.AddMainCssClassAttribute(
 				writer,
 				this._dialogWindow.CssClass,
-                /* appStylingIndex */ (int)AppStyling.RenderElementType.Main, 
+                /* appStylingIndex */ (int)DialogWindowRoles.Control, 
                 ClientAttributeMain,
 				ClientValueForLayoutAttributeMain );
 
@@ -845,31 +845,31 @@ namespace Infragistics.Web.UI.LayoutControls
 			{
 				header.SetDefaultCss(
 					HeaderDefaultCssClass.Header,
-					(int)AppStyling.RenderElementType.Header );
+					(int)DialogWindowRoles.HeaderArea );
 				header.SetDefaultCss(
 					HeaderDefaultCssClass.Button,
-					(int)AppStyling.RenderElementType.HeaderButton );
+					(int)DialogWindowRoles.HeaderButton );
 				header.SetDefaultCss(
 					HeaderDefaultCssClass.Caption,
-					(int)AppStyling.RenderElementType.Caption );
+					(int)DialogWindowRoles.HeaderCaption );
 				header.SetDefaultCss(
 					HeaderDefaultCssClass.Image,
-					(int)AppStyling.RenderElementType.Image );
+					(int)DialogWindowRoles.HeaderImage );
 				header.SetDefaultCss(
 					HeaderDefaultCssClass.ButtonArea,
-					(int)AppStyling.RenderElementType.ButtonArea );
+					(int)DialogWindowRoles.HeaderButtonArea );
 
 				header.RoundedCorners(
-					this.GetCssClassAttribute( corners.HeaderCornerLeftCssClass, (int)AppStyling.RenderElementType.HeaderCornerLeft ),
-					this.GetCssClassAttribute( corners.HeaderContentCssClass, (int)AppStyling.RenderElementType.HeaderContent ),
-					this.GetCssClassAttribute( corners.HeaderCornerRightCssClass, (int)AppStyling.RenderElementType.HeaderCornerRight ) );
+					this.GetCssClassAttribute( corners.HeaderCornerLeftCssClass, (int)DialogWindowRoles.HeaderCornerLeft ),
+					this.GetCssClassAttribute( corners.HeaderContentCssClass, (int)DialogWindowRoles.HeaderContent ),
+					this.GetCssClassAttribute( corners.HeaderCornerRightCssClass, (int)DialogWindowRoles.HeaderCornerRight ) );
 			}
 			else
 			{
 				header.RoundedCorners(
-					this.GetCssClassAttribute( corners.BodyCornerTopLeftCssClass, (int)AppStyling.RenderElementType.BodyCornerTopLeft ),
-					this.GetCssClassAttribute( corners.BodyEdgeTopCssClass, (int)AppStyling.RenderElementType.BodyEdgeTop ),
-					this.GetCssClassAttribute( corners.BodyCornerTopRightCssClass, (int)AppStyling.RenderElementType.BodyCornerTopRight ) );
+					this.GetCssClassAttribute( corners.BodyCornerTopLeftCssClass, (int)DialogWindowRoles.BodyCornerTopLeft ),
+					this.GetCssClassAttribute( corners.BodyEdgeTopCssClass, (int)DialogWindowRoles.BodyEdgeTop ),
+					this.GetCssClassAttribute( corners.BodyCornerTopRightCssClass, (int)DialogWindowRoles.BodyCornerTopRight ) );
 			}
 
 			header.RenderControl(writer);
@@ -894,7 +894,7 @@ namespace Infragistics.Web.UI.LayoutControls
 			}
 
 			contentPane.SetDefaultCss(
-				(int)AppStyling.RenderElementType.Body );
+				(int)DialogWindowRoles.BodyContent );
 
 			if ( this._minimized )
 			{
@@ -907,12 +907,12 @@ namespace Infragistics.Web.UI.LayoutControls
 			}
 
 			contentPane.RoundedCorners(
-				this.GetCssClassAttribute( corners.BodyEdgeLeftCssClass, (int)AppStyling.RenderElementType.BodyEdgeLeft ),
-				this.GetCssClassAttribute( corners.BodyContentAreaCssClass, (int)AppStyling.RenderElementType.BodyContentArea ),
-				this.GetCssClassAttribute( corners.BodyEdgeRightCssClass, (int)AppStyling.RenderElementType.BodyEdgeRight ),
-				this.GetCssClassAttribute( corners.BodyCornerBottomLeftCssClass, (int)AppStyling.RenderElementType.BodyCornerBottomLeft ),
-				this.GetCssClassAttribute( corners.BodyEdgeBottomCssClass, (int)AppStyling.RenderElementType.BodyEdgeBottom ),
-				this.GetCssClassAttribute( corners.BodyCornerBottomRightCssClass, (int)AppStyling.RenderElementType.BodyCornerBottomRight ) 
+				this.GetCssClassAttribute( corners.BodyEdgeLeftCssClass, (int)DialogWindowRoles.BodyEdgeLeft ),
+				this.GetCssClassAttribute( corners.BodyContentAreaCssClass, (int)DialogWindowRoles.BodyContentArea ),
+				this.GetCssClassAttribute( corners.BodyEdgeRightCssClass, (int)DialogWindowRoles.BodyEdgeRight ),
+				this.GetCssClassAttribute( corners.BodyCornerBottomLeftCssClass, (int)DialogWindowRoles.BodyCornerBottomLeft ),
+				this.GetCssClassAttribute( corners.BodyEdgeBottomCssClass, (int)DialogWindowRoles.BodyEdgeBottom ),
+				this.GetCssClassAttribute( corners.BodyCornerBottomRightCssClass, (int)DialogWindowRoles.BodyCornerBottomRight ) 
 				);
 
 			contentPane.RenderControl(writer);

@@ -331,4 +331,15 @@ namespace Infragistics.Web.UI.LayoutControls
 		KeepSize = 0,
 		Reduce = 1
 	}
+
+	/// <summary>
+	/// The states of a tab scroll button; each state other than Normal has its own image.
+	/// </summary>
+	internal enum TabsScrollButtonState
+	{
+		Normal = 0,
+		Hover = 1,
+		Pressed = 2,
+		Disabled = 3
+	}
 }

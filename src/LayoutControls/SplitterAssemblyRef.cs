@@ -1,3 +1,5 @@
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.LayoutControls.SplitterAssemblyRef.SplitterFolder + "." + Infragistics.Web.UI.LayoutControls.SplitterAssemblyRef.SplitterBehavior, "text/javascript")]
+
 namespace Infragistics.Web.UI.LayoutControls
 {
 	/// <summary>

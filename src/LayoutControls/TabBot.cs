@@ -289,10 +289,10 @@ namespace Infragistics.Web.UI.LayoutControls
             // back to Fit.
             if ((int)displayVal >= (int)TabDisplayMode.MultiRow)
             {
-                if (((orientation == (int)TabOrientation.Vertical) && (locationVal < (int)TabLocation.Left)) ||
-                    ((orientation == (int)TabOrientation.Horizontal) && (locationVal >= (int)TabLocation.Left)))
+                if (((orientation == (int)Orientation.Vertical) && (locationVal < (int)TabLocation.LeftTop)) ||
+                    ((orientation == (int)Orientation.Horizontal) && (locationVal >= (int)TabLocation.LeftTop)))
                 {
-                    displayVal = (int)TabDisplayMode.Fit;
+                    displayVal = (int)TabDisplayMode.SingleRow;
                 }
             }
 
@@ -300,14 +300,14 @@ namespace Infragistics.Web.UI.LayoutControls
             // are kept. The client then gets one of the four base locations.
             if (displayVal != 0)
             {
-                locationVal &= ((int)TabLocation.Left | (int)TabLocation.Bottom);
+                locationVal &= ((int)TabLocation.LeftTop | (int)TabLocation.BottomLeft);
             }
 
             // This is true when the text runs across the strip, which is the same pairing that
             // forces Fit above. Only then are the mirror classes filled in. Their '|' slots are
             // always written, so the field positions stay fixed.
-            bool multiLine = (((int)locationVal < (int)TabLocation.Left) && ((int)orientation == (int)TabOrientation.Vertical)) ||
-                ((locationVal >= (int)TabLocation.Left) && ((int)orientation == (int)TabOrientation.Horizontal));
+            bool multiLine = (((int)locationVal < (int)TabLocation.LeftTop) && ((int)orientation == (int)Orientation.Vertical)) ||
+                ((locationVal >= (int)TabLocation.LeftTop) && ((int)orientation == (int)Orientation.Horizontal));
 
             save = new StringBuilder();
 
@@ -580,7 +580,7 @@ namespace Infragistics.Web.UI.LayoutControls
 
             // Scroll settings are sent only in Overflow mode and only when the scroll images have
             // been set. In every other case "sb" is left out entirely.
-            if (displayVal == (int)TabDisplayMode.Overflow && this._scrollImages != null)
+            if (displayVal == (int)TabDisplayMode.Scrollable && this._scrollImages != null)
             {
                 save.Length = 0;
                 TabScrollButtons buttons = control.ScrollButtons;
@@ -650,7 +650,7 @@ namespace Infragistics.Web.UI.LayoutControls
             save.Append('|');
             // Auto-hide uses the same Overflow and scroll-image test as "sb", so it is never set
             // without scroll buttons.
-            if (displayVal == (int)TabDisplayMode.Overflow && this._scrollImages != null && control.ScrollButtons.AutoHide)
+            if (displayVal == (int)TabDisplayMode.Scrollable && this._scrollImages != null && control.ScrollButtons.AutoHide)
             {
                 save.Append('1');
             }
@@ -800,15 +800,15 @@ namespace Infragistics.Web.UI.LayoutControls
         {
             // create the required display and orientation letter strings
             char location = 'T';
-            char orientation = (_tab.TabOrientation == TabOrientation.Horizontal) ? 'H' : 'V';
+            char orientation = (_tab.TabOrientation == Orientation.Horizontal) ? 'H' : 'V';
             TabLocation position = (TabLocation)_tab.TabLocation;
             // The location letter is picked by testing from Right down to Bottom. Anything below
             // Bottom stays 'T'. With orientation this gives prefixes such as "TH" or "LV".
-            if ((int)position >= (int)TabLocation.Right)
+            if ((int)position >= (int)TabLocation.RightTop)
                 location = 'R';
-            else if ((int)position >= (int)TabLocation.Left)
+            else if ((int)position >= (int)TabLocation.LeftTop)
                 location = 'L';
-            else if ((int)position >= (int)TabLocation.Bottom)
+            else if ((int)position >= (int)TabLocation.BottomLeft)
                 location = 'B';
             // Every role name starts with the location and orientation letters. Styles therefore
             // differ for each layout, and resetting them is done in ResetLocationAndOrientation.

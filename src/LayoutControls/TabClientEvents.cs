@@ -1017,7 +1017,7 @@ namespace Infragistics.Web.UI.LayoutControls {
                 // events always return Off. Any event added later also returns Off unless it gets
                 // its own case here.
                 default:
-                    return Infragistics.Web.UI.Framework.AutoPostBackFlag.Off;
+                    return AutoPostBackFlag.Off;
             }
         }
         #endregion //Section: Protected Methods

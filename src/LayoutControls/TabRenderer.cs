@@ -405,7 +405,7 @@ namespace Infragistics.Web.UI.LayoutControls
 					tooltip = tabItem.ToolTip;
 					DefaultableBoolean b = tabItem.EnableCloseButton;
 					closeButtonEnabled = ((b == DefaultableBoolean.True) ||
-						(b == DefaultableBoolean.Default && tab.CloseButton.Enabled));
+						(b == DefaultableBoolean.NotSet && tab.CloseButton.Enabled));
 					tabStyles = tabItem.TabCssClasses;
 				}
 
@@ -552,7 +552,7 @@ namespace Infragistics.Web.UI.LayoutControls
 					{
 						js = ClientMarkerAddTab;
 					}
-					TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker, js);
+					this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker, js);
 				}
 
 				writer.RenderBeginTag(HtmlTextWriterTag.Span); // <item>
@@ -804,10 +804,10 @@ namespace Infragistics.Web.UI.LayoutControls
 					// The add-new image always comes before its text, and the add-image marker
 					// goes on that img.
 					if (!addImgDefined || (addImgDefined &&
-						tabItem.ImageAlignment == ContentTabItemImageAlignment.LeadingEdge))
+						tabItem.ImageAlignment == TabImageAlignment.Leading))
 					{
 						if (js != null)
-							TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker, js);
+							this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker, js);
 						this.RenderItemImage(writer, src, alt, s);
 						// Passing false for allow1px means the template's empty text keeps its
 						// font size.
@@ -853,7 +853,7 @@ namespace Infragistics.Web.UI.LayoutControls
 						// The template item can still get a close image, but that image carries no
 						// marker.
 						if (!makeNewTab)
-							TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
+							this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
 								string.Format(CultureInfo.InvariantCulture, ClientMarkerTabCloseButton, visInd));
 					}
 					writer.RenderBeginTag(HtmlTextWriterTag.Img); // <closeButton />
@@ -1044,7 +1044,7 @@ namespace Infragistics.Web.UI.LayoutControls
 			}
 			writer.AddAttribute(HtmlTextWriterAttribute.Class, cssClass);
 			if (_mode >= TabDisplayMode.MultiRow) writer.AddStyleAttribute(HtmlTextWriterStyle.Height, "auto");
-			TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker, ClientMarkerHeader);
+			this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker, ClientMarkerHeader);
 			if (!tab.VisibleHeader)
 			{
 				writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
@@ -1081,7 +1081,7 @@ namespace Infragistics.Web.UI.LayoutControls
 				writer.RenderBeginTag(HtmlTextWriterTag.Span); // <tabsScroll>
 				css = style.TabsHolderInnerWithScrollCssClass;
 				cssClass = this.GetCssClassAttribute(css, 16); // ati-tabs-inner-scroll
-				TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
+				this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
 					TabRenderer.ClientMarkerScroll); // "scroll"
 			}
 			else
@@ -1109,7 +1109,7 @@ namespace Infragistics.Web.UI.LayoutControls
 			// Rounded headers on the right get a small spacer span after the tabs.
 			if (!left && _isRounded)
 			{
-				TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
+				this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
 					TabRenderer.ClientMarkerRightSpan); // "rs"
 				writer.AddStyleAttribute(HtmlTextWriterStyle.PaddingLeft, "8px");
 				writer.AddStyleAttribute("position", "relative");
@@ -1158,7 +1158,7 @@ namespace Infragistics.Web.UI.LayoutControls
 			// inner is true.
 			if (!inner)
 
-				TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
+				this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
 					TabRenderer.ClientMarkerContentPanesHolder); // "cph"
 
 			if (!tab.VisibleContent)
@@ -1173,7 +1173,7 @@ namespace Infragistics.Web.UI.LayoutControls
 			// Extra borders
 			if (inner)
 			{
-				TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
+				this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
 					TabRenderer.ClientMarkerContentPanesHolder); // "cph"
 				if (_isRounded)
 				{
@@ -1301,7 +1301,7 @@ namespace Infragistics.Web.UI.LayoutControls
 			}
 			writer.AddAttribute(HtmlTextWriterAttribute.Class, cssClass);
 
-			TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
+			this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
 				TabRenderer.ClientMarkerHeader); // "head"
 
 			// Start tag
@@ -1342,7 +1342,7 @@ namespace Infragistics.Web.UI.LayoutControls
 			if (scrollable)
 			{
 				writer.AddStyleAttribute(HtmlTextWriterStyle.Position, "absolute");
-				TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
+				this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
 					TabRenderer.ClientMarkerScroll); // "scroll"
 			}
 
@@ -1522,7 +1522,7 @@ namespace Infragistics.Web.UI.LayoutControls
 					tooltip = tabItem.ToolTip;
 					DefaultableBoolean b = tabItem.EnableCloseButton;
 					closeButtonEnabled = ((b == DefaultableBoolean.True) ||
-						(b == DefaultableBoolean.Default && tab.CloseButton.Enabled));
+						(b == DefaultableBoolean.NotSet && tab.CloseButton.Enabled));
 					tabStyles = tabItem.TabCssClasses;
 				}
 
@@ -1638,7 +1638,7 @@ namespace Infragistics.Web.UI.LayoutControls
 					{
 						js = ClientMarkerAddTab;
 					}
-					TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker, js);
+					this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker, js);
 				}
 
 				writer.RenderBeginTag(HtmlTextWriterTag.Span); // <item>
@@ -1814,10 +1814,10 @@ namespace Infragistics.Web.UI.LayoutControls
 						s = cssImage;
 
 					if (!addImgDefined || (addImgDefined &&
-						tabItem.ImageAlignment == ContentTabItemImageAlignment.LeadingEdge))
+						tabItem.ImageAlignment == TabImageAlignment.Leading))
 					{
 						if (js != null)
-							TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker, js);
+							this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker, js);
 						this.RenderItemImage(writer, src, alt, s);
 						// With vertical text, empty text is allowed and gets no &nbsp;.
 						this.RenderItemText(writer, txt, css, !makeNewTab, !horiz);
@@ -1978,7 +1978,7 @@ namespace Infragistics.Web.UI.LayoutControls
 						if (cssCloseToolTip.Length > 0)
 							writer.AddAttribute(HtmlTextWriterAttribute.Title, cssCloseToolTip);
 						if (!makeNewTab)
-							TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
+							this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
 								string.Format(CultureInfo.InvariantCulture, ClientMarkerTabCloseButton, visInd));
 					}
 					writer.RenderBeginTag(HtmlTextWriterTag.Img); // <closeButton />
@@ -2012,7 +2012,7 @@ namespace Infragistics.Web.UI.LayoutControls
 			writer.AddAttribute(HtmlTextWriterAttribute.Src, up);
 			if (!design)
 			{
-				TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
+				this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
 					TabRenderer.ClientMarkerScrollButton1); // "sb1"
 				writer.AddAttribute(HtmlTextWriterAttribute.Alt, sb.GetAltText(true, horiz));
 				if (prev.ToolTip.Length > 0)
@@ -2028,7 +2028,7 @@ namespace Infragistics.Web.UI.LayoutControls
 			writer.AddAttribute(HtmlTextWriterAttribute.Src, down);
 			if (!design)
 			{
-				TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
+				this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
 					TabRenderer.ClientMarkerScrollButton2); // "sb2"
 				writer.AddAttribute(HtmlTextWriterAttribute.Alt, sb.GetAltText(false, horiz));
 				if (next.ToolTip.Length > 0)
@@ -2101,7 +2101,7 @@ namespace Infragistics.Web.UI.LayoutControls
 				}
 
 				// for background
-				TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
+				this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
 					TabRenderer.ClientMarkerRoundedBack); // "rb"
 
 				// set CSS classes for corners:
@@ -2154,7 +2154,7 @@ namespace Infragistics.Web.UI.LayoutControls
 				if (design)
 				{
 					// Render the content or the url of the selected page; see ContentTabItem.HasContentOrUserUrl():
-					if (tabPage.HasContentOrUserUrl() == ContentTabItemAreaType.Content)
+					if (tabPage.HasContentOrUserUrl() == DefaultableBoolean.NotSet)
 					{
 						writer.AddAttribute(DesignerRegion.DesignerRegionAttributeName,
 							_region.ToString(CultureInfo.InvariantCulture));
@@ -2180,7 +2180,7 @@ namespace Infragistics.Web.UI.LayoutControls
 					DefaultableBoolean b = tabPage.EnableLoadOnDemandUrl;
 					// The page's own setting wins. Default follows the control's option.
 					if (b == DefaultableBoolean.True ||
-						(lua && b == DefaultableBoolean.Default))
+						(lua && b == DefaultableBoolean.NotSet))
 						tabPage._loadUrl = false;
 
 					// Optimization just to register these attributes at once:
@@ -2188,7 +2188,7 @@ namespace Infragistics.Web.UI.LayoutControls
 						TabRenderer.ClientAttributeAddress, ":", j.ToString(CultureInfo.InvariantCulture));
 					string ids = string.Format(CultureInfo.InvariantCulture, "{0}{1}c{2}",
 						TabRenderer.ClientAttributeMarker, ":", j.ToString(CultureInfo.InvariantCulture));
-					TabRenderer.AddXAttribute(writer, group, ids);
+					this.AddXAttribute(writer, group, ids);
 
 					// Render an item
 					tabPage.RenderControl(writer);
@@ -2214,7 +2214,7 @@ namespace Infragistics.Web.UI.LayoutControls
 					writer.AddAttribute(HtmlTextWriterAttribute.Class, css);
 					writer.AddStyleAttribute(HtmlTextWriterStyle.Visibility, "hidden");
 					writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
-					TabRenderer.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
+					this.AddXAttribute(writer, TabRenderer.ClientAttributeMarker,
 						TabRenderer.ClientMarkerNewTabDiv);
 					writer.RenderBeginTag(HtmlTextWriterTag.Div);
 					writer.RenderEndTag();

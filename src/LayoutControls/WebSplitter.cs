@@ -7,8 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Licensing;
-using Infragistics.Web.UI.Framework.Licensing.Web;
 using Infragistics.Web.UI.Framework.Persistence;
 
 namespace Infragistics.Web.UI.LayoutControls

@@ -3,11 +3,11 @@ using System.ComponentModel;
 using System.Web.UI;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Licensing;
 using System.Drawing.Design;
 using System.Web.UI.Design;
-using Infragistics.Web.UI.Framework.Licensing.Web;
 using Infragistics.Web.UI.Framework.Persistence;
+
+[assembly: WebResource(Infragistics.Web.UI.LayoutControls.TabAssemblyRef.TabFolder + "." + Infragistics.Web.UI.LayoutControls.TabAssemblyRef.TabBehavior, "text/javascript")]
 
 namespace Infragistics.Web.UI.LayoutControls
 {

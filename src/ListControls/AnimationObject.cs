@@ -54,7 +54,7 @@ namespace Infragistics.Web.UI.ListControls
 		/// <summary>
 		/// Gets/sets a value indicating how long the animation should last in milliseconds.
 		/// </summary>
-		[ NotifyParentProperty(true)]
+		[ System.ComponentModel.NotifyParentProperty(true)]
 		[LocalizedDescription("LD_AO_Duration")]
 		[System.ComponentModel.DefaultValue(AnimationObject.DefaultDuration)]
 		public int Duration
@@ -73,7 +73,7 @@ namespace Infragistics.Web.UI.ListControls
 		/// <summary>
 		/// Gets/sets a value indicating the type of easing to use for the animation.
 		/// </summary>
-		[NotifyParentProperty(true)]
+		[System.ComponentModel.NotifyParentProperty(true)]
 		[LocalizedDescription("LD_AO_EquationType")]
 		[System.ComponentModel.DefaultValue(AnimationObject.DefaultEquationType)]
 		public virtual AnimationEquationType EquationType

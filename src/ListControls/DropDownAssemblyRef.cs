@@ -1,3 +1,5 @@
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.ListControls.DropDownAssemblyRef.DropDownFolder + "." + Infragistics.Web.UI.ListControls.DropDownAssemblyRef.DropDownScript, "text/javascript")]
+
 namespace Infragistics.Web.UI.ListControls
 {
     /// <summary>

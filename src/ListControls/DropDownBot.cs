@@ -47,21 +47,21 @@ namespace Infragistics.Web.UI.ListControls
 
 		protected override void SaveClientProperties()
 		{
-			string hoverStyle = StyleBot.GetStyleClassString( ( int )DropDownProperties.ItemHoverClass );
-			string selectedStyle = StyleBot.GetStyleClassString( ( int )DropDownProperties.ItemSelectedClass );
-            string disabledStyle = StyleBot.GetStyleClassString( ( int )DropDownProperties.ItemDisabledClass );
-            string cssClass = StyleBot.GetStyleClassString( ( int )DropDownProperties.ItemClass );
-            string activeCssClass = StyleBot.GetStyleClassString( ( int )DropDownProperties.ItemActiveClass );
-            string inputStyle = StyleBot.GetStyleClassString( ( int )DropDownProperties.InputStyle );
-            string inputFocusStyle = StyleBot.GetStyleClassString( ( int )DropDownProperties.InputFocusStyle );
-            string inputHoverStyle = StyleBot.GetStyleClassString( ( int )DropDownProperties.InputHoverStyle );
-            string inputDisabled = StyleBot.GetStyleClassString( ( int )DropDownProperties.InputDisabledStyle );
-            string disabledCssClass = StyleBot.GetStyleClassString((int)ListControlProps.ControlDisabledClass);
-			string normalClasses = StyleBot.GetStyleClassString( ( int )WebControlProps.CssClass);
-			string buttonClasses = StyleBot.GetStyleClassString( ( int )DropDownProperties.ButtonClass );
-			string sharedClasses = StyleBot.GetStyleClassString( ( int )DropDownProperties.ControlAreaStyle );
-			string sharedFocusClasses = StyleBot.GetStyleClassString( ( int )DropDownProperties.ControlAreaFocusStyle );
-			string sharedHoverClasses = StyleBot.GetStyleClassString( ( int )DropDownProperties.ControlAreaHoverStyle );
+			string hoverStyle = StyleBot.GetStyleClassString( ( int )DropDownRoles.ListItemHover );
+			string selectedStyle = StyleBot.GetStyleClassString( ( int )DropDownRoles.ListItemSelected );
+            string disabledStyle = StyleBot.GetStyleClassString( ( int )DropDownRoles.ListItemDisabled );
+            string cssClass = StyleBot.GetStyleClassString( ( int )DropDownRoles.ListItem );
+            string activeCssClass = StyleBot.GetStyleClassString( ( int )DropDownRoles.ListItemActive );
+            string inputStyle = StyleBot.GetStyleClassString( ( int )DropDownRoles.ValueDisplay );
+            string inputFocusStyle = StyleBot.GetStyleClassString( ( int )DropDownRoles.ValueDisplayFocus );
+            string inputHoverStyle = StyleBot.GetStyleClassString( ( int )DropDownRoles.ValueDisplayHover );
+            string inputDisabled = StyleBot.GetStyleClassString( ( int )DropDownRoles.ValueDisplayDisabled );
+            string disabledCssClass = StyleBot.GetStyleClassString((int)DropDownRoles.ControlDisabled);
+			string normalClasses = StyleBot.GetStyleClassString( ( int )DropDownRoles.Control);
+			string buttonClasses = StyleBot.GetStyleClassString( ( int )DropDownRoles.DropDownButton );
+			string sharedClasses = StyleBot.GetStyleClassString( ( int )DropDownRoles.ControlArea );
+			string sharedFocusClasses = StyleBot.GetStyleClassString( ( int )DropDownRoles.ControlFocus );
+			string sharedHoverClasses = StyleBot.GetStyleClassString( ( int )DropDownRoles.ControlHover );
 
             WriteClientOnlyProperty( "dropDownItemHover", hoverStyle );
 			WriteClientOnlyProperty( "dropDownItemSelected", selectedStyle );
@@ -116,10 +116,10 @@ namespace Infragistics.Web.UI.ListControls
 					WriteClientOnlyProperty("valueField", _dropDown.DropDownItemBinding.ValueField);
 			}
 			
-            string nullTextCssClass = StyleBot.GetStyleClassString((int)DropDownProperties.NullTextCssClass);
+            string nullTextCssClass = StyleBot.GetStyleClassString((int)DropDownRoles.NullText);
             WriteClientOnlyProperty( "nullTextCssClass", nullTextCssClass);
 
-            if ( _dropDown.EnableMultipleSelection && _dropDown.MultipleSelectionType == MultipleSelectionType.Checkbox )
+            if ( _dropDown.EnableMultipleSelection && _dropDown.MultipleSelectionType == DropDownMultipleSelectionType.Checkbox )
 			{
 				WriteClientOnlyProperty( "chkAT", SR.GetString( "LDV_WDG_CBF_ToolTipChecked" ) );
 				WriteClientOnlyProperty( "unchkAT", SR.GetString( "LDV_WDG_CBF_ToolTipUnchecked" ) );
@@ -220,16 +220,16 @@ namespace Infragistics.Web.UI.ListControls
             // Flags are written as ClientUIFlags numbers; Visible alone uses the quoted string
             // 'false'.
             if ( item.Selected )
-                builder.AppendFormat( ",Selected:{0}", ( int )ClientUIFlags.WriteableFlags );
+                builder.AppendFormat( ",Selected:{0}", ( int )ClientUIFlags.Selected );
             
             if ( !item.Visible )
                 builder.Append(",Visible:'false'");       
 
             if ( item.Activated )
-                builder.AppendFormat(",Active:{0}", (int)ClientUIFlags.Activated );
+                builder.AppendFormat(",Active:{0}", (int)ClientUIFlags.Focused );
 
             if ( item.Disabled )
-                builder.AppendFormat( ",Disabled:{0}", ( int )ClientUIFlags.Disabled );
+                builder.AppendFormat( ",Disabled:{0}", ( int )ClientUIFlags.Enabled );
 
             if ( !string.IsNullOrEmpty( item.ToolTip ) )
                 builder.AppendFormat( ",Tooltip:\"{0}\"", HttpUtility.JavaScriptStringEncode( item.ToolTip ) );
@@ -338,7 +338,7 @@ namespace Infragistics.Web.UI.ListControls
         /// </summary>
         protected override void LoadPositionalProperty( int index, object value )
         {
-            if ( index == (int)DropDownProperties.CurrentValue && value != null )
+            if ( index == (int)DropDownProps.CurrentValue && value != null )
                 value = Uri.UnescapeDataString( value.ToString() );
 
             base.LoadPositionalProperty( index, value );
@@ -424,7 +424,7 @@ namespace Infragistics.Web.UI.ListControls
                     if (_dropDown.EnablePaging)
                         _dropDown.CurrentPage = 0;
 
-                    if ( _dropDown.DropDownEvents[ DropDownEvents.ItemsRequestedKey ] != null )
+                    if ( _dropDown.DropDownEvents[ WebDropDown.ServerEvent_ItemsRequested ] != null )
                         _dropDown.OnItemsRequested( pair.Second as DropDownItemsRequestedEventArgs );
                     else
                     {
@@ -477,27 +477,27 @@ namespace Infragistics.Web.UI.ListControls
                 }
 				else if ( ( string )pair.First == "added" )
 				{
-					if ( _dropDown.DropDownEvents[DropDownEvents.ItemAddedKey] != null )
+					if ( _dropDown.DropDownEvents[WebDropDown.ServerEvent_ItemAdded] != null )
 						_dropDown.OnItemAdded(pair.Second as DropDownItemAddedEventArgs);
 				}
 				else if ((string)pair.First == "removed")
 				{
-					if (_dropDown.DropDownEvents[DropDownEvents.ItemRemovedKey] != null)
+					if (_dropDown.DropDownEvents[WebDropDown.ServerEvent_ItemRemoved] != null)
 						_dropDown.OnItemRemoved(pair.Second as DropDownItemRemovedEventArgs);
 				}
 				else if ((string)pair.First == "inserted")
 				{
-					if (_dropDown.DropDownEvents[DropDownEvents.ItemInsertedKey] != null)
+					if (_dropDown.DropDownEvents[WebDropDown.ServerEvent_ItemInserted] != null)
 						_dropDown.OnItemInserted(pair.Second as DropDownItemInsertedEventArgs);
 				}					
                 else if ( ( string )pair.First == "ValueChanged" )
                 {
-                    if ( _dropDown.DropDownEvents[ DropDownEvents.ValueChangedKey ] != null )
+                    if ( _dropDown.DropDownEvents[ WebDropDown.ServerEvent_ValueChanged ] != null )
                         _dropDown.OnValueChanged( pair.Second as DropDownValueChangedEventArgs );
                 }
                 else if ( ( string )pair.First == "SelectionChanged" )
                 {
-                    if ( _dropDown.DropDownEvents[ DropDownEvents.SelectionChangedKey ] != null )
+                    if ( _dropDown.DropDownEvents[ WebDropDown.ServerEvent_SelectionChanged ] != null )
                         _dropDown.OnSelectionChanged( pair.Second as DropDownSelectionChangedEventArgs );
                 }
             }

@@ -1,12 +1,9 @@
 using System;
 using System.ComponentModel;
-using Infragistics.Web.UI.Editors;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI;
-using Infragistics.Web.UI.Framework.Variables;
 using Infragistics.Web.UI.LayoutControls;
 using System.Web.UI.WebControls;
-using Infragistics.Web.UI.Framework.Providers;
 
 namespace Infragistics.Web.UI.ListControls
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Web.UI;
-using Infragistics.Web.UI.ListControls.Serialization;
 
 namespace Infragistics.Web.UI.ListControls
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Serialization;
 
 namespace Infragistics.Web.UI.ListControls
 {

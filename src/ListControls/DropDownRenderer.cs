@@ -55,9 +55,9 @@ namespace Infragistics.Web.UI.ListControls
 				this.AddClass(writer, DropDownRoles.Control, this._webDropDown.CssClass);
 			}
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.Div);
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.DropDownTargetMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.DropDownTargetMarker);
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.Div);
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.DropDownTargetTableMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.DropDownTargetTableMarker);
 			writer.AddAttribute(System.Web.UI.HtmlTextWriterAttribute.Cellpadding, "0");
 			writer.AddAttribute(System.Web.UI.HtmlTextWriterAttribute.Cellspacing, "0");
 			this.AddClass(writer, DropDownRoles.ControlArea);
@@ -68,7 +68,7 @@ namespace Infragistics.Web.UI.ListControls
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.Td);
 			this.RenderValueDisplay(writer);
 			writer.RenderEndTag();
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.DropDownButtonMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.DropDownButtonMarker);
 			writer.AddStyleAttribute(System.Web.UI.HtmlTextWriterStyle.PaddingLeft, "0px");
 			writer.AddStyleAttribute(System.Web.UI.HtmlTextWriterStyle.PaddingRight, "0px");
 			this.AddClass(writer, DropDownRoles.DropDownButton);
@@ -88,7 +88,7 @@ namespace Infragistics.Web.UI.ListControls
 			writer.RenderEndTag();
 			writer.RenderEndTag();
 			writer.RenderEndTag();
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.DropDownSourceMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.DropDownSourceMarker);
 			writer.AddStyleAttribute(System.Web.UI.HtmlTextWriterStyle.Display, "none");
 			writer.AddStyleAttribute(System.Web.UI.HtmlTextWriterStyle.Visibility, "hidden");
 			this.AddClass(writer, DropDownRoles.DropDownListContainer);
@@ -123,7 +123,7 @@ namespace Infragistics.Web.UI.ListControls
 				this.RenderLoadingMessage(writer);
 			}
 			writer.AddStyleAttribute(System.Web.UI.HtmlTextWriterStyle.Overflow, "auto");
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.DropDownContentsMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.DropDownContentsMarker);
 			flag = (this._webDropDown.DropDownContainerHeight.Value > 0.0);
 			if (flag)
 			{
@@ -136,7 +136,7 @@ namespace Infragistics.Web.UI.ListControls
 			flag = (this._webDropDown.EnablePaging);
 			if (flag)
 			{
-				this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerArea);
+				this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerArea);
 				writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.Span);
 				this.RenderPager(writer);
 				writer.RenderEndTag();
@@ -145,7 +145,7 @@ namespace Infragistics.Web.UI.ListControls
 			writer.RenderEndTag();
 		}		protected virtual void RenderValueDisplay(System.Web.UI.HtmlTextWriter writer)
 		{
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.DropDownInputMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.DropDownInputMarker);
 			writer.AddAttribute(System.Web.UI.HtmlTextWriterAttribute.AutoComplete, "off");
 			if (this._webDropDown.DisplayMode != DropDownDisplayMode.DropDown)
 			{
@@ -204,7 +204,7 @@ namespace Infragistics.Web.UI.ListControls
 			this._webDropDown.Button.ImageUrl = text;
 		}		protected virtual void RenderDropDownList (System.Web.UI.HtmlTextWriter writer)
 		{
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.DropDownListMarker,CtrlRenderer.ClientAttributeNoWalk,"1");
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.DropDownListMarker,RendererBase.ClientAttributeNoWalk,"1");
 			this.AddClass(writer, DropDownRoles.DropDownList);
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.Ul);
 			if (this._webDropDown.EnableClientRendering)
@@ -339,14 +339,14 @@ namespace Infragistics.Web.UI.ListControls
 			this.AddStandardAttributesToRender(writer, item.Attributes);
 			// The item's full address is emitted so client script can map the list element back to
 			// its item.
-			this.AddXAttribute(writer, CtrlRenderer.ClientAttributeAddress, item.FullAddress);
+			this.AddXAttribute(writer, RendererBase.ClientAttributeAddress, item.FullAddress);
 			string toolTip = item.ToolTip;
 			if (toolTip != null && toolTip != string.Empty)
 			{
 				writer.AddAttribute(System.Web.UI.HtmlTextWriterAttribute.Title, item.ToolTip);
 			}
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.Li);
-			if (this._webDropDown.EnableMultipleSelection && this._webDropDown.MultipleSelectionType == DropDownMultipleSelectionType.CheckBoxes)
+			if (this._webDropDown.EnableMultipleSelection && this._webDropDown.MultipleSelectionType == DropDownMultipleSelectionType.Checkbox)
 			{
 				writer.AddAttribute(System.Web.UI.HtmlTextWriterAttribute.Type, "checkbox");
 				var tooltip = SR.GetString("LDV_WDG_CBF_ToolTipUnchecked");
@@ -418,7 +418,7 @@ namespace Infragistics.Web.UI.ListControls
 			{
 				// Matched-text marking is applied only when auto filtering is off; the text is
 				// compared case-insensitively with the current value as a prefix.
-				if (this._webDropDown.EnableMarkingMatchedText && this._webDropDown.EnableAutoFiltering == AutoFilterMode.None)
+				if (this._webDropDown.EnableMarkingMatchedText && this._webDropDown.EnableAutoFiltering == AutoFiltering.Off)
 				{
 					string currentValue = this._webDropDown.CurrentValue;
 					string text2 = item.Text;
@@ -466,7 +466,7 @@ namespace Infragistics.Web.UI.ListControls
 			}
 		}		protected virtual void RenderLoadingMessage(System.Web.UI.HtmlTextWriter writer)
 		{
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.LoadingItemsMessageMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.LoadingItemsMessageMarker);
 			this.AddClass(writer, DropDownRoles.LoadingItemsMessage);
 			writer.AddStyleAttribute(System.Web.UI.HtmlTextWriterStyle.Display, "none");
 			writer.AddStyleAttribute(System.Web.UI.HtmlTextWriterStyle.Position, "absolute");
@@ -488,12 +488,12 @@ namespace Infragistics.Web.UI.ListControls
 			this._webDropDown.LastPageIndex = this._webDropDown.PageCount - 1;
 			writer.AddStyleAttribute(System.Web.UI.HtmlTextWriterStyle.Display, "block");
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.Span);
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerPrevLinkMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerPrevLinkMarker);
 			this.AddClass(writer, DropDownRoles.PageLink);
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.A);
 			writer.Write(this._webDropDown.PagerSettings.PreviousPageText);
 			writer.RenderEndTag();
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerNextLinkMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerNextLinkMarker);
 			this.AddClass(writer, DropDownRoles.PageLink);
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.A);
 			writer.Write(this._webDropDown.PagerSettings.NextPageText);
@@ -503,22 +503,22 @@ namespace Infragistics.Web.UI.ListControls
 		{
 			writer.AddStyleAttribute(System.Web.UI.HtmlTextWriterStyle.Display, "block");
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.Span);
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerFirstPageMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerFirstPageMarker);
 			this.AddClass(writer, DropDownRoles.PageLink);
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.A);
 			writer.Write(this._webDropDown.PagerSettings.FirstPageText);
 			writer.RenderEndTag();
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerPrevLinkMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerPrevLinkMarker);
 			this.AddClass(writer, DropDownRoles.PageLink);
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.A);
 			writer.Write(this._webDropDown.PagerSettings.PreviousPageText);
 			writer.RenderEndTag();
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerNextLinkMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerNextLinkMarker);
 			this.AddClass(writer, DropDownRoles.PageLink);
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.A);
 			writer.Write(this._webDropDown.PagerSettings.NextPageText);
 			writer.RenderEndTag();
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerLastPageMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerLastPageMarker);
 			this.AddClass(writer, DropDownRoles.PageLink);
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.A);
 			writer.Write(this._webDropDown.PagerSettings.LastPageText);
@@ -550,7 +550,7 @@ namespace Infragistics.Web.UI.ListControls
 			// The leading "..." appears only when the window does not start at page 0.
 			if (num2 > 0)
 			{
-				this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerQPPrevLinkMarker);
+				this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerQPPrevLinkMarker);
 				this.AddClass(writer, DropDownRoles.PageLink);
 				writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.A);
 				writer.Write("...");
@@ -559,7 +559,7 @@ namespace Infragistics.Web.UI.ListControls
 			int num4 = num2;
 			while (num4 <= num3)
 			{
-				this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerNumberMarker);
+				this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerNumberMarker);
 				if (num4 == this._webDropDown.CurrentPage)
 				{
 					this.AddClass(writer, DropDownRoles.PageCurrent);
@@ -576,7 +576,7 @@ namespace Infragistics.Web.UI.ListControls
 			// The trailing "..." appears only when pages exist past the window end.
 			if (num3 < num - 1)
 			{
-				this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerQPNextLinkMarker);
+				this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerQPNextLinkMarker);
 				this.AddClass(writer, DropDownRoles.PageLink);
 				writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.A);
 				writer.Write("...");
@@ -593,7 +593,7 @@ namespace Infragistics.Web.UI.ListControls
 		{
 			writer.AddStyleAttribute(System.Web.UI.HtmlTextWriterStyle.Display, "block");
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.Span);
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerFirstPageMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerFirstPageMarker);
 			this.AddClass(writer, DropDownRoles.PageLink);
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.A);
 			writer.Write(this._webDropDown.PagerSettings.FirstPageText);
@@ -601,7 +601,7 @@ namespace Infragistics.Web.UI.ListControls
 			int pageCount = this._webDropDown.PageCount;
 			for (int i = 0; i < pageCount; i++)
 			{
-				this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerNumberMarker);
+				this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerNumberMarker);
 				if (i == this._webDropDown.CurrentPage)
 				{
 					this.AddClass(writer, DropDownRoles.PageCurrent);
@@ -619,7 +619,7 @@ namespace Infragistics.Web.UI.ListControls
 			{
 				this._webDropDown.LastPageIndex = pageCount - 1;
 			}
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerLastPageMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerLastPageMarker);
 			this.AddClass(writer, DropDownRoles.PageLink);
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.A);
 			writer.Write(this._webDropDown.PagerSettings.LastPageText);
@@ -627,7 +627,7 @@ namespace Infragistics.Web.UI.ListControls
 			writer.RenderEndTag();
 		}		public virtual void RenderPager(System.Web.UI.HtmlTextWriter writer)
 		{
-			this.RunBot.AddXAttribute(writer, CtrlRenderer.ClientAttributeMarker, DropDownRenderer.PagerMarker);
+			this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerMarker);
 			this.AddClass(writer, DropDownRoles.Pager);
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.Div);
 			switch (this._webDropDown.PagerSettings.PagerMode)
@@ -711,10 +711,10 @@ public class DropDownDataBindingManager : Infragistics.Web.UI.Framework.Data.Dat
 		}		public override Infragistics.Web.UI.Framework.Data.DataBinding GetDefaultBinding()
 		{
 			return this._dropDown.DropDownItemBinding;
-		}		protected internal override System.Collections.IList CreateCollection(Infragistics.Web.UI.Framework.IDataObject parent)
+		}		protected internal override System.Collections.IList CreateCollection(Infragistics.Web.UI.IDataObject parent)
 		{
 			return this._dropDown.Items;
-		}		protected internal override Infragistics.Web.UI.Framework.IDataObject CreateWebObject(System.Collections.IList collection)
+		}		protected internal override Infragistics.Web.UI.IDataObject CreateWebObject(System.Collections.IList collection)
 		{
 			// Each new item is created by the control and added to the collection passed in before
 			// it is returned for binding.
@@ -722,7 +722,7 @@ public class DropDownDataBindingManager : Infragistics.Web.UI.Framework.Data.Dat
 			Infragistics.Web.UI.Framework.CollectionUIObject collectionUIObject = this._dropDown.CallCreateItem();
 			dropDownItemCollection.Add(collectionUIObject as DropDownItem);
 			return collectionUIObject;
-		}		protected internal override void OnItemBound(Infragistics.Web.UI.Framework.IDataObject dataObject)
+		}		protected internal override void OnItemBound(Infragistics.Web.UI.IDataObject dataObject)
 		{
 			this._dropDown.CallOnItemBound(new DropDownItemBoundEventArgs(dataObject as DropDownItem));
 		}	}

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Web.UI;
-using Infragistics.Web.UI.ListControls.Serialization;
 using Infragistics.Web.UI.Framework;
 
 namespace Infragistics.Web.UI.ListControls

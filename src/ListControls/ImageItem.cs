@@ -15,7 +15,6 @@ namespace Infragistics.Web.UI.ListControls
 	/// <summary>
 	/// Represents a single image in the viewer control
 	/// </summary>
-	[NotifyParentProperty(true)]
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class ImageItem : ListItem, INamingContainer, ICloneable
 	{
@@ -252,11 +251,11 @@ namespace Infragistics.Web.UI.ListControls
         {
             int styleIndex;
 
-            styleIndex = (int)StyleProps.Image;
+            styleIndex = (int)ImageViewerRoles.Image;
 
             //check orientation
             if (((WebImageViewer)ControlMain).Orientation == Orientation.Vertical)
-                styleIndex = (int)StyleProps.Image_Vert;
+                styleIndex = (int)ImageViewerRoles.Image_Vert;
 
 
             // The style class is chosen by orientation and combined with the item's own CssClass

@@ -9,7 +9,6 @@ namespace Infragistics.Web.UI.ListControls
     /// <summary>
     /// A collection of <see cref="ImageItem"/> objects.
     /// </summary>
-	[NotifyParentProperty(true)]
 	[TypeConverter(typeof(CollectionTypeConverter<ImageItem>))]
 	[Editor(typeof(CollectionEditor), typeof(System.Drawing.Design.UITypeEditor))]
 	public class ImageItemCollection : ListItemCollection

@@ -1,3 +1,5 @@
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.ListControls.ImageViewerAssemblyRef.ImageViewFolder + "." + Infragistics.Web.UI.ListControls.ImageViewerAssemblyRef.ImageView, "text/javascript")]
+
 namespace Infragistics.Web.UI.ListControls
 {
     class ImageViewerAssemblyRef

@@ -88,17 +88,17 @@ namespace Infragistics.Web.UI.ListControls
             // client applies the role set that matches the layout.
             if (_imageViewer.Orientation == System.Web.UI.WebControls.Orientation.Horizontal)
             {
-                WriteClientOnlyProperty("imgH", StyleBot.GetStyleClassString((int)StyleProps.Image_Hover));
-                WriteClientOnlyProperty("imgOH", StyleBot.GetStyleClassString((int)StyleProps.OtherImage_Hover));
-                WriteClientOnlyProperty("imgS", StyleBot.GetStyleClassString((int)StyleProps.Image_Selected));
-                WriteClientOnlyProperty("imgD", StyleBot.GetStyleClassString((int)StyleProps.Image_Disabled));
+                WriteClientOnlyProperty("imgH", StyleBot.GetStyleClassString((int)ImageViewerRoles.ImageHover));
+                WriteClientOnlyProperty("imgOH", StyleBot.GetStyleClassString((int)ImageViewerRoles.OtherImageHover));
+                WriteClientOnlyProperty("imgS", StyleBot.GetStyleClassString((int)ImageViewerRoles.ImageSelected));
+                WriteClientOnlyProperty("imgD", StyleBot.GetStyleClassString((int)ImageViewerRoles.ImageDisabled));
             }
             else
             {
-                WriteClientOnlyProperty("imgH", StyleBot.GetStyleClassString((int)StyleProps.Image_Hover_Vert));
-                WriteClientOnlyProperty("imgOH", StyleBot.GetStyleClassString((int)StyleProps.OtherImage_Hover_Vert));
-                WriteClientOnlyProperty("imgS", StyleBot.GetStyleClassString((int)StyleProps.Image_Selected_Vert));
-                WriteClientOnlyProperty("imgD", StyleBot.GetStyleClassString((int)StyleProps.Image_Disabled_Vert));
+                WriteClientOnlyProperty("imgH", StyleBot.GetStyleClassString((int)ImageViewerRoles.ImageHover_Vert));
+                WriteClientOnlyProperty("imgOH", StyleBot.GetStyleClassString((int)ImageViewerRoles.OtherImageHover_Vert));
+                WriteClientOnlyProperty("imgS", StyleBot.GetStyleClassString((int)ImageViewerRoles.ImageSelected_Vert));
+                WriteClientOnlyProperty("imgD", StyleBot.GetStyleClassString((int)ImageViewerRoles.ImageDisabled_Vert));
             }
             
             // The application root URL lets the client resolve "~" paths itself.
@@ -443,7 +443,12 @@ namespace Infragistics.Web.UI.ListControls
              new RoleInfo( "ImageSelected_Vert", -1, null, 0),
              new RoleInfo( "ImageHover_Vert", -1, null, 0),
              new RoleInfo( "OtherImageHover_Vert", -1, null, 0),
-             new RoleInfo( "ImageDisabled_Vert", -1, null, 0)
+             new RoleInfo( "ImageDisabled_Vert", -1, null, 0),
+
+             new RoleInfo( "HeaderDivider", -1, null, 0),
+             new RoleInfo( "FooterDivider", -1, null, 0),
+             new RoleInfo( "HeaderDivider_Vert", -1, null, 0),
+             new RoleInfo( "FooterDivider_Vert", -1, null, 0)
                  };
 
             // Role CSS classes get the "igiv_" prefix, and the default styles come from

@@ -1492,9 +1492,9 @@ namespace Infragistics.Web.UI.ListControls
                 this.GetDataView().OwnerDataSource.RowFilter = filterString;
             }
 
-            // With EmptyFilterBehavior None and no typed text, the bind finishes with no rows. It
+            // With EmptyFilterBehavior EmptyItemsList and no typed text, the bind finishes with no rows. It
             // is still marked as done so that RequiresDataBinding does not trigger it again.
-            if (this.EmptyFilterBehavior == Infragistics.Web.UI.ListControls.EmptyFilterBehavior.None && this.EnableAutoFiltering == AutoFiltering.Off && string.IsNullOrEmpty(this.CurrentValue))
+            if (this.EmptyFilterBehavior == Infragistics.Web.UI.ListControls.EmptyFilterBehavior.EmptyItemsList && this.EnableAutoFiltering == AutoFiltering.Off && string.IsNullOrEmpty(this.CurrentValue))
             {
                 this.RequiresDataBinding = false;
                 this.MarkAsDataBound();

@@ -2,13 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Text;
 using System.Web;
-using System.Web.HtmlControls;
 using System.Web.Caching;
 using System.Web.UI;
 using System.Web.UI.Design;
 using System.Web.UI.WebControls;
 
-using Infragistics.Web.UI.Shared;
 
 namespace Infragistics.Web.UI.ListControls
 {

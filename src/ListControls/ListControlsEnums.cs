@@ -444,7 +444,11 @@ namespace Infragistics.Web.UI.ListControls
 		ImageSelected_Vert = 60,
 		ImageHover_Vert = 61,
 		OtherImageHover_Vert = 62,
-		ImageDisabled_Vert = 63
+		ImageDisabled_Vert = 63,
+		HeaderDivider = 64,
+		FooterDivider = 65,
+		HeaderDivider_Vert = 66,
+		FooterDivider_Vert = 67
 	}
 
 	/// <summary>

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.ListControls;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Serialization;
 namespace Infragistics.Web.UI.ListControls {
     /// <summary>
     /// Defines a list item.

@@ -7,7 +7,6 @@ using System.ComponentModel.Design;
 
 using Infragistics.Web.UI.Framework.Data;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Serialization;
 
 namespace Infragistics.Web.UI.ListControls 
 {

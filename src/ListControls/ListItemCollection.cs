@@ -1,6 +1,5 @@
 using System.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Serialization;
 
 namespace Infragistics.Web.UI.ListControls 
 {

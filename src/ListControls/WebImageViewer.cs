@@ -9,10 +9,8 @@ using System.Web.UI.HtmlControls;
 
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Data;
-using Infragistics.Web.UI.GridControls;
 using System.Drawing;
 using System.Drawing.Design;
-using Infragistics.Web.UI.Framework.Providers;
 using System.Design;
 
 
@@ -443,7 +441,7 @@ namespace Infragistics.Web.UI.ListControls
             return new ImageViewerDataBindingManager( control );
         }
 
-        protected override DataBinding CreateDataBinding()
+        protected override Infragistics.Web.UI.Framework.Data.DataBinding CreateDataBinding()
         {
             return new ImageItemBinding();
         }

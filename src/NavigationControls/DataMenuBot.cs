@@ -180,44 +180,44 @@ namespace Infragistics.Web.UI.NavigationControls
         {
             // Short keys keep the page payload small. They must match the names the browser script
             // reads, so renaming a key on only one side breaks styling.
-            WriteClientOnlyProperty("mvDisabled", StyleBot.GetStyleClassString(StyleBot.StyleProperty.ControlVerticalDisabled));
-            WriteClientOnlyProperty("mvActive", StyleBot.GetStyleClassString(StyleBot.StyleProperty.ControlVerticalActive));
-            WriteClientOnlyProperty("mgvRoot", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuGroupVerticalRoot));
-            WriteClientOnlyProperty("mivRoot", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalRoot));
-            WriteClientOnlyProperty("mivIcon", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalIcon));
-            WriteClientOnlyProperty("mivRootLink", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalRootLink));
-            WriteClientOnlyProperty("mivRootHover", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalRootHover));
-            WriteClientOnlyProperty("mivRootActive", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalRootActive));
-            WriteClientOnlyProperty("mivRootSelected", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalRootSelected));
-            WriteClientOnlyProperty("mivRootDisabled", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalRootDisabled));
-            WriteClientOnlyProperty("mgv", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuGroupVertical));
-            WriteClientOnlyProperty("miv", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVertical));
-            WriteClientOnlyProperty("mivLink", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalLink));
-            WriteClientOnlyProperty("mivParent", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalParent));
-            WriteClientOnlyProperty("mivParentLink", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalParentLink));
-            WriteClientOnlyProperty("mivActive", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalActive));
-            WriteClientOnlyProperty("mivHover", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalHover));
-            WriteClientOnlyProperty("mivDisabled", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalDisabled));
-            WriteClientOnlyProperty("mivSelected", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemVerticalSelected));
-            WriteClientOnlyProperty("mhDisabled", StyleBot.GetStyleClassString(StyleBot.StyleProperty.ControlHorizontalDisabled));
-            WriteClientOnlyProperty("mhActive", StyleBot.GetStyleClassString(StyleBot.StyleProperty.ControlHorizontalActive));
-            WriteClientOnlyProperty("mghRoot", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuGroupHorizontalRoot));
-            WriteClientOnlyProperty("mihRoot", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalRoot));
-            WriteClientOnlyProperty("mihIcon", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalIcon));
-            WriteClientOnlyProperty("mihRootLink", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalRootLink));
-            WriteClientOnlyProperty("mihRootHover", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalRootHover));
-            WriteClientOnlyProperty("mihRootActive", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalRootActive));
-            WriteClientOnlyProperty("mihRootSelected", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalRootSelected));
-            WriteClientOnlyProperty("mihRootDisabled", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalRootDisabled));
-            WriteClientOnlyProperty("mgh", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuGroupHorizontal));
-            WriteClientOnlyProperty("mih", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontal));
-            WriteClientOnlyProperty("mihLink", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalLink));
-            WriteClientOnlyProperty("mihParent", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalParent));
-            WriteClientOnlyProperty("mihParentLink", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalParentLink));
-            WriteClientOnlyProperty("mihActive", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalActive));
-            WriteClientOnlyProperty("mihHover", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalHover));
-            WriteClientOnlyProperty("mihDisabled", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalDisabled));
-            WriteClientOnlyProperty("mihSelected", StyleBot.GetStyleClassString(StyleBot.StyleProperty.MenuItemHorizontalSelected));
+            WriteClientOnlyProperty("mvDisabled", StyleBot.GetStyleClassString((int)DataMenuRoles.ControlVerticalDisabled));
+            WriteClientOnlyProperty("mvActive", StyleBot.GetStyleClassString((int)DataMenuRoles.ControlVerticalActive));
+            WriteClientOnlyProperty("mgvRoot", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuGroupVerticalRoot));
+            WriteClientOnlyProperty("mivRoot", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalRoot));
+            WriteClientOnlyProperty("mivIcon", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalIcon));
+            WriteClientOnlyProperty("mivRootLink", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalRootLink));
+            WriteClientOnlyProperty("mivRootHover", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalRootHover));
+            WriteClientOnlyProperty("mivRootActive", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalRootActive));
+            WriteClientOnlyProperty("mivRootSelected", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalRootSelected));
+            WriteClientOnlyProperty("mivRootDisabled", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalRootDisabled));
+            WriteClientOnlyProperty("mgv", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuGroupVertical));
+            WriteClientOnlyProperty("miv", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVertical));
+            WriteClientOnlyProperty("mivLink", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalLink));
+            WriteClientOnlyProperty("mivParent", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalParent));
+            WriteClientOnlyProperty("mivParentLink", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalParentLink));
+            WriteClientOnlyProperty("mivActive", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalActive));
+            WriteClientOnlyProperty("mivHover", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalHover));
+            WriteClientOnlyProperty("mivDisabled", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalDisabled));
+            WriteClientOnlyProperty("mivSelected", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemVerticalSelected));
+            WriteClientOnlyProperty("mhDisabled", StyleBot.GetStyleClassString((int)DataMenuRoles.ControlHorizontalDisabled));
+            WriteClientOnlyProperty("mhActive", StyleBot.GetStyleClassString((int)DataMenuRoles.ControlHorizontalActive));
+            WriteClientOnlyProperty("mghRoot", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuGroupHorizontalRoot));
+            WriteClientOnlyProperty("mihRoot", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalRoot));
+            WriteClientOnlyProperty("mihIcon", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalIcon));
+            WriteClientOnlyProperty("mihRootLink", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalRootLink));
+            WriteClientOnlyProperty("mihRootHover", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalRootHover));
+            WriteClientOnlyProperty("mihRootActive", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalRootActive));
+            WriteClientOnlyProperty("mihRootSelected", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalRootSelected));
+            WriteClientOnlyProperty("mihRootDisabled", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalRootDisabled));
+            WriteClientOnlyProperty("mgh", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuGroupHorizontal));
+            WriteClientOnlyProperty("mih", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontal));
+            WriteClientOnlyProperty("mihLink", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalLink));
+            WriteClientOnlyProperty("mihParent", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalParent));
+            WriteClientOnlyProperty("mihParentLink", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalParentLink));
+            WriteClientOnlyProperty("mihActive", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalActive));
+            WriteClientOnlyProperty("mihHover", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalHover));
+            WriteClientOnlyProperty("mihDisabled", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalDisabled));
+            WriteClientOnlyProperty("mihSelected", StyleBot.GetStyleClassString((int)DataMenuRoles.MenuItemHorizontalSelected));
             
             // These behaviour options are sent as browser-only values and are never read back on
             // postback.
@@ -265,8 +265,8 @@ namespace Infragistics.Web.UI.NavigationControls
                 if (((WebDataMenu)Control).HasItemClick && target != null)
                 {
                     // The server click is raised if this control caused the postback, or if the
-                    // ItemClick auto-postback flag is anything other than False.
-                    if (target == Control.ClientID || _dataMenu.AutoPostBackFlags.ItemClick != AutoPostBackFlag.False)
+                    // ItemClick auto-postback flag is anything other than Off.
+                    if (target == Control.ClientID || _dataMenu.AutoPostBackFlags.ItemClick != AutoPostBackFlag.Off)
                     {
                         // This registers the control for the raise-event phase, so the click fires
                         // after all post data has been loaded.
@@ -374,8 +374,8 @@ namespace Infragistics.Web.UI.NavigationControls
         protected override int PropCount
         {
             // The base uses this to size the client property array. It must stay in step with the
-            // DataMenuProps enum.
-            get { return (int)DataMenuProps.TotalCount; }
+            // WebDataMenuProps enum.
+            get { return (int)WebDataMenuProps.Count; }
         }
 
         /// <summary>

@@ -40,12 +40,12 @@ namespace Infragistics.Web.UI.NavigationControls
 			_menu.CssClass = "";
 			string roleClass = "";
 
-			if ( _menu.GroupSettings.Orientation == Infragistics.Web.UI.Orientation.Horizontal )
-				roleClass = _menu.Enabled ? StyleBot.GetStyleClassString( (int)DataMenuRoles.Menu, cssClass ) :
-					StyleBot.GetStyleClassString( (int)DataMenuRoles.Menu_Disabled, cssClass );
+			if ( _menu.GroupSettings.Orientation == Orientation.Horizontal )
+				roleClass = _menu.Enabled ? StyleBot.GetStyleClassString( (int)DataMenuRoles.ControlHorizontal, cssClass ) :
+					StyleBot.GetStyleClassString( (int)DataMenuRoles.ControlHorizontalDisabled, cssClass );
 			else
-				roleClass = _menu.Enabled ? StyleBot.GetStyleClassString( (int)DataMenuRoles.MenuVertical, cssClass ) :
-					StyleBot.GetStyleClassString( (int)DataMenuRoles.MenuVertical_Disabled, cssClass );
+				roleClass = _menu.Enabled ? StyleBot.GetStyleClassString( (int)DataMenuRoles.ControlVertical, cssClass ) :
+					StyleBot.GetStyleClassString( (int)DataMenuRoles.ControlVerticalDisabled, cssClass );
 
 			writer.AddAttribute( HtmlTextWriterAttribute.Class, roleClass );
 			base.AddAttributesToRender( writer );
@@ -275,7 +275,7 @@ namespace Infragistics.Web.UI.NavigationControls
 					writer.AddStyleAttribute( HtmlTextWriterStyle.Visibility, "hidden" );
 					writer.AddStyleAttribute( HtmlTextWriterStyle.Position, "absolute" );
 
-					AddClass( writer, new DataMenuRoles[] { DataMenuRoles.MenuScrollContainer, horz ? DataMenuRoles.SubScrollContainerHorizontal : DataMenuRoles.SubScrollContainerVertical } );
+					AddClass( writer, new DataMenuRoles[] { DataMenuRoles.MenuScrollContainer, horz ? DataMenuRoles.MenuScrollContainerHorizontal : DataMenuRoles.MenuScrollContainerVertical } );
 				}
 
 				// Stacks each level above the one before it, for example level 0 gets 0 and level
@@ -284,7 +284,7 @@ namespace Infragistics.Web.UI.NavigationControls
 				writer.AddStyleAttribute( HtmlTextWriterStyle.ZIndex, zIndex.ToString() );
 			}
 
-			AddXAttribute( writer, this.ClientAttributeMarker, "sd" );
+			AddXAttribute( writer, ClientAttributeMarker, "sd" );
 			writer.RenderBeginTag( HtmlTextWriterTag.Div );
 
 			// The button order matters: first button, then the list, then the second button. Both
@@ -368,7 +368,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		{
 			writer.AddAttribute( HtmlTextWriterAttribute.Href, "javascript:void(0)" );
 			writer.AddAttribute( HtmlTextWriterAttribute.Tabindex, "-1" );
-			AddXAttribute( writer, this.ClientAttributeMarker, "sb" );
+			AddXAttribute( writer, ClientAttributeMarker, "sb" );
 			writer.RenderBeginTag( HtmlTextWriterTag.A );
 
 			this.RenderScrollIcons( writer, isHorizontal, buttonIndex );
@@ -405,7 +405,7 @@ namespace Infragistics.Web.UI.NavigationControls
 				}
 			}
 
-			AddXAttribute( writer, this.ClientAttributeMarker, "si" );
+			AddXAttribute( writer, ClientAttributeMarker, "si" );
 			writer.AddAttribute( "unselectable", "on" );
 			writer.RenderBeginTag( HtmlTextWriterTag.Span );
 			writer.RenderEndTag();
@@ -446,7 +446,7 @@ namespace Infragistics.Web.UI.NavigationControls
 
 				// The ":mkr:sep" suffix marks the separator's address so it can be told apart from
 				// an item's address.
-				AddXAttribute( writer, this.ClientAttributeAddress, ( ( IObjectBase ) item ).FullAddress + ":mkr:sep" );
+				AddXAttribute( writer, ClientAttributeAddress, ( ( IObjectBase ) item ).FullAddress + ":mkr:sep" );
 
 				if ( _menu.RunBot.StyleBot.IsDesignMode )
 				{
@@ -469,7 +469,7 @@ namespace Infragistics.Web.UI.NavigationControls
 			// to the item's attribute collection, which it then keeps.
 			item.Attributes.AddAttributes( writer );
 
-			AddXAttribute( writer, this.ClientAttributeAddress, ( ( IObjectBase ) item ).FullAddress );
+			AddXAttribute( writer, ClientAttributeAddress, ( ( IObjectBase ) item ).FullAddress );
 
 			if ( isHorizontal )
 			{

@@ -10,7 +10,9 @@ using System.ComponentModel.Design;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Data;
-using Infragistics.Web.Shared;
+
+[assembly: WebResource(Infragistics.Web.UI.NavigationControls.WebDataTreeAssemblyRef.WebDataTreeFolder + "." + Infragistics.Web.UI.NavigationControls.WebDataTreeAssemblyRef.WebDataTree, "text/javascript")]
+[assembly: WebResource(Infragistics.Web.UI.NavigationControls.WebDataTreeAssemblyRef.WebDataTreeFolder + "." + Infragistics.Web.UI.NavigationControls.WebDataTreeAssemblyRef.WebDataTreeNode, "text/javascript")]
 
 namespace Infragistics.Web.UI.NavigationControls
 {

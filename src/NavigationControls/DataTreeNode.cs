@@ -11,9 +11,7 @@ using System.Web.UI.HtmlControls;
 
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.UiAccess;
 using Infragistics.Web.UI.Framework.Data;
-using Infragistics.Web.UI.Documents;
 
 namespace Infragistics.Web.UI.NavigationControls
 {

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.UiAccess;
 
 namespace Infragistics.Web.UI.NavigationControls
 {

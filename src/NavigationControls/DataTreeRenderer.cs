@@ -1,6 +1,5 @@
 using System;
 using System.Web.UI;
-using Infragistics.Web.UI.Layout;
 using System.Collections.Generic;
 using WebControl = System.Web.UI.WebControls.WebControl;
 using System.Web.UI.WebControls;

@@ -1,3 +1,5 @@
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.NavigationControls.ExplorerBarAssemblyRef.ExplorerBarFolder + "." + Infragistics.Web.UI.NavigationControls.ExplorerBarAssemblyRef.ExplorerBar, "text/javascript")]
+
 namespace Infragistics.Web.UI.NavigationControls {
     /// <summary>
     /// Represents attributes for embedded scripts.

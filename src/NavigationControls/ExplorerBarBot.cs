@@ -149,7 +149,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		/// </summary>
 		private void SetInitializeGroupFlagWhenSingleExpandedMode()
 		{
-			if( this.WeBar.GroupExpandBehavior != ExplorerBarGroupExpandBehavior.SingleExpanded )
+			if( this.WeBar.GroupExpandBehavior != GroupExpandBehavior.SingleExpanded )
 				return;
 
 			// Any postback, cross-page postback, page callback or this control's own callback

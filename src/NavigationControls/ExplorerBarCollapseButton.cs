@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Resource;
 
 namespace Infragistics.Web.UI.NavigationControls
 {

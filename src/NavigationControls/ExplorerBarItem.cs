@@ -1151,7 +1151,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		{
 			// This method is for group addition and the items should be derived from the ExplorerBarGroup.
 
-			if( Owner.GroupExpandBehavior == GroupExpandBehavior.SingleExpand )
+			if( Owner.GroupExpandBehavior == GroupExpandBehavior.SingleExpanded )
 			{
 				CheckIsExpandedGroupAdded();
 				if( _isExpandedGroupAdded )
@@ -1234,7 +1234,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		{
 			// This works like Add, except the node is already in the tree during binding, so only
 			// the list is updated.
-			if( Owner.GroupExpandBehavior == GroupExpandBehavior.SingleExpand )
+			if( Owner.GroupExpandBehavior == GroupExpandBehavior.SingleExpanded )
 			{
 				CheckIsExpandedGroupAdded();
 				if( _isExpandedGroupAdded )
@@ -1254,7 +1254,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		internal void ExpandFirstEnabledGroup()
 		{
 			// Single expand mode related:
-			if( Owner.GroupExpandBehavior == GroupExpandBehavior.SingleExpand && IsExpandedGroupAdded )
+			if( Owner.GroupExpandBehavior == GroupExpandBehavior.SingleExpanded && IsExpandedGroupAdded )
 				return;
 
 			foreach( ExplorerBarGroup item in _list )

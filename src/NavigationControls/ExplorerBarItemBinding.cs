@@ -14,7 +14,7 @@ namespace Infragistics.Web.UI.NavigationControls {
     /// Thin wrapper over a DataTreeNodeBinding: every field property reads and writes the wrapped
     /// binding, so this class holds no binding state of its own.
     /// </summary>
-    public class ExplorerBarItemBinding : DataBinding {
+    public class ExplorerBarItemBinding : Infragistics.Web.UI.Framework.Data.DataBinding {
         #region Private Members
         /// <summary>
         /// Set in the constructor and replaced by the explicit conversion from DataTreeNodeBinding,

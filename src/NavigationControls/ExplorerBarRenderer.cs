@@ -76,9 +76,9 @@ namespace Infragistics.Web.UI.NavigationControls
 					}
 				}
 
-				// When only the first group should animate and no group has been expanded yet, the
-				// first enabled group is opened so the designer shows content.
-				if (this._weBar.GroupExpandBehavior == GroupExpandBehavior.AnimateFirstGroup
+				// When only one group may be expanded and none has been expanded yet, the first
+				// enabled group is opened so the designer shows content.
+				if (this._weBar.GroupExpandBehavior == GroupExpandBehavior.SingleExpanded
 					&& !this._weBar.Groups.IsExpandedGroupAdded)
 				{
 					this._weBar.Groups.ExpandFirstEnabledGroup();

@@ -94,7 +94,11 @@ namespace Infragistics.Web.UI.NavigationControls
 	public enum DataMenuItemProps
 	{
 		/// <summary>
-		/// Starts at 9, leaving slots 0 to 8 to other entries; Count is one past Clicked.
+		/// Slot 0, the item's client state flags.
+		/// </summary>
+		ciState0 = 0,
+		/// <summary>
+		/// Starts at 9, leaving slots 1 to 8 to other entries; Count is one past Clicked.
 		/// </summary>
 		Expanded = 9,
 		ClientLevel = 10,

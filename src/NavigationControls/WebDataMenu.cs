@@ -10,7 +10,6 @@ using System.Security.Permissions;
 using System.ComponentModel.Design;
 
 using Infragistics.Web.UI;
-using Infragistics.Web.Shared;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Data;
 
@@ -23,7 +22,7 @@ namespace Infragistics.Web.UI.NavigationControls
 	[Designer("Infragistics.Web.UI.Design.DataMenuDesigner,Fensarix.Web.Design.v13.2, Version=13.2.20132.2187, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
 	[DefaultEvent("ItemClick")]
 	[ToolboxData("<{0}:WebDataMenu runat=\"server\" ></{0}:WebDataMenu>")]
-	[ToolboxBitmap(typeof(WebDataMenu), "WebDataMenu.png")]
+	[System.Drawing.ToolboxBitmap(typeof(WebDataMenu), "WebDataMenu.png")]
 	[LicenseProviderAttribute(typeof(UltraLicenseProvider))]
 	[UltraLicense("WebDataMenu")]
 	[ParseChildren(true)]
@@ -43,6 +42,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		private const string itemSelectedID = "itemSelected";
 		private const string itemBoundID = "itemBound";
 		private const string ItemClickID = "ItemClick";
+		private const string ItemCommandID = "ItemCommand";
 		#endregion
 
 		#region Constructor
@@ -520,8 +520,9 @@ namespace Infragistics.Web.UI.NavigationControls
 						dmitem = (DataMenuItem)this.ResolveItem(ctl.ID);
 						if (dmitem == null)
 							break;
-						else
-							break;
+
+						this.OnItemCommand(new WebDataMenuCommandEventArgs(dmitem, source, (CommandEventArgs)e));
+						return true;
 					}
 					ctl = ctl.Parent;
 				}
@@ -589,6 +590,26 @@ namespace Infragistics.Web.UI.NavigationControls
 		}
 
 		#endregion ItemClick
+
+		#region ItemCommand
+
+		/// <summary>
+		/// This event is raised when a control in the template of an item raises a command.
+		/// </summary>
+		[LocalizedDescription("LD_DM_E_ItemCommand")]
+		public event WebDataMenuCommandEventHandler ItemCommand
+		{
+			add
+			{
+				this.Events.AddHandler(ItemCommandID, value);
+			}
+			remove
+			{
+				this.Events.RemoveHandler(ItemCommandID, value);
+			}
+		}
+
+		#endregion ItemCommand
 		#endregion Declarations
 
 		#region Methods
@@ -628,6 +649,19 @@ namespace Infragistics.Web.UI.NavigationControls
 		protected internal virtual void OnItemClick(DataMenuItemEventArgs e)
 		{
 			DataMenuItemEventHandler handler = this.Events[ItemClickID] as DataMenuItemEventHandler;
+			if(handler != null)
+				handler(this, e);
+		}
+
+        /// <summary>
+        /// The OnItemCommand method allows you to execute custom code when a control in an item's template raises a command.
+        /// </summary>
+        /// <param name="e">
+        /// The WebDataMenuCommandEventArgs object containing event data.
+        /// </param>
+		protected internal virtual void OnItemCommand(WebDataMenuCommandEventArgs e)
+		{
+			WebDataMenuCommandEventHandler handler = this.Events[ItemCommandID] as WebDataMenuCommandEventHandler;
 			if(handler != null)
 				handler(this, e);
 		}
@@ -831,7 +865,7 @@ namespace Infragistics.Web.UI.NavigationControls
 
 						// When the new item has a parent, the whole parent branch is rendered, so
 						// the client can replace that branch with its new child included.
-						Infragistics.Web.UI.Framework.HierarchicalUIObject removeNode = newMenuItem;
+						DataMenuItem removeNode = newMenuItem;
 						if (remove != null)
 							removeNode = remove;
 

@@ -345,8 +345,8 @@ namespace Infragistics.Web.UI.NavigationControls
         [DefaultValue(true)]
         public bool EnableAjax
         {
-            get { return this.RunBot.GetValue(RunBot.Base.EnableAjaxID, true); }
-            set { this.RunBot.SetValue(RunBot.Base.EnableAjaxID, value); }
+            get { return this.RunBot.GetValue((int)WebDataTreeProps.EnableAjax, true); }
+            set { this.RunBot.SetValue((int)WebDataTreeProps.EnableAjax, value); }
         }
 
 
@@ -364,8 +364,8 @@ namespace Infragistics.Web.UI.NavigationControls
         [DefaultValue(false)]
         public bool EnableConnectorLines
         {
-            get { return this.RunBot.GetValue(RunBot.Base.EnableConnectorLinesID, false); }
-            set { this.RunBot.SetValue(RunBot.Base.EnableConnectorLinesID, value); }
+            get { return this.RunBot.GetValue((int)WebDataTreeProps.EnableConnectorLines, false); }
+            set { this.RunBot.SetValue((int)WebDataTreeProps.EnableConnectorLines, value); }
         }
 
         [DefaultValue(false)]
@@ -375,8 +375,8 @@ namespace Infragistics.Web.UI.NavigationControls
         [LocalizedCategory("LC_Appearance")]
         public bool EnableWordWrapping
         {
-            get { return this.RunBot.GetValue(RunBot.Base.EnableWordWrappingID, false); }
-            set { this.RunBot.SetValue(RunBot.Base.EnableWordWrappingID, value); }
+            get { return this.RunBot.GetValue((int)WebDataTreeProps.EnableWordWrapping, false); }
+            set { this.RunBot.SetValue((int)WebDataTreeProps.EnableWordWrapping, value); }
         }
 
         [DefaultValue(false)]
@@ -384,8 +384,8 @@ namespace Infragistics.Web.UI.NavigationControls
         [LocalizedCategory("LC_Behavior")]
         public bool EnableHotTracking
         {
-            get { return RunBot.GetValue(RunBot.Base.EnableHotTrackingID, false); }
-            set { RunBot.SetValue(RunBot.Base.EnableHotTrackingID, value); }
+            get { return RunBot.GetValue((int)WebDataTreeProps.EnableHotTracking, false); }
+            set { RunBot.SetValue((int)WebDataTreeProps.EnableHotTracking, value); }
         }
 
         #endregion // Behavior
@@ -458,11 +458,11 @@ namespace Infragistics.Web.UI.NavigationControls
         {
             get
             {
-                return this.RunBot.GetValue(RunBot.Base.DataLoadingMessageID, "");
+                return this.RunBot.GetValue((int)WebDataTreeProps.DataLoadingMessage, "");
             }
             set
             {
-                this.RunBot.SetValue(RunBot.Base.DataLoadingMessageID, value);
+                this.RunBot.SetValue((int)WebDataTreeProps.DataLoadingMessage, value);
             }
         }
 
@@ -506,11 +506,11 @@ namespace Infragistics.Web.UI.NavigationControls
         {
             get
             {
-                return this.RunBot.GetValue(RunBot.Base.DataLoadingMessageCssClassID, "");
+                return this.RunBot.GetValue((int)WebDataTreeProps.DataLoadingMessageCssClass, "");
             }
             set
             {
-                this.RunBot.SetValue(RunBot.Base.DataLoadingMessageCssClassID, value);
+                this.RunBot.SetValue((int)WebDataTreeProps.DataLoadingMessageCssClass, value);
             }
         }
 
@@ -553,8 +553,8 @@ namespace Infragistics.Web.UI.NavigationControls
         [DefaultValue(true)]
         public bool EnableExpandImages
         {
-            get { return this.RunBot.GetValue(RunBot.Base.EnableExpandImagesID, true); }
-            set { this.RunBot.SetValue(RunBot.Base.EnableExpandImagesID, value); }
+            get { return this.RunBot.GetValue((int)WebDataTreeProps.EnableExpandImages, true); }
+            set { this.RunBot.SetValue((int)WebDataTreeProps.EnableExpandImages, value); }
         }
 
 
@@ -567,8 +567,8 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( false )]
 		public bool EnableExpandOnClick
 		{
-			get{ return this.RunBot.GetValue( RunBot.Base.EnableExpandOnClickID, false ); }
-			set{ this.RunBot.SetValue( RunBot.Base.EnableExpandOnClickID, value ); }
+			get{ return this.RunBot.GetValue( (int)WebDataTreeProps.EnableExpandOnClick, false ); }
+			set{ this.RunBot.SetValue( (int)WebDataTreeProps.EnableExpandOnClick, value ); }
 		}
 
         /// <summary>
@@ -580,8 +580,8 @@ namespace Infragistics.Web.UI.NavigationControls
         [DefaultValue(false)]
         public bool EnableSingleBranchExpand
         {
-            get { return this.RunBot.GetValue(RunBot.Base.EnableSingleBranchExpandID, false); }
-            set { this.RunBot.SetValue(RunBot.Base.EnableSingleBranchExpandID, value); }
+            get { return this.RunBot.GetValue((int)WebDataTreeProps.EnableSingleBranchExpand, false); }
+            set { this.RunBot.SetValue((int)WebDataTreeProps.EnableSingleBranchExpand, value); }
         }
 
 
@@ -590,8 +590,8 @@ namespace Infragistics.Web.UI.NavigationControls
         [DefaultValue(-1)]
         public int SingleBranchExpandLevel
         {
-            get { return this.RunBot.GetValue(RunBot.Base.SingleBranchExpandLevelID, -1); }
-            set { this.RunBot.SetValue(RunBot.Base.SingleBranchExpandLevelID, value); }
+            get { return this.RunBot.GetValue((int)WebDataTreeProps.SingleBranchExpandLevel, -1); }
+            set { this.RunBot.SetValue((int)WebDataTreeProps.SingleBranchExpandLevel, value); }
         }
 
         /// <summary>
@@ -626,8 +626,8 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue(NodeSelectionTypes.None)]
 		public NodeSelectionTypes SelectionType
 		{
-			get{ return (NodeSelectionTypes)this.RunBot.GetValue( RunBot.Base.SelectionTypeID, (int)NodeSelectionTypes.None ); }
-			set{ this.RunBot.SetValue( RunBot.Base.SelectionTypeID, value ); }
+			get{ return (NodeSelectionTypes)this.RunBot.GetValue( (int)WebDataTreeProps.NodeSelectionType, (int)NodeSelectionTypes.None ); }
+			set{ this.RunBot.SetValue( (int)WebDataTreeProps.NodeSelectionType, value ); }
 		}
 
 
@@ -643,8 +643,8 @@ namespace Infragistics.Web.UI.NavigationControls
         [LocalizedDescription("LD_DT_P_AnimationEquationType")]
         public AnimationEquationTypes AnimationEquationType
         {
-            get { return (AnimationEquationTypes)this.RunBot.GetValue(RunBot.Base.AnimationEquationTypeID, (int)AnimationEquationTypes.None); }
-            set { this.RunBot.SetValue(RunBot.Base.AnimationEquationTypeID, value); }
+            get { return (AnimationEquationTypes)this.RunBot.GetValue((int)WebDataTreeProps.AnimationEquationType, (int)AnimationEquationTypes.None); }
+            set { this.RunBot.SetValue((int)WebDataTreeProps.AnimationEquationType, value); }
         }
 
         /// <summary>
@@ -657,11 +657,11 @@ namespace Infragistics.Web.UI.NavigationControls
         {
             get
             {
-                return this.RunBot.GetValue(RunBot.Base.AnimationDurationID, 1000);
+                return this.RunBot.GetValue((int)WebDataTreeProps.AnimationDuration, 1000);
             }
             set
             {
-                this.RunBot.SetValue(RunBot.Base.AnimationDurationID, value);
+                this.RunBot.SetValue((int)WebDataTreeProps.AnimationDuration, value);
             }
         }
 
@@ -772,11 +772,11 @@ namespace Infragistics.Web.UI.NavigationControls
         {
             get
             {
-                return this.RunBot.GetValue(RunBot.Base.EnableAutoCheckingID, true);
+                return this.RunBot.GetValue((int)WebDataTreeProps.EnableAutoChecking, true);
             }
             set
             {
-                this.RunBot.SetValue(RunBot.Base.EnableAutoCheckingID, value);
+                this.RunBot.SetValue((int)WebDataTreeProps.EnableAutoChecking, value);
             }
         }
 
@@ -807,7 +807,7 @@ namespace Infragistics.Web.UI.NavigationControls
         {
             get 
             { 
-                string full = this.RunBot.GetValue(RunBot.Base.ActiveNodeID, (string)null);
+                string full = this.RunBot.GetValue((int)WebDataTreeProps.ActiveNodeAddress, (string)null);
                 if (full != null)
                     return (DataTreeNode)ResolveItem( full.Split(',')[0] );
 
@@ -835,7 +835,7 @@ namespace Infragistics.Web.UI.NavigationControls
 
                 }
 
-                this.RunBot.SetValue(RunBot.Base.ActiveNodeID, full);
+                this.RunBot.SetValue((int)WebDataTreeProps.ActiveNodeAddress, full);
             }
         }
 
@@ -922,11 +922,11 @@ namespace Infragistics.Web.UI.NavigationControls
         {
             get
             {
-                return this.RunBot.GetValue(RunBot.Base.EnablePartialClientRenderingID, false);
+                return this.RunBot.GetValue((int)WebDataTreeProps.EnableClientRendering, false);
             }
             set
             {
-                this.RunBot.SetValue(RunBot.Base.EnablePartialClientRenderingID, value);
+                this.RunBot.SetValue((int)WebDataTreeProps.EnableClientRendering, value);
             }
         }
 
@@ -988,8 +988,8 @@ namespace Infragistics.Web.UI.NavigationControls
         [DefaultValue(false)]
         internal bool IsClientStateDirty
         {
-            get { return this.RunBot.GetValue(RunBot.ClientState.IsDirtyID, false); }
-            set { this.RunBot.SetValue(RunBot.ClientState.IsDirtyID, value); }
+            get { return this.RunBot.GetValue((int)WebDataTreeProps.IsClientStateDirty, false); }
+            set { this.RunBot.SetValue((int)WebDataTreeProps.IsClientStateDirty, value); }
         }
 
         /// <summary>

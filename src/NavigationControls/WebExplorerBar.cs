@@ -52,6 +52,8 @@ namespace Infragistics.Web.UI.NavigationControls
 		private const string ItemCollapsedID = "ItemCollapsed";
 		private const string ItemExpandedID = "ItemExpanded";
 		private const string ItemPopulateID = "ItemPopulateID";
+		private const string GroupCollapsedID = "GroupCollapsed";
+		private const string GroupExpandedID = "GroupExpanded";
         #endregion // event IDs
 
         #region ItemClick
@@ -159,6 +161,57 @@ namespace Infragistics.Web.UI.NavigationControls
         }
         #endregion // ItemBound
 
+        #region GroupExpanded, GroupCollapsed, ItemExpanded, ItemCollapsed
+
+        [ LocalizedDescription("LD_WEB_E_GroupExpanded") ]
+		public event ExplorerBarGroupEventHandler GroupExpanded
+		{
+			add { Events.AddHandler( GroupExpandedID, value ); }
+			remove { Events.RemoveHandler( GroupExpandedID, value ); }
+		}
+
+        [ LocalizedDescription("LD_WEB_E_GroupCollapsed") ]
+		public event ExplorerBarGroupEventHandler GroupCollapsed
+		{
+			add { Events.AddHandler( GroupCollapsedID, value ); }
+			remove { Events.RemoveHandler( GroupCollapsedID, value ); }
+		}
+
+        [ LocalizedDescription("LD_WEB_E_ItemExpanded") ]
+		public event ExplorerBarItemEventHandler ItemExpanded
+		{
+			add { Events.AddHandler( ItemExpandedID, value ); }
+			remove { Events.RemoveHandler( ItemExpandedID, value ); }
+		}
+
+        [ LocalizedDescription("LD_WEB_E_ItemCollapsed") ]
+		public event ExplorerBarItemEventHandler ItemCollapsed
+		{
+			add { Events.AddHandler( ItemCollapsedID, value ); }
+			remove { Events.RemoveHandler( ItemCollapsedID, value ); }
+		}
+
+        ///<summary>
+        ///Raises the GroupExpanded or GroupCollapsed event.
+        ///</summary>
+        protected internal virtual void OnGroupExpandedChanged(ExplorerBarGroupEventArgs e, bool expanded)
+        {
+            ExplorerBarGroupEventHandler handler = (ExplorerBarGroupEventHandler)Events[expanded ? GroupExpandedID : GroupCollapsedID];
+            if (handler != null)
+                handler(this, e);
+        }
+
+        ///<summary>
+        ///Raises the ItemExpanded or ItemCollapsed event.
+        ///</summary>
+        protected internal virtual void OnItemExpandedChanged(ExplorerBarItemEventArgs e, bool expanded)
+        {
+            ExplorerBarItemEventHandler handler = (ExplorerBarItemEventHandler)Events[expanded ? ItemExpandedID : ItemCollapsedID];
+            if (handler != null)
+                handler(this, e);
+        }
+        #endregion // GroupExpanded, GroupCollapsed, ItemExpanded, ItemCollapsed
+
         #region ShouldSerializeAutoPostBackFlags
 
         ///<summary>
@@ -199,6 +252,8 @@ namespace Infragistics.Web.UI.NavigationControls
             this.Controls.Add(InternalTree);
             InternalTree.NodeBound += new DataTreeNodeEventHandler(this.InternalTree_NodeBound);
 			InternalTree.NodeClick += new DataTreeNodeClickEventHandler(this.InternalTree_NodeClick);
+			InternalTree.NodeExpanded += new DataTreeNodeEventHandler(this.InternalTree_NodeExpandedChanged);
+			InternalTree.NodeCollapsed += new DataTreeNodeEventHandler(this.InternalTree_NodeExpandedChanged);
 			InternalTree.SelectionChanged += new DataTreeSelectionEventHandler(this.InternalTree_SelectionChanged);
 			InternalTree.DataBinding += new EventHandler(this.InternalTree_DataBinding);
 			InternalTree.DataBound += new EventHandler(this.InternalTree_DataBound);
@@ -755,6 +810,16 @@ namespace Infragistics.Web.UI.NavigationControls
 
             ExplorerBarItemType type = this.GetItemType(e.Node.Level);
             this.OnItemClick(new ExplorerBarItemClickEventArgs(selectionChangedItem, type));
+        }
+
+        private void InternalTree_NodeExpandedChanged(object sender, DataTreeNodeEventArgs e)
+        {
+            ExplorerBarItemBase item = this.Groups.FindItemByAddress(e.Node.FullAddress);
+
+            if (item is ExplorerBarGroup)
+                this.OnGroupExpandedChanged(new ExplorerBarGroupEventArgs((ExplorerBarGroup)item), e.Node.Expanded);
+            else if (item is ExplorerBarItem)
+                this.OnItemExpandedChanged(new ExplorerBarItemEventArgs((ExplorerBarItem)item), e.Node.Expanded);
         }
         #endregion // Event Handling
 

@@ -276,7 +276,7 @@ namespace Infragistics.Web.UI.Framework.AppStyling
 		/// <summary>
 		/// Runs once per builder, on the page's PreRenderComplete. Generated styles go out as
 		/// client script. The link list is persisted only when OnPreRender has set asyncPostBack to
-		/// False, so Default skips it as well.
+		/// False, so NotSet skips it as well.
 		/// </summary>
 		private void OnPreRenderComplete( object sender, EventArgs e )
 		{
@@ -376,7 +376,7 @@ namespace Infragistics.Web.UI.Framework.AppStyling
 			if ( this.page == null )
 				this.page = control.Page;
 
-			if ( this.asyncPostBack == DefaultableBoolean.Default )
+			if ( this.asyncPostBack == DefaultableBoolean.NotSet )
 			{
 				ScriptManager sm = this.page == null ? null : ScriptManager.GetCurrent( this.page );
 				this.asyncPostBack = sm != null && sm.IsInAsyncPostBack ? DefaultableBoolean.True : DefaultableBoolean.False;
@@ -440,7 +440,7 @@ namespace Infragistics.Web.UI.Framework.AppStyling
 						IControlMain controlMainCtrl = ctrl as IControlMain;
                         if (controlMainCtrl != null)
                         {
-                            Infragistics.Web.UI.RunBot runBot = controlMainCtrl.RunBot;
+                            RunBot runBot = controlMainCtrl.RunBot;
 
                             IProvideAppStyling provideAppStyling = runBot as IProvideAppStyling;
                             if ( provideAppStyling != null )                            
@@ -465,7 +465,7 @@ namespace Infragistics.Web.UI.Framework.AppStyling
 					IControlMain controlMainCtrl = control as IControlMain;
                     if (controlMainCtrl != null)
                     {
-                        Infragistics.Web.UI.RunBot runBot = controlMainCtrl.RunBot;
+                        RunBot runBot = controlMainCtrl.RunBot;
 
                         IProvideAppStyling provideAppStyling = runBot as IProvideAppStyling;
                         if ( provideAppStyling != null )
@@ -501,7 +501,7 @@ namespace Infragistics.Web.UI.Framework.AppStyling
 				IControlMain controlMainCtrl = control as IControlMain;
                 if (controlMainCtrl != null)
                 {
-                    Infragistics.Web.UI.RunBot runBot = controlMainCtrl.RunBot;
+                    RunBot runBot = controlMainCtrl.RunBot;
 
                     IProvideAppStyling provideAppStyling = runBot as IProvideAppStyling;
                     if ( provideAppStyling != null )

@@ -2,8 +2,6 @@ using System.Web.UI;
 using System.Collections;
 using System.Collections.Generic;
 using Infragistics;
-using Infragistics.Web.UI.Util;
-using Infragistics.Collections;
 using System.Web.UI.WebControls;
 
 

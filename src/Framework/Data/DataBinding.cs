@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Web.UI;
 
 using Infragistics.Web.UI.Framework;
-using Infragistics.Web.UI.Framework.Serialization;
 
 namespace Infragistics.Web.UI.Framework.Data
 {

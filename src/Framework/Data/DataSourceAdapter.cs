@@ -369,7 +369,7 @@ namespace Infragistics.Web.UI.Framework.Data
                 {
                     // A header checkbox that is set explicitly decides the value for every row,
                     // ahead of any value stored for that row.
-                    if (field.HeaderChecked != DefaultableBoolean.Default && field.HeaderCheckBoxMode != CheckBoxMode.Off)
+                    if (field.HeaderChecked != DefaultableBoolean.NotSet && field.HeaderCheckBoxMode != CheckBoxMode.Off)
                     {
                         return field.HeaderChecked == DefaultableBoolean.True ? true : false;
                     }

@@ -8,8 +8,6 @@ using System.ComponentModel;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
 using Infragistics;
-using Infragistics.Web.UI.Util;
-using Infragistics.Collections;
 using System.Web.UI.WebControls;
 
 using System.Linq;

@@ -7,8 +7,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Collections.Generic;
 using Infragistics;
-using Infragistics.Web.UI.Util;
-using Infragistics.Collections;
 using System.Web.UI.WebControls;
 
 using System.Linq;

@@ -6,14 +6,12 @@ using System.Web.UI.WebControls;
 using Infragistics.Web.UI.Framework.AppStyling;
 using Infragistics.Web.UI.Framework.Persistence;
 using System.Collections.Generic;
-using Infragistics.Web.Resources;
 using System.Reflection;
 using System.Collections;
 using Infragistics.Web.UI;
 using System.ComponentModel.Design;
 using System.Web.UI.Design;
 using System.Collections.Specialized;
-using Infragistics.Web.UI.Internal;
 using System.Web;
 namespace Infragistics.Web.UI.Framework.Data
 {

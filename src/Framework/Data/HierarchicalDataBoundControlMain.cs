@@ -11,8 +11,6 @@ using Infragistics.Web.UI.Framework.AppStyling;
 using System.Security.Permissions;
 using System.Collections.Generic;
 using System.Web.Security;
-using Infragistics.Web.UI.Framework.Scripting;
-using Infragistics.Web.UI.Framework.Stylesheets;
 using System.Reflection;
 using System.Collections.Specialized;
 
@@ -386,7 +384,7 @@ namespace Infragistics.Web.UI.Framework.Data
                         }
                         catch (NullReferenceException)
                         {
-                            throw new InvalidOperationException(Infragistics.Web.UI.Framework.SR.GetString("EX_NoScriptManager"));
+                            throw new InvalidOperationException(SR.GetString("EX_NoScriptManager"));
                         }
                     }
                 }
@@ -400,7 +398,7 @@ namespace Infragistics.Web.UI.Framework.Data
                         }
                         catch (NullReferenceException)
                         {
-                            throw new InvalidOperationException(Infragistics.Web.UI.Framework.SR.GetString("EX_NoScriptManager"));
+                            throw new InvalidOperationException(SR.GetString("EX_NoScriptManager"));
                         }
                     }
                 }
@@ -415,7 +413,7 @@ namespace Infragistics.Web.UI.Framework.Data
                     }
                     catch (NullReferenceException)
                     {
-                        throw new InvalidOperationException(Infragistics.Web.UI.Framework.SR.GetString("EX_NoScriptManager"));
+                        throw new InvalidOperationException(SR.GetString("EX_NoScriptManager"));
                     }
                 }
             }
@@ -445,7 +443,7 @@ namespace Infragistics.Web.UI.Framework.Data
 			// two never compete.
 			if (this.DataSource != null && this.DataSourceID.Length > 0)
 			{
-				throw new InvalidOperationException(Infragistics.Web.UI.Framework.SR.GetString("DataBot_MultipleDataSources", this.ID));
+				throw new InvalidOperationException(SR.GetString("DataBot_MultipleDataSources", this.ID));
 			}
 
             this._currentDataSource = this.GetDataSource();
@@ -504,7 +502,7 @@ namespace Infragistics.Web.UI.Framework.Data
 				Control optional = DataBot.FindDataSourceControl(this, str, IsDesignMode);
 				if (!this.RunBot.DesignMode && (optional == null))
 				{					
-					throw new Exception(Infragistics.Web.UI.Framework.SR.GetString("DataBot_DataSourceDoesntExist", new object[] { this.ID, str }));
+					throw new Exception(SR.GetString("DataBot_DataSourceDoesntExist", new object[] { this.ID, str }));
 				}
 				return optional;
 			}

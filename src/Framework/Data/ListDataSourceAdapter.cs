@@ -6,8 +6,6 @@ using System.Reflection;
 using System.Collections;
 using System.Collections.Generic;
 using Infragistics;
-using Infragistics.Web.UI.Util;
-using Infragistics.Collections;
 using System.Web.UI.WebControls;
 
 using System.Linq;

@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using System.Security.Permissions;
 using System.Web.UI.WebControls;
 using Infragistics.Shared;
+using DynamicQueryable = System.Linq.Dynamic.Core.DynamicQueryableExtensions;
 
 namespace Infragistics.Web.UI.Framework.Data
 {

@@ -1,12 +1,9 @@
 using System.Data;
 using System.Web.UI;
 using Infragistics;
-using Infragistics.Web.UI.Util;
-using Infragistics.Collections;
 using System.Web.UI.WebControls;
 
 using System.Linq;
-using Infragistics.Web.UI.DataSourceControls;
 
 namespace Infragistics.Web.UI.Framework.Data
 {

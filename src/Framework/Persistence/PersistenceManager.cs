@@ -79,8 +79,8 @@ namespace Infragistics.Web.UI.Framework.Persistence {
 			ignoreList.Add(typeof(System.ComponentModel.ISite));
 			ignoreList.Add(typeof(System.Web.UI.ITemplate));
 			ignoreList.Add(typeof(System.Web.UI.IDataSource));
-			ignoreList.Add(typeof(Infragistics.Web.UI.UIObject));
-			ignoreList.Add(typeof(Infragistics.Web.UI.RendererBase));
+			ignoreList.Add(typeof(Infragistics.Web.UI.Framework.UIObject));
+			ignoreList.Add(typeof(Infragistics.Web.UI.Framework.RendererBase));
 			return ignoreList;
 		}
 

@@ -233,7 +233,7 @@ namespace Infragistics.Documents.Reports
 		{
 			foreach ( CssAttribute ca in attributes )
 			{
-				if ( ca.Type == CssAttributeType.CssStyleAttribute )
+				if ( ca.Type == AttributeType.Normal )
 				{
 					string[] atts = ca.Keyword.ToLower().Split(new char[] { '-' });
 

@@ -676,9 +676,9 @@ namespace Infragistics.Documents.Reports
 				this.VerticalAlign = style.VerticalAlign;
 			}
 
-			// None counts as "unset", so merging can never clear a decoration that is already
+			// NotSet counts as "unset", so merging can never clear a decoration that is already
 			// present.
-			if (style.TextDecoration != TextDecoration.None)
+			if (style.TextDecoration != TextDecoration.NotSet)
 			{
 				this.TextDecoration = style.TextDecoration;
 			}

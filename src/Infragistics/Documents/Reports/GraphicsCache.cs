@@ -372,13 +372,13 @@ namespace Infragistics.Documents.Reports
 				return this.systemFonts[hashCode];
 			}
 
-			FontStyle style = FontStyle.Regular;
+			System.Drawing.FontStyle style = System.Drawing.FontStyle.Regular;
 
 			if (font.Bold)
-				style |= FontStyle.Bold;
+				style |= System.Drawing.FontStyle.Bold;
 
 			if (font.Italic)
-				style |= FontStyle.Italic;
+				style |= System.Drawing.FontStyle.Italic;
 
 			// Underline and strikeout are not carried over, as they do not change the measured
 			// height.

@@ -494,7 +494,7 @@ Infragistics.Documents.Reports.Graphics.Image expandImg, collapseImg;
 								bool needsExpandedMergeClass = (bool)rowItem.ExtraInternalProps["NeedsExpandedMergeClass"];
 							}
 							bool isMergingGrouping = rowItem.ExtraInternalProps.ContainsKey("MergingGrouping");
-							if (isMerged == null || isMerged == Merged.Neither || isMerged == Merged.Top)
+							if (isMerged == null || isMerged == Merged.None || isMerged == Merged.Top)
 							{
 								string mergeClass = " ";
 								if(isMerged != null)
@@ -505,7 +505,7 @@ Infragistics.Documents.Reports.Graphics.Image expandImg, collapseImg;
 								// Only a Top cell is registered as the open merge. A second Top in
 								// the same field before its Bottom would make Add throw on the
 								// duplicate key.
-								if (isMerged != null && isMerged != Merged.Neither)
+								if (isMerged != null && isMerged != Merged.None)
 								{
 									mergedCells.Add(field, cell);
 								}
@@ -622,7 +622,7 @@ Infragistics.Documents.Reports.Graphics.Image expandImg, collapseImg;
 							CheckBoxState state = cbf.CalculateState(gridCell.Value);
 							string imageUrl = cbf.CalculateImageUrl(state);
 							itemValue = cbf.CellText;
-							ReportCaption cap = cell.AddText("");
+							ReportCaption cap = cell.AddText("", null);
 							Infragistics.Documents.Reports.Graphics.Image img = wrapper.StyleSheet != null ? wrapper.StyleSheet.GraphicsCache.GetImage(imageUrl) : null;
 							if (img != null)
 							{
@@ -831,12 +831,12 @@ Infragistics.Documents.Reports.Graphics.Image expandImg, collapseImg;
 			if (exporter.OnCellExporting(args) && exporter.OnGridFieldCaptionExporting(gargs))
 			{
 				object value = gargs.HasExportValueChanged ? gargs.ExportValue : (args.HasExportValueChanged ? args.ExportValue : column.Header.Text);
-				if(column is UnboundCheckBoxField && (column as UnboundCheckBoxField).HeaderCheckBoxMode != CheckBoxMode.Disabled)
+				if(column is UnboundCheckBoxField && (column as UnboundCheckBoxField).HeaderCheckBoxMode != CheckBoxMode.Off)
 				{
 					UnboundCheckBoxField cbf = column as UnboundCheckBoxField;
 					CheckBoxState state = cbf.HeaderCheckBoxState;
 					string imageUrl = cbf.CalculateImageUrl(state);
-					ReportCaption cap = cell.AddText("");
+					ReportCaption cap = cell.AddText("", null);
 					Infragistics.Documents.Reports.Graphics.Image img = wrapper.StyleSheet != null ? wrapper.StyleSheet.GraphicsCache.GetImage(imageUrl) : null;
 					if (img != null)
 					{
@@ -1050,7 +1050,7 @@ Infragistics.Documents.Reports.Graphics.Image expandImg, collapseImg;
 						bool needsExpandedMergeClass = (bool)rowItem.ExtraInternalProps["NeedsExpandedMergeClass"];
 					}
 					bool isMergingGrouping = rowItem.ExtraInternalProps.ContainsKey("MergingGrouping");
-					if (isMerged == null || isMerged == Merged.Neither || isMerged == Merged.Top)
+					if (isMerged == null || isMerged == Merged.None || isMerged == Merged.Top)
 					{
 						string mergeClass = " ";
 						if (isMerged != null)
@@ -1058,7 +1058,7 @@ Infragistics.Documents.Reports.Graphics.Image expandImg, collapseImg;
 							mergeClass += isMergingGrouping ? groupMergeClass : sortMergeClass;
 						}
 						ReportCell cell = ExportCell(rowItem, cellClass + mergeClass);
-						if (isMerged != null && isMerged != Merged.Neither)
+						if (isMerged != null && isMerged != Merged.None)
 						{
 							mergedCells.Add(field, cell);
 						}
@@ -1166,7 +1166,7 @@ Infragistics.Documents.Reports.Graphics.Image expandImg, collapseImg;
 				wrapper.AddRow(null, groupRowStyle, null, false);
 				wrapper.AddCell(null, groupIndentCellStyle, null, "width:36px");
 				wrapper.EndCurrentElement();
-				wrapper.AddCell(null, itemClass, null, null).AddText(record.Text);
+				wrapper.AddCell(null, itemClass, null, null).AddText(record.Text, null);
 				(wrapper.currentElement as ReportCell).CellElement.ColSpan = cellCount;
 				wrapper.EndCurrentElement();
 				wrapper.EndCurrentElement(); //row

@@ -1,0 +1,2 @@
+// Shared client script that several controls register with their own.
+Type.registerNamespace("Infragistics.Web.UI");
