@@ -1020,6 +1020,9 @@ namespace Infragistics.Web.UI.EditorControls
 			if (this.Page != null && !this.DesignMode)
 			{
 				this.Page.RegisterRequiresControlState(this);
+				// As an IValidator the captcha joins the page's validators, so Page.IsValid
+				// follows its result.
+				this.Page.Validators.Add(this);
 			}
 		}
 

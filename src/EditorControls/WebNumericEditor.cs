@@ -2197,9 +2197,9 @@ namespace Infragistics.Web.UI.EditorControls
 			length = text.Length;
 			if (num1 >= 0)
 			{
-				// Data modes ordered after Text, and decPlaces below 1, lose the fraction and the
-				// point. Otherwise extra fraction digits are cut, not rounded again.
-				if (dataMode > NumericDataMode.Text || decPlaces < 1)
+				// The integer data modes, ordered after Decimal, and decPlaces below 1, lose the
+				// fraction and the point. Otherwise extra fraction digits are cut, not rounded again.
+				if (dataMode > NumericDataMode.Decimal || decPlaces < 1)
 				{
 					text.Length = num1;
 				}

@@ -238,7 +238,7 @@ namespace Infragistics.Web.UI.GridControls
         /// <param name="content">The content to export.</param>
         protected void DownloadDocument(byte[] content)
         {
-            if (this._exportMode == ExportMode.None)
+            if (this._exportMode == ExportMode.Custom)
             {
                 return;
             }

@@ -272,7 +272,7 @@ namespace Infragistics.Web.UI.GridControls
 
 			//If we are piling up reports into a narrow stream, we can't be streaming them single file, or at
 			//least we can't be ending the stream and sending the content
-			if ( this.ExportMode != ExportMode.NoStreaming )
+			if ( this.ExportMode != ExportMode.Custom )
 			{
 				//Write Stream for Document
 				//Obtain the *default* report engine that will be used to produce the document view... none means export.
@@ -318,7 +318,7 @@ namespace Infragistics.Web.UI.GridControls
 
 			//If we are piling up reports into a narrow stream, we can't be streaming them single file, or at
 			//least we can't be ending the stream and sending the content
-			if ( this.ExportMode != ExportMode.NoStreaming )
+			if ( this.ExportMode != ExportMode.Custom )
 			{
 				//Write Stream for Document
 				//Obtain the *default* report engine that will be used to produce the document view... none means export.
@@ -380,7 +380,7 @@ namespace Infragistics.Web.UI.GridControls
 
 			//If we are piling up reports into a narrow stream, we can't be streaming them single file, or at
 			//least we can't be ending the stream and sending the content
-			if ( this.ExportMode != ExportMode.NoStreaming )
+			if ( this.ExportMode != ExportMode.Custom )
 			{
 				//Write Stream for Document
 				//Obtain the *default* report engine that will be used to produce the document view... none means export.

@@ -777,9 +777,12 @@ namespace Infragistics.Web.UI.ListControls
 			AddXAttribute(writer, ClientAttributeAddress, image.FullAddress);
 
             image.Attributes.AddAttributes(writer);
-            // The anchor is rendered empty, so all image content has to come from the item's own
-            // attributes.
             writer.RenderBeginTag(HtmlTextWriterTag.A);
+            // The anchor holds the item's image, with its alternate text.
+            writer.AddAttribute(HtmlTextWriterAttribute.Src, _imageViewer.ResolveClientUrl(image.ImageUrl));
+            writer.AddAttribute(HtmlTextWriterAttribute.Alt, image.AltText);
+            writer.RenderBeginTag(HtmlTextWriterTag.Img);
+            writer.RenderEndTag();
 			writer.RenderEndTag();	
 
 		}

@@ -411,6 +411,7 @@ namespace Infragistics.Web.UI.Framework.Data
         /// <param name="arguments">The arguments to fill.</param>
         public void FillSelectArguments(DataSourceSelectArguments arguments)
         {
+            // The records count through the total of their select arguments, so it is always asked for.
             arguments.RetrieveTotalRowCount = true;
             if (this._owner == null)
                 return;

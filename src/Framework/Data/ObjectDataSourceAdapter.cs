@@ -93,11 +93,13 @@ namespace Infragistics.Web.UI.Framework.Data
                 arguments.RetrieveTotalRowCount = false;
             }
             // A view that cannot page gets zero for both values, so it returns every row and
-            // paging is left to the record collection.
+            // paging is left to the record collection. The total is then counted from those rows,
+            // as a view without a count method can't give it (Mono's view tries and fails).
             if (!dataSourceView.CanPage)
             {
                 arguments.MaximumRows = 0;
                 arguments.StartRowIndex = 0;
+                arguments.RetrieveTotalRowCount = false;
             }
         }
 

@@ -68,8 +68,8 @@ namespace Infragistics.Web.UI.Framework.Data
 		private SortableRecordsCollection owner;
 
 		/// <summary>
-		/// One enumerator instance is shared; each GetEnumerator call resets it, so two
-		/// enumerations over the same list at once share one position.
+		/// One enumerator instance is shared and GetEnumerator hands it out where it stands, so the
+		/// owner collection walks it one record per GetNextRecord call and resets it itself.
 		/// </summary>
 		private SortableRecordsList.SortableRecordsEnumerator enumerator;
 
@@ -243,7 +243,6 @@ namespace Infragistics.Web.UI.Framework.Data
 			{
 				this.enumerator = new SortableRecordsList.SortableRecordsEnumerator(this);
 			}
-			this.enumerator.Reset();
 			return this.enumerator;
 		}
 
