@@ -11,6 +11,7 @@
 <body>
     <form id="form1" runat="server">
         <h1>Fensarix.Web example</h1>
+        <p><a href="ProgressBar.aspx">Progress bar</a></p>
         <asp:Label ID="Message" runat="server" />
         <asp:TextBox ID="Name" runat="server" />
         <asp:Button ID="Send" runat="server" Text="Send" />
