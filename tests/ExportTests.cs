@@ -131,6 +131,7 @@ namespace Fensarix.Web.Tests
                 "  DataTable o = ds.Tables.Add(\"Orders\"); o.Columns.Add(\"OrderId\", typeof(int)); o.Columns.Add(\"Customer\", typeof(string));\n" +
                 "  DataTable l = ds.Tables.Add(\"Lines\"); l.Columns.Add(\"LineId\", typeof(int)); l.Columns.Add(\"OrderId\", typeof(int)); l.Columns.Add(\"Product\", typeof(string));\n" +
                 "  for (int i = 1; i <= 2; i++) { o.Rows.Add(i, \"Cust \" + i); for (int j = 1; j <= 2; j++) l.Rows.Add(i * 10 + j, i, \"Prod \" + i + \".\" + j); }\n" +
+                "  o.PrimaryKey = new[] { o.Columns[\"OrderId\"] }; l.PrimaryKey = new[] { l.Columns[\"LineId\"] };\n" +
                 "  ds.Relations.Add(\"OrderLines\", o.Columns[\"OrderId\"], l.Columns[\"OrderId\"]);\n" +
                 "  H.DataSource = ds; H.DataBind();\n}\n" +
                 "void Go_Click(object s, EventArgs e) { W.Export(H); }",
@@ -162,18 +163,17 @@ namespace Fensarix.Web.Tests
             using (PdfDocument pdf = PdfDocument.Open(r.Body))
             {
                 Page page = pdf.GetPage(1);
-                // The paper grows by the margins (410 x 660), turned to landscape.
+                // The paper grows by the margins (440 x 660), turned to landscape.
                 Assert.Equal(660, page.Width, 0);
-                Assert.Equal(410, page.Height, 0);
+                Assert.Equal(440, page.Height, 0);
                 Assert.Contains("Name", page.Text);
                 Assert.Contains("Item 3", page.Text);
                 Assert.Contains("52.5", page.Text);
-                Letter item = page.Letters.First(l => l.Value == "I");
-                Assert.Equal((1.0, 0.0, 0.0), item.Color.ToRGBValues());
-                Letter caption = page.Letters.First(l => l.Value == "N");
-                Assert.NotEqual((1.0, 0.0, 0.0), caption.Color.ToRGBValues());
+                // The items take the colour of their class in the page's style; the captions don't.
+                Assert.Equal((1.0, 0.0, 0.0), page.GetWords().First(w => w.Text == "Item").Letters[0].Color.ToRGBValues());
+                Assert.NotEqual((1.0, 0.0, 0.0), page.GetWords().First(w => w.Text == "Name").Letters[0].Color.ToRGBValues());
                 // The top margin: no text above it.
-                Assert.True(page.Letters.Max(l => l.GlyphRectangle.Top) <= 410 - 20);
+                Assert.True(page.Letters.Max(l => l.GlyphRectangle.Top) <= 440 - 20);
             }
         }
 

@@ -95,21 +95,11 @@ namespace Infragistics.Web.UI.EditorControls
         }
         #endregion
 
-        #region - ClientEvents Property
+        #region - ClientEvents
         /// <summary>
-        /// Gets the client-side event handlers of the editor, with the calendar events added.
+        /// The client events of a date picker add the calendar events; ClientEvents returns this
+        /// object, typed as its base class.
         /// </summary>
-        [NotifyParentProperty(true)]
-        [PersistenceMode(PersistenceMode.InnerProperty)]
-        [LocalizedDescription("LD_P_ClientEvents")]
-        [LocalizedCategory("LC_Behavior")]
-        [TypeConverter(typeof(ExpandableObjectConverter))]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public new DatePickerClientEvents ClientEvents
-        {
-            get { return (DatePickerClientEvents)base.GetClientEventsObject(); }
-        }
-
         protected override ClientEventsBase CreateClientEvents()
         {
             return new DatePickerClientEvents(this, this.IsTrackingViewState);

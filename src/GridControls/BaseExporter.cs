@@ -36,7 +36,7 @@ namespace Infragistics.Web.UI.GridControls
             new Regex("<[/]?script.*>",
                 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         private static Regex styleRegex =
-            new Regex("<[/]?style.*>",
+            new Regex("<[/]?style[^>]*>",
                 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
         /// <summary>

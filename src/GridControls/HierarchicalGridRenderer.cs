@@ -1095,6 +1095,8 @@ namespace Infragistics.Web.UI.GridControls
 
 			o.WriteEndElement();
 
+			o.WriteEndElement(); //apply-templates
+
 			o.WriteEndElement(); //when
 
 

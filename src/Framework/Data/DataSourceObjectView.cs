@@ -302,7 +302,7 @@ namespace Infragistics.Web.UI.Framework.Data
                 string member = this.Name;
                 DataTable table = string.IsNullOrEmpty(member) ? (dataSet.Tables.Count > 0 ? dataSet.Tables[0] : null) : dataSet.Tables[member];
                 if (table == null)
-                    throw new InvalidOperationException(SR.GetString("DataBot_ViewNotFound", member));
+                    throw new InvalidOperationException(SR.GetString("DataBot_ViewNotFound", this.OwnerControlID));
                 dataSource = table.DefaultView;
             }
             else if (dataSource is DataTable)
@@ -329,7 +329,7 @@ namespace Infragistics.Web.UI.Framework.Data
             if (dataSource is IEnumerable)
                 return new EnumerableDataSourceAdapter(this, dataSource, sum);
 
-            throw new InvalidOperationException(SR.GetString("DataBot_UnknownDataSourceType", this.Name));
+            throw new InvalidOperationException(SR.GetString("DataBot_UnknownDataSourceType", this.OwnerControlID));
         }
 
         /// <summary>
@@ -372,6 +372,14 @@ namespace Infragistics.Web.UI.Framework.Data
         {
             this.SetDataAdapter(this.CreateDataAdapter(this._owner == null ? null : this._owner.DataSource));
             this.OnDataSourceViewChanged(EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The ID of the data-bound control for messages; the view name when there is no control.
+        /// </summary>
+        private string OwnerControlID
+        {
+            get { return this._owner != null && this._owner.Owner is Control ? ((Control)this._owner.Owner).ID : this.Name; }
         }
 
         private bool CanChange(int operation)
