@@ -219,14 +219,6 @@ namespace Infragistics.Web.UI.Framework.Data
         }
 
         /// <summary>
-        /// The adapters sort the records themselves.
-        /// </summary>
-        public override bool CanSort
-        {
-            get { return this.DataAdapter != null; }
-        }
-
-        /// <summary>
         /// The adapters count the records themselves.
         /// </summary>
         public override bool CanRetrieveTotalRowCount
