@@ -188,6 +188,17 @@ namespace Infragistics.Web.UI.NavigationControls
 			base.OnInit(e);
 		}
 
+		/// <summary>
+		/// A data property set by the page parser, before the control is initialized, asks for no
+		/// binding: on a postback the items come from the view state. Once initialized, a change
+		/// asks for binding again.
+		/// </summary>
+		protected override void OnDataPropertyChanged()
+		{
+			if (this.Initialized)
+				base.OnDataPropertyChanged();
+		}
+
 		private void AddItems(ArrayList list, NavItemCollection items)
 		{
 			foreach (NavItem item in items)

@@ -37,13 +37,6 @@ namespace Infragistics.Web.UI.NavigationControls
 
 		private HierarchicalDataBoundControlMain _control;
 
-		private PropertyDescriptor _textDescriptor;
-		private PropertyDescriptor _valueDescriptor;
-		private PropertyDescriptor _keyDescriptor;
-		private PropertyDescriptor _targetDescriptor;
-		private PropertyDescriptor _toolTipDescriptor;
-		private PropertyDescriptor[] _navigateUrlDescriptors;
-
 		#endregion //Members
 
 		#region Constructor
@@ -172,34 +165,20 @@ namespace Infragistics.Web.UI.NavigationControls
 		#region Binding
 
 		/// <summary>
-		/// Looks up the descriptors of the bound fields of the records about to be bound.
-		/// </summary>
-		protected override void PreBind(PropertyDescriptorCollection descriptors)
-		{
-			base.PreBind(descriptors);
-
-			_textDescriptor = Find(descriptors, this.TextField);
-			_valueDescriptor = Find(descriptors, this.ValueField);
-			_keyDescriptor = Find(descriptors, this.KeyField);
-			_targetDescriptor = Find(descriptors, this.TargetField);
-			_toolTipDescriptor = Find(descriptors, this.ToolTipField);
-
-			string[] fields = this.NavigateUrlFields.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-			_navigateUrlDescriptors = new PropertyDescriptor[fields.Length];
-			for (int i = 0; i < fields.Length; i++)
-				_navigateUrlDescriptors[i] = Find(descriptors, fields[i].Trim());
-		}
-
-		/// <summary>
 		/// Sets the properties of the item from the fields of the record.
 		/// </summary>
 		protected override void BindValue(IDataObject webObject, object value)
 		{
 			NavItem item = (NavItem)webObject;
 
+			// The fields are looked up on each record, since records of one level may describe
+			// their fields themselves (as the nodes of an XmlDataSource do).
+			PropertyDescriptorCollection descriptors = TypeDescriptor.GetProperties(value);
+			PropertyDescriptor textDescriptor = Find(descriptors, this.TextField);
+
 			object text = null;
-			if (_textDescriptor != null)
-				text = _textDescriptor.GetValue(value);
+			if (textDescriptor != null)
+				text = textDescriptor.GetValue(value);
 			else if ((this.TextField.Length == 0 || this.TextField == NameField) && value is INavigateUIData)
 				text = ((INavigateUIData)value).Name;
 
@@ -210,20 +189,28 @@ namespace Infragistics.Web.UI.NavigationControls
 			else
 				item.Text = text.ToString();
 
-			if (_valueDescriptor != null)
-				item.Value = ToText(_valueDescriptor.GetValue(value));
-			if (_keyDescriptor != null)
-				item.Key = ToText(_keyDescriptor.GetValue(value));
-			if (_targetDescriptor != null)
-				item.Target = ToText(_targetDescriptor.GetValue(value));
-			if (_toolTipDescriptor != null)
-				item.ToolTip = ToText(_toolTipDescriptor.GetValue(value));
+			PropertyDescriptor descriptor = Find(descriptors, this.ValueField);
+			if (descriptor != null)
+				item.Value = ToText(descriptor.GetValue(value));
+			descriptor = Find(descriptors, this.KeyField);
+			if (descriptor != null)
+				item.Key = ToText(descriptor.GetValue(value));
+			descriptor = Find(descriptors, this.TargetField);
+			if (descriptor != null)
+				item.Target = ToText(descriptor.GetValue(value));
+			descriptor = Find(descriptors, this.ToolTipField);
+			if (descriptor != null)
+				item.ToolTip = ToText(descriptor.GetValue(value));
 
-			if (_navigateUrlDescriptors.Length > 0)
+			string[] fields = this.NavigateUrlFields.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+			if (fields.Length > 0)
 			{
-				object[] values = new object[_navigateUrlDescriptors.Length];
-				for (int i = 0; i < values.Length; i++)
-					values[i] = _navigateUrlDescriptors[i] == null ? null : _navigateUrlDescriptors[i].GetValue(value);
+				object[] values = new object[fields.Length];
+				for (int i = 0; i < fields.Length; i++)
+				{
+					descriptor = Find(descriptors, fields[i].Trim());
+					values[i] = descriptor == null ? null : descriptor.GetValue(value);
+				}
 
 				if (this.NavigateUrlFormatString.Length > 0)
 					item.NavigateUrl = String.Format(CultureInfo.InvariantCulture, this.NavigateUrlFormatString, values);
