@@ -36,9 +36,9 @@ namespace Fensarix.Web.Tests
             File.WriteAllText(Path.Combine(_directory.Value, name), markup);
         }
 
-        public static PageResponse Get(string pathAndQuery)
+        public static PageResponse Get(string pathAndQuery, IDictionary<string, string> headers = null)
         {
-            return _host.Value.Process("GET", "/" + pathAndQuery, new KeyValuePair<string, string>[0], null);
+            return _host.Value.Process("GET", "/" + pathAndQuery, new List<KeyValuePair<string, string>>(headers ?? new Dictionary<string, string>()).ToArray(), null);
         }
 
         /// <summary>

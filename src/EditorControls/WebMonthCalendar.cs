@@ -1640,7 +1640,7 @@ namespace Infragistics.Web.UI.EditorControls
 			if (co == null || co.Length != 2)
 				return;
 			if (co[0] is DateTime)
-				this._selectedDate = (DateTime)co[0];
+				this._selectedDate = this.SelectedDate = (DateTime)co[0];
 			if (co[1] is DateTime)
 				this._visibleMonth = (DateTime)co[1];
 		}

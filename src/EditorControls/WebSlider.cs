@@ -1273,9 +1273,8 @@ namespace Infragistics.Web.UI.EditorControls
 			}
 			if(!hasSecondary || this._twoValueLabels)
 			{
-				// This rebuilds the format from the raw ValueLabel.Format, not the pipe-stripped
-				// one, dropping any {1} placeholder.
-				this._valueLabelFormatString = this.ValueLabel.Format.Replace("{1}", "");
+				// A single value label drops any {1} placeholder.
+				this._valueLabelFormatString = this._valueLabelFormatString.Replace("{1}", "");
 			}
 			this.CalculateValueFormatString();			
 		}
