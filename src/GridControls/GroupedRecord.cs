@@ -540,7 +540,7 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			get
 			{
-				return GetValue(VALUE, null);
+				return GetValue(VALUE, (object)null);
 			}
 			set
 			{
