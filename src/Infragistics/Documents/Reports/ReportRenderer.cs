@@ -1012,13 +1012,13 @@ Infragistics.Documents.Reports.Graphics.Image expandImg, collapseImg;
 				wrapper.AddCell(null, itemClass + " " + groupIndentCellStyle, null, "width:36px");
 				wrapper.EndCurrentElement();
 			}
-			// The expander cell is skipped when either image is missing, which leaves the row one
-			// cell short of the columns counted for expanders.
-			if (showExpanders && collapseImg != null && expandImg != null)
+			// The expander cell is always added, so the row has the columns counted for expanders;
+			// its image only when both images are there.
+			if (showExpanders)
 			{
 				string expansionColumnClass = record.OwnerControl.MainGrid.ExpansionColumnCss;
 				ReportCell cell = wrapper.AddCell(expansionColumnClass, cellClass + " " + expansionStyle, expansionColumnStyle.ToString(), null);
-				if (record.IsEmptyParent || (record.HasRowIslands && record.RowIslands.Count > 0))
+				if (collapseImg != null && expandImg != null && (record.IsEmptyParent || (record.HasRowIslands && record.RowIslands.Count > 0)))
 				{
 					if (record.Expanded)
 					{
