@@ -60,7 +60,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		/// Gets/sets the tree that owns the node.
 		/// </summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public new virtual NavControl NavControl
+		public override NavControl NavControl
 		{
 			get
 			{

@@ -279,6 +279,8 @@ namespace Infragistics.Web.UI.NavigationControls
 		/// </summary>
 		protected override void RaisePostDataChangedEvent()
 		{
+			// An edit sent by a nodeEdited callback comes in the posted state too: one TextChanged a node.
+			List<DataTreeNode> edited = new List<DataTreeNode>();
 			foreach (Pair pair in this.EventList.ToArray())
 			{
 				if (pair.First is DataTreeNodeProps)
@@ -293,7 +295,11 @@ namespace Infragistics.Web.UI.NavigationControls
 								_dataTree.OnNodeCollapsed(args);
 							break;
 						case DataTreeNodeProps.NodeEdited:
-							_dataTree.OnTextChanged(args);
+							if (!edited.Contains(args.Node))
+							{
+								edited.Add(args.Node);
+								_dataTree.OnTextChanged(args);
+							}
 							break;
 						case DataTreeNodeProps.Clicked:
 							// A click, posted or sent by a callback, is raised by the tree's

@@ -129,14 +129,14 @@ namespace Infragistics.Web.UI.NavigationControls
                 this.WriteClientOnlyProperty("clpToolTip", WeBar.CollapseButton.ToolTip);
             }
 
-            if (!String.IsNullOrEmpty(WeBar.CollapseButton.AltText))
+            if (!String.IsNullOrEmpty(WeBar.CollapseButton.RenderAltText))
             {
-                this.WriteClientOnlyProperty("clpImgAlt", WeBar.CollapseButton.AltText);
+                this.WriteClientOnlyProperty("clpImgAlt", WeBar.CollapseButton.RenderAltText);
             }
 
-            if (!String.IsNullOrEmpty(WeBar.ExpandButton.AltText))
+            if (!String.IsNullOrEmpty(WeBar.ExpandButton.RenderAltText))
             {
-                this.WriteClientOnlyProperty("expImgAlt", WeBar.ExpandButton.AltText);
+                this.WriteClientOnlyProperty("expImgAlt", WeBar.ExpandButton.RenderAltText);
             }
 
             base.SaveClientProperties();

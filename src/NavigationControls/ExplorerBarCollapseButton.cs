@@ -30,6 +30,14 @@ namespace Infragistics.Web.UI.NavigationControls
 		}
 
 		/// <summary>
+		/// The alt text as rendered: the default text while AltText keeps its marker.
+		/// </summary>
+		internal string RenderAltText
+		{
+			get { return this.GetRenderAltText(); }
+		}
+
+		/// <summary>
 		/// A pressed state is not supported: the getter always returns an empty string and any
 		/// assignment throws, including from markup.
 		/// </summary>

@@ -32,6 +32,14 @@ namespace Infragistics.Web.UI.NavigationControls
 		}
 
 		/// <summary>
+		/// The alt text as rendered: the default text while AltText keeps its marker.
+		/// </summary>
+		internal string RenderAltText
+		{
+			get { return this.GetRenderAltText(); }
+		}
+
+		/// <summary>
 		/// A pressed image is not supported; always returns an empty string.
 		/// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

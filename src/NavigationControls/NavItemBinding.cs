@@ -179,8 +179,9 @@ namespace Infragistics.Web.UI.NavigationControls
 			object text = null;
 			if (textDescriptor != null)
 				text = textDescriptor.GetValue(value);
-			else if ((this.TextField.Length == 0 || this.TextField == NameField) && value is INavigateUIData)
-				text = ((INavigateUIData)value).Name;
+			// Mono's XmlHierarchyData is no INavigateUIData; its ToString gives the node name, as Name does.
+			else if ((this.TextField.Length == 0 || this.TextField == NameField) && (value is INavigateUIData || value is IHierarchyData))
+				text = value is INavigateUIData ? ((INavigateUIData)value).Name : value.ToString();
 
 			if (text == null || text is DBNull)
 				item.Text = this.DefaultText;

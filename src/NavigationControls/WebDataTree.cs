@@ -140,6 +140,16 @@ namespace Infragistics.Web.UI.NavigationControls
         }
 
         /// <summary>
+        /// Registers the tree for the control state that keeps its expanded paths.
+        /// </summary>
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            if (this.Page != null && !this.DesignMode)
+                this.Page.RegisterRequiresControlState(this);
+        }
+
+        /// <summary>
         /// Creates the child controls by ensuring the templates.
         /// </summary>
         protected override void CreateChildControls()

@@ -1113,13 +1113,13 @@ namespace Infragistics.Web.UI.NavigationControls
                 // expand button's.
                 if (node.Expanded || this.GroupExpandBehavior == Infragistics.Web.UI.NavigationControls.GroupExpandBehavior.AllExpanded)
                 {
-                    expandImage.AlternateText = this.CollapseButton.AltText;
+                    expandImage.AlternateText = this.CollapseButton.RenderAltText;
                     expandImage.ToolTip = this.CollapseButton.ToolTip;
                     expandImage.ImageUrl = GetResolvedNormalImageUrl(this.CollapseButton);
                 }
                 else
                 {
-                    expandImage.AlternateText = this.ExpandButton.AltText;
+                    expandImage.AlternateText = this.ExpandButton.RenderAltText;
                     expandImage.ToolTip = this.ExpandButton.ToolTip;
                     expandImage.ImageUrl = GetResolvedNormalImageUrl(this.ExpandButton);
                 }
