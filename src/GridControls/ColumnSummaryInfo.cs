@@ -85,15 +85,16 @@ namespace Infragistics.Web.UI.GridControls
         }
 
         /// <summary>
-        /// Saves the view state of the object and of its summaries.
+        /// Saves the view state of the object, of its summaries and its column key (a positional
+        /// property, which the object's own view state does not hold).
         /// </summary>
         protected override object SaveViewState()
         {
-            return new ArrayList { base.SaveViewState(), this._summaries == null ? null : ((IStateManager)this._summaries).SaveViewState() };
+            return new ArrayList { base.SaveViewState(), this._summaries == null ? null : ((IStateManager)this._summaries).SaveViewState(), this.ColumnKey };
         }
 
         /// <summary>
-        /// Loads the view state of the object and of its summaries.
+        /// Loads the view state of the object, of its summaries and its column key.
         /// </summary>
         protected override void LoadViewState(object savedState)
         {
@@ -101,6 +102,7 @@ namespace Infragistics.Web.UI.GridControls
             base.LoadViewState(states[0]);
             if (states[1] != null)
                 ((IStateManager)this.Summaries).LoadViewState(states[1]);
+            this.ColumnKey = (string)states[2];
         }
 
         /// <summary>

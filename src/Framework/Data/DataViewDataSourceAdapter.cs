@@ -92,8 +92,8 @@ namespace Infragistics.Web.UI.Framework.Data
             // DataView itself.
             if (!this.RequireSortableCollection)
             {
-                if (!String.IsNullOrEmpty(dsArguments.SortExpression))
-                    this.Source.Sort = dsArguments.SortExpression;
+                // An empty expression clears the sort that an earlier bind left on the (shared) view.
+                this.Source.Sort = dsArguments.SortExpression;
 
                 // The owner filter goes into the view only when client filtering is off; otherwise
                 // the filterable collection does it.
