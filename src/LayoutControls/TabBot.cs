@@ -286,7 +286,7 @@ namespace Infragistics.Web.UI.LayoutControls
 
             // Multi-row modes need the tab text to run along the tab strip. If vertical text sits
             // on top or bottom tabs, or horizontal text sits on left or right tabs, the mode falls
-            // back to Fit.
+            // back to SingleRow.
             if ((int)displayVal >= (int)TabDisplayMode.MultiRow)
             {
                 if (((orientation == (int)Orientation.Vertical) && (locationVal < (int)TabLocation.LeftTop)) ||
@@ -304,7 +304,7 @@ namespace Infragistics.Web.UI.LayoutControls
             }
 
             // This is true when the text runs across the strip, which is the same pairing that
-            // forces Fit above. Only then are the mirror classes filled in. Their '|' slots are
+            // forces SingleRow above. Only then are the mirror classes filled in. Their '|' slots are
             // always written, so the field positions stay fixed.
             bool multiLine = (((int)locationVal < (int)TabLocation.LeftTop) && ((int)orientation == (int)Orientation.Vertical)) ||
                 ((locationVal >= (int)TabLocation.LeftTop) && ((int)orientation == (int)Orientation.Horizontal));
@@ -578,7 +578,7 @@ namespace Infragistics.Web.UI.LayoutControls
 
             WriteClientOnlyProperty("cp", save.ToString());
 
-            // Scroll settings are sent only in Overflow mode and only when the scroll images have
+            // Scroll settings are sent only in Scrollable mode and only when the scroll images have
             // been set. In every other case "sb" is left out entirely.
             if (displayVal == (int)TabDisplayMode.Scrollable && this._scrollImages != null)
             {
@@ -648,7 +648,7 @@ namespace Infragistics.Web.UI.LayoutControls
                 save.Append('1');
             }
             save.Append('|');
-            // Auto-hide uses the same Overflow and scroll-image test as "sb", so it is never set
+            // Auto-hide uses the same Scrollable and scroll-image test as "sb", so it is never set
             // without scroll buttons.
             if (displayVal == (int)TabDisplayMode.Scrollable && this._scrollImages != null && control.ScrollButtons.AutoHide)
             {

@@ -2178,7 +2178,7 @@ namespace Infragistics.Web.UI.LayoutControls
 
 					bool lua = ol;
 					DefaultableBoolean b = tabPage.EnableLoadOnDemandUrl;
-					// The page's own setting wins. Default follows the control's option.
+					// The page's own setting wins. NotSet follows the control's option.
 					if (b == DefaultableBoolean.True ||
 						(lua && b == DefaultableBoolean.NotSet))
 						tabPage._loadUrl = false;

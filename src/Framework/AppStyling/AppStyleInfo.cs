@@ -10,7 +10,6 @@ namespace Infragistics.Web.UI.Framework.AppStyling
     {
         #region Member Variables
 
-        private string _controlName;
         private string _cssFileName;
         private string _cssPrefix;
         private RoleInfo[] _roles;
@@ -28,7 +27,6 @@ namespace Infragistics.Web.UI.Framework.AppStyling
         /// <param name="roles">The roles of the control.</param>
         public AppStyleInfo( string controlName, string cssFileName, string cssPrefix, RoleInfo[] roles )
         {
-            _controlName = controlName;
             _cssFileName = cssFileName;
             _cssPrefix = cssPrefix;
             _roles = roles ?? new RoleInfo[ 0 ];
@@ -45,14 +43,6 @@ namespace Infragistics.Web.UI.Framework.AppStyling
         #endregion
 
         #region Properties
-
-        /// <summary>
-        /// Gets the name of the control.
-        /// </summary>
-        public string ControlName
-        {
-            get { return _controlName; }
-        }
 
         /// <summary>
         /// Gets the file name of the control's style sheet.

@@ -13,7 +13,6 @@ namespace Infragistics.Web.UI.Framework.AppStyling
         private string _roleName;
         private int _appStyleRole;
         private string _selector;
-        private int _hint;
         private StateType _state = StateType.NormalState;
         private int _index = -1;
 
@@ -74,7 +73,6 @@ namespace Infragistics.Web.UI.Framework.AppStyling
             _roleName = roleName;
             _appStyleRole = appStyleRole;
             _selector = selector;
-            _hint = hint;
         }
 
         #endregion
@@ -106,14 +104,6 @@ namespace Infragistics.Web.UI.Framework.AppStyling
         {
             get { return _selector; }
             set { _selector = value; }
-        }
-
-        /// <summary>
-        /// Gets the hint for tools, or the usage flags.
-        /// </summary>
-        public int Hint
-        {
-            get { return _hint; }
         }
 
         /// <summary>
