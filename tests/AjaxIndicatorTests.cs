@@ -12,17 +12,10 @@ namespace Fensarix.Web.Tests
     /// </summary>
     public class AjaxIndicatorTests
     {
-        private const string Head = "<%@ Page Language=\"C#\" %>\n";
-        private const string Form =
-            "<html><head runat=\"server\"><title>t</title></head><body><form id=\"form1\" runat=\"server\">\n" +
-            "<ig:WebScriptManager ID=\"sm\" runat=\"server\" />\n{0}\n</form></body></html>";
-
         private static PageResponse Get(string name, string script, string body)
         {
-            PageSite.Write(name, Head + "<script runat=\"server\">\n" + script + "\n</script>\n" + string.Format(Form, body));
-            PageResponse r = PageSite.Get(name);
-            Assert.True(r.Status == 200, DataBindingTests.Error(r));
-            return r;
+            PageSite.Write(name, PageSite.Page(script, body));
+            return PageSite.GetOk(name);
         }
 
         /// <summary>The client-only property of the control's descriptor, with its quotes unescaped.</summary>
@@ -56,8 +49,7 @@ namespace Fensarix.Web.Tests
                 "<ig:WebDataGrid ID=\"g\" runat=\"server\" /><asp:Button ID=\"b\" runat=\"server\" Text=\"b\" />");
             Assert.Equal("[,\"Loading\",,,,,5,,,,,3,,3,\"Async post\"]", Prop(first, "g", "pi"));
 
-            PageResponse r = PageSite.Post("data_ai_state.aspx", first, new Dictionary<string, string> { { "b", "b" } });
-            Assert.True(r.Status == 200, DataBindingTests.Error(r));
+            PageResponse r = PageSite.PostOk("data_ai_state.aspx", first, new Dictionary<string, string> { { "b", "b" } });
             Assert.Equal("[,\"Loading\",,,,,5,,,,,3,,3,\"Async post\"]", Prop(r, "g", "pi"));
         }
 

@@ -51,13 +51,7 @@ namespace Fensarix.Web.Tests
     /// </summary>
     public class DataBindingTests
     {
-        private const string Head =
-            "<%@ Page Language=\"C#\" %>\n<%@ Import Namespace=\"System.Data\" %>\n<%@ Import Namespace=\"System.Data.Common\" %>\n" +
-            "<%@ Import Namespace=\"System.Collections.Generic\" %>\n<%@ Import Namespace=\"Fensarix.Web.Tests\" %>\n";
-        private const string Form =
-            "<html><head runat=\"server\"><title>t</title></head><body><form id=\"form1\" runat=\"server\">\n" +
-            "<ig:WebScriptManager ID=\"sm\" runat=\"server\" />\n" +
-            "<pre>LOG[<asp:Literal ID=\"Log\" runat=\"server\" EnableViewState=\"false\" />]END</pre>\n{0}\n</form></body></html>";
+        private static readonly string[] Imports = { "System.Data", "System.Data.Common", "System.Collections.Generic", "Fensarix.Web.Tests" };
 
         /// <summary>
         /// Sqlite(table): a database file holding the table's rows, made through the provider that the pages'
@@ -97,27 +91,7 @@ void Note(object s) { Log.Text += s + "";""; }
 
         private static void Write(string name, string script, string body)
         {
-            PageSite.Write(name, Head + "<script runat=\"server\">\n" + Sqlite + Data + script + "\n</script>\n" + string.Format(Form, body));
-        }
-
-        private static PageResponse Get(string pathAndQuery)
-        {
-            PageResponse r = PageSite.Get(pathAndQuery);
-            Assert.True(r.Status == 200, Error(r));
-            return r;
-        }
-
-        /// <summary>The message and stack of an error page.</summary>
-        internal static string Error(PageResponse r)
-        {
-            Match m = Regex.Match(r.Text, "exceptionMessage\">(.*?)Version Information", RegexOptions.Singleline);
-            return m.Success ? System.Web.HttpUtility.HtmlDecode(Regex.Replace(m.Groups[1].Value, "<[^>]*>", "")) : r.Text;
-        }
-
-        private static string LogOf(PageResponse r)
-        {
-            Match m = Regex.Match(r.Text, @"LOG\[(.*?)\]END", RegexOptions.Singleline);
-            return m.Success ? m.Groups[1].Value : "";
+            PageSite.Write(name, PageSite.Page(Sqlite + Data + script, PageSite.LogLiteral + body, Imports));
         }
 
         [Fact]
@@ -155,8 +129,8 @@ protected void Page_PreRender(object s, EventArgs e) { Note(g.GetDataView().Data
             Write("data_bind.aspx", script, body);
             for (int i = 0; i < kinds.GetLength(0); i++)
             {
-                PageResponse r = Get("data_bind.aspx?k=" + kinds[i, 0]);
-                Assert.Equal(kinds[i, 1] + ";", LogOf(r));
+                PageResponse r = PageSite.GetOk("data_bind.aspx?k=" + kinds[i, 0]);
+                Assert.Equal(kinds[i, 1] + ";", PageSite.LogOf(r));
                 Assert.Matches(">Ann<[\\s\\S]*>Bob<", r.Text);
             }
         }
@@ -176,7 +150,7 @@ protected void Page_Load(object s, EventArgs e) {
   g.DataBind();
 }", "<ig:WebDataGrid ID=\"g\" runat=\"server\" AutoGenerateColumns=\"true\" />");
 
-            PageResponse r = Get("data_member.aspx?m=People");
+            PageResponse r = PageSite.GetOk("data_member.aspx?m=People");
             Assert.Matches(">Ann<[\\s\\S]*>Bob<", r.Text);
             Assert.DoesNotContain(">Zed<", r.Text);
             r = PageSite.Get("data_member.aspx?m=Nothing");
@@ -199,9 +173,9 @@ protected void Page_Load(object s, EventArgs e) {
 }", "<ig:WebDataGrid ID=\"g\" runat=\"server\" AutoGenerateColumns=\"true\" EnableDataViewState=\"true\" /><asp:Button ID=\"b\" runat=\"server\" Text=\"b\" />");
             foreach (string k in new[] { "table", "list", "reader" })
             {
-                PageResponse first = Get("data_records_state.aspx?k=" + k);
+                PageResponse first = PageSite.GetOk("data_records_state.aspx?k=" + k);
                 PageResponse r = PageSite.Post("data_records_state.aspx?k=" + k, first, new Dictionary<string, string> { { "b", "b" } });
-                Assert.True(r.Status == 200, Error(r));
+                Assert.True(r.Status == 200, PageSite.Error(r));
                 Assert.True(Regex.IsMatch(r.Text, ">Ann<[\\s\\S]*>Bob<"), k);
             }
         }

@@ -28,14 +28,11 @@ namespace Fensarix.Web.Tests
     /// </summary>
     public class DataSourceTests
     {
-        private const string Head =
-            "<%@ Page Language=\"C#\" %>\n<%@ Import Namespace=\"System.Data\" %>\n<%@ Import Namespace=\"System.Data.Common\" %>\n" +
-            "<%@ Import Namespace=\"System.Collections.Generic\" %>\n<%@ Import Namespace=\"System.ComponentModel\" %>\n" +
-            "<%@ Import Namespace=\"Infragistics.Web.UI.DataSourceControls\" %>\n<%@ Import Namespace=\"Fensarix.Web.Tests\" %>\n";
-        private const string Form =
-            "<html><head runat=\"server\"><title>t</title></head><body><form id=\"form1\" runat=\"server\">\n" +
-            "<ig:WebScriptManager ID=\"sm\" runat=\"server\" />\n" +
-            "<pre>LOG[<asp:Literal ID=\"Log\" runat=\"server\" EnableViewState=\"false\" />]END</pre>\n{0}\n</form></body></html>";
+        private static readonly string[] Imports =
+        {
+            "System.Data", "System.Data.Common", "System.Collections.Generic", "System.ComponentModel",
+            "Infragistics.Web.UI.DataSourceControls", "Fensarix.Web.Tests"
+        };
 
         // CatsTable(): categories Id, Name; ProdsTable(): products Id, CatId, Name; Tree(): the nodes of the
         // page's TreeView "tree" as "parent[child,child];" into the log.
@@ -72,27 +69,7 @@ void Tree(TreeNodeCollection nodes) {
 
         private static void Write(string name, string script, string body)
         {
-            PageSite.Write(name, Head + "<script runat=\"server\">\n" + DataBindingTests.Sqlite + Data + script + "\n</script>\n" + string.Format(Form, body));
-        }
-
-        private static PageResponse Get(string pathAndQuery)
-        {
-            PageResponse r = PageSite.Get(pathAndQuery);
-            Assert.True(r.Status == 200, DataBindingTests.Error(r));
-            return r;
-        }
-
-        private static PageResponse Post(string pathAndQuery, PageResponse previous, Dictionary<string, string> fields)
-        {
-            PageResponse r = PageSite.Post(pathAndQuery, previous, fields);
-            Assert.True(r.Status == 200, DataBindingTests.Error(r));
-            return r;
-        }
-
-        private static string LogOf(PageResponse r)
-        {
-            Match m = Regex.Match(r.Text, @"LOG\[(.*?)\]END", RegexOptions.Singleline);
-            return m.Success ? m.Groups[1].Value : "";
+            PageSite.Write(name, PageSite.Page(DataBindingTests.Sqlite + Data + script, PageSite.LogLiteral + body, Imports));
         }
 
         [Fact]
@@ -115,8 +92,8 @@ protected void Page_PreRenderComplete(object s, EventArgs e) { Tree(tree.Nodes);
                 "<asp:SqlDataSource ID=\"sds\" runat=\"server\" ProviderName=\"Mono.Data.Sqlite\" SelectCommand=\"SELECT * FROM Prods ORDER BY Id\" />\n" +
                 string.Format(Views, "Id"));
 
-            Assert.Equal("Fruit[Apple,Pear];Veg[Leek];", LogOf(Get("data_hier.aspx")));
-            Assert.Equal("Fruit[Apple,Pear];Veg[Leek];", LogOf(Get("data_hier.aspx?k=controls")));
+            Assert.Equal("Fruit[Apple,Pear];Veg[Leek];", PageSite.LogOf(PageSite.GetOk("data_hier.aspx")));
+            Assert.Equal("Fruit[Apple,Pear];Veg[Leek];", PageSite.LogOf(PageSite.GetOk("data_hier.aspx?k=controls")));
         }
 
         private const string Crud = @"
@@ -164,29 +141,29 @@ protected void Page_PreRenderComplete(object s, EventArgs e) {
         public void FlatViewSelectsAndChangesTheSourceBeneathWithItsEventsInOrder()
         {
             Write("data_crud.aspx", Crud, CrudBody);
-            PageResponse r = Get("data_crud.aspx");
-            Assert.Equal("store=1 Ann,2 Bob;", LogOf(r));
+            PageResponse r = PageSite.GetOk("data_crud.aspx");
+            Assert.Equal("store=1 Ann,2 Bob;", PageSite.LogOf(r));
             Assert.Equal(2, Regex.Matches(r.Text, ">Ann<[\\s\\S]*?>Bob<").Count); // the GridView and the WebDataGrid
 
-            r = Post("data_crud.aspx", r, Command("gv", "Delete$0", "1"));
-            Assert.Equal("Deleting;store=1 Ann,2 Bob;", LogOf(r));
-            r = Post("data_crud.aspx", r, Command("gv", "Delete$0"));
-            Assert.Equal("Deleting;Deleted;store=2 Bob;", LogOf(r));
+            r = PageSite.PostOk("data_crud.aspx", r, Command("gv", "Delete$0", "1"));
+            Assert.Equal("Deleting;store=1 Ann,2 Bob;", PageSite.LogOf(r));
+            r = PageSite.PostOk("data_crud.aspx", r, Command("gv", "Delete$0"));
+            Assert.Equal("Deleting;Deleted;store=2 Bob;", PageSite.LogOf(r));
             Assert.DoesNotContain(">Ann<", r.Text);
 
-            r = Post("data_crud.aspx", r, Command("gv", "Edit$0"));
+            r = PageSite.PostOk("data_crud.aspx", r, Command("gv", "Edit$0"));
             string name = Regex.Match(r.Text, "<input type=\"text\" value=\"Bob\" name=\"([^\"]*)\"").Groups[1].Value;
             Dictionary<string, string> update = Command(Link(r, "Update"), "");
             update[name] = "Bea";
-            r = Post("data_crud.aspx", r, update);
-            Assert.Equal("Updating;Updated;store=2 Bea;", LogOf(r));
+            r = PageSite.PostOk("data_crud.aspx", r, update);
+            Assert.Equal("Updating;Updated;store=2 Bea;", PageSite.LogOf(r));
 
             Dictionary<string, string> insert = Command(Link(r, "Insert"), "");
             MatchCollection fields = Regex.Matches(r.Text, "<input type=\"text\" name=\"(dv[^\"]*)\"");
             insert[fields[0].Groups[1].Value] = "3";
             insert[fields[1].Groups[1].Value] = "Cy";
-            r = Post("data_crud.aspx", r, insert);
-            Assert.Equal("Inserting;Inserted;store=2 Bea,3 Cy;", LogOf(r));
+            r = PageSite.PostOk("data_crud.aspx", r, insert);
+            Assert.Equal("Inserting;Inserted;store=2 Bea,3 Cy;", PageSite.LogOf(r));
         }
 
         [Fact]
@@ -208,7 +185,7 @@ protected void Page_PreRenderComplete(object s, EventArgs e) {
 
             Assert.Equal(
                 "DataReaderWebHierarchyData Fruit[DataReaderWebHierarchyData Apple,DataReaderWebHierarchyData Pear];" +
-                "DataReaderWebHierarchyData Veg[DataReaderWebHierarchyData Leek];", LogOf(Get("data_reader.aspx")));
+                "DataReaderWebHierarchyData Veg[DataReaderWebHierarchyData Leek];", PageSite.LogOf(PageSite.GetOk("data_reader.aspx")));
         }
 
         [Fact]
@@ -242,7 +219,7 @@ protected void Page_PreRenderComplete(object s, EventArgs e) { Tree(tree.Nodes);
                 "<DataRelations><ig:DataRelation ParentDataViewID=\"Emp\" ParentColumns=\"Id\" ChildDataViewID=\"Emp\" ChildColumns=\"Boss\" /></DataRelations></ig:WebHierarchicalDataSource>\n" +
                 "<asp:TreeView ID=\"tree\" runat=\"server\" DataSourceID=\"whds\" EnableViewState=\"false\"><DataBindings><asp:TreeNodeBinding TextField=\"Name\" /></DataBindings></asp:TreeView>");
 
-            Assert.Equal("Ada[Ben];Dee[];Ben[Cal];", LogOf(Get("data_self.aspx")));
+            Assert.Equal("Ada[Ben];Dee[];Ben[Cal];", PageSite.LogOf(PageSite.GetOk("data_self.aspx")));
         }
 
         [Fact]
@@ -263,10 +240,10 @@ protected void Page_PreRenderComplete(object s, EventArgs e) { Tree(tree.Nodes);
                 "<ig:WebHierarchicalDataSource ID=\"whds\" runat=\"server\" />\n" +
                 "<asp:TreeView ID=\"tree\" runat=\"server\" DataSourceID=\"whds\"><DataBindings><asp:TreeNodeBinding TextField=\"Name\" /></DataBindings></asp:TreeView>\n" +
                 "<asp:Button ID=\"b\" runat=\"server\" Text=\"b\" OnClick=\"Rebind\" />");
-            PageResponse first = Get("data_views_state.aspx");
-            Assert.Equal("Fruit[Apple,Pear];Veg[Leek];", LogOf(first));
+            PageResponse first = PageSite.GetOk("data_views_state.aspx");
+            Assert.Equal("Fruit[Apple,Pear];Veg[Leek];", PageSite.LogOf(first));
 
-            Assert.Equal("Fruit[Apple,Pear];Veg[Leek];", LogOf(Post("data_views_state.aspx", first, new Dictionary<string, string> { { "b", "b" } })));
+            Assert.Equal("Fruit[Apple,Pear];Veg[Leek];", PageSite.LogOf(PageSite.PostOk("data_views_state.aspx", first, new Dictionary<string, string> { { "b", "b" } })));
         }
 
         [Fact]
@@ -288,14 +265,14 @@ protected void Page_PreRenderComplete(object s, EventArgs e) { Tree(tree.Nodes);
         public void FailedChangeReachesTheStatusEventWhichMayHandleIt()
         {
             Write("data_fail.aspx", Crud, CrudBody);
-            PageResponse first = Get("data_fail.aspx?bad=1");
+            PageResponse first = PageSite.GetOk("data_fail.aspx?bad=1");
             Dictionary<string, string> delete = Command("gv", "Delete$0");
 
             PageResponse r = PageSite.Post("data_fail.aspx?bad=1", first, delete);
             Assert.Equal(500, r.Status);
             delete["handle"] = "1";
-            r = Post("data_fail.aspx?bad=1", first, delete);
-            Assert.Equal("Deleting;Deleted:InvalidOperationException;store=1 Ann,2 Bob;", LogOf(r));
+            r = PageSite.PostOk("data_fail.aspx?bad=1", first, delete);
+            Assert.Equal("Deleting;Deleted:InvalidOperationException;store=1 Ann,2 Bob;", PageSite.LogOf(r));
         }
     }
 }

@@ -10,32 +10,16 @@ namespace Fensarix.Web.Tests
     /// </summary>
     public class EditorTests
     {
-        private const string Head = "<%@ Page Language=\"C#\" %>\n<%@ Import Namespace=\"Infragistics.Web.UI.EditorControls\" %>\n";
-        private const string Form =
-            "<html><head runat=\"server\"><title>t</title></head><body><form id=\"form1\" runat=\"server\">\n" +
-            "<ig:WebScriptManager ID=\"sm\" runat=\"server\" />\n{0}\n</form></body></html>";
+        private static readonly string[] Imports = { "Infragistics.Web.UI.EditorControls" };
 
-        // Every page keeps a log of the events it saw and writes it, with what the script adds, after the form.
+        // The handlers that every page has, writing into the page's log (see PageSite.LoggingPage).
         private const string Logging =
-            "public string Log = \"\";\n" +
             "protected void VC(object s, TextEditorValueChangedEventArgs e) { Log += ((Control)s).ID + \".VC[\" + e.OldValue + \">\" + e.NewValue + \"]\"; }\n" +
             "protected void IV(object s, EventArgs e) { Log += ((Control)s).ID + \".IV;\"; }\n";
 
         private static string Page(string script, string state, string body)
         {
-            return Head + "<script runat=\"server\">\n" + Logging + script + "\n" +
-                "protected override void Render(HtmlTextWriter w) { base.Render(w); w.Write(\"<!--LOG:\" + Log + \"|STATE:\" + " + state + " + \"-->\"); }\n" +
-                "</script>\n" + string.Format(Form, body);
-        }
-
-        private static string Log(string html)
-        {
-            return Regex.Match(html, "<!--LOG:(.*?)\\|STATE:").Groups[1].Value;
-        }
-
-        private static string State(string html)
-        {
-            return Regex.Match(html, "\\|STATE:(.*?)-->", RegexOptions.Singleline).Groups[1].Value;
+            return PageSite.LoggingPage(Logging + script, state, body, Imports);
         }
 
         private static string Post(string page, string editor, string additional, params string[] more)
@@ -69,8 +53,8 @@ namespace Fensarix.Web.Tests
                 { "te_clientState", "[[null,null,null],null,\"00xyz\"]" },
             }).Text;
 
-            Assert.Equal("TC;te.VC[abc>xyz]", Log(html));
-            Assert.Equal("xyz", State(html));
+            Assert.Equal("TC;te.VC[abc>xyz]", PageSite.LogComment(html));
+            Assert.Equal("xyz", PageSite.StateComment(html));
         }
 
         [Fact]
@@ -84,8 +68,8 @@ namespace Fensarix.Web.Tests
             Assert.Contains("value=\"(555) 123-4567\"", PageSite.Get("edit_mask.aspx").Text);
 
             string html = Post("edit_mask.aspx", "mask", "00(555) 987-6543");
-            Assert.Equal("mask.VC[5551234567>5559876543]", Log(html));
-            Assert.Equal("(555) 987-6543/5559876543", State(html));
+            Assert.Equal("mask.VC[5551234567>5559876543]", PageSite.LogComment(html));
+            Assert.Equal("(555) 987-6543/5559876543", PageSite.StateComment(html));
         }
 
         [Fact]
@@ -105,8 +89,8 @@ namespace Fensarix.Web.Tests
 
             // The client clamped 6000 to MaxValue and reports it as a MinMaxLimit refusal.
             string html = Post("edit_numbers.aspx", "num", "005000\\u001E6000\\u001E1");
-            Assert.Equal("num.IV;num.VC[1234.5>5000]", Log(html));
-            Assert.Equal("5.000,00/5000", State(html));
+            Assert.Equal("num.IV;num.VC[1234.5>5000]", PageSite.LogComment(html));
+            Assert.Equal("5.000,00/5000", PageSite.StateComment(html));
         }
 
         [Fact]
@@ -121,11 +105,11 @@ namespace Fensarix.Web.Tests
 
             // The field carries the edit-mode text; Text is the display-mode text.
             Assert.Contains("value=\"2024-05-17\"", first);
-            Assert.Equal("vendredi 17 mai 2024/17.05.2024", State(first));
+            Assert.Equal("vendredi 17 mai 2024/17.05.2024", PageSite.StateComment(first));
 
             string html = Post("edit_dates.aspx", "dte", "002030-1-1-0-0-0-0");
-            Assert.Equal("mercredi 31 décembre 2025/17.05.2024", State(html));
-            Assert.StartsWith("dte.VC[", Log(html));
+            Assert.Equal("mercredi 31 décembre 2025/17.05.2024", PageSite.StateComment(html));
+            Assert.StartsWith("dte.VC[", PageSite.LogComment(html));
         }
 
         [Fact]
@@ -151,7 +135,7 @@ namespace Fensarix.Web.Tests
 
             // A day of March clicked: the visible month and the selection both change.
             string html = Post("edit_calendar.aspx", "cal", "31,2024,3,2024,3,5");
-            Assert.Equal("VMC[202402>202403]SDC[20240214>20240305]", Log(html));
+            Assert.Equal("VMC[202402>202403]SDC[20240214>20240305]", PageSite.LogComment(html));
             Assert.Contains("2024 March", html);
             Assert.Contains("<td class=\"igmc_Day igmc_SelectedDay\">5</td>", html);
         }
@@ -169,9 +153,9 @@ namespace Fensarix.Web.Tests
                 "<ig:WebTextEditor ID=\"te\" runat=\"server\" Text=\"abc\" OnValueChanged=\"VC\" OnEnterKeyPress=\"EK\" OnCustomButtonClick=\"CB\">\n" +
                 "  <Buttons CustomButtonDisplay=\"OnRight\" />\n</ig:WebTextEditor>"));
 
-            Assert.Equal("EK;", Log(Post("edit_keys.aspx", "te", "10abc")));
-            Assert.Equal("CB;", Log(Post("edit_keys.aspx", "te", "20abc")));
-            Assert.Equal("", Log(Post("edit_keys.aspx", "te", "00abc")));
+            Assert.Equal("EK;", PageSite.LogComment(Post("edit_keys.aspx", "te", "10abc")));
+            Assert.Equal("CB;", PageSite.LogComment(Post("edit_keys.aspx", "te", "20abc")));
+            Assert.Equal("", PageSite.LogComment(Post("edit_keys.aspx", "te", "00abc")));
         }
 
         [Fact]
@@ -198,9 +182,9 @@ namespace Fensarix.Web.Tests
                 "<ig:WebMaskEditor ID=\"mask\" runat=\"server\" InputMask=\"(000) 000-0000\" PromptChar=\"_\" OnValueChanged=\"VC\" OnInvalidValue=\"IV\" />"));
 
             string html = Post("edit_maskbad.aspx", "mask", "00(555) 9a_-____");
-            Assert.StartsWith("mask.IV;", Log(html));
-            Assert.DoesNotContain("a", State(html));
-            Assert.StartsWith("5559", State(html));
+            Assert.StartsWith("mask.IV;", PageSite.LogComment(html));
+            Assert.DoesNotContain("a", PageSite.StateComment(html));
+            Assert.StartsWith("5559", PageSite.StateComment(html));
         }
 
         [Fact]
@@ -212,8 +196,8 @@ namespace Fensarix.Web.Tests
                 "<ig:WebPercentEditor ID=\"pct\" runat=\"server\" Culture=\"en-US\" OnValueChanged=\"VC\" />"));
 
             string html = Post("edit_percent.aspx", "pct", "0050");
-            Assert.Equal("pct.VC[25>50]", Log(html));
-            Assert.Equal("0.5/50.00 %", State(html));
+            Assert.Equal("pct.VC[25>50]", PageSite.LogComment(html));
+            Assert.Equal("0.5/50.00 %", PageSite.StateComment(html));
         }
 
         [Fact]
@@ -238,7 +222,7 @@ namespace Fensarix.Web.Tests
                 "<ig:WebMonthCalendar ID=\"cal\" runat=\"server\" SelectionType=\"Multi\" />"));
 
             string html = Post("edit_multi.aspx", "cal", "11,2024,5,2024,5,7,2024,5,17");
-            Assert.Equal("2", State(html));
+            Assert.Equal("2", PageSite.StateComment(html));
             Assert.Contains("<td class=\"igmc_Day igmc_SelectedDay\">7</td>", html);
             Assert.Contains("<td class=\"igmc_Day igmc_SelectedDay\">17</td>", html);
         }
@@ -253,7 +237,7 @@ namespace Fensarix.Web.Tests
             var first = PageSite.Get("edit_keep.aspx");
 
             string html = PageSite.Post("edit_keep.aspx", first, new Dictionary<string, string> { { "go", "Go" } }).Text;
-            Assert.Equal("20240514", State(html));
+            Assert.Equal("20240514", PageSite.StateComment(html));
             Assert.Contains("<td class=\"igmc_Day igmc_SelectedDay\">14</td>", html);
         }
 

@@ -16,11 +16,10 @@ namespace Fensarix.Web.Tests
     /// </summary>
     public class ExportTests
     {
-        private const string Head = "<%@ Page Language=\"C#\" %>\n<%@ Import Namespace=\"System.Data\" %>\n";
-        private const string Form =
-            "<html><head runat=\"server\"><title>t</title>{0}</head><body><form id=\"form1\" runat=\"server\">\n" +
-            "<ig:WebScriptManager ID=\"sm\" runat=\"server\" />\n{1}\n" +
-            "<asp:Button ID=\"Go\" runat=\"server\" Text=\"Go\" OnClick=\"Go_Click\" />\n</form></body></html>";
+        private static readonly string[] Imports = { "System.Data" };
+
+        // The button, after the page's body, whose postback exports.
+        private const string GoButton = "\n<asp:Button ID=\"Go\" runat=\"server\" Text=\"Go\" OnClick=\"Go_Click\" />";
 
         // A table of five items, bound on every request.
         private const string Items =
@@ -32,7 +31,7 @@ namespace Fensarix.Web.Tests
 
         private static PageResponse Export(string name, string style, string script, string body, Dictionary<string, string> fields = null)
         {
-            PageSite.Write(name, Head + "<script runat=\"server\">\n" + Items + script + "\n</script>\n" + string.Format(Form, style, body));
+            PageSite.Write(name, PageSite.Page(Items + script, body + GoButton, Imports, style));
             PageResponse first = PageSite.Get(name);
             Assert.Equal(200, first.Status);
             Dictionary<string, string> post = new Dictionary<string, string> { { "Go", "Go" } };

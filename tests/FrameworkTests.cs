@@ -8,20 +8,10 @@ namespace Fensarix.Web.Tests
     /// </summary>
     public class FrameworkTests
     {
-        private const string Head = "<%@ Page Language=\"C#\" %>\n";
-        private const string Form =
-            "<html><head runat=\"server\"><title>t</title></head><body><form id=\"form1\" runat=\"server\">\n" +
-            "<ig:WebScriptManager ID=\"sm\" runat=\"server\" />\n{0}\n</form></body></html>";
-
-        private static string Page(string script, string body)
-        {
-            return Head + (script == null ? "" : "<script runat=\"server\">\n" + script + "\n</script>\n") + string.Format(Form, body);
-        }
-
         [Fact]
         public void ProgressBarRendersItsMarkupScriptsAndClientState()
         {
-            PageSite.Write("fx_render.aspx", Page(
+            PageSite.Write("fx_render.aspx", PageSite.Page(
                 null, "<ig:WebProgressBar ID=\"pb1\" runat=\"server\" Value=\"30\" Width=\"100px\" Height=\"30px\" />"));
             string html = PageSite.Get("fx_render.aspx").Text;
 
@@ -33,7 +23,7 @@ namespace Fensarix.Web.Tests
         [Fact]
         public void PostedClientStateReachesThePropertiesOnPostBack()
         {
-            PageSite.Write("fx_post.aspx", Page(
+            PageSite.Write("fx_post.aspx", PageSite.Page(
                 "protected void Add_Click(object s, EventArgs e) { pb1.Value = pb1.Value + 10; }",
                 "<ig:WebProgressBar ID=\"pb1\" runat=\"server\" Value=\"30\" /><asp:Button ID=\"Add\" runat=\"server\" Text=\"Add\" OnClick=\"Add_Click\" />"));
             var first = PageSite.Get("fx_post.aspx");
@@ -49,7 +39,7 @@ namespace Fensarix.Web.Tests
         [Fact]
         public void CallbackReachesTheControlAndIsAnsweredWithItsResponse()
         {
-            PageSite.Write("fx_callback.aspx", Page(null, "<ig:WebProgressBar ID=\"pb1\" runat=\"server\" Value=\"30\" />"));
+            PageSite.Write("fx_callback.aspx", PageSite.Page(null, "<ig:WebProgressBar ID=\"pb1\" runat=\"server\" Value=\"30\" />"));
             var first = PageSite.Get("fx_callback.aspx");
             string answer = PageSite.Post("fx_callback.aspx", first, new Dictionary<string, string>
             {
@@ -65,7 +55,7 @@ namespace Fensarix.Web.Tests
         [Fact]
         public void StyleSetGivesTheStyleSheetLinksAndClassNames()
         {
-            PageSite.Write("fx_style.aspx", Page(null, "<ig:WebProgressBar ID=\"pb1\" runat=\"server\" StyleSetName=\"Blue\" StyleSetPath=\"~/styles\" />"));
+            PageSite.Write("fx_style.aspx", PageSite.Page(null, "<ig:WebProgressBar ID=\"pb1\" runat=\"server\" StyleSetName=\"Blue\" StyleSetPath=\"~/styles\" />"));
             string html = PageSite.Get("fx_style.aspx").Text;
 
             Assert.Contains("styles/Blue/ig_shared.css", html);
@@ -76,7 +66,7 @@ namespace Fensarix.Web.Tests
         [Fact]
         public void PersistenceManagerSavesThePageStateAndLoadsItBack()
         {
-            PageSite.Write("fx_persist.aspx", "<%@ Import Namespace=\"Infragistics.Web.UI.Framework.Persistence\" %>\n" + Page(
+            PageSite.Write("fx_persist.aspx", "<%@ Import Namespace=\"Infragistics.Web.UI.Framework.Persistence\" %>\n" + PageSite.Page(
                 "protected void Page_PreRender(object s, EventArgs e) {\n" +
                 "  string xml = PersistenceManager.GetInstance().SavePage(this).ToXml();\n" +
                 "  pb1.Value = 0; pb1.Maximum = 100;\n" +

@@ -12,13 +12,7 @@ namespace Fensarix.Web.Tests
     /// </summary>
     public class GridTests
     {
-        private const string Head =
-            "<%@ Page Language=\"C#\" %>\n<%@ Import Namespace=\"System.Data\" %>\n<%@ Import Namespace=\"System.Collections.Generic\" %>\n" +
-            "<%@ Import Namespace=\"Infragistics.Web.UI.GridControls\" %>\n";
-        private const string Form =
-            "<html><head runat=\"server\"><title>t</title></head><body><form id=\"form1\" runat=\"server\">\n" +
-            "<ig:WebScriptManager ID=\"sm\" runat=\"server\" />\n" +
-            "<pre>LOG[<asp:Literal ID=\"Log\" runat=\"server\" EnableViewState=\"false\" />]END</pre>\n{0}\n</form></body></html>";
+        private static readonly string[] Imports = { "System.Data", "System.Collections.Generic", "Infragistics.Web.UI.GridControls" };
 
         // n items: Id (key), Name, Price, Born, Active; Note() writes to the page's log.
         private const string Items = @"
@@ -46,10 +40,8 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
         // test's request and its postback (and would drop the page's static table).
         private static PageResponse Get(string name, string script, string body)
         {
-            PageSite.Write(name, Head + "<script runat=\"server\">\n" + Items + script + "\n</script>\n" + string.Format(Form, body));
-            PageResponse first = PageSite.Get(name);
-            Assert.True(first.Status == 200, Error(first));
-            return first;
+            PageSite.Write(name, PageSite.Page(Items + script, PageSite.LogLiteral + body, Imports));
+            return PageSite.GetOk(name);
         }
 
         /// <summary>Posts the grid's client state (JSON written with ' for ") back to the page.</summary>
@@ -78,17 +70,10 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
             return s.Replace('\'', '"');
         }
 
-        /// <summary>The message and stack of an error page.</summary>
-        private static string Error(PageResponse r)
-        {
-            Match m = Regex.Match(r.Text, "exceptionMessage\">(.*?)Version Information", RegexOptions.Singleline);
-            return m.Success ? System.Web.HttpUtility.HtmlDecode(Regex.Replace(m.Groups[1].Value, "<[^>]*>", "")) : r.Text;
-        }
-
         private static string LogOf(PageResponse r)
         {
             Match m = Regex.Match(r.Text, @"LOG\[(.*?)\]END", RegexOptions.Singleline);
-            Assert.True(m.Success, Error(r));
+            Assert.True(m.Success, PageSite.Error(r));
             return m.Groups[1].Value;
         }
 
@@ -129,7 +114,7 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
         /// <summary>The return list of a callback's answer: [.., "({behavior json})", client state, html].</summary>
         private static string[] Callback(PageResponse r)
         {
-            Assert.True(r.Text.StartsWith("{"), Error(r));
+            Assert.True(r.Text.StartsWith("{"), PageSite.Error(r));
             Dictionary<string, object> answer = (Dictionary<string, object>)new System.Web.Script.Serialization.JavaScriptSerializer().DeserializeObject(r.Text);
             return ((object[])answer["returnList"]).Select(o => o as string).ToArray();
         }
@@ -455,7 +440,7 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
             PageResponse r = Post(name, first, Actions(Action("Filtering", "ApplyFilter", "null",
                 "[{'_columnKey':'" + column + "','_columnType':'" + type + "','_condition':{'_rule':" + rule + ",'_value':'" + value + "'}}]")));
 
-            Assert.True(r.Status == 200, Error(r));
+            Assert.True(r.Status == 200, PageSite.Error(r));
             Assert.Equal(ids, Ids(r.Text));
         }
 
@@ -622,7 +607,7 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
             PageResponse r = Post("grid_edit_sorted.aspx", first, Actions(
                 Action("EditingCore", "UpdateRow", "{'key':[1],'index':3}", "[{'colIdPair':{'key':['Price'],'index':2},'value':100}]")));
 
-            Assert.True(r.Status == 200, Error(r));
+            Assert.True(r.Status == 200, PageSite.Error(r));
             Assert.Equal("1,4,3,2", Ids(r.Text));
             Assert.Contains(">Sum = 194.5</th>", r.Text);
         }
@@ -656,16 +641,16 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
         public void ABehaviorSetUpWrongFailsWithItsError(string behavior, string column, string summary, string exception)
         {
             string name = "grid_wrong_" + summary + behavior.Length + ".aspx";
-            PageSite.Write(name, Head + "<script runat=\"server\">\n" + Items +
+            PageSite.Write(name, PageSite.Page(Items +
                 "void Page_Load(object s, EventArgs e) { G.DataSource = Items(3);\n" +
                 "  if (\"" + summary + "\" != \"\") { ColumnSummaryInfo info = new ColumnSummaryInfo(); info.ColumnKey = \"" + column + "\";\n" +
                 "    info.Summaries.Add((SummaryType)Enum.Parse(typeof(SummaryType), \"" + summary + "\")); G.Behaviors.SummaryRow.ColumnSummaries.Add(info); }\n" +
-                "  G.DataBind(); }\n</script>\n" +
-                string.Format(Form, "<ig:WebDataGrid ID='G' runat='server' DataKeyFields='Id'><Behaviors>" + behavior + "</Behaviors></ig:WebDataGrid>"));
+                "  G.DataBind(); }",
+                PageSite.LogLiteral + "<ig:WebDataGrid ID='G' runat='server' DataKeyFields='Id'><Behaviors>" + behavior + "</Behaviors></ig:WebDataGrid>", Imports));
             PageResponse r = PageSite.Get(name);
 
             Assert.Equal(500, r.Status);
-            Assert.True(System.Web.HttpUtility.HtmlDecode(r.Text).Contains(exception), Error(r));
+            Assert.True(System.Web.HttpUtility.HtmlDecode(r.Text).Contains(exception), PageSite.Error(r));
         }
     }
 }

@@ -10,10 +10,10 @@ namespace Fensarix.Web.Tests
     /// </summary>
     public class HierarchicalGridTests
     {
-        private const string Head = "<%@ Page Language=\"C#\" %>\n<%@ Import Namespace=\"System.Data\" %>\n<%@ Import Namespace=\"Infragistics.Web.UI.GridControls\" %>\n";
-        private const string Form =
-            "<html><head runat=\"server\"><title>t</title></head><body><form id=\"form1\" runat=\"server\">\n" +
-            "<ig:WebScriptManager ID=\"sm\" runat=\"server\" />\n{0}\n<asp:Literal ID=\"Log\" runat=\"server\" EnableViewState=\"false\" />\n</form></body></html>";
+        private static readonly string[] Imports = { "System.Data", "Infragistics.Web.UI.GridControls" };
+
+        // The Log literal that Note() writes into, after the page's body.
+        private const string LogAfterBody = "\n<asp:Literal ID=\"Log\" runat=\"server\" EnableViewState=\"false\" />";
 
         // Three orders (customers Acme, Bolt, Acme) with three lines each, related by OrderId; the
         // primary keys give the rows their data paths. Note() logs into the page and into a
@@ -50,7 +50,7 @@ namespace Fensarix.Web.Tests
 
         private static string Page(string script, string body)
         {
-            return Head + "<script runat=\"server\">\n" + Script + script + "\n</script>\n" + string.Format(Form, body);
+            return PageSite.Page(Script + script, body + LogAfterBody, Imports);
         }
 
         private static string GridPage(string script = Bind, string inner = "")

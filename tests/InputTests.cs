@@ -15,31 +15,15 @@ namespace Fensarix.Web.Tests
     /// </summary>
     public class InputTests
     {
-        private const string Head = "<%@ Page Language=\"C#\" %>\n<%@ Import Namespace=\"Infragistics.Web.UI.EditorControls\" %>\n";
-        private const string Form =
-            "<html><head runat=\"server\"><title>t</title></head><body><form id=\"form1\" runat=\"server\">\n" +
-            "<ig:WebScriptManager ID=\"sm\" runat=\"server\" />\n{0}\n</form></body></html>";
+        private static readonly string[] Imports = { "Infragistics.Web.UI.EditorControls" };
 
-        // Every page keeps a log of the events it saw and writes it, with what the script adds, after the form.
+        // The handler that every page has, writing into the page's log (see PageSite.LoggingPage).
         private const string Logging =
-            "public string Log = \"\";\n" +
             "protected void SVC(object s, SliderValueChangedEventArgs e) { Log += ((Control)s).ID + \".VC[\" + e.OldValue + \">\" + e.NewValue + (e.IsSecondaryThumb ? \"/2\" : \"\") + \"]\"; }\n";
 
         private static string Page(string script, string state, string body)
         {
-            return Head + "<script runat=\"server\">\n" + Logging + script + "\n" +
-                "protected override void Render(HtmlTextWriter w) { base.Render(w); w.Write(\"<!--LOG:\" + Log + \"|STATE:\" + " + state + " + \"-->\"); }\n" +
-                "</script>\n" + string.Format(Form, body);
-        }
-
-        private static string Log(string html)
-        {
-            return Regex.Match(html, "<!--LOG:(.*?)\\|STATE:").Groups[1].Value;
-        }
-
-        private static string State(string html)
-        {
-            return Regex.Match(html, "\\|STATE:(.*?)-->", RegexOptions.Singleline).Groups[1].Value;
+            return PageSite.LoggingPage(Logging + script, state, body, Imports);
         }
 
         private static PageResponse Post(string page, PageResponse previous, string control, string clientState, params string[] more)
@@ -83,14 +67,14 @@ namespace Fensarix.Web.Tests
             Assert.Equal(5, Regex.Matches(first.Text, "class=\"igsli_TickMajorT").Count);
             Assert.Matches("class=\"igsli_LabelB\" style=\"left:25%;\">\\s*25%\\s*</div>", first.Text);
             Assert.Matches("class=\"igsli_LabelB\" style=\"left:75%;\">\\s*75%\\s*</div>", first.Text);
-            Assert.Equal("FTL;FTL;FTL;FTL;FTL;", Log(first.Text));
+            Assert.Equal("FTL;FTL;FTL;FTL;FTL;", PageSite.LogComment(first.Text));
             Assert.Matches("class=\"igsli_ValueLabel\">\\s*20\\s*</div>", first.Text);
             // Min, max, small and large change as the client reads them.
             Assert.Contains("|20|20|0|100|5|10|", first.Text);
 
             string html = Post("input_slider.aspx", first, "sl", SliderState("37|0|1|1|1|0")).Text;
-            Assert.Equal("sl.VC[20>37]FTL;FTL;FTL;FTL;FTL;", Log(html));
-            Assert.Equal("37", State(html));
+            Assert.Equal("sl.VC[20>37]FTL;FTL;FTL;FTL;FTL;", PageSite.LogComment(html));
+            Assert.Equal("37", PageSite.StateComment(html));
             Assert.Contains("style=\"left:37%;\"", html);
         }
 
@@ -113,8 +97,8 @@ namespace Fensarix.Web.Tests
             Assert.Contains("class=\"igr_SelectedContainer\" style=\"width:90px;height:25px;top:-25px;\"", first.Text);
 
             string html = Post("input_rating.aspx", first, "rt", "[[null,null,null],null,\"4|true\"]").Text;
-            Assert.Equal("RR[2.5>4]", Log(html));
-            Assert.Equal("4", State(html));
+            Assert.Equal("RR[2.5>4]", PageSite.LogComment(html));
+            Assert.Equal("4", PageSite.StateComment(html));
             Assert.Contains("class=\"igr_SelectedContainer\" style=\"width:80px;height:20px;top:-20px;\"", html);
         }
 
@@ -127,7 +111,7 @@ namespace Fensarix.Web.Tests
                 "<ig:WebCaptcha ID=\"cap\" runat=\"server\"><CaptchaImageSettings FontWarping=\"None\" Width=\"180\" Height=\"50\" /></ig:WebCaptcha>\n" +
                 "<asp:Button ID=\"go\" runat=\"server\" Text=\"Go\" OnClick=\"Go\" />"));
             var first = PageSite.Get("input_captcha.aspx");
-            string code = State(first.Text);
+            string code = PageSite.StateComment(first.Text);
             string guid = Regex.Match(first.Text, "WebCaptchaImage\\.axd\\?guid=([0-9a-f-]+)\"").Groups[1].Value;
             Assert.NotEqual("", code);
             Assert.NotEqual("", guid);
@@ -152,9 +136,9 @@ namespace Fensarix.Web.Tests
             Assert.Equal(44 + clips, sound.Body.Length);
             Assert.Equal(Slice(Clip(char.ToLowerInvariant(code[0])), 44, 16), Slice(sound.Body, 44, 16));
 
-            Assert.Contains("GO valid=True;", Log(Answer(first, code.ToLowerInvariant()).Text));
-            Assert.Contains("GO valid=False;", Log(Answer(PageSite.Get("input_captcha.aspx"), "zz").Text));
-            Assert.Contains("GO valid=False;", Log(Answer(PageSite.Get("input_captcha.aspx"), "").Text));
+            Assert.Contains("GO valid=True;", PageSite.LogComment(Answer(first, code.ToLowerInvariant()).Text));
+            Assert.Contains("GO valid=False;", PageSite.LogComment(Answer(PageSite.Get("input_captcha.aspx"), "zz").Text));
+            Assert.Contains("GO valid=False;", PageSite.LogComment(Answer(PageSite.Get("input_captcha.aspx"), "").Text));
         }
 
         private static PageResponse Answer(PageResponse form, string answer)
@@ -198,13 +182,13 @@ namespace Fensarix.Web.Tests
             Assert.Contains("style=\"left:50%;\"", first.Text);
 
             var over = Post("input_clamp.aspx", first, "sl", SliderState("500|0|1|1|1|0"));
-            Assert.Equal("sl.VC[35>500]", Log(over.Text));
+            Assert.Equal("sl.VC[35>500]", PageSite.LogComment(over.Text));
             Assert.Contains("style=\"left:100%;\"", over.Text);
             Assert.Contains("|100|100|10|60|", over.Text);
 
             // The clamped value is what the page keeps: the next postback starts from 60.
             var next = Post("input_clamp.aspx", over, "sl", SliderState("-5|0|1|1|1|0"));
-            Assert.Equal("sl.VC[60>-5]", Log(next.Text));
+            Assert.Equal("sl.VC[60>-5]", PageSite.LogComment(next.Text));
             Assert.Contains("style=\"left:0%;\"", next.Text);
         }
 
@@ -216,11 +200,11 @@ namespace Fensarix.Web.Tests
             var first = PageSite.Get("input_same.aspx");
 
             var same = Post("input_same.aspx", first, "sl", SliderState("40|0|1|1|1|0"));
-            Assert.Equal("", Log(same.Text));
-            Assert.Equal("40", State(same.Text));
+            Assert.Equal("", PageSite.LogComment(same.Text));
+            Assert.Equal("40", PageSite.StateComment(same.Text));
             var empty = Post("input_same.aspx", first, "sl", SliderState("|0|1|1|1|0"));
-            Assert.Equal("", Log(empty.Text));
-            Assert.Equal("40", State(empty.Text));
+            Assert.Equal("", PageSite.LogComment(empty.Text));
+            Assert.Equal("40", PageSite.StateComment(empty.Text));
         }
 
         [Fact]
@@ -236,8 +220,8 @@ namespace Fensarix.Web.Tests
             Assert.Matches("class=\"igsli_ValueLabel\">\\s*20:80\\s*</div>", first.Text);
 
             var html = Post("input_range.aspx", first, "rs", SliderState("20|70|1|1|1|0"));
-            Assert.Equal("rs.VC[80>70/2]", Log(html.Text));
-            Assert.Equal("20/70", State(html.Text));
+            Assert.Equal("rs.VC[80>70/2]", PageSite.LogComment(html.Text));
+            Assert.Equal("20/70", PageSite.StateComment(html.Text));
         }
 
         [Fact]
@@ -251,7 +235,7 @@ namespace Fensarix.Web.Tests
                 "<ig:WebSlider ID=\"ds\" runat=\"server\" ValueType=\"DateTime\" />"));
             string html = PageSite.Get("input_types.aspx").Text;
 
-            Assert.Equal("Int32/DateTime", State(html));
+            Assert.Equal("Int32/DateTime", PageSite.StateComment(html));
             Assert.Matches("igsli_LabelB\" style=\"left:50%;\">\\s*5\\s*</div>", html);
             Assert.Matches("igsli_LabelB\" style=\"left:0%;\">\\s*1/1/24\\s*</div>", html);
             Assert.Matches("igsli_LabelB\" style=\"left:100%;\">\\s*12/31/24\\s*</div>", html);
@@ -284,8 +268,8 @@ namespace Fensarix.Web.Tests
                 "<ig:WebRating ID=\"rt\" runat=\"server\" Value=\"2\" OnRated=\"RR\" />"));
             var html = Post("input_norate.aspx", PageSite.Get("input_norate.aspx"), "rt", "[[null,null,null],null,\"4|false\"]");
 
-            Assert.Equal("", Log(html.Text));
-            Assert.Equal("2", State(html.Text));
+            Assert.Equal("", PageSite.LogComment(html.Text));
+            Assert.Equal("2", PageSite.StateComment(html.Text));
         }
 
         [Fact]
@@ -297,11 +281,11 @@ namespace Fensarix.Web.Tests
                 "<ig:WebCaptcha ID=\"cap\" runat=\"server\"><CaptchaImageSettings FontWarping=\"None\" CharacterSet=\"ABCDEFGH\" EnableCaseSensitivity=\"true\" /></ig:WebCaptcha>\n" +
                 "<asp:Button ID=\"go\" runat=\"server\" Text=\"Go\" OnClick=\"Go\" />"));
             var first = PageSite.Get("input_case.aspx");
-            string code = State(first.Text);
+            string code = PageSite.StateComment(first.Text);
 
-            Assert.Contains("GO valid=False;", Log(Post("input_case.aspx", first, "cap__editor", "[[null,null,null],null,\"00" + code.ToLowerInvariant() + "\"]", "go", "Go").Text));
+            Assert.Contains("GO valid=False;", PageSite.LogComment(Post("input_case.aspx", first, "cap__editor", "[[null,null,null],null,\"00" + code.ToLowerInvariant() + "\"]", "go", "Go").Text));
             var other = PageSite.Get("input_case.aspx");
-            Assert.Contains("GO valid=True;", Log(Post("input_case.aspx", other, "cap__editor", "[[null,null,null],null,\"00" + State(other.Text) + "\"]", "go", "Go").Text));
+            Assert.Contains("GO valid=True;", PageSite.LogComment(Post("input_case.aspx", other, "cap__editor", "[[null,null,null],null,\"00" + PageSite.StateComment(other.Text) + "\"]", "go", "Go").Text));
         }
 
         [Fact]

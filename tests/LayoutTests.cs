@@ -11,12 +11,6 @@ namespace Fensarix.Web.Tests
     /// </summary>
     public class LayoutTests
     {
-        private const string Head = "<%@ Page Language=\"C#\" %>\n";
-        private const string Form =
-            "<html><head runat=\"server\"><title>t</title></head><body><form id=\"form1\" runat=\"server\">\n" +
-            "<ig:WebScriptManager ID=\"sm\" runat=\"server\" />\n<asp:Label ID=\"Log\" runat=\"server\" EnableViewState=\"false\" />\n{0}\n" +
-            "<asp:Button ID=\"Go\" runat=\"server\" Text=\"Go\" />\n</form></body></html>";
-
         // Each handler writes the event and its arguments into the Log label.
         private const string TabHandlers =
             "void Sel(object s, TabSelectedIndexChangedEventArgs e) { Log.Text += \"sel:\" + e.OldIndex + \"->\" + e.NewIndex + \";\"; }\n" +
@@ -58,7 +52,7 @@ namespace Fensarix.Web.Tests
 
         private static string Page(string script, string body)
         {
-            return Head + (script == null ? "" : "<script runat=\"server\">\n" + script + "\n</script>\n") + string.Format(Form, body);
+            return PageSite.Page(script, PageSite.WithLogLabelAndGoButton(body));
         }
 
         /// <summary>Requests the page, then posts it back with the control's client state (and more fields).</summary>
@@ -73,13 +67,6 @@ namespace Fensarix.Web.Tests
             PageResponse r = PageSite.Post(name, first, fields);
             Assert.Equal(200, r.Status);
             return r;
-        }
-
-        /// <summary>The text of the Log label: the events that the handlers wrote.</summary>
-        private static string Events(string html)
-        {
-            Match m = Regex.Match(html, "<span id=\"Log\">([^<]*)</span>");
-            return m.Success ? m.Groups[1].Value : "";
         }
 
         /// <summary>The opening tag of the element that carries the given client marker.</summary>
@@ -126,7 +113,7 @@ namespace Fensarix.Web.Tests
             PageSite.Write("layout_tabsel.aspx", Page(TabHandlers, Tabs));
             string html = PostState("layout_tabsel.aspx", "tab_clientState", "[[null,null,null],[{\"0\":[3,2]},null]]").Text;
 
-            Assert.Equal("sel:0->2;", Events(html));
+            Assert.Equal("sel:0->2;", PageSite.LogLabelText(html));
             Assert.Contains("display:none", Marked(html, "c0"));
             Assert.DoesNotContain("display:none", Marked(html, "c2"));
         }
@@ -138,7 +125,7 @@ namespace Fensarix.Web.Tests
             string html = PostState("layout_tabclose.aspx", "tab_clientState",
                 "[[null,null,null],[{},[{\"0\":[\"1\",9,true],\"1\":[\"0\",10,2]}]]]").Text;
 
-            Assert.Equal("closed:Beta;moved;", Events(html));
+            Assert.Equal("closed:Beta;moved;", PageSite.LogLabelText(html));
             Assert.Contains("display:none", Marked(html, "ti1"));
         }
 
@@ -148,7 +135,7 @@ namespace Fensarix.Web.Tests
             PageSite.Write("layout_tabadd.aspx", Page(TabHandlers, Tabs));
             string html = PostState("layout_tabadd.aspx", "tab_clientState", "[[null,null,[{\"3\":[[],{}]}]],[{},null]]").Text;
 
-            Assert.Equal("added:3;", Events(html));
+            Assert.Equal("added:3;", PageSite.LogLabelText(html));
             Marked(html, "ti3");
             Marked(html, "c3");
         }
@@ -161,7 +148,7 @@ namespace Fensarix.Web.Tests
             string html = PostState("layout_tabsame.aspx", "tab_clientState",
                 "[[null,null,null],[{\"0\":[3,0]},[{\"0\":[\"1\",9,true],\"1\":[\"0\",10,2],\"2\":[\"2\",10,0]}]]]").Text;
 
-            Assert.Equal("moved;", Events(html));
+            Assert.Equal("moved;", PageSite.LogLabelText(html));
         }
 
         [Fact]
@@ -187,7 +174,7 @@ namespace Fensarix.Web.Tests
                 { "Go", "Go" }, { "tab.i", "1:0" }, { "tab_clientState", "[[null,null,null],[{\"0\":[3,1]},null]]" },
             }).Text;
 
-            Assert.Equal("sel:0->1;", Events(html));
+            Assert.Equal("sel:0->1;", PageSite.LogLabelText(html));
             Assert.Contains("beta content", html);
             Assert.DoesNotContain("display:none", Marked(html, "c1"));
         }
@@ -279,7 +266,7 @@ namespace Fensarix.Web.Tests
             string html = PostState("layout_splbar.aspx", "spl_clientState",
                 "[[null,null,null],[{\"0\":[2,\"0:1\"]},[{\"0\":[\"0\",10,\"200px\"]}]]]").Text;
 
-            Assert.Equal("bar;size:0:200px;", Events(html));
+            Assert.Equal("bar;size:0:200px;", PageSite.LogLabelText(html));
             Assert.Contains("width:200px;", Marked(html, "p0"));
         }
 
@@ -292,7 +279,7 @@ namespace Fensarix.Web.Tests
                 "[[null,null,null],[{},[{\"0\":[\"0\",5,true],\"1\":[\"1\",5,false]}]]]",
                 new Dictionary<string, string> { { "__EVENTTARGET", "spl" }, { "__EVENTARGUMENT", "Collapse:0" } }).Text;
 
-            Assert.Equal("collapsed:0;expanded:1;", Events(html));
+            Assert.Equal("collapsed:0;expanded:1;", PageSite.LogLabelText(html));
             Assert.Contains("display:none", Marked(html, "p0"));
             Assert.DoesNotContain("display:none", Marked(html, "p1"));
         }
@@ -305,7 +292,7 @@ namespace Fensarix.Web.Tests
                 "[[null,null,null],[{\"0\":[2,\"0:7\"]},[{\"0\":[\"5\",5,true]}]]]",
                 new Dictionary<string, string> { { "__EVENTTARGET", "spl" }, { "__EVENTARGUMENT", "Expand:9" } });
 
-            Assert.Equal("", Events(r.Text));
+            Assert.Equal("", PageSite.LogLabelText(r.Text));
         }
 
         [Fact]
@@ -356,7 +343,7 @@ namespace Fensarix.Web.Tests
             string html = PostState("layout_dlgmove.aspx", "dlg_clientState",
                 "[[null,null,null],[{\"0\":[2,\"100px\"],\"1\":[3,\"50px\"],\"2\":[4,\"400px\"],\"3\":[5,\"250px\"]},null]]").Text;
 
-            Assert.Equal("resized:300pxx200px->400pxx250px;moved:10px,20px->100px,50px;", Events(html));
+            Assert.Equal("resized:300pxx200px->400pxx250px;moved:10px,20px->100px,50px;", PageSite.LogLabelText(html));
             Assert.Contains("left:100px;top:50px;", html);
         }
 
@@ -366,7 +353,7 @@ namespace Fensarix.Web.Tests
             PageSite.Write("layout_dlgstate.aspx", Page(DialogHandlers, string.Format(Dialog, "")));
             string html = PostState("layout_dlgstate.aspx", "dlg_clientState", "[[null,null,null],[{},null],\"2,0,10px,20px,x,x,1\"]").Text;
 
-            Assert.Equal("state:Normal->Maximized;", Events(html));
+            Assert.Equal("state:Normal->Maximized;", PageSite.LogLabelText(html));
             Assert.Contains("left:0px;top:0px;position:absolute;", html);
         }
 
@@ -379,7 +366,7 @@ namespace Fensarix.Web.Tests
             string html = PostState("layout_dlgonce.aspx", "dlg_clientState",
                 "[[null,null,null],[{\"0\":[2,\"100px\"],\"1\":[3,\"50px\"]},null],\"1,0,110px,120px,x,x,2\"]").Text;
 
-            Assert.Equal("moved:10px,20px->100px,50px;", Events(html));
+            Assert.Equal("moved:10px,20px->100px,50px;", PageSite.LogLabelText(html));
             Assert.Contains("<img alt=\"Restore\"", html);
         }
 

@@ -13,11 +13,7 @@ namespace Fensarix.Web.Tests
     /// </summary>
     public class ListTests
     {
-        private const string Head = "<%@ Page Language=\"C#\" %>\n<%@ Import Namespace=\"System.Data\" %>\n";
-        private const string Form =
-            "<html><head runat=\"server\"><title>t</title></head><body><form id=\"form1\" runat=\"server\">\n" +
-            "<ig:WebScriptManager ID=\"sm\" runat=\"server\" />\n<asp:Label ID=\"Log\" runat=\"server\" EnableViewState=\"false\" />\n{0}\n" +
-            "<asp:Button ID=\"Go\" runat=\"server\" Text=\"Go\" />\n</form></body></html>";
+        private static readonly string[] Imports = { "System.Data" };
 
         // A small table of fruit, and a Note that handlers call: it goes into the Log label on a
         // postback and into an X-Log header (a callback answers with JSON, not the page).
@@ -59,7 +55,7 @@ namespace Fensarix.Web.Tests
 
         private static string Page(string script, string body)
         {
-            return Head + "<script runat=\"server\">\n" + Script + script + "\n</script>\n" + string.Format(Form, body);
+            return PageSite.Page(Script + script, PageSite.WithLogLabelAndGoButton(body), Imports);
         }
 
         private static PageResponse First(string name)
@@ -92,12 +88,6 @@ namespace Fensarix.Web.Tests
             events = string.Join("", r.Headers.Where(h => h.Key == "X-Log").Select(h => h.Value + ";"));
             Dictionary<string, object> answer = (Dictionary<string, object>)new JavaScriptSerializer().DeserializeObject(r.Text);
             return (object[])answer["returnList"];
-        }
-
-        private static string Events(string html)
-        {
-            Match m = Regex.Match(html, "<span id=\"Log\">([^<]*)</span>");
-            return m.Success ? m.Groups[1].Value : "";
         }
 
         /// <summary>The texts of the drop-down's list items, in order.</summary>
@@ -138,7 +128,7 @@ namespace Fensarix.Web.Tests
                 { "dd_clientState", "[[null,null,null],[{\"0\":[7,2],\"1\":[23,\"Cherry\"]},[{}]]]" },
             });
 
-            Assert.Equal("val:Apple->Cherry;sel:-1->2;", Events(html));
+            Assert.Equal("val:Apple->Cherry;sel:-1->2;", PageSite.LogLabelText(html));
             Assert.Matches("data-ig=\"x:dd.2:mkr:Input\"[^>]* value=\"Cherry\"", html);
             Assert.Matches("<li class=\"[^\"]*igdd_ListItemSelected[^\"]*\" data-ig=\"x:dd.10:adr:2\"", html);
         }
@@ -152,7 +142,7 @@ namespace Fensarix.Web.Tests
                 { "dd_clientState", "[[null,null,null],[{\"0\":[7,0],\"1\":[23,\"Apple\"]},[{}]]]" },
             });
 
-            Assert.Equal("sel:-1->0;", Events(html));
+            Assert.Equal("sel:-1->0;", PageSite.LogLabelText(html));
         }
 
         [Fact]
@@ -164,7 +154,7 @@ namespace Fensarix.Web.Tests
                 { "dd_clientState", "[[null,null,[{}]],[{\"0\":[38,true]},[{\"0\":[\"1\",7,true],\"1\":[\"3\",7,true]}]]]" },
             });
 
-            Assert.Equal("sel:->Banana,Cranberry;", Events(html));
+            Assert.Equal("sel:->Banana,Cranberry;", PageSite.LogLabelText(html));
         }
 
         [Fact]
@@ -278,7 +268,7 @@ namespace Fensarix.Web.Tests
 
             Assert.Equal("img/x.png,img/y.png", Images(html));
             Assert.Contains("<img src=\"img/y.png\" alt=\"Y\" />", html);
-            Assert.Equal("bound:img/x.png;bound:img/y.png;", Events(html));
+            Assert.Equal("bound:img/x.png;bound:img/y.png;", PageSite.LogLabelText(html));
             Assert.Contains(">My footer<", html);
         }
 
@@ -291,7 +281,7 @@ namespace Fensarix.Web.Tests
                 { "iv_clientState", "[[null,null,null],[{},[{\"0\":[\"1\",0,64],\"1\":[\"2\",0,0]}]]]" },
             });
 
-            Assert.Equal("sel:img/b.png;", Events(html));
+            Assert.Equal("sel:img/b.png;", PageSite.LogLabelText(html));
         }
 
         [Fact]

@@ -13,12 +13,7 @@ namespace Fensarix.Web.Tests
     /// </summary>
     public class NavigationTests
     {
-        private const string Head =
-            "<%@ Page Language=\"C#\" %>\n<%@ Import Namespace=\"System.Data\" %>\n" +
-            "<%@ Import Namespace=\"System.Collections.Generic\" %>\n<%@ Import Namespace=\"Infragistics.Web.UI.NavigationControls\" %>\n";
-        private const string Form =
-            "<html><head runat=\"server\"><title>t</title></head><body><form id=\"form1\" runat=\"server\">\n" +
-            "<ig:WebScriptManager ID=\"sm\" runat=\"server\" />\n<pre>LOG[<asp:Literal ID=\"Log\" runat=\"server\" EnableViewState=\"false\" />]END</pre>\n{0}\n</form></body></html>";
+        private static readonly string[] Imports = { "System.Data", "System.Collections.Generic", "Infragistics.Web.UI.NavigationControls" };
 
         // Note goes into the Log on a postback and into an X-Log header (a callback answers with JSON);
         // A is the address of a node or item; Shape lists the nodes of a tree as text, + expanded,
@@ -88,7 +83,7 @@ namespace Fensarix.Web.Tests
 
         private static void Write(string name, string script, string body)
         {
-            PageSite.Write(name, Head + "<script runat=\"server\">\n" + Script + script + "\n</script>\n" + string.Format(Form, body));
+            PageSite.Write(name, PageSite.Page(Script + script, PageSite.LogLiteral + body, Imports));
         }
 
         private static PageResponse Get(string name)
@@ -103,12 +98,6 @@ namespace Fensarix.Web.Tests
             PageResponse r = PageSite.Post(name, previous, fields);
             Assert.True(r.Status == 200, r.Text);
             return r;
-        }
-
-        private static string LogOf(PageResponse r)
-        {
-            Match m = Regex.Match(r.Text, @"LOG\[(.*?)\]END", RegexOptions.Singleline);
-            return m.Success ? m.Groups[1].Value : "";
         }
 
         private static string CallbackLog(PageResponse r)
@@ -148,7 +137,7 @@ namespace Fensarix.Web.Tests
             Write("nav_tree.aspx", TreeHandlers, string.Format(Tree, ""));
             PageResponse r = Get("nav_tree.aspx");
 
-            Assert.Equal("tree A[A1,A2],B[B1],C;", LogOf(r));
+            Assert.Equal("tree A[A1,A2],B[B1],C;", PageSite.LogOf(r));
             Assert.Contains("adr:0.1\"", r.Text);
             Assert.Matches("data-ig=\"x:tree\\.\\d+:mkr:dtnContent\">A2</a>", r.Text);
             Assert.Contains("$create(Infragistics.Web.UI.WebDataTree, {\"id\":\"tree\"", r.Text);
@@ -183,7 +172,7 @@ namespace Fensarix.Web.Tests
                 "<ig:WebDataTree ID=\"dsTree\" runat=\"server\" OnNodeBound=\"Bound\"><DataBindings>" +
                 "<ig:DataTreeNodeBinding DataMember=\"Cats\" TextField=\"Name\" /><ig:DataTreeNodeBinding DataMember=\"Prods\" TextField=\"Name\" /></DataBindings></ig:WebDataTree>");
             PageResponse r = Get("nav_tree_bound.aspx");
-            string log = LogOf(r);
+            string log = PageSite.LogOf(r);
 
             Assert.Contains("dsTree 0=Fruit;dsTree 0.0=Apple;dsTree 0.1=Pear;dsTree 1=Veg;dsTree 1.0=Leek;", log);
             Assert.Contains("xmlTree 0=Home/1;xmlTree 0.0=News/2;xmlTree 0.1=Sport/3;xmlTree 0.1.0=Tennis/4;xmlTree 1=About/5;", log);
@@ -197,10 +186,10 @@ namespace Fensarix.Web.Tests
         {
             Write("nav_tree_expand.aspx", TreeHandlers, string.Format(Tree, ""));
             PageResponse expanded = Post("nav_tree_expand.aspx", Get("nav_tree_expand.aspx"), Field("tree_clientState", Changes("[\"0\",9,true]")));
-            Assert.Equal("expanded 0;tree A+[A1,A2],B[B1],C;", LogOf(expanded));
+            Assert.Equal("expanded 0;tree A+[A1,A2],B[B1],C;", PageSite.LogOf(expanded));
 
             PageResponse collapsed = Post("nav_tree_expand.aspx", expanded, Field("tree_clientState", Changes("[\"0\",9,false]")));
-            Assert.Equal("collapsed 0;tree A[A1,A2],B[B1],C;", LogOf(collapsed));
+            Assert.Equal("collapsed 0;tree A[A1,A2],B[B1],C;", PageSite.LogOf(collapsed));
         }
 
         [Fact]
@@ -208,10 +197,10 @@ namespace Fensarix.Web.Tests
         {
             Write("nav_tree_select.aspx", TreeHandlers, string.Format(Tree, "SelectionType=\"Single\""));
             PageResponse selected = Post("nav_tree_select.aspx", Get("nav_tree_select.aspx"), Field("tree_clientState", Changes("[\"0.1\",0,64]")));
-            Assert.Equal("selection ->A2;tree A[A1,A2*],B[B1],C;", LogOf(selected));
+            Assert.Equal("selection ->A2;tree A[A1,A2*],B[B1],C;", PageSite.LogOf(selected));
 
             PageResponse cleared = Post("nav_tree_select.aspx", selected, Field("tree_clientState", Changes("[\"0.1\",0,0]")));
-            Assert.Equal("selection A2->;tree A[A1,A2],B[B1],C;", LogOf(cleared));
+            Assert.Equal("selection A2->;tree A[A1,A2],B[B1],C;", PageSite.LogOf(cleared));
         }
 
         [Fact]
@@ -220,7 +209,7 @@ namespace Fensarix.Web.Tests
             Write("nav_tree_check.aspx", TreeHandlers, string.Format(Tree, "CheckBoxMode=\"BiState\""));
             PageResponse r = Post("nav_tree_check.aspx", Get("nav_tree_check.aspx"), Field("tree_clientState", Changes("[\"0.0\",18,1]", "[\"1\",18,1]")));
 
-            Assert.Equal("checked ->A1,B;tree A[A1v,A2],Bv[B1],C;", LogOf(r));
+            Assert.Equal("checked ->A1,B;tree A[A1v,A2],Bv[B1],C;", PageSite.LogOf(r));
         }
 
         [Fact]
@@ -229,7 +218,7 @@ namespace Fensarix.Web.Tests
             Write("nav_tree_edit.aspx", TreeHandlers, string.Format(Tree, ""));
             PageResponse r = Post("nav_tree_edit.aspx", Get("nav_tree_edit.aspx"), Field("tree_clientState", Changes("[\"1\",4,\"Renamed\"]")));
 
-            Assert.Equal("text 1=Renamed;tree A[A1,A2],Renamed[B1],C;", LogOf(r));
+            Assert.Equal("text 1=Renamed;tree A[A1,A2],Renamed[B1],C;", PageSite.LogOf(r));
         }
 
         [Fact]
@@ -238,7 +227,7 @@ namespace Fensarix.Web.Tests
             Write("nav_tree_click.aspx", TreeHandlers, string.Format(Tree, ""));
             PageResponse r = Post("nav_tree_click.aspx", Get("nav_tree_click.aspx"), Field("tree_clientState", Changes("[\"0.1\",19,0]")));
 
-            Assert.Equal("click 0.1 0;tree A[A1,A2],B[B1],C;", LogOf(r));
+            Assert.Equal("click 0.1 0;tree A[A1,A2],B[B1],C;", PageSite.LogOf(r));
         }
 
         [Fact]
@@ -261,7 +250,7 @@ namespace Fensarix.Web.Tests
             Write("nav_tree_drop.aspx", TreeHandlers, string.Format(Tree, ""));
             PageResponse r = Post("nav_tree_drop.aspx", Get("nav_tree_drop.aspx"), Field("tree_clientState", Dropped("\"0.1\"", "1", 1, 0)));
 
-            Assert.Equal("dropped A2 Move On B;tree A[A1],B[B1,A2],C;", LogOf(r));
+            Assert.Equal("dropped A2 Move On B;tree A[A1],B[B1,A2],C;", PageSite.LogOf(r));
         }
 
         #endregion
@@ -291,7 +280,7 @@ namespace Fensarix.Web.Tests
                 "<ig:WebDataMenu ID=\"menu\" runat=\"server\" DataSourceID=\"xml\" OnItemBound=\"Bound\"><DataBindings><ig:DataMenuItemBinding TextField=\"text\" /></DataBindings></ig:WebDataMenu>");
             PageResponse r = Get("nav_menu_bound.aspx");
 
-            Assert.Equal("bound 0=Home;bound 0.0=News;bound 0.1=Sport;bound 0.1.0=Tennis;bound 1=About;", LogOf(r));
+            Assert.Equal("bound 0=Home;bound 0.0=News;bound 0.1=Sport;bound 0.1.0=Tennis;bound 1=About;", PageSite.LogOf(r));
             Assert.Matches("adr:0\\.1\\.0\"[^>]*><a [^>]*><span [^>]*>Tennis</span>", r.Text);
         }
 
@@ -301,11 +290,11 @@ namespace Fensarix.Web.Tests
             Write("nav_menu_click.aspx", MenuHandlers, string.Format(Menu, ""));
             PageResponse page = Get("nav_menu_click.aspx");
 
-            Assert.Equal("click 0.1 Save;", LogOf(Post("nav_menu_click.aspx", page, new Dictionary<string, string>
+            Assert.Equal("click 0.1 Save;", PageSite.LogOf(Post("nav_menu_click.aspx", page, new Dictionary<string, string>
             {
                 { "__EVENTTARGET", "menu" }, { "menu_clientState", Changes("[\"0.1\",13,1]") },
             })));
-            Assert.Equal("command Go 1 Edit;", LogOf(Post("nav_menu_click.aspx", page, Field("menu$1$Go", "Go"))));
+            Assert.Equal("command Go 1 Edit;", PageSite.LogOf(Post("nav_menu_click.aspx", page, Field("menu$1$Go", "Go"))));
         }
 
         #endregion
@@ -320,7 +309,7 @@ namespace Fensarix.Web.Tests
                 "<DataBindings><ig:ExplorerBarItemBinding TextField=\"text\" /></DataBindings></ig:WebExplorerBar>");
             PageResponse r = Get("nav_bar.aspx");
 
-            Assert.Equal("group Home;item News;item Sport;item Tennis;group About;bar Mail,Notes;", LogOf(r));
+            Assert.Equal("group Home;item News;item Sport;item Tennis;group About;bar Mail,Notes;", PageSite.LogOf(r));
             Assert.Matches("adr:0\"[^>]*><div class=\"igeb_Group\">.*?<span class=\"igeb_GroupLabel\">Mail</span>", r.Text);
             Assert.Matches("adr:0\\.1\"[^>]*><div class=\"igeb_Item\"[^>]*><a [^>]*><span class=\"igeb_ItemLabel\">Sent</span>", r.Text);
             Assert.Matches("adr:1\"[^>]*><div class=\"igeb_Group\">.*?<span class=\"igeb_GroupLabel\">About</span>", r.Text);
@@ -332,10 +321,10 @@ namespace Fensarix.Web.Tests
         {
             Write("nav_bar_expand.aspx", BarHandlers, string.Format(Bar, ""));
             PageResponse expanded = Post("nav_bar_expand.aspx", Get("nav_bar_expand.aspx"), Field("bar_tree_clientState", Changes("[\"1\",9,true]")));
-            Assert.Equal("group expanded Notes;bar Mail,Notes+;", LogOf(expanded));
+            Assert.Equal("group expanded Notes;bar Mail,Notes+;", PageSite.LogOf(expanded));
 
             PageResponse collapsed = Post("nav_bar_expand.aspx", expanded, Field("bar_tree_clientState", Changes("[\"1\",9,false]")));
-            Assert.Equal("group collapsed Notes;bar Mail,Notes;", LogOf(collapsed));
+            Assert.Equal("group collapsed Notes;bar Mail,Notes;", PageSite.LogOf(collapsed));
         }
 
         [Fact]
@@ -344,7 +333,7 @@ namespace Fensarix.Web.Tests
             Write("nav_bar_click.aspx", BarHandlers, string.Format(Bar, ""));
             PageResponse r = Post("nav_bar_click.aspx", Get("nav_bar_click.aspx"), Field("bar_tree_clientState", Changes("[\"0.1\",0,64]", "[\"0.1\",19,0]")));
 
-            Assert.Equal("selected ->Sent ExplorerBarItem;click Sent ExplorerBarItem;bar Mail,Notes selected Sent;", LogOf(r));
+            Assert.Equal("selected ->Sent ExplorerBarItem;click Sent ExplorerBarItem;bar Mail,Notes selected Sent;", PageSite.LogOf(r));
         }
 
         #endregion
@@ -358,7 +347,7 @@ namespace Fensarix.Web.Tests
             PageResponse r = Post("nav_tree_same.aspx", Get("nav_tree_same.aspx"),
                 Field("tree_clientState", Changes("[\"0\",9,false]", "[\"1\",4,\"B\"]", "[\"0.0\",0,0]", "[\"2\",18,0]")));
 
-            Assert.Equal("tree A[A1,A2],B[B1],C;", LogOf(r));
+            Assert.Equal("tree A[A1,A2],B[B1],C;", PageSite.LogOf(r));
         }
 
         [Fact]
@@ -381,7 +370,7 @@ namespace Fensarix.Web.Tests
             PageResponse first = Post("nav_tree_branch.aspx", Get("nav_tree_branch.aspx"), Field("tree_clientState", Changes("[\"0\",9,true]")));
             PageResponse second = Post("nav_tree_branch.aspx", first, Field("tree_clientState", Changes("[\"1\",9,true]")));
 
-            Assert.Equal("expanded 1;tree A[A1,A2],B+[B1],C;", LogOf(second));
+            Assert.Equal("expanded 1;tree A[A1,A2],B+[B1],C;", PageSite.LogOf(second));
         }
 
         [Fact]
@@ -390,9 +379,9 @@ namespace Fensarix.Web.Tests
             Write("nav_tree_drops.aspx", TreeHandlers, string.Format(Tree, ""));
             PageResponse page = Get("nav_tree_drops.aspx");
 
-            Assert.Equal("dropped B1 Copy Before A;tree B1,A[A1,A2],B[B1],C;", LogOf(Post("nav_tree_drops.aspx", page, Field("tree_clientState", Dropped("\"1.0\"", "0", 2, 1)))));
-            Assert.Equal("dropped A1 Move After B;tree A[A2],B[B1],A1,C;", LogOf(Post("nav_tree_drops.aspx", page, Field("tree_clientState", Dropped("\"0.0\"", "1", 1, 2)))));
-            Assert.Equal("dropped A Move On A1;tree A[A1,A2],B[B1],C;", LogOf(Post("nav_tree_drops.aspx", page, Field("tree_clientState", Dropped("\"0\"", "0.0", 1, 0)))));
+            Assert.Equal("dropped B1 Copy Before A;tree B1,A[A1,A2],B[B1],C;", PageSite.LogOf(Post("nav_tree_drops.aspx", page, Field("tree_clientState", Dropped("\"1.0\"", "0", 2, 1)))));
+            Assert.Equal("dropped A1 Move After B;tree A[A2],B[B1],A1,C;", PageSite.LogOf(Post("nav_tree_drops.aspx", page, Field("tree_clientState", Dropped("\"0.0\"", "1", 1, 2)))));
+            Assert.Equal("dropped A Move On A1;tree A[A1,A2],B[B1],C;", PageSite.LogOf(Post("nav_tree_drops.aspx", page, Field("tree_clientState", Dropped("\"0\"", "0.0", 1, 0)))));
         }
 
         [Fact]
@@ -418,7 +407,7 @@ namespace Fensarix.Web.Tests
                 Xml + "<ig:WebDataTree ID=\"tree\" runat=\"server\" DataSourceID=\"xml\" InitialDataBindDepth=\"1\" OnNodePopulate=\"Populate\">" +
                 "<DataBindings><ig:DataTreeNodeBinding TextField=\"text\" /></DataBindings></ig:WebDataTree>");
             PageResponse page = Get("nav_tree_depth.aspx");
-            Assert.Equal("tree Home[News,Sport],About;", LogOf(page));
+            Assert.Equal("tree Home[News,Sport],About;", PageSite.LogOf(page));
 
             Match sport = Regex.Match(page.Text, "'0\\.1':\\[\\[\\d+,\"([^\"]+)\",,1,\"Sport\"");
             Assert.True(sport.Success, page.Text);
@@ -439,7 +428,7 @@ namespace Fensarix.Web.Tests
                 "DefaultText=\"?\" NavigateUrlFields=\"id,text\" NavigateUrlFormatString=\"p.aspx?id={0}&amp;t={1}\" /></DataBindings></ig:WebDataTree>\n" +
                 "<ig:WebDataTree ID=\"names\" runat=\"server\" DataSourceID=\"xml\" OnNodeBound=\"Bound\" />");
 
-            Assert.Equal("fmt 0=[Home] p.aspx?id=1&t=Home;fmt 0.0=? p.aspx?id=2&t=;names 0=item ;names 0.0=leaf ;", LogOf(Get("nav_tree_formats.aspx")));
+            Assert.Equal("fmt 0=[Home] p.aspx?id=1&t=Home;fmt 0.0=? p.aspx?id=2&t=;names 0=item ;names 0.0=leaf ;", PageSite.LogOf(Get("nav_tree_formats.aspx")));
         }
 
         [Fact]
@@ -470,7 +459,7 @@ namespace Fensarix.Web.Tests
 
             foreach (string name in new[] { "nav_tree_bound_vs.aspx", "nav_tree_bound_novs.aspx" })
                 Assert.Equal("expanded 0.1 Sport;tree Home[News,Sport+[Tennis]],About;",
-                    LogOf(Post(name, Get(name), Field("tree_clientState", Changes("[\"0.1\",9,true]")))));
+                    PageSite.LogOf(Post(name, Get(name), Field("tree_clientState", Changes("[\"0.1\",9,true]")))));
         }
 
         [Fact]
@@ -480,7 +469,7 @@ namespace Fensarix.Web.Tests
                 Xml + "<ig:WebDataTree ID=\"tree\" runat=\"server\" DataSourceID=\"xml\" MaxDataBindDepth=\"1\">" +
                 "<DataBindings><ig:DataTreeNodeBinding TextField=\"text\" /></DataBindings></ig:WebDataTree>");
 
-            Assert.Equal("tree Home[News,Sport],About;", LogOf(Get("nav_tree_maxdepth.aspx")));
+            Assert.Equal("tree Home[News,Sport],About;", PageSite.LogOf(Get("nav_tree_maxdepth.aspx")));
         }
 
         [Fact]
@@ -502,8 +491,8 @@ namespace Fensarix.Web.Tests
             Write("nav_menu_flag_off.aspx", MenuHandlers, string.Format(Menu, ""));
             Write("nav_menu_flag_on.aspx", MenuHandlers, string.Format(Menu, "").Replace("<Items><ig:DataMenuItem Text=\"File\">", "<AutoPostBackFlags ItemClick=\"On\" /><Items><ig:DataMenuItem Text=\"File\">"));
 
-            Assert.Equal("", LogOf(Post("nav_menu_flag_off.aspx", Get("nav_menu_flag_off.aspx"), Field("menu_clientState", Changes("[\"0.1\",13,1]")))));
-            Assert.Equal("click 0.1 Save;", LogOf(Post("nav_menu_flag_on.aspx", Get("nav_menu_flag_on.aspx"), Field("menu_clientState", Changes("[\"0.1\",13,1]")))));
+            Assert.Equal("", PageSite.LogOf(Post("nav_menu_flag_off.aspx", Get("nav_menu_flag_off.aspx"), Field("menu_clientState", Changes("[\"0.1\",13,1]")))));
+            Assert.Equal("click 0.1 Save;", PageSite.LogOf(Post("nav_menu_flag_on.aspx", Get("nav_menu_flag_on.aspx"), Field("menu_clientState", Changes("[\"0.1\",13,1]")))));
         }
 
         [Fact]
@@ -523,9 +512,9 @@ namespace Fensarix.Web.Tests
             Write("nav_tree_click_arg.aspx", TreeHandlers, string.Format(Tree, ""));
             Write("nav_menu_click_arg.aspx", MenuHandlers, string.Format(Menu, ""));
 
-            Assert.Equal("click 1 0;tree A[A1,A2],B[B1],C;", LogOf(Post("nav_tree_click_arg.aspx", Get("nav_tree_click_arg.aspx"),
+            Assert.Equal("click 1 0;tree A[A1,A2],B[B1],C;", PageSite.LogOf(Post("nav_tree_click_arg.aspx", Get("nav_tree_click_arg.aspx"),
                 new Dictionary<string, string> { { "__EVENTTARGET", "tree" }, { "__EVENTARGUMENT", "NodeClick:1:0" } })));
-            Assert.Equal("click 0.0 Open;", LogOf(Post("nav_menu_click_arg.aspx", Get("nav_menu_click_arg.aspx"),
+            Assert.Equal("click 0.0 Open;", PageSite.LogOf(Post("nav_menu_click_arg.aspx", Get("nav_menu_click_arg.aspx"),
                 new Dictionary<string, string> { { "__EVENTTARGET", "menu" }, { "__EVENTARGUMENT", "ItemClick:0.0" } })));
         }
 
@@ -534,9 +523,9 @@ namespace Fensarix.Web.Tests
         {
             Write("nav_menu_select.aspx", MenuHandlers + "void Page_PreRender(object s, EventArgs e) { Note(\"menu \" + (menu.SelectedItem == null ? \"-\" : menu.SelectedItem.Text)); }\n", string.Format(Menu, ""));
             PageResponse selected = Post("nav_menu_select.aspx", Get("nav_menu_select.aspx"), Field("menu_clientState", Changes("[\"0\",0,64]")));
-            Assert.Equal("selected 0;menu File;", LogOf(selected));
+            Assert.Equal("selected 0;menu File;", PageSite.LogOf(selected));
 
-            Assert.Equal("menu File;", LogOf(Post("nav_menu_select.aspx", selected, Field("menu_clientState", Changes("[\"0\",0,64]")))));
+            Assert.Equal("menu File;", PageSite.LogOf(Post("nav_menu_select.aspx", selected, Field("menu_clientState", Changes("[\"0\",0,64]")))));
         }
 
         [Fact]
@@ -568,9 +557,9 @@ namespace Fensarix.Web.Tests
         {
             Write("nav_bar_single.aspx", BarHandlers, string.Format(Bar, "GroupExpandBehavior=\"SingleExpanded\""));
             PageResponse page = Get("nav_bar_single.aspx");
-            Assert.Equal("bar Mail+,Notes;", LogOf(page));
+            Assert.Equal("bar Mail+,Notes;", PageSite.LogOf(page));
 
-            Assert.Equal("group expanded Notes;bar Mail,Notes+;", LogOf(Post("nav_bar_single.aspx", page, Field("bar_tree_clientState", Changes("[\"1\",9,true]")))));
+            Assert.Equal("group expanded Notes;bar Mail,Notes+;", PageSite.LogOf(Post("nav_bar_single.aspx", page, Field("bar_tree_clientState", Changes("[\"1\",9,true]")))));
         }
 
         #endregion
