@@ -4,31 +4,43 @@ using System.Collections.Generic;
 
 namespace Infragistics.Web.UI.GridControls
 {
-    #region SelectedCellCollection
+    #region SelectedIDPairCollection
     /// <summary>
-    /// The cells selected in a grid. A cell is held by the ID pair of its row and column, so a
-    /// selected cell that is not on the current page of rows stays selected and reads as null.
+    /// The objects selected in a grid, held by their ID pairs in the order of selection, so a
+    /// selected object that is not on the current page of rows stays selected and reads as null.
     /// </summary>
-    public class SelectedCellCollection : IEnumerable<GridRecordItem>
+    /// <typeparam name="TItem">The selected object: a cell or a row.</typeparam>
+    /// <typeparam name="TPair">The ID pair that the object is held by.</typeparam>
+    public abstract class SelectedIDPairCollection<TItem, TPair> : IEnumerable<TItem>
+        where TItem : class
+        where TPair : Dictionary<string, object>
     {
         private WebDataGrid _grid;
 
         /// <summary>
-        /// The ID pairs of the selected cells, in the order of selection.
+        /// The ID pairs of the selected objects, in the order of selection.
         /// </summary>
-        internal List<ItemIDPair> _idPairs = new List<ItemIDPair>();
+        internal List<TPair> _idPairs = new List<TPair>();
 
         /// <summary>
-        /// Initializes a new instance of the SelectedCellCollection class.
+        /// Initializes a new instance of the collection.
         /// </summary>
-        /// <param name="grid">The grid whose cells are selected.</param>
-        public SelectedCellCollection(WebDataGrid grid)
+        /// <param name="grid">The grid whose objects are selected.</param>
+        protected SelectedIDPairCollection(WebDataGrid grid)
         {
             this._grid = grid;
         }
 
         /// <summary>
-        /// The number of selected cells.
+        /// The grid whose objects are selected.
+        /// </summary>
+        protected WebDataGrid Grid
+        {
+            get { return this._grid; }
+        }
+
+        /// <summary>
+        /// The number of selected objects.
         /// </summary>
         public int Count
         {
@@ -36,54 +48,61 @@ namespace Infragistics.Web.UI.GridControls
         }
 
         /// <summary>
-        /// Gets the selected cell at an index, or null when the cell is not among the grid's rows.
+        /// Gets the selected object at an index, or null when it is not among the grid's rows.
         /// </summary>
-        public GridRecordItem this[int index]
+        public abstract TItem this[int index] { get; }
+
+        /// <summary>
+        /// Returns the ID pair of an object.
+        /// </summary>
+        protected abstract TPair GetIDPair(TItem item);
+
+        /// <summary>
+        /// Makes an ID pair from the form that the client sends it in.
+        /// </summary>
+        protected abstract TPair CreateIDPair(Dictionary<string, object> idPair);
+
+        /// <summary>
+        /// Adds an object to the selection.
+        /// </summary>
+        public void Add(TItem item)
         {
-            get { return this._grid.Rows.GetCellFromIDPair(this._idPairs[index]); }
+            this._idPairs.Add(this.GetIDPair(item));
         }
 
         /// <summary>
-        /// Adds a cell to the selection.
+        /// Adds the object with the ID pair to the selection.
         /// </summary>
-        public void Add(GridRecordItem cell)
-        {
-            this._idPairs.Add(cell.IDPair);
-        }
-
-        /// <summary>
-        /// Adds the cell with the ID pair to the selection.
-        /// </summary>
-        public void Add(ItemIDPair idPair)
+        public void Add(TPair idPair)
         {
             this._idPairs.Add(idPair);
         }
 
         /// <summary>
-        /// Adds the cell with the ID pair, in the form the client sends it, to the selection.
+        /// Adds the object with the ID pair, in the form the client sends it, to the selection.
         /// </summary>
         public void Add(Dictionary<string, object> idPair)
         {
-            ItemIDPair pair = idPair as ItemIDPair;
-            this._idPairs.Add(pair != null ? pair : new ItemIDPair(idPair));
+            TPair pair = idPair as TPair;
+            this._idPairs.Add(pair != null ? pair : this.CreateIDPair(idPair));
         }
 
         /// <summary>
-        /// Returns the ID pair of the selected cell at an index.
+        /// Returns the ID pair of the selected object at an index.
         /// </summary>
-        public ItemIDPair GetIDPair(int index)
+        public TPair GetIDPair(int index)
         {
             return this._idPairs[index];
         }
 
         /// <summary>
-        /// Removes a cell from the selection.
+        /// Removes an object from the selection.
         /// </summary>
-        public void Remove(GridRecordItem cell)
+        public void Remove(TItem item)
         {
             for (int i = 0; i < this.Count; i++)
             {
-                if (this[i] == cell)
+                if (this[i] == item)
                 {
                     this.RemoveAt(i);
                     return;
@@ -92,7 +111,7 @@ namespace Infragistics.Web.UI.GridControls
         }
 
         /// <summary>
-        /// Removes the selected cell at an index.
+        /// Removes the selected object at an index.
         /// </summary>
         public void RemoveAt(int index)
         {
@@ -108,9 +127,9 @@ namespace Infragistics.Web.UI.GridControls
         }
 
         /// <summary>
-        /// Returns an enumerator over the selected cells.
+        /// Returns an enumerator over the selected objects.
         /// </summary>
-        public IEnumerator<GridRecordItem> GetEnumerator()
+        public IEnumerator<TItem> GetEnumerator()
         {
             for (int i = 0; i < this.Count; i++)
                 yield return this[i];
@@ -121,123 +140,74 @@ namespace Infragistics.Web.UI.GridControls
             return this.GetEnumerator();
         }
     }
+    #endregion //SelectedIDPairCollection
+
+    #region SelectedCellCollection
+    /// <summary>
+    /// The cells selected in a grid, held by the ID pairs of their rows and columns.
+    /// </summary>
+    public class SelectedCellCollection : SelectedIDPairCollection<GridRecordItem, ItemIDPair>
+    {
+        /// <summary>
+        /// Initializes a new instance of the SelectedCellCollection class.
+        /// </summary>
+        /// <param name="grid">The grid whose cells are selected.</param>
+        public SelectedCellCollection(WebDataGrid grid)
+            : base(grid)
+        {
+        }
+
+        /// <summary>
+        /// Gets the selected cell at an index, or null when the cell is not among the grid's rows.
+        /// </summary>
+        public override GridRecordItem this[int index]
+        {
+            get { return this.Grid.Rows.GetCellFromIDPair(this._idPairs[index]); }
+        }
+
+        protected override ItemIDPair GetIDPair(GridRecordItem cell)
+        {
+            return cell.IDPair;
+        }
+
+        protected override ItemIDPair CreateIDPair(Dictionary<string, object> idPair)
+        {
+            return new ItemIDPair(idPair);
+        }
+    }
     #endregion //SelectedCellCollection
 
     #region SelectedRowCollection
     /// <summary>
-    /// The rows selected in a grid. A row is held by its ID pair, so a selected row that is not
-    /// on the current page of rows stays selected and reads as null.
+    /// The rows selected in a grid, held by their ID pairs.
     /// </summary>
-    public class SelectedRowCollection : IEnumerable<GridRecord>
+    public class SelectedRowCollection : SelectedIDPairCollection<GridRecord, IDPair>
     {
-        private WebDataGrid _grid;
-
-        /// <summary>
-        /// The ID pairs of the selected rows, in the order of selection.
-        /// </summary>
-        internal List<IDPair> _idPairs = new List<IDPair>();
-
         /// <summary>
         /// Initializes a new instance of the SelectedRowCollection class.
         /// </summary>
         /// <param name="grid">The grid whose rows are selected.</param>
         public SelectedRowCollection(WebDataGrid grid)
+            : base(grid)
         {
-            this._grid = grid;
-        }
-
-        /// <summary>
-        /// The number of selected rows.
-        /// </summary>
-        public int Count
-        {
-            get { return this._idPairs.Count; }
         }
 
         /// <summary>
         /// Gets the selected row at an index, or null when the row is not among the grid's rows.
         /// </summary>
-        public GridRecord this[int index]
+        public override GridRecord this[int index]
         {
-            get { return this._grid.Rows.FromIDPair(this._idPairs[index]); }
+            get { return this.Grid.Rows.FromIDPair(this._idPairs[index]); }
         }
 
-        /// <summary>
-        /// Adds a row to the selection.
-        /// </summary>
-        public void Add(GridRecord row)
+        protected override IDPair GetIDPair(GridRecord row)
         {
-            this._idPairs.Add(row.IDPair);
+            return row.IDPair;
         }
 
-        /// <summary>
-        /// Adds the row with the ID pair to the selection.
-        /// </summary>
-        public void Add(IDPair idPair)
+        protected override IDPair CreateIDPair(Dictionary<string, object> idPair)
         {
-            this._idPairs.Add(idPair);
-        }
-
-        /// <summary>
-        /// Adds the row with the ID pair, in the form the client sends it, to the selection.
-        /// </summary>
-        public void Add(Dictionary<string, object> idPair)
-        {
-            IDPair pair = idPair as IDPair;
-            this._idPairs.Add(pair != null ? pair : new IDPair(idPair));
-        }
-
-        /// <summary>
-        /// Returns the ID pair of the selected row at an index.
-        /// </summary>
-        public IDPair GetIDPair(int index)
-        {
-            return this._idPairs[index];
-        }
-
-        /// <summary>
-        /// Removes a row from the selection.
-        /// </summary>
-        public void Remove(GridRecord row)
-        {
-            for (int i = 0; i < this.Count; i++)
-            {
-                if (this[i] == row)
-                {
-                    this.RemoveAt(i);
-                    return;
-                }
-            }
-        }
-
-        /// <summary>
-        /// Removes the selected row at an index.
-        /// </summary>
-        public void RemoveAt(int index)
-        {
-            this._idPairs.RemoveAt(index);
-        }
-
-        /// <summary>
-        /// Clears the selection.
-        /// </summary>
-        public void Clear()
-        {
-            this._idPairs.Clear();
-        }
-
-        /// <summary>
-        /// Returns an enumerator over the selected rows.
-        /// </summary>
-        public IEnumerator<GridRecord> GetEnumerator()
-        {
-            for (int i = 0; i < this.Count; i++)
-                yield return this[i];
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return this.GetEnumerator();
+            return new IDPair(idPair);
         }
     }
     #endregion //SelectedRowCollection
