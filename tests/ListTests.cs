@@ -252,6 +252,9 @@ namespace Fensarix.Web.Tests
             Assert.Contains("<img src=\"img/a.png\" alt=\"A\" />", html);
             Assert.Contains(">My header</td>", html);
             Assert.DoesNotContain(">My footer<", html);
+            // The header's table shows no background image rather than asking for a file "none".
+            Assert.Contains("style=\"background-image:none;\"", html);
+            Assert.DoesNotContain("url(none)", html);
             // With a SelectedIndexChanged handler, selecting an image posts back.
             Assert.Contains("[\"ImageSelected::1\"]]}, null, null, $get(\"iv\")", html);
         }

@@ -216,7 +216,7 @@ namespace Infragistics.Web.UI.ListControls
 				// has already consumed the attributes added before it.
 				writer.AddAttribute(HtmlTextWriterAttribute.Cellpadding, "0");
 				writer.AddAttribute(HtmlTextWriterAttribute.Cellspacing, "0");
-                writer.AddStyleAttribute(HtmlTextWriterStyle.BackgroundImage, "none");
+                writer.AddAttribute(HtmlTextWriterAttribute.Style, "background-image:none;");
                 
 				writer.RenderBeginTag(HtmlTextWriterTag.Table);
 				writer.RenderBeginTag(HtmlTextWriterTag.Tr);
@@ -503,7 +503,7 @@ namespace Infragistics.Web.UI.ListControls
 				writer.RenderBeginTag(HtmlTextWriterTag.Div);
 				writer.AddAttribute(HtmlTextWriterAttribute.Cellpadding, "0");
 				writer.AddAttribute(HtmlTextWriterAttribute.Cellspacing, "0");
-                writer.AddStyleAttribute(HtmlTextWriterStyle.BackgroundImage, "none");
+                writer.AddAttribute(HtmlTextWriterAttribute.Style, "background-image:none;");
                 
 				writer.RenderBeginTag(HtmlTextWriterTag.Table);
 				writer.RenderBeginTag(HtmlTextWriterTag.Tr);
