@@ -16,6 +16,11 @@
             Cities.DataBind();
         }
     }
+
+    protected void Page_PreRender(object sender, EventArgs e)
+    {
+        Shown.Text = "City: " + Cities.SelectedValue + ", picture: " + Pictures.SelectedIndex;
+    }
 </script>
 <!DOCTYPE html>
 <html>
@@ -32,6 +37,8 @@
                 <ig:ImageItem ImageUrl="~/images/leaf.png" AltText="Leaf" />
             </Items>
         </ig:WebImageViewer>
+        <asp:Button ID="Go" runat="server" Text="Post back" />
+        <asp:Label ID="Shown" runat="server" />
     </form>
 </body>
 </html>
