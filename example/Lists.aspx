@@ -29,7 +29,7 @@
     <form id="form1" runat="server">
         <ig:WebScriptManager ID="ScriptManager" runat="server" />
         <ig:WebDropDown ID="Cities" runat="server" Width="200px" TextField="Name" ValueField="Code" />
-        <ig:WebImageViewer ID="Pictures" runat="server" Width="400px" Height="120px">
+        <ig:WebImageViewer ID="Pictures" runat="server" Width="250px" Height="120px">
             <Header Text="Three pictures" Visible="true" />
             <Items>
                 <ig:ImageItem ImageUrl="~/images/sun.png" AltText="Sun" />

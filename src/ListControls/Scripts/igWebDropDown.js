@@ -245,8 +245,14 @@ Infragistics.Web.UI.WebDropDown.prototype =
 	{
 		var P = Infragistics.Web.UI.WebDropDown.Props;
 		var old = this._selectedAddresses();
+		var text = this._itemText(address);
 		if (old.length == 1 && old[0] == address)
+		{
+			// Selected already (as the server's filter may leave it): only its text is shown.
+			if (this._setCurrentValue(text))
+				this._postIfAsked(["ValueChanged"]);
 			return;
+		}
 		var index = parseInt(address, 10);
 		var args = this._raiseClientEvent("SelectionChanging", { oldSelection: this._get_value(P.SelectedItemIndex), newSelection: index });
 		if (args.get_cancel())
@@ -259,7 +265,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 			this._set_value(P.ShouldFireMultipleSelect, true);
 		else
 			this._set_value(P.SelectedItemIndex, index);
-		this._selectionChanged(this._itemText(address));
+		this._selectionChanged(text);
 	},
 
 	// Adds the item at address to the multiple selection or takes it out.
@@ -294,8 +300,8 @@ Infragistics.Web.UI.WebDropDown.prototype =
 
 	_selectionChanged: function (text)
 	{
-		var valueArgs = this._setCurrentValue(text);
-		var selectionArgs = this._raiseClientEvent("SelectionChanged", {});
+		this._setCurrentValue(text);
+		this._raiseClientEvent("SelectionChanged", {});
 		this._postIfAsked(["SelectionChanged", "ValueChanged"]);
 	},
 
@@ -384,7 +390,6 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		}
 		if (this._prop("EnableCustomValues", true))
 		{
-			var P = Infragistics.Web.UI.WebDropDown.Props;
 			if (this._setCurrentValue(text))
 				this._postIfAsked(["ValueChanged"]);
 		}
