@@ -63,6 +63,15 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		Infragistics.Web.UI.WebDropDown.callBaseMethod(this, "dispose");
 	},
 
+	// The server's DropDownBot raises ValueChanged and SelectionChanged while it reads the
+	// collection transactions, so the (empty) list of the items' transactions is always posted.
+	_saveClientState: function ()
+	{
+		if (!this._state.collectionTransactions)
+			this._state.collectionTransactions = [{}];
+		Infragistics.Web.UI.WebDropDown.callBaseMethod(this, "_saveClientState");
+	},
+
 	_on: function (element, name, method)
 	{
 		var handler = Function.createDelegate(this, method);
