@@ -25,6 +25,16 @@ namespace Fensarix.Web.ExampleHost
     /// </summary>
     public class PageHost : MarshalByRefObject
     {
+        // Set when ASP.NET shuts the application down (after many page recompiles, a web.config
+        // change...) and unloads its domain: a request that has not ended is given up and new ones
+        // are refused, so that the caller creates the application again.
+        private volatile bool _stopping;
+
+        public PageHost()
+        {
+            AppDomain.CurrentDomain.DomainUnload += delegate { _stopping = true; };
+        }
+
         /// <summary>
         /// Creates the ASP.NET application over <paramref name="siteDirectory"/>; the host's and the
         /// library's assemblies are copied into its bin folder first.
@@ -58,9 +68,18 @@ namespace Fensarix.Web.ExampleHost
         /// </summary>
         public PageResponse Process(string verb, string pathAndQuery, KeyValuePair<string, string>[] headers, byte[] body)
         {
+            if (_stopping)
+                throw new AppDomainUnloadedException("The application is shutting down.");
             WorkerRequest request = new WorkerRequest(verb, pathAndQuery, headers, body ?? new byte[0]);
             HttpRuntime.ProcessRequest(request);
-            request.Done.WaitOne();
+            while (!request.Done.WaitOne(100))
+                if (_stopping)
+                    break;
+            // A request during which the application began to shut down may have been answered
+            // by a half-stopped application ("No handler for the current request"): the caller
+            // asks the new application.
+            if (_stopping)
+                throw new AppDomainUnloadedException("The application shut down during the request.");
             return request.Response;
         }
 
@@ -99,6 +118,14 @@ namespace Fensarix.Web.ExampleHost
 
             public override string GetHttpVerbName() { return _verb; }
             public override string GetUriPath() { return _path; }
+            // The base class resolves the page path it was given in its own way (a file in a
+            // subfolder was not found): the file is the request's path under the site's folder.
+            public override string GetFilePath() { return _path; }
+            public override string GetPathInfo() { return string.Empty; }
+            public override string GetFilePathTranslated()
+            {
+                return Path.Combine(HttpRuntime.AppDomainAppPath, Uri.UnescapeDataString(_path).TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
+            }
             public override string GetQueryString() { return _query; }
             public override string GetRawUrl() { return _query.Length == 0 ? _path : _path + "?" + _query; }
             public override string GetLocalAddress() { return "127.0.0.1"; }

@@ -27,7 +27,28 @@ namespace Fensarix.Web.ExampleHost
                 HttpListenerContext context = listener.GetContext();
                 try
                 {
-                    Serve(host, context);
+                    HttpListenerRequest request = context.Request;
+                    List<KeyValuePair<string, string>> headers = new List<KeyValuePair<string, string>>();
+                    foreach (string name in request.Headers.AllKeys)
+                        headers.Add(new KeyValuePair<string, string>(name, request.Headers[name]));
+                    MemoryStream body = new MemoryStream();
+                    if (request.HasEntityBody)
+                        request.InputStream.CopyTo(body);
+
+                    PageResponse answer;
+                    try
+                    {
+                        answer = host.Process(request.HttpMethod, request.RawUrl, headers.ToArray(), body.ToArray());
+                    }
+                    catch (AppDomainUnloadedException)
+                    {
+                        // ASP.NET restarted the application (as after many page recompiles):
+                        // create it again, as a web server does, and answer the request there.
+                        Console.WriteLine("The application was unloaded; creating it again.");
+                        host = PageHost.Create(site);
+                        answer = host.Process(request.HttpMethod, request.RawUrl, headers.ToArray(), body.ToArray());
+                    }
+                    Answer(context, answer);
                 }
                 catch (Exception ex)
                 {
@@ -38,17 +59,8 @@ namespace Fensarix.Web.ExampleHost
             }
         }
 
-        private static void Serve(PageHost host, HttpListenerContext context)
+        private static void Answer(HttpListenerContext context, PageResponse answer)
         {
-            HttpListenerRequest request = context.Request;
-            List<KeyValuePair<string, string>> headers = new List<KeyValuePair<string, string>>();
-            foreach (string name in request.Headers.AllKeys)
-                headers.Add(new KeyValuePair<string, string>(name, request.Headers[name]));
-            MemoryStream body = new MemoryStream();
-            if (request.HasEntityBody)
-                request.InputStream.CopyTo(body);
-
-            PageResponse answer = host.Process(request.HttpMethod, request.RawUrl, headers.ToArray(), body.ToArray());
             context.Response.StatusCode = answer.Status;
             foreach (KeyValuePair<string, string> h in answer.Headers)
             {
