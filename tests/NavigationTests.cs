@@ -182,6 +182,19 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void TreeTellsItsClientTheCheckBoxModeAndTheDragAndDropSwitches()
+        {
+            Write("nav_tree_client_settings.aspx", TreeHandlers, string.Format(Tree, "CheckBoxMode=\"TriState\"").Replace("<Nodes><ig:DataTreeNode Text=\"A\">",
+                "<DragDropSettings EnableDragDrop=\"true\" /><Nodes><ig:DataTreeNode Text=\"A\">"));
+            PageResponse r = Get("nav_tree_client_settings.aspx");
+
+            Assert.Contains("\"chkMode\":2", r.Text);
+            Assert.Contains("\"dd\":true", r.Text);
+            Write("nav_tree_client_plain.aspx", TreeHandlers, string.Format(Tree, ""));
+            Assert.DoesNotContain("chkMode", Get("nav_tree_client_plain.aspx").Text);
+        }
+
+        [Fact]
         public void PostedExpandAndCollapseReachTheNodesAndRaiseTheirEvents()
         {
             Write("nav_tree_expand.aspx", TreeHandlers, string.Format(Tree, ""));

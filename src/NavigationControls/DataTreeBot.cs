@@ -124,6 +124,22 @@ namespace Infragistics.Web.UI.NavigationControls
 		#region Client State
 
 		/// <summary>
+		/// The check box mode and the drag and drop switches, which the tree keeps in view state
+		/// only, go to the client too: its check boxes and drags follow them.
+		/// </summary>
+		protected override void SaveClientProperties()
+		{
+			if (_dataTree.CheckBoxMode != CheckBoxMode.Off)
+				this.WriteClientOnlyProperty("chkMode", (int)_dataTree.CheckBoxMode);
+			if (_dataTree.DragDropSettings.EnableDragDrop)
+				this.WriteClientOnlyProperty("dd", true);
+			if (_dataTree.DragDropSettings.AllowDrop)
+				this.WriteClientOnlyProperty("drop", true);
+
+			base.SaveClientProperties();
+		}
+
+		/// <summary>
 		/// The node settings and the node editing settings go to the client as objects.
 		/// </summary>
 		protected override void SaveClientObjects(ArrayList propertyObjectList)
