@@ -1,4 +1,12 @@
 <%@ Page Language="C#" %>
+<script runat="server">
+    // The explorer bar's groups start open.
+    void Bar_DataBound(object sender, EventArgs e)
+    {
+        foreach (Infragistics.Web.UI.NavigationControls.ExplorerBarGroup group in Bar.Groups)
+            group.Expanded = true;
+    }
+</script>
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Navigation</title></head>
@@ -24,10 +32,10 @@
             <GroupSettings Orientation="Horizontal" />
             <DataBindings><ig:DataMenuItemBinding TextField="title" /></DataBindings>
         </ig:WebDataMenu>
-        <ig:WebDataTree ID="Tree" runat="server" DataSourceID="Site" InitialExpandDepth="1">
+        <ig:WebDataTree ID="Tree" runat="server" DataSourceID="Site" InitialExpandDepth="1" SelectionType="Single">
             <DataBindings><ig:DataTreeNodeBinding TextField="title" /></DataBindings>
         </ig:WebDataTree>
-        <ig:WebExplorerBar ID="Bar" runat="server" DataSourceID="Site" Width="200px">
+        <ig:WebExplorerBar ID="Bar" runat="server" DataSourceID="Site" Width="200px" OnDataBound="Bar_DataBound">
             <DataBindings><ig:ExplorerBarItemBinding TextField="title" /></DataBindings>
         </ig:WebExplorerBar>
     </form>

@@ -1,10 +1,118 @@
 // Client type of the explorer bar (WebExplorerBar) control, named by its script descriptor.
-// It takes the descriptor's properties through the core base type.
+// It takes the descriptor's properties through the core base type. The groups and items are the
+// nodes of the bar's internal tree (client-only value "dtID"), whose client keeps their state
+// ("<bar>_tree_clientState"): a group header expands or collapses its group node, an item click
+// selects its node and raises ItemClick, as the tree's client does for its nodes.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.WebExplorerBar = function (element)
 {
 	Infragistics.Web.UI.WebExplorerBar.initializeBase(this, [element]);
+};
+
+Infragistics.Web.UI.WebExplorerBar.prototype =
+{
+	_initializeControl: function ()
+	{
+		this._uniqueId = this._get_clientOnlyValue("uid") || this._id;
+		this._tree = $find(this._get_clientOnlyValue("dtID"));
+		if (!this._tree)
+			return;
+		this._tree._bar = this;
+		var element = this._tree.get_element();
+		this._onClickHandler = Function.createDelegate(this, this._onClick);
+		$addHandler(element, "click", this._onClickHandler);
+		// GroupExpandAction 2: the header expands its group on hover
+		if (this._get_value(3) == 2)
+		{
+			this._onOverHandler = Function.createDelegate(this, this._onOver);
+			$addHandler(element, "mouseover", this._onOverHandler);
+		}
+	},
+
+	dispose: function ()
+	{
+		if (this._onClickHandler && this._tree)
+		{
+			$removeHandler(this._tree.get_element(), "click", this._onClickHandler);
+			if (this._onOverHandler)
+				$removeHandler(this._tree.get_element(), "mouseover", this._onOverHandler);
+		}
+		this._onClickHandler = null;
+		Infragistics.Web.UI.WebExplorerBar.callBaseMethod(this, "dispose");
+	},
+
+	// The group header (div igeb_Group) or the item (div igeb_Item) that element is in.
+	_part: function (element)
+	{
+		var tree = this._tree;
+		var li = tree._nodeElement(element);
+		var content = li ? tree._content(li) : null;
+		if (!content || !content.contains(element))
+			return null;
+		return { li: li, content: content, group: tree._level(tree._address(li)) == 0 };
+	},
+
+	_onClick: function (e)
+	{
+		var part = this._part(e.target);
+		if (!part)
+			return;
+		var anchor = e.target.closest ? e.target.closest("a") : null;
+		if (!anchor || anchor.getAttribute("href") == "#")
+			e.preventDefault();
+		if (part.group)
+		{
+			var button = e.target.tagName == "IMG" && Sys.UI.DomElement.containsCssClass(e.target, "igeb_GroupExpanderImage");
+			// GroupExpandAction 0: only the expander button expands
+			var action = this._get_value(3);
+			if (action === 0 ? button : action != 2 || button)
+				this._toggle(part.li);
+			if (button)
+				return;
+		}
+		this._tree._click(part.li, false);
+	},
+
+	_onOver: function (e)
+	{
+		var part = this._part(e.target);
+		if (part && part.group && part.li != this._hovered)
+		{
+			this._hovered = part.li;
+			var ul = this._tree._child(part.li, "UL");
+			if (ul && ul.style.display == "none")
+				this._tree.setExpanded(part.li, true);
+		}
+	},
+
+	// GroupExpandBehavior 2 (all expanded) keeps every group open.
+	_toggle: function (li)
+	{
+		var ul = this._tree._child(li, "UL");
+		if (this._get_value(2) == 2 && ul && ul.style.display != "none")
+			return;
+		this._tree.toggle(li);
+	},
+
+	// The tree calls this when a group opens or closes: its button shows collapse or expand.
+	_showExpanded: function (li, expanded)
+	{
+		var content = this._tree._content(li);
+		var images = content ? content.getElementsByTagName("img") : [];
+		for (var i = 0; i < images.length; i++)
+		{
+			if (!Sys.UI.DomElement.containsCssClass(images[i], "igeb_GroupExpanderImage"))
+				continue;
+			var url = this._get_clientOnlyValue(expanded ? "collapseImg" : "expandImg");
+			var alt = this._get_clientOnlyValue(expanded ? "clpImgAlt" : "expImgAlt");
+			var tip = this._get_clientOnlyValue(expanded ? "clpToolTip" : "expToolTip");
+			if (url)
+				images[i].src = url;
+			images[i].alt = alt || "";
+			images[i].title = tip || "";
+		}
+	}
 };
 
 Infragistics.Web.UI.WebExplorerBar.registerClass("Infragistics.Web.UI.WebExplorerBar", Infragistics.Web.UI.ControlMain);
