@@ -194,6 +194,8 @@ Infragistics.Web.UI.WebDataTree.prototype =
 			this._beginEdit(li);
 			return;
 		}
+		// the node takes the focus, so that its keys (F2) reach the tree
+		content.focus();
 		this._click(li, e.ctrlKey);
 	},
 
