@@ -77,13 +77,13 @@ Infragistics.Web.UI.WebExplorerBar.prototype =
 	_onOver: function (e)
 	{
 		var part = this._part(e.target);
-		if (part && part.group && part.li != this._hovered)
-		{
-			this._hovered = part.li;
-			var ul = this._tree._child(part.li, "UL");
-			if (ul && ul.style.display == "none")
-				this._tree.setExpanded(part.li, true);
-		}
+		var li = part && part.group ? part.li : null;
+		if (li == this._hovered)
+			return;
+		this._hovered = li;
+		var ul = li ? this._tree._child(li, "UL") : null;
+		if (ul && ul.style.display == "none")
+			this._tree.setExpanded(li, true);
 	},
 
 	// GroupExpandBehavior 2 (all expanded) keeps every group open.

@@ -111,15 +111,9 @@ Infragistics.Web.UI.WebDataMenu.prototype =
 	_onOver: function (e)
 	{
 		var li = this._itemElement(e.target);
-		if (!li || li == this._hovered)
+		// with expand on click, hovering moves between open groups only
+		if (!li || (this._get_value(3) && this._open.length == 0))
 			return;
-		this._hovered = li;
-		if (this._get_value(3))
-		{
-			// with expand on click, hovering moves between the open groups of one level only
-			if (this._open.length == 0)
-				return;
-		}
 		this._closeOthers(li);
 		if (this._group(li))
 			this._openGroup(li);

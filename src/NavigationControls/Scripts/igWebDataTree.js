@@ -196,6 +196,8 @@ Infragistics.Web.UI.WebDataTree.prototype =
 		}
 		// the node takes the focus, so that its keys (F2) reach the tree
 		content.focus();
+		if (this._get_value(7))
+			this.toggle(li);
 		this._click(li, e.ctrlKey);
 	},
 
