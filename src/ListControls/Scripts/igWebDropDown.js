@@ -243,13 +243,12 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		// Check box selection toggles each item; keyboard selection adds only with Ctrl.
 		if (multiple && (e.ctrlKey || this._prop("MultipleSelectionType", 0) == 0))
 			this._toggleItem(address);
-		else
-			this.selectItem(address);
-		if (!multiple && this._prop("CloseDropDownOnSelect", true))
+		else if (this.selectItem(address) && !multiple && this._prop("CloseDropDownOnSelect", true))
 			this.closeDropDown();
 	},
 
-	// Selects the item at address alone, shows its text and posts as the flags ask.
+	// Selects the item at address alone, shows its text and posts as the flags ask; false when a
+	// handler cancelled.
 	selectItem: function (address)
 	{
 		var P = Infragistics.Web.UI.WebDropDown.Props;
@@ -260,12 +259,12 @@ Infragistics.Web.UI.WebDropDown.prototype =
 			// Selected already (as the server's filter may leave it): only its text is shown.
 			if (this._setCurrentValue(text))
 				this._postIfAsked(["ValueChanged"]);
-			return;
+			return true;
 		}
 		var index = parseInt(address, 10);
 		var args = this._raiseClientEvent("SelectionChanging", { oldSelection: this._get_value(P.SelectedItemIndex), newSelection: index });
 		if (args.get_cancel())
-			return;
+			return false;
 		var multiple = this._prop("EnableMultipleSelection", false);
 		for (var i = 0; i < old.length; i++)
 			this._markSelected(old[i], false, multiple);
@@ -275,6 +274,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		else
 			this._set_value(P.SelectedItemIndex, index);
 		this._selectionChanged(text);
+		return true;
 	},
 
 	// Adds the item at address to the multiple selection or takes it out.
@@ -399,8 +399,15 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		}
 		if (this._prop("EnableCustomValues", true))
 		{
-			if (this._setCurrentValue(text))
-				this._postIfAsked(["ValueChanged"]);
+			if (!this._setCurrentValue(text))
+				return;
+			// A value of its own: no item stays selected.
+			var selected = this._prop("EnableMultipleSelection", false) ? [] : this._selectedAddresses();
+			for (var s = 0; s < selected.length; s++)
+				this._markSelected(selected[s], false, true);
+			if (selected.length > 0)
+				this._set_value(Infragistics.Web.UI.WebDropDown.Props.SelectedItemIndex, -1);
+			this._postIfAsked(selected.length > 0 ? ["ValueChanged", "SelectionChanged"] : ["ValueChanged"]);
 		}
 		else
 		{
