@@ -14,7 +14,7 @@ Infragistics.Web.UI.WebDropDown = function (element)
 // Positional properties of the control (DropDownProps) and of its items (DropDownItemProps).
 Infragistics.Web.UI.WebDropDown.Props =
 {
-	DisplayMode: 1, EnablePaging: 5, SelectedItemIndex: 7, MultiSelectValueDelimiter: 9,
+	DisplayMode: 1, SelectedItemIndex: 7, MultiSelectValueDelimiter: 9,
 	EnableMultipleSelection: 11, CloseDropDownOnSelect: 12, EnableAutoFiltering: 14,
 	AutoFilterQueryType: 15, EnableLoadOnDemand: 19, EnableCaseSensitivity: 22, CurrentValue: 23,
 	LoadItemsText: 28, EnableClosingDropDownOnBlur: 29, AutoFilterTimeoutMs: 30,
@@ -237,7 +237,8 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		while (li && li != this._list && li.tagName != "LI")
 			li = li.parentNode;
 		var address = li && li != this._list ? this._address(li) : null;
-		if (address === null || !this._isEnabled() || this._itemValue(address, "ItemDisabled"))
+		// The read-only display modes (ReadOnly 2, ReadOnlyList 3) show the list without selecting.
+		if (address === null || !this._isEnabled() || this._itemValue(address, "ItemDisabled") || this._prop("DisplayMode", 1) >= 2)
 			return;
 		var multiple = this._prop("EnableMultipleSelection", false);
 		// Check box selection toggles each item; keyboard selection adds only with Ctrl.
@@ -323,6 +324,8 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		if (old == text)
 		{
 			this._input.value = text;
+			if (this._get_value(P.CurrentValue) != encodeURIComponent(text))
+				this._set_value(P.CurrentValue, encodeURIComponent(text));
 			return true;
 		}
 		if (this._raiseClientEvent("ValueChanging", { oldValue: old, newValue: text }).get_cancel())
@@ -342,7 +345,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 	_committedValue: function ()
 	{
 		if (this._committed === undefined)
-			this._committed = this._input.defaultValue;
+			this._committed = decodeURIComponent(this._get_value(Infragistics.Web.UI.WebDropDown.Props.CurrentValue) || "");
 		return this._committed;
 	},
 
@@ -355,7 +358,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		if (flag == 1)
 			this._postBack();
 		else if (flag == 2)
-			this._callback({}, this._onItemsAnswer);
+			this._callback({}, this._onListAnswer);
 	},
 
 	// Typing: the text is the current value at once; the list is filtered on the client, or asked
@@ -413,6 +416,8 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		{
 			this._input.value = this._committedValue();
 			this._set_value(Infragistics.Web.UI.WebDropDown.Props.CurrentValue, encodeURIComponent(this._input.value));
+			for (var j = 0; j < items.length; j++)
+				items[j].style.display = "";
 		}
 	},
 
@@ -450,7 +455,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 
 	// The answer of a callback that renders the whole list again: [styles, client state, items,
 	// pager (where paging is on), ...].
-	_onItemsAnswer: function (answer)
+	_onListAnswer: function (answer)
 	{
 		var list = answer.returnList || [];
 		this._takeState(list[1]);
@@ -460,6 +465,12 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		this._page = 0;
 		if (this._markers.DropDownContents)
 			this._markers.DropDownContents.scrollTop = 0;
+	},
+
+	// The answer with the items asked for: the list shows them.
+	_onItemsAnswer: function (answer)
+	{
+		this._onListAnswer(answer);
 		this.openDropDown();
 		this._raiseClientEvent("ItemsRequested", {});
 	},
