@@ -39,10 +39,11 @@ $IG.ControlMain.prototype =
 		$IG.ControlMain.callBaseMethod(this, "initialize");
 		var element = this.get_element();
 		this._id = element.id;
-		this._uniqueId = this._uniqueId || this._id;
 		var props = this._props || this._clientbindingprops || [];
 		// the control's own state: what a postback or callback writes back into <id>_clientState
 		this._state = new $IG.ClientStateObject(props);
+		// the server hands the control's UniqueID (the postback target and callback id) as "uid"
+		this._uniqueId = this._uniqueId || this._get_clientOnlyValue("uid") || this._id;
 		this._clientEvents = $IG.ControlMain._parseClientEvents(props[3]);
 		$IG.ClientStateManager.register(this);
 		this._initializeControl();

@@ -52,7 +52,10 @@ Infragistics.Web.UI.CallbackManager =
 				throw new Error("Callback of " + control._id + " failed: " + request.status);
 			var answer = Sys.Serialization.JavaScriptSerializer.deserialize(request.responseText);
 			Infragistics.Web.UI.CallbackManager._takeFormState(form, answer);
-			control._clearTransactions();
+			// the whole form was posted: every control's changes have reached the server
+			var controls = Infragistics.Web.UI.ClientStateManager._controls;
+			for (var i = 0; i < controls.length; i++)
+				controls[i]._clearTransactions();
 			onAnswer.call(control, answer);
 		};
 		request.send(parts.join("&"));
