@@ -14,7 +14,7 @@
     <form id="form1" runat="server">
         <ig:WebScriptManager ID="ScriptManager" runat="server" />
         <p>Volume:</p>
-        <ig:WebSlider ID="Volume" runat="server" MinValueAsString="0" MaxValueAsString="100" SmallChangeAsString="5" ValueAsString="40">
+        <ig:WebSlider ID="Volume" runat="server" MinValueAsString="0" MaxValueAsString="100" SmallChangeAsString="5" SnapToSmallChange="true" ValueAsString="40">
             <Tickmarks NumberOfMajorTickmarks="5" NumberOfLabels="5" />
             <ValueLabel Location="RightOrBottom" />
         </ig:WebSlider>
