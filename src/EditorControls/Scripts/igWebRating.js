@@ -1,10 +1,142 @@
 // Client type of the rating control (WebRating), named by its script descriptor.
-// It takes the descriptor's properties through the core base type.
+// A click on the items sets the value with the rating's precision; the selected layer that
+// RatingRenderer draws ("selectedDiv") is sized for it the way the renderer sizes it, and the vote
+// is posted as the additional state "vote|true" that RatingBot.LoadAdditionalClientState reads.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.WebRating = function (element)
 {
 	Infragistics.Web.UI.WebRating.initializeBase(this, [element]);
+};
+
+Infragistics.Web.UI.WebRating.prototype =
+{
+	_initializeControl: function ()
+	{
+		var c = this._state.clientOnly;
+		this._min = c.wrmv || 0;
+		this._count = c.wrni;
+		this._hor = !c.wro;
+		this._reverse = c.wrfd == 1;
+		this._width = c.wriw;
+		this._height = c.wrih;
+		this._crit = this._hor ? this._width : this._height;
+		this._custom = [];
+		var values = c.wriv ? String(c.wriv).split("|") : [];
+		for (var i = 0; i < values.length; i++)
+			this._custom.push(parseFloat(values[i]));
+		this._value = this._get_value(1) || 0;
+		var marked = this.get_element().getElementsByTagName("div");
+		for (var d = 0; d < marked.length; d++)
+			if (/:mkr:selectedDiv$/.test(marked[d].getAttribute("data-ig") || ""))
+				this._selected = marked[d];
+		var me = this;
+		this.get_element().addEventListener("click", function (e) { me._click(e); }, false);
+	},
+
+	// Positional properties (RatingBot): 1 value, 2 read only, 5 precision, 6 continuous selection.
+	_click: function (e)
+	{
+		if (this._get_value(2) || this._state.clientOnly.wree === false)
+			return;
+		var r = this.get_element().getBoundingClientRect();
+		var at = this._hor ? e.clientX - r.left : e.clientY - r.top;
+		var items = Math.max(0, Math.min(this._count, at / this._crit));
+		if (this._reverse)
+			items = this._count - items;
+		var precision = this._get_value(5) || 0;
+		if (precision == 0)
+			items = Math.floor(items) + 1;
+		else if (precision == 1)
+			items = (Math.floor(items * 2) + 1) / 2;
+		else
+			items = Math.round(items * 100) / 100;
+		items = Math.min(this._count, items);
+		var value = this._valueFor(items), old = this._value;
+		var args = this._raiseClientEvent("Rating", { oldValue: old, newValue: value });
+		if (args.get_cancel())
+			return;
+		this._value = value;
+		this._state.additional = String(value) + "|true";
+		this._show();
+		this._raiseEventAndPost("Rated", { oldValue: old, newValue: value });
+	},
+
+	// The value of a length in items: past the minimum, or within the custom items' values.
+	_valueFor: function (items)
+	{
+		if (!this._custom.length)
+			return this._min + items;
+		var i = Math.max(0, Math.ceil(items) - 1);
+		var low = i == 0 ? this._min : this._custom[i - 1];
+		return low + (items - i) * (this._custom[i] - low);
+	},
+
+	// The length in items of a value (WebRating.ValueForLength).
+	_lengthFor: function (value)
+	{
+		var length = this._custom.length ? 0 : value - this._min;
+		for (var i = 0; i < this._custom.length; i++)
+		{
+			var low = i == 0 ? this._min : this._custom[i - 1], high = this._custom[i];
+			if (value >= low && value <= high)
+			{
+				length = i + (value - low) / (high - low);
+				break;
+			}
+		}
+		return Math.max(0, Math.min(this._count, length));
+	},
+
+	// Sizes and places the selected layer as RatingRenderer.RenderImages does.
+	_show: function ()
+	{
+		var div = this._selected;
+		if (!div)
+			return;
+		var n = this._count, crit = this._crit, h = this._height;
+		var continuous = this._get_value(6) !== false;
+		var v = this._lengthFor(this._value);
+		var under = v > 0 && v % 1 == 0 ? v - 1 : Math.floor(v);
+		var length = Math.round(v * crit);
+		if (!continuous)
+			length -= under * crit;
+		var left = 0, top = -h;
+		if (this._hor)
+		{
+			if (this._reverse)
+				left = Math.round((n - v) * this._width);
+			else if (!continuous)
+				left = under * this._width;
+		}
+		else if (this._reverse)
+			top = Math.round(-v * h);
+		else
+			top = continuous ? -h * n : Math.round(-h * (n - under));
+		div.style[this._hor ? "width" : "height"] = length + "px";
+		div.style.left = left ? left + "px" : "";
+		div.style.top = top + "px";
+		div.style.display = !this._hor && length == 0 ? "none" : "";
+		// in reverse fill (or, for custom items, past the whole items) the spans are pulled back
+		var spans = div.getElementsByTagName("span");
+		var margin = this._hor ? "marginLeft" : "marginTop";
+		var offset = 0;
+		if (this._custom.length)
+			offset = this._reverse ? Math.round(-(n - v) * crit) : continuous ? 0 : Math.round(-crit * under);
+		else if (this._reverse && length % crit > 0)
+			offset = length % crit - crit;
+		for (var i = 0; i < spans.length; i++)
+		{
+			spans[i].style[margin] = "";
+			if (this._custom.length && offset < 0)
+			{
+				spans[i].style[margin] = Math.max(offset, -crit) + "px";
+				offset += crit;
+			}
+			else if (!this._custom.length && i == 0 && offset)
+				spans[i].style[margin] = offset + "px";
+		}
+	}
 };
 
 Infragistics.Web.UI.WebRating.registerClass("Infragistics.Web.UI.WebRating", Infragistics.Web.UI.ControlMain);
