@@ -28,6 +28,9 @@ Infragistics.Web.UI.WebSlider.prototype =
 		this._enabledFlags = prop[8] || "111";
 		this._snap = (parseInt(prop[10], 10) & 1) == 1;
 		this._format = prop[12] || "12.";
+		// the default small change (a fiftieth of the range) may be below one step of an integer
+		if (this._format.charAt(0) == "2")
+			this._small = Math.max(1, Math.round(this._small));
 		this._labelFormat = prop[13] || "{0}";
 		if (prop[14])
 		{
@@ -139,16 +142,15 @@ Infragistics.Web.UI.WebSlider.prototype =
 		return this._min + p * (this._max - this._min);
 	},
 
-	// A value as the settings allow it: snapped to the small change, whole for integer types,
+	// A value as the settings allow it: snapped to the small change, rounded as it is shown,
 	// within min and max, and on its side of the other thumb unless the thumbs are free.
 	_fit: function (thumb, value)
 	{
 		if (this._snap && this._small > 0)
 			value = this._min + Math.round((value - this._min) / this._small) * this._small;
-		if (this._format.charAt(0) != "1")
-			value = Math.round(value);
-		else
-			value = parseFloat(value.toFixed(10));
+		// whole for integer, date and time types; numbers to the digits that the label shows
+		var digits = this._format.charAt(0) == "1" ? parseInt(this._format.charAt(1), 10) || 0 : 0;
+		value = parseFloat(value.toFixed(digits));
 		value = Math.max(this._min, Math.min(this._max, value));
 		// Lock (0) stops a thumb at the other one; Push (1) moves the other one along
 		if (this._two && this._mode == "0")
