@@ -27,10 +27,15 @@ Infragistics.Web.UI.WebRating.prototype =
 		for (var i = 0; i < values.length; i++)
 			this._custom.push(parseFloat(values[i]));
 		this._value = this._get_value(1) || 0;
+		// HTML5 rendering leaves the items to the client (igWebRatingEx.js)
+		if (c.wrh5 && this._buildLayers)
+			this._buildLayers();
 		var marked = this.get_element().getElementsByTagName("div");
 		for (var d = 0; d < marked.length; d++)
 			if (/:mkr:selectedDiv$/.test(marked[d].getAttribute("data-ig") || ""))
 				this._selected = marked[d];
+		if (c.wrh5)
+			this._show();
 		var me = this;
 		this.get_element().addEventListener("click", function (e) { me._click(e); }, false);
 	},
