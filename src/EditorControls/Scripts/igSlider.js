@@ -74,6 +74,13 @@ Infragistics.Web.UI.WebSlider.prototype =
 		return this._posted[0] + "|" + this._posted[1] + "|" + f.charAt(2) + "|" + f.charAt(0) + "|" + f.charAt(1) + "|0";
 	},
 
+	// The posted values reached the server (a callback took its view state): not sent again.
+	_clearTransactions: function ()
+	{
+		Infragistics.Web.UI.WebSlider.callBaseMethod(this, "_clearTransactions");
+		this._posted = ["", ""];
+	},
+
 	// The marker number of the slider part that holds node, or null.
 	_partOf: function (node)
 	{

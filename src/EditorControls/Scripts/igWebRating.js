@@ -68,6 +68,13 @@ Infragistics.Web.UI.WebRating.prototype =
 		this._raiseEventAndPost("Rated", { oldValue: old, newValue: value });
 	},
 
+	// The vote reached the server (a callback took its view state): not sent again.
+	_clearTransactions: function ()
+	{
+		Infragistics.Web.UI.WebRating.callBaseMethod(this, "_clearTransactions");
+		this._state.additional = null;
+	},
+
 	// The value of a length in items: past the minimum, or within the custom items' values.
 	_valueFor: function (items)
 	{
