@@ -15,7 +15,6 @@ Infragistics.Web.UI.WebCaptcha.prototype =
 {
 	_initializeControl: function ()
 	{
-		this._uniqueId = this._get_clientOnlyValue("uid") || this._uniqueId;
 		var me = this;
 		// the buttons are found at click time: a refresh renders them again
 		this.get_element().addEventListener("click", function (e) { me._click(e); }, false);

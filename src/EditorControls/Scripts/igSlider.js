@@ -15,7 +15,6 @@ Infragistics.Web.UI.WebSlider.prototype =
 {
 	_initializeControl: function ()
 	{
-		this._uniqueId = this._get_clientOnlyValue("uid") || this._uniqueId;
 		var prop = (this._get_clientOnlyValue("prop") || "").split("|");
 		var flags = prop[0] || "";
 		this._trackClick = flags.charAt(1);

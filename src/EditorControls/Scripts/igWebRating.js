@@ -13,7 +13,6 @@ Infragistics.Web.UI.WebRating.prototype =
 {
 	_initializeControl: function ()
 	{
-		this._uniqueId = this._get_clientOnlyValue("uid") || this._uniqueId;
 		var c = this._state.clientOnly;
 		this._min = c.wrmv || 0;
 		this._count = c.wrni;

@@ -14,7 +14,6 @@ Infragistics.Web.UI.WebExplorerBar.prototype =
 {
 	_initializeControl: function ()
 	{
-		this._uniqueId = this._get_clientOnlyValue("uid") || this._id;
 		this._tree = $find(this._get_clientOnlyValue("dtID"));
 		if (!this._tree)
 			return;

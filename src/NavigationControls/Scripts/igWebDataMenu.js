@@ -15,7 +15,6 @@ Infragistics.Web.UI.WebDataMenu.prototype =
 {
 	_initializeControl: function ()
 	{
-		this._uniqueId = this._get_clientOnlyValue("uid") || this._id;
 		var element = this.get_element();
 		// the renderer hides a menu that is not a context menu until its client shows it
 		if (element.style.display == "none" && !this._get_value(4))

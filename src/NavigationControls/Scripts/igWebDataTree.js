@@ -15,7 +15,6 @@ Infragistics.Web.UI.WebDataTree.prototype =
 {
 	_initializeControl: function ()
 	{
-		this._uniqueId = this._get_clientOnlyValue("uid") || this._id;
 		var element = this.get_element();
 		// the expander images, by the index that each expander's class names
 		this._images = [];
