@@ -17,7 +17,7 @@
                     <Template>
                         <ig:WebSplitter ID="Splitter" runat="server" Width="480px" Height="180px">
                             <Panes>
-                                <ig:SplitterPane runat="server" Size="160px" MinSize="80px"><Template>Left pane</Template></ig:SplitterPane>
+                                <ig:SplitterPane runat="server" Size="160px" MinSize="80px" CollapsedDirection="NextPane"><Template>Left pane</Template></ig:SplitterPane>
                                 <ig:SplitterPane runat="server"><Template>Right pane</Template></ig:SplitterPane>
                             </Panes>
                         </ig:WebSplitter>

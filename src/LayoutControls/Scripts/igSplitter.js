@@ -1,10 +1,215 @@
 // Client type of the splitter control (WebSplitter), named by its script descriptor.
-// It takes the descriptor's properties through the core base type.
+// Dragging a bar resizes the panes on its two sides within their min and max sizes; a bar's
+// collapse buttons collapse or expand a pane. The panes' changes go to the server in the panes
+// collection (property 5 collapsed, 10 size), the moved bar as positional property 2
+// ("before:after"), and a collapse or expand as the postback argument "Collapse:i" / "Expand:i".
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.WebSplitter = function (element)
 {
 	Infragistics.Web.UI.WebSplitter.initializeBase(this, [element]);
+};
+
+Infragistics.Web.UI.WebSplitter.prototype =
+{
+	_initializeControl: function ()
+	{
+		this._uniqueId = this._get_clientOnlyValue("uid") || this._id;
+		var parts = this._parts = Infragistics.Web.UI.LayoutPane.parts(this.get_element(), "mkr");
+		// "ow": orientation (0 horizontal: panes stacked), resize with browser, enabled, ...
+		var ow = (this._get_clientOnlyValue("ow") || "11").split("|");
+		this._vertical = ow[0].charAt(0) != "0";
+		this._enabled = ow[0].charAt(2) != "0";
+		this._pressedCss = ow[2] || "";
+		this._panes = [];
+		for (var i = 0; this._state.get_item(0, "" + i); i++)
+			if (parts["p" + i])
+				this._panes.push(i);
+		for (var b = 1; b < this._panes.length; b++)
+		{
+			var index = this._panes[b], bar = parts["b" + index];
+			$addHandler(bar, "mousedown", Function.createDelegate(this, this._onBarDown));
+			var buttons = [parts["cp" + index], parts["cn" + index]];
+			for (var k = 0; k < 2; k++)
+				if (buttons[k])
+					$addHandler(buttons[k], "mousedown", Function.createDelegate(this, this._onButtonDown));
+		}
+		this._layout();
+		if (ow[0].charAt(1) == "1")
+			$addHandler(window, "resize", Function.createDelegate(this, this._layout));
+	},
+
+	_sizeName: function ()
+	{
+		return this._vertical ? "width" : "height";
+	},
+
+	// The pane's property p as rendered or changed (null where the server left it out).
+	_paneValue: function (index, p)
+	{
+		var item = this._state.get_item(0, "" + index);
+		var value = item && item[0] ? item[0][p] : null;
+		return value === undefined ? null : value;
+	},
+
+	// The extent of a pane or bar on the splitter's axis, in pixels: its size in pixels where it
+	// has one, else what it measures.
+	_extent: function (element)
+	{
+		var px = Infragistics.Web.UI.LayoutPane.pixels(element.style[this._sizeName()]);
+		return isNaN(px) ? (this._vertical ? element.offsetWidth : element.offsetHeight) : px;
+	},
+
+	// The pane without a size takes what the others leave (the last such one when several have
+	// none). A bar or button that no style sheet gives a size gets a small one, to be grabbed.
+	_layout: function ()
+	{
+		var element = this.get_element(), total = this._vertical ? element.clientWidth : element.clientHeight;
+		if (!total)
+			return;
+		var fill = -1, used = 0;
+		for (var i = 0; i < this._panes.length; i++)
+		{
+			var index = this._panes[i], pane = this._parts["p" + index], bar = this._parts["b" + index];
+			if (bar)
+			{
+				if (!this._extent(bar))
+					bar.style[this._sizeName()] = "6px";
+				used += this._extent(bar);
+				for (var k = 0, buttons = [this._parts["cp" + index], this._parts["cn" + index]]; k < 2; k++)
+					if (buttons[k] && !buttons[k].offsetHeight)
+					{
+						buttons[k].style.cssText += ";width:6px;height:20px;margin:4px 0;cursor:pointer;background:#888";
+						if (!this._vertical)
+							buttons[k].style.cssText += ";width:20px;height:6px;margin:0 4px;float:left";
+					}
+			}
+			if (this._paneValue(index, 5) === true)
+				continue;
+			if (!this._paneValue(index, 10))
+				fill = index;
+			else
+				used += this._extent(pane);
+		}
+		if (fill >= 0)
+		{
+			var rest = total - used;
+			for (var j = 0; j < this._panes.length; j++)
+			{
+				var other = this._panes[j];
+				if (other != fill && this._paneValue(other, 5) !== true && !this._paneValue(other, 10))
+					rest -= this._extent(this._parts["p" + other]);
+			}
+			this._parts["p" + fill].style[this._sizeName()] = Math.max(rest, 0) + "px";
+		}
+	},
+
+	// The visible panes on the two sides of the bar in element (a bar or one of its buttons).
+	_sides: function (element)
+	{
+		for (var b = 1; b < this._panes.length; b++)
+		{
+			var bar = this._parts["b" + this._panes[b]];
+			if (bar.contains(element))
+				return [this._panes[b - 1], this._panes[b], bar];
+		}
+		return null;
+	},
+
+	// The pane's limits in pixels ([min, max]), from its min and max sizes in pixels or percent.
+	_limits: function (index)
+	{
+		var total = this._vertical ? this.get_element().clientWidth : this.get_element().clientHeight;
+		var limit = function (value, otherwise)
+		{
+			if (!value)
+				return otherwise;
+			var px = Infragistics.Web.UI.LayoutPane.pixels(value);
+			return isNaN(px) ? parseFloat(value) * total / 100 : px;
+		};
+		return [limit(this._paneValue(index, 9), 10), limit(this._paneValue(index, 8), Infinity)];
+	},
+
+	_onBarDown: function (evt)
+	{
+		var sides = this._sides(evt.target);
+		if (!sides || !this._enabled || evt.button != 0 || evt.target != sides[2])
+			return;
+		var first = sides[0], second = sides[1], bar = sides[2];
+		if (this._paneValue(first, 5) === true || this._paneValue(second, 5) === true ||
+			this._paneValue(first, 7) === true || this._paneValue(second, 7) === true)
+			return;
+		var values = { firstPaneIndex: first, secondPaneIndex: second };
+		if (this._raiseClientEvent("SplitterBarPositionChanging", values).get_cancel())
+			return;
+		var panes = [this._parts["p" + first], this._parts["p" + second]];
+		var start = [this._extent(panes[0]), this._extent(panes[1])];
+		var limits = [this._limits(first), this._limits(second)];
+		// the bar moves by delta where both panes stay within their limits
+		var clamp = function (delta)
+		{
+			delta = Math.max(delta, limits[0][0] - start[0], start[1] - limits[1][1]);
+			return Math.min(delta, limits[0][1] - start[0], start[1] - limits[1][0]);
+		};
+		var me = this, name = this._sizeName(), moved = 0;
+		if (this._pressedCss)
+			Sys.UI.DomElement.addCssClass(bar, this._pressedCss);
+		Infragistics.Web.UI.LayoutPane.drag(evt, function (dx, dy)
+		{
+			moved = clamp(me._vertical ? dx : dy);
+			panes[0].style[name] = (start[0] + moved) + "px";
+			panes[1].style[name] = (start[1] - moved) + "px";
+		}, function ()
+		{
+			if (me._pressedCss)
+				Sys.UI.DomElement.removeCssClass(bar, me._pressedCss);
+			if (!moved)
+				return;
+			// the panes that have a size keep their new one; one without keeps filling
+			var sides = [first, second];
+			for (var k = 0; k < 2; k++)
+				if (me._paneValue(sides[k], 10) || k == 0 && !me._paneValue(second, 10))
+					me._state.set_itemValue(0, "" + sides[k], 10, (start[k] + (k == 0 ? moved : -moved)) + "px");
+			me._set_value(2, first + ":" + second);
+			me._layout();
+			me._raiseEventAndPost("SplitterBarPositionChanged", values);
+		});
+	},
+
+	// A collapse button collapses its pane (cp: the pane before the bar, cn: the one after), or
+	// expands it where it is collapsed.
+	_onButtonDown: function (evt)
+	{
+		evt.stopPropagation();
+		evt.preventDefault();
+		var sides = this._sides(evt.target);
+		if (!sides || !this._enabled)
+			return;
+		var button = evt.target;
+		while (button.parentNode != sides[2])
+			button = button.parentNode;
+		var index = button == this._parts["cp" + sides[1]] ? sides[0] : sides[1];
+		this.setCollapsed(index, this._paneValue(index, 5) !== true);
+	},
+
+	// Collapses or expands the pane at index: Collapsing / Expanding (a handler may cancel), then
+	// Collapsed / Expanded, and a postback naming the action where the flag asks.
+	setCollapsed: function (index, collapse)
+	{
+		var values = { paneIndex: index };
+		if (this._raiseClientEvent(collapse ? "Collapsing" : "Expanding", values).get_cancel())
+			return;
+		var pane = this._parts["p" + index];
+		this._state.set_itemValue(0, "" + index, 5, collapse);
+		pane.style.display = collapse ? "none" : "";
+		pane.style[this._sizeName()] = collapse ? "0px" : (this._paneValue(index, 10) || "");
+		this._layout();
+		var done = collapse ? "Collapsed" : "Expanded";
+		this._raiseClientEvent(done, values);
+		// the server reads the action where the splitter's client id is the event target
+		if (this._getPostBackFlag(done) > 0)
+			__doPostBack(this._id, (collapse ? "Collapse:" : "Expand:") + index);
+	}
 };
 
 Infragistics.Web.UI.WebSplitter.registerClass("Infragistics.Web.UI.WebSplitter", Infragistics.Web.UI.ControlMain);
