@@ -16,6 +16,7 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 	_initializeControl: function ()
 	{
 		this._uniqueId = this._get_clientOnlyValue("uid") || this._id;
+		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 		var element = this.get_element(), LayoutPane = Infragistics.Web.UI.LayoutPane;
 		this._objects = LayoutPane.parts(element, "obj");
 		this._parts = LayoutPane.parts(element, "mkr");
@@ -41,7 +42,7 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 					limits[keys[pairs[i]]] = parseInt(pairs[i + 1], 10);
 			this._resizer = new Infragistics.Web.UI.ResizeBehavior(element, limits, this);
 		}
-		if (this._get_value(9) === true)
+		if (this._get_value(9))
 		{
 			var cover = this._cover = document.createElement("div");
 			cover.className = this._get_clientOnlyValue("mbc") || "";
@@ -52,6 +53,12 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 			element.parentNode.insertBefore(cover, element);
 		}
 		this._applyState();
+	},
+
+	// The state as rendered, with the changes in the transactions (see LayoutPane.keepRendered).
+	_saveClientState: function ()
+	{
+		Infragistics.Web.UI.LayoutPane.saveClientState(this);
 	},
 
 	// 0 normal, 1 minimized, 2 maximized, 3 hidden.
@@ -144,7 +151,7 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 	_onHeaderDown: function (evt)
 	{
 		var state = this.get_windowState();
-		if (evt.button != 0 || this._get_value(7) === false || state == 2 || this._resizer && this._resizer._edgesAt(evt))
+		if (evt.button != 0 || !Infragistics.Web.UI.LayoutPane.flag(this._get_value(7), true) || state == 2 || this._resizer && this._resizer._edgesAt(evt))
 			return;
 		var me = this, style = this.get_element().style, px = Infragistics.Web.UI.LayoutPane.pixels;
 		var left = px(style.left) || this.get_element().offsetLeft, top = px(style.top) || this.get_element().offsetTop;

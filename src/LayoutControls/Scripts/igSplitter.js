@@ -15,6 +15,7 @@ Infragistics.Web.UI.WebSplitter.prototype =
 	_initializeControl: function ()
 	{
 		this._uniqueId = this._get_clientOnlyValue("uid") || this._id;
+		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 		var parts = this._parts = Infragistics.Web.UI.LayoutPane.parts(this.get_element(), "mkr");
 		// "ow": orientation (0 horizontal: panes stacked), resize with browser, enabled, ...
 		var ow = (this._get_clientOnlyValue("ow") || "11").split("|");
@@ -37,6 +38,12 @@ Infragistics.Web.UI.WebSplitter.prototype =
 		this._layout();
 		if (ow[0].charAt(1) == "1")
 			$addHandler(window, "resize", Function.createDelegate(this, this._layout));
+	},
+
+	// The state as rendered, with the changes in the transactions (see LayoutPane.keepRendered).
+	_saveClientState: function ()
+	{
+		Infragistics.Web.UI.LayoutPane.saveClientState(this);
 	},
 
 	_sizeName: function ()
@@ -84,7 +91,7 @@ Infragistics.Web.UI.WebSplitter.prototype =
 							buttons[k].style.cssText += ";width:20px;height:6px;margin:0 4px;float:left";
 					}
 			}
-			if (this._paneValue(index, 5) === true)
+			if (this._paneValue(index, 5))
 				continue;
 			if (!this._paneValue(index, 10))
 				fill = index;
@@ -97,7 +104,7 @@ Infragistics.Web.UI.WebSplitter.prototype =
 			for (var j = 0; j < this._panes.length; j++)
 			{
 				var other = this._panes[j];
-				if (other != fill && this._paneValue(other, 5) !== true && !this._paneValue(other, 10))
+				if (other != fill && !this._paneValue(other, 5) && !this._paneValue(other, 10))
 					rest -= this._extent(this._parts["p" + other]);
 			}
 			this._parts["p" + fill].style[this._sizeName()] = Math.max(rest, 0) + "px";
@@ -136,8 +143,7 @@ Infragistics.Web.UI.WebSplitter.prototype =
 		if (!sides || !this._enabled || evt.button != 0 || evt.target != sides[2])
 			return;
 		var first = sides[0], second = sides[1], bar = sides[2];
-		if (this._paneValue(first, 5) === true || this._paneValue(second, 5) === true ||
-			this._paneValue(first, 7) === true || this._paneValue(second, 7) === true)
+		if (this._paneValue(first, 5) || this._paneValue(second, 5) || this._paneValue(first, 7) || this._paneValue(second, 7))
 			return;
 		var values = { firstPaneIndex: first, secondPaneIndex: second };
 		if (this._raiseClientEvent("SplitterBarPositionChanging", values).get_cancel())
@@ -189,7 +195,7 @@ Infragistics.Web.UI.WebSplitter.prototype =
 		while (button.parentNode != sides[2])
 			button = button.parentNode;
 		var index = button == this._parts["cp" + sides[1]] ? sides[0] : sides[1];
-		this.setCollapsed(index, this._paneValue(index, 5) !== true);
+		this.setCollapsed(index, !this._paneValue(index, 5));
 	},
 
 	// Collapses or expands the pane at index: Collapsing / Expanding (a handler may cancel), then

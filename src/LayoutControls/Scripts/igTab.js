@@ -15,6 +15,7 @@ Infragistics.Web.UI.WebTab.prototype =
 	_initializeControl: function ()
 	{
 		this._uniqueId = this._get_clientOnlyValue("uid") || this._id;
+		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 		this._parts = Infragistics.Web.UI.LayoutPane.parts(this.get_element(), "mkr");
 		// the classes of a tab's four spans (tab, tail, center, text), then those added when selected
 		var classes = (this._get_clientOnlyValue("tc") || "").split("|");
@@ -31,6 +32,13 @@ Infragistics.Web.UI.WebTab.prototype =
 			if (close)
 				$addHandler(close, "click", Function.createDelegate(this, this._onCloseClick));
 		}
+		this._loadUrl(this.get_selectedIndex());
+	},
+
+	// The state as rendered, with the changes in the transactions (see LayoutPane.keepRendered).
+	_saveClientState: function ()
+	{
+		Infragistics.Web.UI.LayoutPane.saveClientState(this);
 	},
 
 	get_selectedIndex: function ()
@@ -59,7 +67,7 @@ Infragistics.Web.UI.WebTab.prototype =
 	_onTabClick: function (evt)
 	{
 		var index = this._indexOf(evt.target);
-		if (index >= 0 && this._itemValue(index, 8) !== false)
+		if (index >= 0 && Infragistics.Web.UI.LayoutPane.flag(this._itemValue(index, 8), true))
 			this.set_selectedIndex(index);
 	},
 
@@ -104,14 +112,19 @@ Infragistics.Web.UI.WebTab.prototype =
 		pane.style.visibility = show ? "" : "hidden";
 		if (show)
 		{
-			// a ContentUrl loaded on demand: its frame was rendered empty
-			var frame = pane.getElementsByTagName("iframe")[0];
-			var url = this._itemValue(index, 4);
-			if (frame && url && /^javascript:/.test(frame.getAttribute("src") || ""))
-				frame.src = url;
+			this._loadUrl(index);
 			Infragistics.Web.UI.LayoutPane.showChildren(pane);
 		}
 		return pane;
+	},
+
+	// A ContentUrl loaded on demand: its frame was rendered empty, to be loaded once shown.
+	_loadUrl: function (index)
+	{
+		var frame = this._parts["c" + index] && this._parts["c" + index].getElementsByTagName("iframe")[0];
+		var url = this._itemValue(index, 4);
+		if (frame && url && /^javascript:/.test(frame.getAttribute("src") || ""))
+			frame.src = url;
 	},
 
 	// The close button hides its tab (TabClosing may cancel); a selected tab hands the selection
@@ -129,7 +142,7 @@ Infragistics.Web.UI.WebTab.prototype =
 		{
 			var next = -1;
 			for (var i = 0; this._parts["ti" + i]; i++)
-				if (i != index && this._itemValue(i, 9) !== true && this._itemValue(i, 8) !== false && (next < 0 || next < index))
+				if (i != index && !this._itemValue(i, 9) && Infragistics.Web.UI.LayoutPane.flag(this._itemValue(i, 8), true) && (next < 0 || next < index))
 					next = i;
 			if (next >= 0)
 				this.set_selectedIndex(next);

@@ -35,6 +35,39 @@ Infragistics.Web.UI.LayoutPane =
 		return found;
 	},
 
+	// Keeps the state the server rendered for control apart from the one its gestures change. The
+	// server tells a change by comparing the state posted with what a transaction sets, so the
+	// state posted must stay as rendered; the changes go in the transactions only.
+	keepRendered: function (control)
+	{
+		var props = JSON.parse(JSON.stringify(control.get_props() || control.get_clientbindingprops() || []));
+		// the collection items' client-only values ("c") are the server's to the client alone
+		var collections = props[2] || [];
+		for (var c = 0; c < collections.length; c++)
+			for (var address in collections[c])
+				if (collections[c][address] && collections[c][address][1])
+					delete collections[c][address][1].c;
+		control._rendered = new Infragistics.Web.UI.ClientStateObject(props);
+	},
+
+	// A boolean property as rendered (1 or 0, true or false) or changed; otherwise when unset.
+	flag: function (value, otherwise)
+	{
+		return value === null || value === undefined ? otherwise : !!value;
+	},
+
+	// Writes the rendered state of control with its transactions and additional state into its
+	// hidden field (the control's _saveClientState).
+	saveClientState: function (control)
+	{
+		var field = document.getElementById(control._id + "_clientState");
+		if (!field)
+			return;
+		var state = control._rendered.serialize(control._getAdditionalState());
+		state[1] = control._state.serialize(null)[1];
+		field.value = Sys.Serialization.JavaScriptSerializer.serialize(state);
+	},
+
 	// A pixel count from a style value such as "120px" (NaN for other units or none).
 	pixels: function (value)
 	{
