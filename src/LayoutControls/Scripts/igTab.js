@@ -24,6 +24,7 @@ Infragistics.Web.UI.WebTab.prototype =
 		// "p": the options; 6 is load on demand, 7 loading a ContentUrl only once its tab is shown
 		var options = (this._get_clientOnlyValue("p") || "").split("|");
 		this._loadOnDemand = !!options[6];
+		this._headerAcross = !(parseInt(options[1], 10) >= 4);
 		this._input = document.getElementById(this._id + ".i");
 		for (var i = 0; this._parts["ti" + i]; i++)
 		{
@@ -33,12 +34,30 @@ Infragistics.Web.UI.WebTab.prototype =
 				$addHandler(close, "click", Function.createDelegate(this, this._onCloseClick));
 		}
 		this._loadUrl(this.get_selectedIndex());
+		this._layout();
 	},
 
 	// The state as rendered, with the changes in the transactions (see LayoutPane.keepRendered).
 	_saveClientState: function ()
 	{
 		Infragistics.Web.UI.LayoutPane.saveClientState(this);
+	},
+
+	// A tab of a fixed height: its content panes take the height that the tab headers leave.
+	_layout: function ()
+	{
+		var element = this.get_element(), holder = this._parts.cph, head = this._parts.head;
+		if (!holder || !/px$/.test(element.style.height) || !element.clientHeight)
+			return;
+		var height = element.clientHeight - (holder.offsetHeight - holder.clientHeight);
+		if (head && this._headerAcross)
+			height -= head.offsetHeight;
+		holder.style.height = Math.max(height, 0) + "px";
+		for (var i = 0; this._parts["c" + i]; i++)
+		{
+			this._parts["c" + i].style.height = "100%";
+			this._parts["c" + i].style.boxSizing = "border-box";
+		}
 	},
 
 	get_selectedIndex: function ()
