@@ -15,7 +15,6 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 {
 	_initializeControl: function ()
 	{
-		this._uniqueId = this._get_clientOnlyValue("uid") || this._id;
 		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 		var element = this.get_element(), LayoutPane = Infragistics.Web.UI.LayoutPane;
 		this._objects = LayoutPane.parts(element, "obj");
@@ -59,6 +58,13 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 	_saveClientState: function ()
 	{
 		Infragistics.Web.UI.LayoutPane.saveClientState(this);
+	},
+
+	_clearTransactions: function ()
+	{
+		Infragistics.Web.UI.WebDialogWindow.callBaseMethod(this, "_clearTransactions");
+		Infragistics.Web.UI.LayoutPane.keepRendered(this);
+		this._renderedState = this.get_windowState();
 	},
 
 	// 0 normal, 1 minimized, 2 maximized, 3 hidden.

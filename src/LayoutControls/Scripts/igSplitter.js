@@ -14,7 +14,6 @@ Infragistics.Web.UI.WebSplitter.prototype =
 {
 	_initializeControl: function ()
 	{
-		this._uniqueId = this._get_clientOnlyValue("uid") || this._id;
 		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 		var parts = this._parts = Infragistics.Web.UI.LayoutPane.parts(this.get_element(), "mkr");
 		// "ow": orientation (0 horizontal: panes stacked), resize with browser, enabled, ...
@@ -44,6 +43,12 @@ Infragistics.Web.UI.WebSplitter.prototype =
 	_saveClientState: function ()
 	{
 		Infragistics.Web.UI.LayoutPane.saveClientState(this);
+	},
+
+	_clearTransactions: function ()
+	{
+		Infragistics.Web.UI.WebSplitter.callBaseMethod(this, "_clearTransactions");
+		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 	},
 
 	_sizeName: function ()

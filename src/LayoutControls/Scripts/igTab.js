@@ -14,7 +14,6 @@ Infragistics.Web.UI.WebTab.prototype =
 {
 	_initializeControl: function ()
 	{
-		this._uniqueId = this._get_clientOnlyValue("uid") || this._id;
 		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 		this._parts = Infragistics.Web.UI.LayoutPane.parts(this.get_element(), "mkr");
 		// the classes of a tab's four spans (tab, tail, center, text), then those added when selected
@@ -41,6 +40,12 @@ Infragistics.Web.UI.WebTab.prototype =
 	_saveClientState: function ()
 	{
 		Infragistics.Web.UI.LayoutPane.saveClientState(this);
+	},
+
+	_clearTransactions: function ()
+	{
+		Infragistics.Web.UI.WebTab.callBaseMethod(this, "_clearTransactions");
+		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 	},
 
 	// A tab of a fixed height: its content panes take the height that the tab headers leave.

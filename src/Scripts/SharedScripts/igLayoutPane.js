@@ -37,17 +37,28 @@ Infragistics.Web.UI.LayoutPane =
 
 	// Keeps the state the server rendered for control apart from the one its gestures change. The
 	// server tells a change by comparing the state posted with what a transaction sets, so the
-	// state posted must stay as rendered; the changes go in the transactions only.
+	// state posted must stay as rendered (or as last posted); the changes go in the transactions
+	// only. The control calls this once its state is loaded and whenever its transactions are
+	// cleared.
 	keepRendered: function (control)
 	{
-		var props = JSON.parse(JSON.stringify(control.get_props() || control.get_clientbindingprops() || []));
+		control._rendered = Infragistics.Web.UI.LayoutPane._copy(control._state);
+	},
+
+	_copy: function (state)
+	{
+		var copy = new Infragistics.Web.UI.ClientStateObject([]);
+		copy.positional = state.positional.slice(0);
+		copy.occasional = JSON.parse(JSON.stringify(state.occasional));
+		copy.collections = state.collections ? JSON.parse(JSON.stringify(state.collections)) : null;
 		// the collection items' client-only values ("c") are the server's to the client alone
-		var collections = props[2] || [];
-		for (var c = 0; c < collections.length; c++)
-			for (var address in collections[c])
-				if (collections[c][address] && collections[c][address][1])
-					delete collections[c][address][1].c;
-		control._rendered = new Infragistics.Web.UI.ClientStateObject(props);
+		for (var c = 0; copy.collections && c < copy.collections.length; c++)
+			for (var address in copy.collections[c])
+				if (copy.collections[c][address] && copy.collections[c][address][1])
+					delete copy.collections[c][address][1].c;
+		for (var i = 0; i < state.objects.length; i++)
+			copy.objects.push(Infragistics.Web.UI.LayoutPane._copy(state.objects[i]));
+		return copy;
 	},
 
 	// A boolean property as rendered (1 or 0, true or false) or changed; otherwise when unset.
