@@ -30,6 +30,18 @@ Infragistics.Web.UI.ClientStateObject = function (rendered)
 	this.clearTransactions();
 };
 
+// A copy of JSON data; the collection items' client-only values ("c") are left out, as they are
+// the server's to the client alone.
+Infragistics.Web.UI.ClientStateObject._copy = function (value, dropClientOnly)
+{
+	var copy = value == null ? null : Sys.Serialization.JavaScriptSerializer.deserialize(Sys.Serialization.JavaScriptSerializer.serialize(value));
+	for (var c = 0; dropClientOnly && copy && c < copy.length; c++)
+		for (var address in copy[c])
+			if (copy[c][address] && copy[c][address][1])
+				delete copy[c][address][1].c;
+	return copy;
+};
+
 Infragistics.Web.UI.ClientStateObject.prototype =
 {
 	get_value: function (index)
@@ -99,10 +111,18 @@ Infragistics.Web.UI.ClientStateObject.prototype =
 		list[count] = [address, index, value];
 	},
 
+	// The server tells a change by comparing the state posted with what a transaction sets: the
+	// state posted stays as rendered (or as last posted), the changes go in the transactions only.
+	// Once they have reached the server, the changed state is the one posted.
 	clearTransactions: function ()
 	{
 		this.propTransactions = {};
 		this.collectionTransactions = null;
+		this._posted = {
+			positional: Infragistics.Web.UI.ClientStateObject._copy(this.positional),
+			occasional: Infragistics.Web.UI.ClientStateObject._copy(this.occasional),
+			collections: Infragistics.Web.UI.ClientStateObject._copy(this.collections, true)
+		};
 		for (var i = 0; i < this.objects.length; i++)
 			this.objects[i].clearTransactions();
 	},
@@ -123,10 +143,8 @@ Infragistics.Web.UI.ClientStateObject.prototype =
 			for (var c = 0; c < this.collectionTransactions.length; c++)
 				collectionTransactions.push(this.collectionTransactions[c] || {});
 		}
-		var positional = [];
-		for (var p = 0; p < this.positional.length; p++)
-			positional.push(this.positional[p] === undefined ? null : this.positional[p]);
-		var state = [[[positional, this.occasional], objects, this.collections], [this.propTransactions, collectionTransactions]];
+		var posted = this._posted;
+		var state = [[[posted.positional, posted.occasional], objects, posted.collections], [this.propTransactions, collectionTransactions]];
 		if (additional !== null && additional !== undefined)
 			state.push(additional);
 		return state;

@@ -15,7 +15,6 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 {
 	_initializeControl: function ()
 	{
-		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 		var element = this.get_element(), LayoutPane = Infragistics.Web.UI.LayoutPane;
 		this._objects = LayoutPane.parts(element, "obj");
 		this._parts = LayoutPane.parts(element, "mkr");
@@ -54,16 +53,9 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 		this._applyState();
 	},
 
-	// The state as rendered, with the changes in the transactions (see LayoutPane.keepRendered).
-	_saveClientState: function ()
-	{
-		Infragistics.Web.UI.LayoutPane.saveClientState(this);
-	},
-
 	_clearTransactions: function ()
 	{
 		Infragistics.Web.UI.WebDialogWindow.callBaseMethod(this, "_clearTransactions");
-		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 		this._renderedState = this.get_windowState();
 	},
 

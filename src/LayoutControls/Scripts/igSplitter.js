@@ -14,7 +14,6 @@ Infragistics.Web.UI.WebSplitter.prototype =
 {
 	_initializeControl: function ()
 	{
-		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 		var parts = this._parts = Infragistics.Web.UI.LayoutPane.parts(this.get_element(), "mkr");
 		// "ow": orientation (0 horizontal: panes stacked), resize with browser, enabled, ...
 		var ow = (this._get_clientOnlyValue("ow") || "11").split("|");
@@ -37,18 +36,6 @@ Infragistics.Web.UI.WebSplitter.prototype =
 		this._layout();
 		if (ow[0].charAt(1) == "1")
 			$addHandler(window, "resize", Function.createDelegate(this, this._layout));
-	},
-
-	// The state as rendered, with the changes in the transactions (see LayoutPane.keepRendered).
-	_saveClientState: function ()
-	{
-		Infragistics.Web.UI.LayoutPane.saveClientState(this);
-	},
-
-	_clearTransactions: function ()
-	{
-		Infragistics.Web.UI.WebSplitter.callBaseMethod(this, "_clearTransactions");
-		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 	},
 
 	_sizeName: function ()

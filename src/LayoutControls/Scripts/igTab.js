@@ -14,7 +14,6 @@ Infragistics.Web.UI.WebTab.prototype =
 {
 	_initializeControl: function ()
 	{
-		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 		this._parts = Infragistics.Web.UI.LayoutPane.parts(this.get_element(), "mkr");
 		// the classes of a tab's four spans (tab, tail, center, text), then those added when selected
 		var classes = (this._get_clientOnlyValue("tc") || "").split("|");
@@ -34,18 +33,6 @@ Infragistics.Web.UI.WebTab.prototype =
 		}
 		this._loadUrl(this.get_selectedIndex());
 		this._layout();
-	},
-
-	// The state as rendered, with the changes in the transactions (see LayoutPane.keepRendered).
-	_saveClientState: function ()
-	{
-		Infragistics.Web.UI.LayoutPane.saveClientState(this);
-	},
-
-	_clearTransactions: function ()
-	{
-		Infragistics.Web.UI.WebTab.callBaseMethod(this, "_clearTransactions");
-		Infragistics.Web.UI.LayoutPane.keepRendered(this);
 	},
 
 	// A tab of a fixed height: its content panes take the height that the tab headers leave.

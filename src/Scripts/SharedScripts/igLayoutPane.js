@@ -35,48 +35,10 @@ Infragistics.Web.UI.LayoutPane =
 		return found;
 	},
 
-	// Keeps the state the server rendered for control apart from the one its gestures change. The
-	// server tells a change by comparing the state posted with what a transaction sets, so the
-	// state posted must stay as rendered (or as last posted); the changes go in the transactions
-	// only. The control calls this once its state is loaded and whenever its transactions are
-	// cleared.
-	keepRendered: function (control)
-	{
-		control._rendered = Infragistics.Web.UI.LayoutPane._copy(control._state);
-	},
-
-	_copy: function (state)
-	{
-		var copy = new Infragistics.Web.UI.ClientStateObject([]);
-		copy.positional = state.positional.slice(0);
-		copy.occasional = JSON.parse(JSON.stringify(state.occasional));
-		copy.collections = state.collections ? JSON.parse(JSON.stringify(state.collections)) : null;
-		// the collection items' client-only values ("c") are the server's to the client alone
-		for (var c = 0; copy.collections && c < copy.collections.length; c++)
-			for (var address in copy.collections[c])
-				if (copy.collections[c][address] && copy.collections[c][address][1])
-					delete copy.collections[c][address][1].c;
-		for (var i = 0; i < state.objects.length; i++)
-			copy.objects.push(Infragistics.Web.UI.LayoutPane._copy(state.objects[i]));
-		return copy;
-	},
-
 	// A boolean property as rendered (1 or 0, true or false) or changed; otherwise when unset.
 	flag: function (value, otherwise)
 	{
 		return value === null || value === undefined ? otherwise : !!value;
-	},
-
-	// Writes the rendered state of control with its transactions and additional state into its
-	// hidden field (the control's _saveClientState).
-	saveClientState: function (control)
-	{
-		var field = document.getElementById(control._id + "_clientState");
-		if (!field)
-			return;
-		var state = control._rendered.serialize(control._getAdditionalState());
-		state[1] = control._state.serialize(null)[1];
-		field.value = Sys.Serialization.JavaScriptSerializer.serialize(state);
 	},
 
 	// A pixel count from a style value such as "120px" (NaN for other units or none).
