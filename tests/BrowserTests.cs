@@ -1,0 +1,108 @@
+using Xunit;
+
+namespace Fensarix.Web.Tests
+{
+    /// <summary>The example pages in the browser, used as a person uses them.</summary>
+    [Collection("Browser")]
+    public class BrowserTests
+    {
+        private readonly Browser _browser;
+
+        public BrowserTests(Browser browser)
+        {
+            _browser = browser;
+        }
+
+        [Theory]
+        [InlineData("Default.aspx")]
+        [InlineData("DataSource.aspx")]
+        [InlineData("Grid.aspx")]
+        [InlineData("HierarchicalGrid.aspx")]
+        [InlineData("Export.aspx")]
+        [InlineData("Editors.aspx")]
+        [InlineData("Inputs.aspx")]
+        [InlineData("Navigation.aspx")]
+        [InlineData("Layout.aspx")]
+        [InlineData("ProgressBar.aspx")]
+        [InlineData("Lists.aspx")]
+        public void ExamplePageLoadsWithItsControlsShown(string page)
+        {
+            BrowserPage p = _browser.Open(page);
+            p.AssertNoErrors();
+            // the grid's editor providers ("_ig_def...") stay hidden until a cell is edited
+            Assert.Equal("", p.Eval("!window.Sys ? '' : Sys.Application.getComponents().filter(function (c) { var e = c.get_element && c.get_element(); " +
+                "return e && c.get_id().indexOf('_ig_def') != 0 && getComputedStyle(e).visibility == 'hidden'; }).map(function (c) { return c.get_id(); }).join()"));
+        }
+
+        [Fact]
+        public void ProgressBarAdvancesByTenAtEachClick()
+        {
+            BrowserPage p = _browser.Open("ProgressBar.aspx");
+            foreach (string percent in new[] { "40%", "50%", "60%" })
+            {
+                p.Click("input", "Advance 10");
+                p.WaitForNavigation();
+                Assert.Equal(percent, p.Eval("$get('Progress').title"));
+            }
+            Assert.True(p.Eval<double>(p.Find("#Progress [data-ig$=':mkr:fill']") + ".getBoundingClientRect().width") > 0);
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void DialogOpensFromItsTabAndStaysClosedOnceClosed()
+        {
+            BrowserPage p = _browser.Open("Layout.aspx");
+            Assert.False(p.Shown("input", "Open the dialog"), "the button is on the second tab");
+            p.Click(".igtab_THText", "Dialog");
+            p.AssertNoErrors();
+            Assert.True(p.Shown("input", "Open the dialog"), "the Dialog tab shows its button");
+            Assert.False(p.Shown("#Dialog"), "the dialog starts hidden");
+            p.Click("input", "Open the dialog");
+            p.WaitForNavigation();
+            Assert.True(p.Shown("#Dialog"), "the button opened the dialog");
+            p.Click("#Dialog img[alt=Close]");
+            p.AssertNoErrors();
+            Assert.False(p.Shown("#Dialog"), "the close button hid the dialog");
+            p.PostBack();
+            Assert.False(p.Shown("#Dialog"), "the dialog stays hidden after a postback");
+        }
+
+        [Fact]
+        public void SplitterBarDraggedResizesThePanes()
+        {
+            BrowserPage p = _browser.Open("Layout.aspx");
+            string left = p.Find("#Tabs_tmpl0_Splitter [data-ig$=':mkr:p0']") + ".getBoundingClientRect().width";
+            Assert.Equal(160, p.Eval<double>(left));
+            p.Drag("#Tabs_tmpl0_Splitter [data-ig$=':mkr:b1']", 60, 0);
+            p.AssertNoErrors();
+            Assert.Equal(220, p.Eval<double>(left));
+            p.PostBack();
+            Assert.Equal(220, p.Eval<double>(left));
+        }
+
+        [Fact]
+        public void TreeNodeCollapsedStaysCollapsed()
+        {
+            BrowserPage p = _browser.Open("DataSource.aspx");
+            Assert.True(p.Shown("#Tree a", "Apple"));
+            p.Click("#Tree li[data-ig$=':adr:0'] > img");
+            p.AssertNoErrors();
+            Assert.False(p.Shown("#Tree a", "Apple") || p.Shown("#Tree a", "Pear"), "Fruit's nodes are hidden");
+            Assert.True(p.Shown("#Tree a", "Leek"), "Vegetables' nodes are still shown");
+            p.PostBack();
+            Assert.False(p.Shown("#Tree a", "Apple") || p.Shown("#Tree a", "Pear"), "Fruit stays collapsed after a postback");
+        }
+
+        [Fact]
+        public void TreeNodeClickedIsSelected()
+        {
+            BrowserPage p = _browser.Open("Navigation.aspx");
+            string selected = p.Find("#Tree a", "Menu") + ".className.indexOf('igdt_NodeSelected') >= 0";
+            p.Click("#Tree a", "Menu");
+            p.AssertNoErrors();
+            Assert.True(p.Eval<bool>(selected), "the node clicked is selected");
+            p.PostBack();
+            Assert.True(p.Eval<bool>(selected), "the node stays selected after a postback");
+        }
+    }
+}
