@@ -277,6 +277,18 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
         }
 
         [Fact]
+        public void DeletingSeveralRowsWithTheLastAmongThemDeletesEachOfThem()
+        {
+            PageResponse first = Get("grid_delete_last.aspx", Editing, EditingGrid);
+
+            PageResponse r = Post("grid_delete_last.aspx", first, Actions(
+                Action("EditingCore", "DeleteRow", "null", "[{'key':[4],'index':3},{'key':[5],'index':4}]")));
+
+            Assert.True(r.Status == 200, PageSite.Error(r));
+            Assert.Equal("RowsDeleting:4;RowDeleted;RowsDeleting:5;RowDeleted;T=1:Item 1|2:Item 2|3:Item 3;", LogOf(r));
+        }
+
+        [Fact]
         public void EditorProvidersGiveEachColumnItsEditor()
         {
             string html = Get("grid_providers.aspx",

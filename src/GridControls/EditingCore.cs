@@ -576,14 +576,19 @@ namespace Infragistics.Web.UI.GridControls
             DelaySourceFiltering(dataView);
             // The value must be an array of client ID pairs. Each row is processed on its own, so
             // one missing row does not stop the others unless its exception is unhandled.
-            foreach (object rowIdData in (object[])value)
+            // All posted rows are looked up before any is deleted: a delete shrinks Rows.
+            object[] rowIds = (object[])value;
+            GridRecord[] found = new GridRecord[rowIds.Length];
+            for (int k = 0; k < rowIds.Length; k++)
             {
-                IDPair rowId = new IDPair((Dictionary<string, object>)rowIdData);
-                if (Grid.HasDateDataKey)
-                {
-                    rowId = Grid.FixIdPairFromClient(rowId) as IDPair;
-                }
-                GridRecord row = Grid.Rows.FromIDPair(rowId);
+                IDPair id = new IDPair((Dictionary<string, object>)rowIds[k]);
+                rowIds[k] = Grid.HasDateDataKey ? Grid.FixIdPairFromClient(id) as IDPair : id;
+                found[k] = Grid.Rows.FromIDPair((IDPair)rowIds[k]);
+            }
+            for (int k = 0; k < rowIds.Length; k++)
+            {
+                IDPair rowId = (IDPair)rowIds[k];
+                GridRecord row = found[k];
                 if (row == null)
                 {
                     MissingRecordException missing = new MissingRecordException(SR.GetString("WDG_EC_E_MissingRecord"), rowId.Key);
