@@ -1,9 +1,415 @@
 // Client type of WebDataGrid (and of the child grids of WebHierarchicalDataGrid), named by its script descriptor.
+// It shows what the renderer hid, makes the client objects of the enabled behaviors (their types
+// are in the igWebDataGrid<Behavior>.js scripts), hands them the DOM events of its element, keeps
+// their actions for the server and sends them by postback or callback. Everything it looks up is
+// inside its own element and carries its own marker prefix, so a grid inside a grid is left alone.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.WebDataGrid = function (element)
 {
 	Infragistics.Web.UI.WebDataGrid.initializeBase(this, [element]);
+	this._actions = [];
+	this._behaviors = [];
+	this._behaviorsByName = {};
+};
+
+Infragistics.Web.UI.WebDataGrid.prototype =
+{
+	_initializeControl: function ()
+	{
+		Infragistics.Web.UI.WebDataGrid.callBaseMethod(this, "_initializeControl");
+		var element = this.get_element();
+		this._uniqueId = this._get_clientOnlyValue("uid") || this._uniqueId;
+		if (!this._onEventDelegate)
+		{
+			this._onEventDelegate = Function.createDelegate(this, this._onEvent);
+			var types = ["click", "dblclick", "mousedown", "mousemove", "keydown", "copy", "paste"];
+			for (var i = 0; i < types.length; i++)
+				element.addEventListener(types[i], this._onEventDelegate, false);
+			// the keys and the clipboard reach the grid once a click has focused it
+			if (element.tabIndex < 0)
+				element.tabIndex = 0;
+			element.style.outline = "none";
+		}
+		this._setUp();
+	},
+
+	dispose: function ()
+	{
+		for (var i = 0; i < this._behaviors.length; i++)
+			this._behaviors[i]._dispose();
+		Infragistics.Web.UI.WebDataGrid.callBaseMethod(this, "dispose");
+	},
+
+	// Reads the columns and makes the behaviors out of the grid's state; lays out the markup.
+	_setUp: function ()
+	{
+		var element = this.get_element();
+		var first = element.querySelector("[data-ig]");
+		this._prefix = first ? Infragistics.Web.UI.GridBehaviorTypes._attrs(first)._prefix : "x:" + this._id;
+		var hidden = this._findAll(function (a) { return a.mkr && /\.hdn$/.test(a.mkr); });
+		for (var h = 0; h < hidden.length; h++)
+			hidden[h].style.visibility = "";
+
+		this._columns = [];
+		this._columnsByKey = {};
+		var columns = this._state.collections ? this._state.collections[0] : null;
+		for (var address in columns)
+		{
+			var c = (columns[address] && columns[address][1] && columns[address][1].c) || {};
+			var column = { address: address, index: parseInt(address, 10), key: c.key, type: c.type, dataField: c.dfn };
+			this._columns.push(column);
+			this._columnsByKey[column.key] = column;
+		}
+
+		this._behaviors = [];
+		this._behaviorsByName = {};
+		var objects = this._state.objects;
+		var rendered = (this._props || this._clientbindingprops || [])[1] || [];
+		var start = 1 + (objects[0] ? (objects[0].get_value(0) || 0) : 0);
+		var count = objects[start] ? (objects[start].get_value(0) || 0) : 0;
+		for (var i = 1; i <= count && start + i < objects.length; i++)
+			this._createBehavior(objects[start + i], rendered[start + i], null);
+		this._behaviors.sort(function (a, b) { return a._priority - b._priority; });
+		for (var j = 0; j < this._behaviors.length; j++)
+			this._behaviors[j]._initialize();
+		this._layout();
+	},
+
+	_createBehavior: function (state, rendered, owner)
+	{
+		var type = Infragistics.Web.UI.GridBehaviorTypes[state.get_value(0)] || Infragistics.Web.UI.GridBehavior;
+		var behavior = new type(this, state, rendered, owner);
+		this._behaviors.push(behavior);
+		this._behaviorsByName[behavior._name] = behavior;
+		return behavior;
+	},
+
+	// The client object of the behavior with that name, or null.
+	_behavior: function (name)
+	{
+		return this._behaviorsByName[name] || null;
+	},
+
+	// Shows the vertical scroll bar that the renderer placed when the rows are higher than
+	// their container, and scrolls the rows with it.
+	_layout: function ()
+	{
+		var container = this._find("container");
+		var table = this._find("dataTbl.hdn") || this._find("dataTbl");
+		var bar = this._find("vScrBar");
+		if (!container || !table || !bar)
+			return;
+		// the rows get the height that the headers, footers and pager leave in the element
+		var outer = this._find("outerTbl.hdn") || this._find("outerTbl");
+		var element = this.get_element();
+		if (outer && element.style.height)
+		{
+			var rest = outer.offsetHeight - container.offsetHeight;
+			container.style.height = Math.max(element.clientHeight - rest, 20) + "px";
+		}
+		var over = table.offsetHeight > container.clientHeight;
+		var cells = this._findAll(function (a) { return a.mkr == "vsb"; });
+		for (var i = 0; i < cells.length; i++)
+			cells[i].style.display = over ? "" : "none";
+		if (!over)
+			return;
+		bar.firstChild.style.height = table.offsetHeight + "px";
+		bar.style.height = container.clientHeight + "px";
+		bar.onscroll = function () { container.scrollTop = bar.scrollTop; };
+		container.onwheel = function (e)
+		{
+			bar.scrollTop += e.deltaY;
+			e.preventDefault();
+		};
+	},
+
+	// ---- the markup: everything found carries this grid's marker prefix ----------------------
+
+	_attrs: function (element)
+	{
+		var attrs = Infragistics.Web.UI.GridBehaviorTypes._attrs(element);
+		return attrs && attrs._prefix == this._prefix ? attrs : null;
+	},
+
+	_findAll: function (test)
+	{
+		var found = [];
+		var all = this.get_element().querySelectorAll("[data-ig]");
+		for (var i = 0; i < all.length; i++)
+		{
+			var attrs = this._attrs(all[i]);
+			if (attrs && test(attrs, all[i]))
+				found.push(all[i]);
+		}
+		return found;
+	},
+
+	// The element that carries marker mkr.
+	_find: function (mkr)
+	{
+		return this._findAll(function (a) { return a.mkr == mkr; })[0] || null;
+	},
+
+	// The innermost element from element up to the grid's, that test(attrs, element) accepts.
+	_closest: function (element, test)
+	{
+		var top = this.get_element();
+		for (var e = element; e && e != top; e = e.parentNode)
+		{
+			var attrs = e.nodeType == 1 ? this._attrs(e) : null;
+			if (attrs && test(attrs, e))
+				return e;
+		}
+		return null;
+	},
+
+	// The column headers in their shown order: {element, key, column}.
+	_headers: function ()
+	{
+		var found = this._findAll(function (a, e) { return a.hdr == "1" && e.tagName == "TH"; });
+		var headers = [];
+		for (var i = 0; i < found.length; i++)
+		{
+			var key = this._attrs(found[i]).key;
+			headers.push({ element: found[i], key: key, column: this._columnsByKey[key] });
+		}
+		return headers;
+	},
+
+	_header: function (key)
+	{
+		var headers = this._headers();
+		for (var i = 0; i < headers.length; i++)
+			if (headers[i].key == key)
+				return headers[i];
+		return null;
+	},
+
+	_headerOf: function (target)
+	{
+		var th = this._closest(target, function (a, e) { return a.hdr == "1" && e.tagName == "TH"; });
+		return th ? this._header(this._attrs(th).key) : null;
+	},
+
+	// The data rows (tr with an address and a tag), in their shown order.
+	_rows: function ()
+	{
+		return this._findAll(function (a, e) { return e.tagName == "TR" && a.adr !== undefined && a.tag !== undefined; });
+	},
+
+	_rowOf: function (target)
+	{
+		return this._closest(target, function (a, e) { return e.tagName == "TR" && a.adr !== undefined && a.tag !== undefined; });
+	},
+
+	// The cells of a data row: its td that hold no table of their own, one per shown column.
+	_cells: function (row)
+	{
+		var all = row.getElementsByTagName("TD");
+		var cells = [];
+		for (var i = 0; i < all.length; i++)
+			if (!all[i].getElementsByTagName("TABLE").length)
+				cells.push(all[i]);
+		return cells;
+	},
+
+	// {cell, row, key, column, position} of the data cell at target, or null.
+	_cellOf: function (target)
+	{
+		var row = this._rowOf(target);
+		if (!row)
+			return null;
+		var cells = this._cells(row);
+		for (var e = target; e && e != row; e = e.parentNode)
+		{
+			for (var i = 0; i < cells.length; i++)
+			{
+				if (cells[i] == e)
+				{
+					var header = this._headers()[i];
+					return { cell: e, row: row, key: header ? header.key : null, column: header ? header.column : null, position: i };
+				}
+			}
+		}
+		return null;
+	},
+
+	_cell: function (row, key)
+	{
+		var headers = this._headers();
+		for (var i = 0; i < headers.length; i++)
+			if (headers[i].key == key)
+				return this._cells(row)[i] || null;
+		return null;
+	},
+
+	// The row's ID pair as the server reads it: its data key (the comment after the row) and index.
+	_rowIdPair: function (row)
+	{
+		var key = null;
+		for (var n = row.nextSibling; n; n = n.nextSibling)
+		{
+			if (n.nodeType == 8)
+			{
+				key = eval("(" + n.data + ")");
+				break;
+			}
+			if (n.nodeType == 1)
+				break;
+		}
+		return { key: key, index: parseInt(this._attrs(row).adr, 10) };
+	},
+
+	_rowByIdPair: function (idPair)
+	{
+		var rows = this._rows();
+		var text = Sys.Serialization.JavaScriptSerializer.serialize(idPair.key);
+		for (var i = 0; i < rows.length; i++)
+			if (Sys.Serialization.JavaScriptSerializer.serialize(this._rowIdPair(rows[i]).key) == text)
+				return rows[i];
+		return null;
+	},
+
+	_columnIdPair: function (key)
+	{
+		var column = this._columnsByKey[key];
+		return { key: [key], index: column ? column.index : -1 };
+	},
+
+	// The text a cell shows.
+	_cellText: function (cell)
+	{
+		var img = cell.getElementsByTagName("IMG")[0];
+		if (img && !(cell.textContent || "").replace(/\s/g, ""))
+			return this._attrs(cell) ? this._attrs(cell).val : img.alt;
+		return (cell.textContent || "").replace(/^\s+|\s+$/g, "");
+	},
+
+	// A value typed as text, in the form the server reads for the column's type.
+	_typedValue: function (key, text)
+	{
+		var column = this._columnsByKey[key];
+		var type = column ? column.type : "string";
+		if (type == "number")
+			return text === "" ? "" : (isNaN(parseFloat(text)) ? text : parseFloat(text));
+		if (type == "boolean")
+			return text === "" ? null : /^(true|1|checked|yes)$/i.test(text);
+		return text;
+	},
+
+	// ---- gestures and their sending -----------------------------------------------------------
+
+	_onEvent: function (e)
+	{
+		if (e.type == "click" && this._noClick)
+		{
+			this._noClick = false;
+			return;
+		}
+		var name = "_on" + e.type;
+		var behaviors = this._behaviors.slice(0);
+		for (var i = 0; i < behaviors.length; i++)
+			if (behaviors[i][name] && behaviors[i][name](e))
+				return;
+	},
+
+	// The actions go to the server: by callback (flag 2) or full postback (1); without a flag,
+	// as the grid's Ajax setting says.
+	_send: function (behaviorName, flag)
+	{
+		if (!flag)
+			flag = this._get_clientOnlyValue("ea") == "false" ? 1 : 2;
+		if (flag == 2)
+			this._callback({ behavior: behaviorName });
+		else
+			this._postBack();
+	},
+
+	// The server reads the grid's collection transactions as a list, empty or not.
+	_saveClientState: function ()
+	{
+		if (!this._state.collectionTransactions)
+			this._state.collectionTransactions = [{}];
+		Infragistics.Web.UI.WebDataGrid.callBaseMethod(this, "_saveClientState");
+	},
+
+	_getAdditionalState: function ()
+	{
+		return this._actions;
+	},
+
+	_clearTransactions: function ()
+	{
+		Infragistics.Web.UI.WebDataGrid.callBaseMethod(this, "_clearTransactions");
+		this._actions = [];
+	},
+
+	// The answer of a callback: [.., "({fullRender, cssClasses, behavior's values})", client
+	// state, markup]; a full render replaces the grid's markup and state.
+	_onCallbackAnswer: function (answer)
+	{
+		var list = answer.returnList || [];
+		var i = 0;
+		while (i < list.length && !(typeof list[i] == "string" && list[i].indexOf("({") == 0))
+			i++;
+		if (i == list.length)
+			return;
+		var response = eval(list[i]);
+		if (response.cssClasses)
+			this.__appendStyles(response.cssClasses);
+		var handled = false;
+		for (var b = 0; b < this._behaviors.length; b++)
+			if (this._behaviors[b]._onCallback && this._behaviors[b]._onCallback(response, list[i + 1], list[i + 2]))
+				handled = true;
+		if (response.fullRender && !handled && list.length > i + 2)
+			this._render(list[i + 1], list[i + 2]);
+		Infragistics.Web.UI.CallbackManager.runScripts(answer.scripts);
+	},
+
+	_render: function (stateText, html)
+	{
+		for (var i = 0; i < this._behaviors.length; i++)
+			this._behaviors[i]._dispose();
+		// the markup is the grid's element and what it renders beside it (its drop-downs): the
+		// element keeps its place and takes the new content; the others replace their namesakes
+		var element = this.get_element();
+		var holder = document.createElement("div");
+		holder.innerHTML = html;
+		var nodes = [];
+		for (var n = holder.firstChild; n; n = n.nextSibling)
+			nodes.push(n);
+		for (var k = 0; k < nodes.length; k++)
+		{
+			var node = nodes[k];
+			if (node.nodeType != 1 || !node.id)
+				continue;
+			if (node.id == this._id)
+			{
+				element.innerHTML = "";
+				while (node.firstChild)
+					element.appendChild(node.firstChild);
+				element.className = node.className;
+			}
+			else
+			{
+				var old = document.getElementById(node.id);
+				if (old && old != node)
+					old.parentNode.replaceChild(node, old);
+				else if (!old)
+					element.parentNode.insertBefore(node, element.nextSibling);
+			}
+		}
+		var props = eval("(" + stateText + ")");
+		if (this._clientbindingprops && !this._props)
+			this._clientbindingprops = props;
+		else
+			this._props = props;
+		this._state = new Infragistics.Web.UI.ClientStateObject(props);
+		this._clientEvents = Infragistics.Web.UI.ControlMain._parseClientEvents(props[3]);
+		this._actions = [];
+		this._setUp();
+	}
 };
 
 Infragistics.Web.UI.WebDataGrid.registerClass("Infragistics.Web.UI.WebDataGrid", Infragistics.Web.UI.ControlMain);
