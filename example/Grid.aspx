@@ -49,6 +49,8 @@
                 <ig:Filtering />
                 <ig:Paging PageSize="10" />
                 <ig:SummaryRow />
+                <ig:RowSelectors />
+                <ig:Selection RowSelectType="Multiple" />
                 <ig:EditingCore>
                     <Behaviors>
                         <ig:CellEditing />

@@ -1,2 +1,66 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
+// RowAdding: a click on a cell of the add row opens its editor; the values typed stay in the add
+// row, and Enter adds the row ("AddRow").
 Type.registerNamespace("Infragistics.Web.UI");
+
+Infragistics.Web.UI.RowAdding = function (grid, state, rendered, owner)
+{
+	Infragistics.Web.UI.RowAdding.initializeBase(this, [grid, state, rendered, owner]);
+	this._values = {};
+};
+
+Infragistics.Web.UI.RowAdding.prototype =
+{
+	_priority: 3,
+
+	_onclick: function (e)
+	{
+		var grid = this._grid;
+		var row = grid._find("addNewRow");
+		if (!row || !row.contains(e.target))
+			return false;
+		var cells = grid._cells(row);
+		var headers = grid._headers();
+		for (var i = 0; i < cells.length; i++)
+		{
+			if (!cells[i].contains(e.target) || !headers[i])
+				continue;
+			var key = headers[i].key;
+			var setting = this._state.get_item(0, key);
+			var provider = setting && setting[1] && setting[1].c ? setting[1].c.eid : null;
+			var adding = this;
+			var cell = cells[i];
+			var core = this._owner;
+			core._editor._editCss = this._get_clientOnlyValue("ecc");
+			core._editor.open(cell, this._values[key] || "", provider, function (text, byEnter)
+			{
+				adding._values[key] = text;
+				if (!cell.getElementsByTagName("IMG").length)
+					cell.textContent = text;
+				if (byEnter)
+					adding._add();
+			});
+			return true;
+		}
+		return true;
+	},
+
+	_add: function ()
+	{
+		var values = {};
+		var any = false;
+		for (var key in this._values)
+		{
+			if (this._values[key] !== "")
+			{
+				values[key] = this._values[key];
+				any = true;
+			}
+		}
+		if (any && this._owner._addRow(values))
+			this._values = {};
+	}
+};
+
+Infragistics.Web.UI.RowAdding.registerClass("Infragistics.Web.UI.RowAdding", Infragistics.Web.UI.GridBehavior);
+Infragistics.Web.UI.GridBehaviorTypes["RowAdding"] = Infragistics.Web.UI.RowAdding;
