@@ -1,2 +1,116 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
+// SummaryRow: the summary button of a header lists the summaries, those of its column checked; a
+// click on one adds it to the column or removes it ("AddSum" / "RemoveSum").
 Type.registerNamespace("Infragistics.Web.UI");
+
+Infragistics.Web.UI.SummaryRow = function (grid, state, rendered, owner)
+{
+	Infragistics.Web.UI.SummaryRow.initializeBase(this, [grid, state, rendered, owner]);
+};
+
+Infragistics.Web.UI.SummaryRow.prototype =
+{
+	_priority: 1,
+
+	_initialize: function ()
+	{
+		this._onListClick = Function.createDelegate(this, this._listClick);
+		this._onDocumentDown = Function.createDelegate(this, this._hide);
+		document.addEventListener("mousedown", this._onDocumentDown, false);
+	},
+
+	_dispose: function ()
+	{
+		this._hide();
+		document.removeEventListener("mousedown", this._onDocumentDown, false);
+	},
+
+	// The summary types (SummaryType values) the column has.
+	_summaries: function (key)
+	{
+		var types = [];
+		for (var i = 0; i < this._state.objects.length; i++)
+		{
+			var info = this._state.objects[i];
+			if (info.get_value(0) != key || !info.collections)
+				continue;
+			var list = info.collections[0] || {};
+			for (var adr in list)
+				if (list[adr] && list[adr][1] && list[adr][1].c)
+					types.push(list[adr][1].c.type);
+		}
+		return types;
+	},
+
+	_onclick: function (e)
+	{
+		var grid = this._grid;
+		var button = grid._closest(e.target, function (a) { return a.mkr == "sumBtn"; });
+		if (!button)
+			return false;
+		var header = grid._headerOf(button);
+		if (header)
+			this._show(header.key, button);
+		return true;
+	},
+
+	_show: function (key, button)
+	{
+		this._hide();
+		var list = $get(this._grid._id + "_SummaryDropDown");
+		if (!list)
+			return;
+		var types = this._summaries(key);
+		var items = list.getElementsByTagName("LI");
+		for (var i = 0; i < items.length; i++)
+		{
+			var img = items[i].getElementsByTagName("IMG")[0];
+			var on = Array.indexOf(types, parseInt(Infragistics.Web.UI.GridBehaviorTypes._attrs(items[i]).val, 10)) >= 0;
+			if (img)
+				img.src = img.src.replace(/[^\/]*$/, this._get_clientOnlyValue(on ? "srcc" : "srcu") || img.src.replace(/.*\//, ""));
+		}
+		var box = button.getBoundingClientRect();
+		list.style.position = "absolute";
+		list.style.left = (box.left + window.pageXOffset) + "px";
+		list.style.top = (box.bottom + window.pageYOffset) + "px";
+		list.style.zIndex = 10000;
+		list.style.background = list.style.background || "white";
+		list.style.border = list.style.border || "1px solid gray";
+		list.style.cursor = "pointer";
+		list.style.display = "block";
+		list.style.visibility = "visible";
+		if (list.parentNode != document.body)
+			document.body.appendChild(list);
+		list.addEventListener("click", this._onListClick, false);
+		this._list = list;
+		this._key = key;
+	},
+
+	_hide: function (e)
+	{
+		if (!this._list || (e && e.type == "mousedown" && this._list.contains(e.target)))
+			return;
+		this._list.style.display = "none";
+		this._list.style.visibility = "hidden";
+		this._list.removeEventListener("click", this._onListClick, false);
+		this._list = null;
+	},
+
+	_listClick: function (e)
+	{
+		var item = e.target.closest ? e.target.closest("li") : null;
+		var attrs = Infragistics.Web.UI.GridBehaviorTypes._attrs(item);
+		var key = this._key;
+		this._hide();
+		if (!attrs)
+			return;
+		var type = parseInt(attrs.val, 10);
+		var on = Array.indexOf(this._summaries(key), type) >= 0;
+		var first = this._grid._actions.length;
+		this._addAction(on ? "RemoveSum" : "AddSum", null, key, { val: type, name: "" });
+		this._commit(null, null, first);
+	}
+};
+
+Infragistics.Web.UI.SummaryRow.registerClass("Infragistics.Web.UI.SummaryRow", Infragistics.Web.UI.GridBehavior);
+Infragistics.Web.UI.GridBehaviorTypes["SummaryRow"] = Infragistics.Web.UI.SummaryRow;
