@@ -277,6 +277,23 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 		return { key: [key], index: column ? column.index : -1 };
 	},
 
+	// Gives the column shown at position a width, in each table of the grid (headers, rows,
+	// footers) whose rows have a cell for every column.
+	_setColumnWidth: function (position, width)
+	{
+		var count = this._headers().length;
+		var rows = this.get_element().getElementsByTagName("TR");
+		for (var i = 0; i < rows.length; i++)
+		{
+			var cells = [];
+			for (var c = rows[i].firstChild; c; c = c.nextSibling)
+				if ((c.tagName == "TD" || c.tagName == "TH") && !/RowSelector/.test(c.className))
+					cells.push(c);
+			if (cells.length == count)
+				cells[position].style.width = width;
+		}
+	},
+
 	// The text a cell shows.
 	_cellText: function (cell)
 	{
