@@ -108,15 +108,27 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 			var rest = outer.offsetHeight - container.offsetHeight;
 			container.style.height = Math.max(element.clientHeight - rest, 20) + "px";
 		}
-		var over = table.offsetHeight > container.clientHeight;
+		// a behavior that shows the rows in parts (virtual scrolling) tells the height of all
+		var height = table.offsetHeight;
+		for (var b = 0; b < this._behaviors.length; b++)
+			if (this._behaviors[b]._contentHeight)
+				height = Math.max(height, this._behaviors[b]._contentHeight(table));
+		var over = height > container.clientHeight;
 		var cells = this._findAll(function (a) { return a.mkr == "vsb"; });
 		for (var i = 0; i < cells.length; i++)
 			cells[i].style.display = over ? "" : "none";
 		if (!over)
 			return;
-		bar.firstChild.style.height = table.offsetHeight + "px";
+		bar.firstChild.style.height = height + "px";
 		bar.style.height = container.clientHeight + "px";
-		bar.onscroll = function () { container.scrollTop = bar.scrollTop; };
+		var behaviors = this._behaviors;
+		bar.onscroll = function ()
+		{
+			container.scrollTop = bar.scrollTop;
+			for (var i = 0; i < behaviors.length; i++)
+				if (behaviors[i]._onScrolled)
+					behaviors[i]._onScrolled(container, table);
+		};
 		container.onwheel = function (e)
 		{
 			bar.scrollTop += e.deltaY;
