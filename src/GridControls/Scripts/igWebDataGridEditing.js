@@ -23,20 +23,33 @@ Infragistics.Web.UI.EditingCore.prototype =
 	// Changes of one row: [{key, value}] with values typed as the columns' types.
 	_updateRow: function (row, changes)
 	{
+		return this._updateRows([{ row: row, changes: changes }]);
+	},
+
+	// Changes of several rows, [{row, changes}], sent together.
+	_updateRows: function (updates)
+	{
 		var grid = this._grid;
-		var values = [];
-		for (var i = 0; i < changes.length; i++)
-			values.push({ colIdPair: grid._columnIdPair(changes[i].key), value: grid._typedValue(changes[i].key, changes[i].value) });
 		var first = grid._actions.length;
-		this._addAction("UpdateRow", grid._rowIdPair(row), values);
-		if (!this._commit("RowUpdating", { row: row, changes: changes }, first, this._get_clientOnlyValue("bu")))
+		for (var u = 0; u < updates.length; u++)
+		{
+			var values = [];
+			var changes = updates[u].changes;
+			for (var i = 0; i < changes.length; i++)
+				values.push({ colIdPair: grid._columnIdPair(changes[i].key), value: grid._typedValue(changes[i].key, changes[i].value) });
+			this._addAction("UpdateRow", grid._rowIdPair(updates[u].row), values);
+		}
+		if (!this._commit("RowUpdating", { rows: updates }, first, this._get_clientOnlyValue("bu")))
 			return false;
 		// the cells show the new text until the server's answer
-		for (var c = 0; c < changes.length; c++)
+		for (var r = 0; r < updates.length; r++)
 		{
-			var cell = grid._cell(row, changes[c].key);
-			if (cell && !cell.getElementsByTagName("IMG").length)
-				cell.textContent = changes[c].value;
+			for (var c = 0; c < updates[r].changes.length; c++)
+			{
+				var cell = grid._cell(updates[r].row, updates[r].changes[c].key);
+				if (cell && !cell.getElementsByTagName("IMG").length)
+					cell.textContent = updates[r].changes[c].value;
+			}
 		}
 		return true;
 	},
