@@ -1,17 +1,12 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
 // CellEditing: the click that its EditModeActions name (double by default) opens the cell's
-// editor; Enter or leaving the cell updates the row, Escape cancels. Where a row editing template
-// is set, it opens instead.
+// editor; Enter or leaving the cell updates the row, Escape cancels. (Where a row editing
+// template is set, it takes the gesture first.)
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.CellEditing = function (grid, state, rendered, owner)
 {
 	Infragistics.Web.UI.CellEditing.initializeBase(this, [grid, state, rendered, owner]);
-	var children = rendered && rendered[1] ? rendered[1] : [];
-	// its first object is EditModeActions; the others are its own behaviors (row editing template)
-	for (var i = 1; i < state.objects.length; i++)
-		if (typeof state.objects[i].get_value(0) == "string")
-			this._template = grid._createBehavior(state.objects[i], children[i], owner);
 };
 
 Infragistics.Web.UI.CellEditing.prototype =
@@ -54,8 +49,6 @@ Infragistics.Web.UI.CellEditing.prototype =
 		var at = grid._cellOf(e.target);
 		if (!at || !at.key || this._readOnly(at.key))
 			return false;
-		if (this._template && this._template._open)
-			return this._template._open(at.row);
 		var core = this._owner;
 		var setting = this._setting(at.key);
 		var provider = setting && setting[1] && setting[1].c ? setting[1].c.eid : null;

@@ -10,14 +10,16 @@ Infragistics.Web.UI.EditingCore = function (grid, state, rendered, owner)
 	var children = rendered && rendered[1] ? rendered[1] : [];
 	for (var i = 0; i < state.objects.length; i++)
 		grid._createBehavior(state.objects[i], children[i], this);
-	this._editor = new Infragistics.Web.UI.GridCellEditor(grid);
+	// the cell editor's script comes with the behaviors that edit in cells
+	this._editor = Infragistics.Web.UI.GridCellEditor ? new Infragistics.Web.UI.GridCellEditor(grid) : null;
 };
 
 Infragistics.Web.UI.EditingCore.prototype =
 {
 	_dispose: function ()
 	{
-		this._editor.close();
+		if (this._editor)
+			this._editor.close();
 	},
 
 	// Changes of one row: [{key, value}] with values typed as the columns' types.
