@@ -42,7 +42,15 @@ Infragistics.Web.UI.Filtering.prototype =
 			var input = document.createElement("input");
 			input.type = "text";
 			input.style.width = "60%";
-			input.value = cells[i].getAttribute("filterValue") || (span ? span.textContent : "");
+			// the value of the column's filter, as the server wrote it for the client
+			var attrs = Infragistics.Web.UI.GridBehaviorTypes._attrs(cells[i]);
+			var value = attrs && attrs.val !== undefined ? attrs.val.replace(/^"|"$/g, "") : "";
+			if (column.type == "date" && /^\d+~\d+~\d+/.test(value))
+			{
+				var parts = value.split("~");
+				value = new Date(parts[0], parts[1] - 1, parts[2]).toLocaleDateString();
+			}
+			input.value = value;
 			input.setAttribute("data-column", column.key);
 			if (span)
 				span.parentNode.replaceChild(input, span);
