@@ -80,6 +80,14 @@ Infragistics.Web.UI.Filtering.prototype =
 		return 1;
 	},
 
+	// Whether the column has a filter: its button shows the "applied" image.
+	_applied: function (key)
+	{
+		var img = this._cells[key].getElementsByTagName("IMG")[0];
+		var attrs = Infragistics.Web.UI.GridBehaviorTypes._attrs(img);
+		return !!attrs && attrs.mkr == "aftapp";
+	},
+
 	_keyOf: function (element)
 	{
 		for (var key in this._cells)
@@ -160,7 +168,12 @@ Infragistics.Web.UI.Filtering.prototype =
 		this._rules[key] = rule;
 		var column = this._grid._columnsByKey[key];
 		var input = this._cells[key].getElementsByTagName("INPUT")[0];
-		if (rule == 0 || Array.indexOf(this._noValue[column.type], rule) >= 0 || (input && input.value !== ""))
+		if (rule == 0 && !this._applied(key))
+		{
+			if (input)
+				input.value = "";
+		}
+		else if (rule == 0 || Array.indexOf(this._noValue[column.type], rule) >= 0 || (input && input.value !== ""))
 			this._apply(key, rule, input ? input.value : "");
 		else if (input)
 			input.focus();
