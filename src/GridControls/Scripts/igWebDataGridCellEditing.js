@@ -53,12 +53,22 @@ Infragistics.Web.UI.CellEditing.prototype =
 		var setting = this._setting(at.key);
 		var provider = setting && setting[1] && setting[1].c ? setting[1].c.eid : null;
 		var old = grid._cellText(at.cell);
+		var editing = this;
+		if (this._raiseClientEvent("EnteringEditMode", { cell: at.cell }).get_cancel())
+			return true;
 		core._editor._editCss = this._get_clientOnlyValue("ecc");
 		core._editor.open(at.cell, old, provider, function (text)
 		{
+			if (editing._raiseClientEvent("ExitingEditMode", { cell: at.cell, value: text }).get_cancel())
+				text = old;
+			editing._raiseClientEvent("ExitedEditMode", { cell: at.cell });
 			if (text != old)
 				core._updateRow(at.row, [{ key: at.key, value: text }]);
+		}, function ()
+		{
+			editing._raiseClientEvent("ExitedEditMode", { cell: at.cell });
 		});
+		this._raiseClientEvent("EnteredEditMode", { cell: at.cell });
 		return true;
 	}
 };

@@ -57,6 +57,7 @@ Infragistics.Web.UI.ColumnMoving.prototype =
 			ghost.parentNode.removeChild(ghost);
 			grid._dragging = false;
 			grid._noClick = true;
+			moving._raiseClientEvent("HeaderDragEnd", { column: header.column });
 			var slot = u ? moving._slot(u) : -1;
 			if (slot < 0 || slot == from || slot == from + 1)
 				return;

@@ -127,7 +127,7 @@ Infragistics.Web.UI.Filtering.prototype =
 		this._hideList();
 		var column = this._grid._columnsByKey[key];
 		var list = $get(this._grid._id + "_" + this._lists[column.type]);
-		if (!list)
+		if (!list || this._raiseClientEvent("FilterDropdownDisplaying", { columnKey: key }).get_cancel())
 			return;
 		var box = button.getBoundingClientRect();
 		list.style.position = "absolute";
@@ -144,16 +144,19 @@ Infragistics.Web.UI.Filtering.prototype =
 		list.addEventListener("click", this._onListClick, false);
 		this._list = list;
 		this._listKey = key;
+		this._raiseClientEvent("FilterDropdownDisplayed", { columnKey: key });
 	},
 
 	_hideList: function (e)
 	{
 		if (!this._list || (e && this._list.contains(e.target)))
 			return;
+		this._raiseClientEvent("FilterDropdownHiding", { columnKey: this._listKey });
 		this._list.style.display = "none";
 		this._list.style.visibility = "hidden";
 		this._list.removeEventListener("click", this._onListClick, false);
 		this._list = null;
+		this._raiseClientEvent("FilterDropdownHidden", { columnKey: this._listKey });
 	},
 
 	_listClick: function (e)

@@ -31,15 +31,19 @@ Infragistics.Web.UI.RowAdding.prototype =
 			var adding = this;
 			var cell = cells[i];
 			var core = this._owner;
+			if (this._raiseClientEvent("EnteringEditMode", { cell: cell }).get_cancel())
+				return true;
 			core._editor._editCss = this._get_clientOnlyValue("ecc");
 			core._editor.open(cell, this._values[key] || "", provider, function (text, byEnter)
 			{
+				adding._raiseClientEvent("ExitedEditMode", { cell: cell });
 				adding._values[key] = text;
 				if (!cell.getElementsByTagName("IMG").length)
 					cell.textContent = text;
 				if (byEnter)
 					adding._add();
 			});
+			this._raiseClientEvent("EnteredEditMode", { cell: cell });
 			return true;
 		}
 		return true;

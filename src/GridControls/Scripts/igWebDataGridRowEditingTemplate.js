@@ -99,6 +99,8 @@ Infragistics.Web.UI.RowEditingTemplate.prototype =
 	{
 		var grid = this._grid;
 		this._close();
+		if (this._raiseClientEvent("TemplateOpening", { row: row }).get_cancel())
+			return true;
 		this._row = row;
 		this._old = {};
 		var bindings = this._bindings();
@@ -118,6 +120,7 @@ Infragistics.Web.UI.RowEditingTemplate.prototype =
 		template.style.zIndex = this._get_clientOnlyValue("ddzi") || 10000;
 		template.style.display = "block";
 		template.style.background = template.style.background || "white";
+		this._raiseClientEvent("TemplateOpened", { row: row });
 		return true;
 	},
 
@@ -147,10 +150,13 @@ Infragistics.Web.UI.RowEditingTemplate.prototype =
 			e.preventDefault();
 		if (!this._row)
 			return;
+		var row = this._row;
+		this._raiseClientEvent("TemplateClosing", { row: row });
 		this._row = null;
 		this._template.style.display = "none";
 		if (this._place && this._place[0])
 			this._place[0].insertBefore(this._template, this._place[1]);
+		this._raiseClientEvent("TemplateClosed", { row: row });
 	}
 };
 

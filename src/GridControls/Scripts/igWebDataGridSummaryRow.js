@@ -58,7 +58,7 @@ Infragistics.Web.UI.SummaryRow.prototype =
 	{
 		this._hide();
 		var list = $get(this._grid._id + "_SummaryDropDown");
-		if (!list)
+		if (!list || this._raiseClientEvent("SummaryDropdownDisplaying", { columnKey: key }).get_cancel())
 			return;
 		var types = this._summaries(key);
 		var items = list.getElementsByTagName("LI");
@@ -84,16 +84,19 @@ Infragistics.Web.UI.SummaryRow.prototype =
 		list.addEventListener("click", this._onListClick, false);
 		this._list = list;
 		this._key = key;
+		this._raiseClientEvent("SummaryDropdownDisplayed", { columnKey: key });
 	},
 
 	_hide: function (e)
 	{
 		if (!this._list || (e && e.type == "mousedown" && this._list.contains(e.target)))
 			return;
+		this._raiseClientEvent("SummaryDropdownHiding", { columnKey: this._key });
 		this._list.style.display = "none";
 		this._list.style.visibility = "hidden";
 		this._list.removeEventListener("click", this._onListClick, false);
 		this._list = null;
+		this._raiseClientEvent("SummaryDropdownHidden", { columnKey: this._key });
 	},
 
 	_listClick: function (e)
