@@ -56,7 +56,9 @@ Infragistics.Web.UI.ColumnMoving.prototype =
 				return;
 			ghost.parentNode.removeChild(ghost);
 			grid._dragging = false;
+			// the click that ends the drag is no click on the header
 			grid._noClick = true;
+			window.setTimeout(function () { grid._noClick = false; }, 0);
 			moving._raiseClientEvent("HeaderDragEnd", { column: header.column });
 			var slot = u ? moving._slot(u) : -1;
 			if (slot < 0 || slot == from || slot == from + 1)

@@ -60,7 +60,9 @@ Infragistics.Web.UI.ColumnResizing.prototype =
 			document.removeEventListener("mousemove", move, true);
 			document.removeEventListener("mouseup", end, true);
 			grid._dragging = false;
+			// the click that ends the drag is no click on the header
 			grid._noClick = true;
+			window.setTimeout(function () { grid._noClick = false; }, 0);
 			if (width == original)
 				return;
 			grid._state.set_itemValue(0, header.column.address, 5, width + "px");

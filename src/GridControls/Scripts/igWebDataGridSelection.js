@@ -36,7 +36,8 @@ Infragistics.Web.UI.Selection.prototype =
 		}
 		if (at)
 		{
-			if (this._type(1, 0) == 1 && this._type(3, 0) != 0)
+			// a click on a cell selects its row where CellClickAction says Row or cells take none
+			if ((this._type(1, 0) == 1 || this._type(2, 1) == 0) && this._type(3, 0) != 0)
 				this._select(6, grid._rowIdPair(at.row), add && this._type(3, 0) == 2, "RowSelection");
 			else if (this._type(2, 1) != 0)
 				this._select(5, [grid._rowIdPair(at.row), at.column ? at.column.index : at.position, at.key], add && this._type(2, 1) == 2, "CellSelection");
