@@ -46,7 +46,7 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 	{
 		var element = this.get_element();
 		var first = element.querySelector("[data-ig]");
-		this._prefix = first ? Infragistics.Web.UI.GridBehaviorTypes._attrs(first)._prefix : "x:" + this._id;
+		this._prefix = first ? Infragistics.Web.UI.GridBehavior._attrs(first)._prefix : "x:" + this._id;
 		var hidden = this._findAll(function (a) { return a.mkr && /\.hdn$/.test(a.mkr); });
 		for (var h = 0; h < hidden.length; h++)
 			hidden[h].style.visibility = "";
@@ -140,7 +140,7 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 
 	_attrs: function (element)
 	{
-		var attrs = Infragistics.Web.UI.GridBehaviorTypes._attrs(element);
+		var attrs = Infragistics.Web.UI.GridBehavior._attrs(element);
 		return attrs && attrs._prefix == this._prefix ? attrs : null;
 	},
 

@@ -7,19 +7,6 @@ Type.registerNamespace("Infragistics.Web.UI");
 // behavior's script adds its own.
 Infragistics.Web.UI.GridBehaviorTypes = {};
 
-// The renderer's markers: data-ig="x:<prefix>.<n>:name:value:name:value...", read as an object.
-Infragistics.Web.UI.GridBehaviorTypes._attrs = function (element)
-{
-	var text = element && element.getAttribute ? element.getAttribute("data-ig") : null;
-	if (!text)
-		return null;
-	var parts = text.split(":");
-	var attrs = { _prefix: parts[0] + ":" + (parts[1] || "").split(".")[0] };
-	for (var i = 2; i + 1 < parts.length; i += 2)
-		attrs[parts[i]] = parts[i + 1];
-	return attrs;
-};
-
 // The client object of one behavior: its name, its client state (an object of the grid's state)
 // and its client events. The grid hands it the DOM events of its element (_on<type>), in the
 // order of _priority; a handler that returns true ends the event's handling.
@@ -98,3 +85,16 @@ Infragistics.Web.UI.GridBehavior.prototype =
 };
 
 Infragistics.Web.UI.GridBehavior.registerClass("Infragistics.Web.UI.GridBehavior");
+
+// The renderer's markers: data-ig="x:<prefix>.<n>:name:value:name:value...", read as an object.
+Infragistics.Web.UI.GridBehavior._attrs = function (element)
+{
+	var text = element && element.getAttribute ? element.getAttribute("data-ig") : null;
+	if (!text)
+		return null;
+	var parts = text.split(":");
+	var attrs = { _prefix: parts[0] + ":" + (parts[1] || "").split(".")[0] };
+	for (var i = 2; i + 1 < parts.length; i += 2)
+		attrs[parts[i]] = parts[i + 1];
+	return attrs;
+};

@@ -43,7 +43,7 @@ Infragistics.Web.UI.Filtering.prototype =
 			input.type = "text";
 			input.style.width = "60%";
 			// the value of the column's filter, as the server wrote it for the client
-			var attrs = Infragistics.Web.UI.GridBehaviorTypes._attrs(cells[i]);
+			var attrs = Infragistics.Web.UI.GridBehavior._attrs(cells[i]);
 			var value = attrs && attrs.val !== undefined ? attrs.val.replace(/^"|"$/g, "") : "";
 			if (column.type == "date" && /^\d+~\d+~\d+/.test(value))
 			{
@@ -76,7 +76,7 @@ Infragistics.Web.UI.Filtering.prototype =
 		var items = list ? list.getElementsByTagName("LI") : [];
 		for (var i = 0; i < items.length; i++)
 			if (text && items[i].textContent.replace(/^\s+|\s+$/g, "") == text)
-				return parseInt(Infragistics.Web.UI.GridBehaviorTypes._attrs(items[i]).val, 10);
+				return parseInt(Infragistics.Web.UI.GridBehavior._attrs(items[i]).val, 10);
 		return 1;
 	},
 
@@ -84,7 +84,7 @@ Infragistics.Web.UI.Filtering.prototype =
 	_applied: function (key)
 	{
 		var img = this._cells[key].getElementsByTagName("IMG")[0];
-		var attrs = Infragistics.Web.UI.GridBehaviorTypes._attrs(img);
+		var attrs = Infragistics.Web.UI.GridBehavior._attrs(img);
 		return !!attrs && attrs.mkr == "aftapp";
 	},
 
@@ -162,7 +162,7 @@ Infragistics.Web.UI.Filtering.prototype =
 	_listClick: function (e)
 	{
 		var item = e.target.closest ? e.target.closest("li") : null;
-		var attrs = Infragistics.Web.UI.GridBehaviorTypes._attrs(item);
+		var attrs = Infragistics.Web.UI.GridBehavior._attrs(item);
 		if (!attrs)
 			return;
 		var key = this._listKey;

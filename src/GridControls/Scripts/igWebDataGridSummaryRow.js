@@ -65,7 +65,7 @@ Infragistics.Web.UI.SummaryRow.prototype =
 		for (var i = 0; i < items.length; i++)
 		{
 			var img = items[i].getElementsByTagName("IMG")[0];
-			var on = Array.indexOf(types, parseInt(Infragistics.Web.UI.GridBehaviorTypes._attrs(items[i]).val, 10)) >= 0;
+			var on = Array.indexOf(types, parseInt(Infragistics.Web.UI.GridBehavior._attrs(items[i]).val, 10)) >= 0;
 			if (img)
 				img.src = img.src.replace(/[^\/]*$/, this._get_clientOnlyValue(on ? "srcc" : "srcu") || img.src.replace(/.*\//, ""));
 		}
@@ -102,7 +102,7 @@ Infragistics.Web.UI.SummaryRow.prototype =
 	_listClick: function (e)
 	{
 		var item = e.target.closest ? e.target.closest("li") : null;
-		var attrs = Infragistics.Web.UI.GridBehaviorTypes._attrs(item);
+		var attrs = Infragistics.Web.UI.GridBehavior._attrs(item);
 		var key = this._key;
 		this._hide();
 		if (!attrs)

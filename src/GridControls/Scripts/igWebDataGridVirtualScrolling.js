@@ -54,7 +54,7 @@ Infragistics.Web.UI.VirtualScrolling.prototype =
 		var found = [];
 		for (var i = 0; i < rows.length; i++)
 		{
-			var attrs = Infragistics.Web.UI.GridBehaviorTypes._attrs(rows[i]);
+			var attrs = Infragistics.Web.UI.GridBehavior._attrs(rows[i]);
 			if (attrs && attrs._prefix == grid._prefix && attrs.adr !== undefined && attrs.tag !== undefined)
 				found.push(rows[i]);
 		}
