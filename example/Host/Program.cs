@@ -53,9 +53,23 @@ namespace Fensarix.Web.ExampleHost
                 catch (Exception ex)
                 {
                     Console.Error.WriteLine(ex);
-                    context.Response.StatusCode = 500;
+                    try
+                    {
+                        context.Response.StatusCode = 500;
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // a browser that went away during the answer can be told nothing more
+                    }
                 }
-                context.Response.Close();
+                try
+                {
+                    context.Response.Close();
+                }
+                catch (Exception ex)
+                {
+                    Console.Error.WriteLine(ex.Message);
+                }
             }
         }
 
