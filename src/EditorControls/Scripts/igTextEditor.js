@@ -172,7 +172,8 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 			return;
 		var text = this._format(this._focused && this._edit ? this._edit : this._value, this._focused);
 		var isNull = !this._focused && this._isEmpty() && this._nullText.length > 0;
-		input.value = isNull ? this._nullText : text;
+		if (input.value != (isNull ? this._nullText : text))
+			input.value = isNull ? this._nullText : text;
 		$IG.WebTextEditor._css(input, this._nullCss, isNull);
 		if (this._toolTip)
 		{
@@ -613,6 +614,8 @@ Infragistics.Web.UI.WebNumericEditor.prototype =
 			var ch = text.charAt(i);
 			if (ch >= "0" && ch <= "9")
 				digits += ch;
+			else if (ch != this._decimal && ch == this._group)
+				continue;
 			else if (!dot && (ch == this._decimal || ch == this._decimal2) && this._maxDecimals > 0)
 			{
 				digits += ".";
@@ -709,17 +712,23 @@ Infragistics.Web.UI.WebNumericEditor.prototype =
 			return true;
 		var input = this._input, text = input.value;
 		var rest = text.substr(0, input.selectionStart) + text.substr(input.selectionEnd);
-		if ((ch == this._decimal || ch == this._decimal2) && this._maxDecimals > 0)
-			return rest.indexOf(this._decimal) < 0 && rest.indexOf(this._decimal2) < 0;
+		if ((ch == this._decimal || ch == this._decimal2) && this._maxDecimals > 0 && rest.indexOf(this._decimal) < 0)
+		{
+			// the thread culture's separator is typed as the editor's own
+			if (ch == this._decimal)
+				return true;
+			var caret = input.selectionStart + 1;
+			input.value = text.substr(0, input.selectionStart) + this._decimal + text.substr(input.selectionEnd);
+			input.setSelectionRange(caret, caret);
+		}
 		if (ch == this._minus || ch == "-")
 		{
+			// the minus turns the sign of the number over
 			if (this._min == null || this._min < 0)
 			{
-				var negative = rest.indexOf(this._minus) < 0;
-				var caret = input.selectionStart;
-				input.value = negative ? this._minus + rest : rest.split(this._minus).join("");
-				caret = caret + (negative ? 1 : -1);
-				input.setSelectionRange(Math.max(caret, 0), Math.max(caret, 0));
+				var negative = text.indexOf(this._minus) < 0;
+				input.value = negative ? this._minus + text : text.split(this._minus).join("");
+				input.setSelectionRange(input.value.length, input.value.length);
 			}
 		}
 		return false;
