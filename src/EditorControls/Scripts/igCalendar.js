@@ -291,7 +291,7 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 			posted.push(date);
 		this._selected = posted;
 		this._changed = 3;
-		if (date.getFullYear() != this._year || date.getMonth() + 1 != this._month)
+		if (this._changeMonthOnClick && (date.getFullYear() != this._year || date.getMonth() + 1 != this._month))
 			this._setMonth(date.getFullYear(), date.getMonth() + 1, false);
 		this._render();
 		this._raiseClientEvent("SelectionChanged", { dates: selection, date: date });
@@ -319,6 +319,7 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 			return;
 		this._year = year;
 		this._month = month;
+		this._moved = true;
 		if (render)
 			this._render();
 		this._raiseClientEvent("VisibleMonthChanged", { visibleMonth: first, oldVisibleMonth: old });
@@ -419,7 +420,8 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 	},
 
 	// "<changed: 1 selection changed + 2 a day clicked><flags: 1 enabled + 2 read-only>,
-	// <visible year>,<visible month>,<selected dates as y,m,d,...>".
+	// <visible year>,<visible month>,<selected dates as y,m,d,...>"; nothing while the user has
+	// changed neither, so that the server keeps what it rendered.
 	_getAdditionalState: function ()
 	{
 		var dates = [];
@@ -428,6 +430,8 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 			var d = this._selected[i];
 			dates.push(d.getFullYear() + "," + (d.getMonth() + 1) + "," + d.getDate());
 		}
+		if (!this._changed && !this._moved)
+			return null;
 		var flags = (this._enabled ? 1 : 0) + (this._readOnly ? 2 : 0);
 		return "" + this._changed + flags + "," + this._year + "," + this._month + "," + dates.join(",");
 	}

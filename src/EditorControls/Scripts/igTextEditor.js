@@ -144,6 +144,7 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		if (args.get_cancel())
 			return false;
 		this._value = args.get_value();
+		this._changed = true;
 		if (this._invalid)
 			this._raiseClientEvent("InvalidValue", { value: this._value, text: this._invalid.text, type: this._invalid.type });
 		this._raiseClientEvent("ValueChanged", { value: this._value, oldValue: old });
@@ -316,14 +317,20 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 	},
 
 	// "<event><flags><value>": event 1 Enter key, 2 custom button; flag 4 the editor had focus.
+	// An editor that the user did not change posts nothing: the server keeps its value.
 	_getAdditionalState: function ()
 	{
 		if (this._focused)
 		{
 			var value = this._parse(this._input.value);
-			if (value !== undefined)
+			if (value !== undefined && !this._same(value, this._value))
+			{
 				this._value = value;
+				this._changed = true;
+			}
 		}
+		if (!this._changed && !this._event && !this._invalid && !this._focused)
+			return null;
 		var state = "" + this._event + (this._focused ? 4 : 0) + this._postValue();
 		this._event = 0;
 		return state;
