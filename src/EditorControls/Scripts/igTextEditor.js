@@ -48,9 +48,9 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		}, this);
 		var up = $IG.WebTextEditor._marker(element, 0), down = $IG.WebTextEditor._marker(element, 1);
 		if (up)
-			$addHandler(up, "click", Function.createDelegate(this, function () { this._spinClick(1); }));
+			$addHandler(up, "click", Function.createDelegate(this, function () { this._spin(1); }));
 		if (down)
-			$addHandler(down, "click", Function.createDelegate(this, function () { this._spinClick(-1); }));
+			$addHandler(down, "click", Function.createDelegate(this, function () { this._spin(-1); }));
 		this._button = $IG.WebTextEditor._marker(element, 2);
 		if (this._button)
 			$addHandler(this._button, "click", Function.createDelegate(this, this._onButtonClick));
@@ -94,7 +94,7 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 
 	// Whether a typed character may go into the text; kinds with a mask put it in themselves
 	// and return false.
-	_acceptChar: function (ch, event)
+	_acceptChar: function (ch)
 	{
 		return true;
 	},
@@ -266,15 +266,8 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		var raw = e.rawEvent, ch = raw.key;
 		if (!ch || ch.length != 1 || raw.ctrlKey || raw.metaKey || this._readOnly)
 			return;
-		if (this._raiseClientEvent("KeyPress", { keyCode: ch.charCodeAt(0) }).get_cancel() || !this._acceptChar(ch, e))
+		if (this._raiseClientEvent("KeyPress", { keyCode: ch.charCodeAt(0) }).get_cancel() || !this._acceptChar(ch))
 			e.preventDefault();
-	},
-
-	_spinClick: function (dir)
-	{
-		if (this._focused)
-			this._input.focus();
-		this._spin(dir);
 	},
 
 	// Steps the value by the spin delta (up 1, down -1); returns whether the kind spins.
