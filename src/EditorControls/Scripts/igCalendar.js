@@ -100,6 +100,15 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 		this._render();
 	},
 
+	dispose: function ()
+	{
+		var parts = [this._prevButton, this._nextButton, this._footer, this._monthSpan, this._yearSpan].concat(this._dayCells || []);
+		for (var i = 0; i < parts.length; i++)
+			if (parts[i])
+				$clearHandlers(parts[i]);
+		Infragistics.Web.UI.WebMonthCalendar.callBaseMethod(this, "dispose");
+	},
+
 	_day: function (year, month, day)
 	{
 		var date = new Date(year, month - 1, day);
@@ -312,7 +321,7 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 	_setMonth: function (year, month, render)
 	{
 		var last = new Date(year, month, 0), first = this._day(year, month, 1);
-		if (last < this._min || first > this._max || (year == this._year && month == this._month))
+		if (!this._enabled || last < this._min || first > this._max || (year == this._year && month == this._month))
 			return;
 		var old = this._day(this._year, this._month, 1);
 		if (this._raiseClientEvent("VisibleMonthChanging", { visibleMonth: first, oldVisibleMonth: old }).get_cancel())

@@ -46,14 +46,14 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 			focus: this._onFocus, blur: this._onBlur, keydown: this._onKeyDown,
 			keypress: this._onKeyPress, mouseup: this._onMouseUp
 		}, this);
-		var up = $IG.WebTextEditor._marker(element, 0), down = $IG.WebTextEditor._marker(element, 1);
-		if (up)
-			$addHandler(up, "click", Function.createDelegate(this, function () { this._spin(1); }));
-		if (down)
-			$addHandler(down, "click", Function.createDelegate(this, function () { this._spin(-1); }));
-		this._button = $IG.WebTextEditor._marker(element, 2);
-		if (this._button)
-			$addHandler(this._button, "click", Function.createDelegate(this, this._onButtonClick));
+		// the spin buttons and the custom (drop-down) button
+		this._buttons = [$IG.WebTextEditor._marker(element, 0), $IG.WebTextEditor._marker(element, 1), $IG.WebTextEditor._marker(element, 2)];
+		if (this._buttons[0])
+			$addHandler(this._buttons[0], "click", Function.createDelegate(this, function () { this._spin(1); }));
+		if (this._buttons[1])
+			$addHandler(this._buttons[1], "click", Function.createDelegate(this, function () { this._spin(-1); }));
+		if (this._buttons[2])
+			$addHandler(this._buttons[2], "click", Function.createDelegate(this, this._onButtonClick));
 		this._showText();
 		if (prop[10] == "1")
 			input.focus();
@@ -63,6 +63,9 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 	{
 		if (this._input)
 			$clearHandlers(this._input);
+		for (var i = 0; this._buttons && i < 3; i++)
+			if (this._buttons[i])
+				$clearHandlers(this._buttons[i]);
 		Infragistics.Web.UI.WebTextEditor.callBaseMethod(this, "dispose");
 	},
 
