@@ -240,14 +240,18 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		}
 		if (key == 13)
 		{
+			// AutoPostBackFlags.EnterKeyDown: the postback tells the server of the key, also
+			// where the value's own postback goes first
+			var enter = ((this._flags >> 2) & 3) > 0;
+			if (enter)
+				this._event = 1;
 			this._commit();
-			if (this._hideEnterKey)
-				e.preventDefault();
-			if (((this._flags >> 2) & 3) > 0)
-			{
-				e.preventDefault();
+			if (enter)
 				this._post(1);
-			}
+			if (!this._posted)
+				this._event = 0;
+			if (this._hideEnterKey || this._posted)
+				e.preventDefault();
 		}
 		else if ((key == 38 || key == 40) && this._spinOnArrows && !e.altKey)
 		{
@@ -306,9 +310,13 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 	// A postback for the server's event: 0 value changed, 1 Enter key, 2 custom button.
 	_post: function (event)
 	{
-		if ((this._flags & 64) && typeof Page_ClientValidate == "function" && !Page_ClientValidate(this._validationGroup))
+		if (this._posted || ((this._flags & 64) && typeof Page_ClientValidate == "function" && !Page_ClientValidate(this._validationGroup)))
 			return;
-		this._event = event;
+		if (event)
+			this._event = event;
+		// one postback per gesture
+		this._posted = true;
+		window.setTimeout(Function.createDelegate(this, function () { this._posted = false; this._event = 0; }), 0);
 		this._postBack();
 	},
 
@@ -327,9 +335,7 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		}
 		if (!this._changed && !this._event && !this._invalid && !this._focused)
 			return null;
-		var state = "" + this._event + (this._focused ? 4 : 0) + this._postValue();
-		this._event = 0;
-		return state;
+		return "" + this._event + (this._focused ? 4 : 0) + this._postValue();
 	}
 };
 
