@@ -20,9 +20,8 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 		var number = function (i) { return parseInt(dates[i], 10); };
 		this._year = number(0);
 		this._month = number(1);
-		this._min = new Date(number(2), number(3) - 1, number(4));
-		this._max = new Date(number(5), number(6) - 1, number(7));
-		this._min.setFullYear(number(2));
+		this._min = this._day(number(2), number(3), number(4));
+		this._max = this._day(number(5), number(6), number(7));
 		this._selected = [];
 		for (var d = 8; d + 2 < dates.length; d += 3)
 			this._selected.push(this._day(number(d), number(d + 1), number(d + 2)));
@@ -111,8 +110,10 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 
 	_day: function (year, month, day)
 	{
+		// a day or month past its range moves on into the next month or year
 		var date = new Date(year, month - 1, day);
-		date.setFullYear(year);
+		if (year < 100)
+			date.setFullYear(date.getFullYear() - 1900);
 		return date;
 	},
 
