@@ -160,7 +160,8 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 	// Takes what the input holds as the value.
 	_commit: function ()
 	{
-		if (!this._focused || !this._input)
+		// a text left as the focus showed it keeps the value (and what its mask does not show)
+		if (!this._focused || !this._input || this._input.value == this._focusText)
 			return;
 		this._invalid = null;
 		var value = this._parse(this._input.value);
@@ -197,6 +198,7 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		this._clicked = true;
 		$IG.WebTextEditor._css(this.get_element(), this._focusCss, true);
 		this._showText();
+		this._focusText = this._input.value;
 		this._select();
 		this._raiseClientEvent("Focus", {});
 	},
@@ -292,7 +294,10 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		this._setValue(value);
 		this._showText();
 		if (this._focused)
+		{
+			this._focusText = this._input.value;
 			this._select();
+		}
 		return true;
 	},
 
@@ -324,7 +329,7 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 	// An editor that the user did not change posts nothing: the server keeps its value.
 	_getAdditionalState: function ()
 	{
-		if (this._focused)
+		if (this._focused && this._input.value != this._focusText)
 		{
 			var value = this._parse(this._input.value);
 			if (value !== undefined && !this._same(value, this._value))
@@ -780,7 +785,7 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 {
 	// prop1 (WebDateTimeEditor.RenderProps): ["date,min,max" as y-m-d-h-m-s-ms with 0-based
 	// months, edit mask, prompt + "  " + data mode + min fields + behavior + calendar flags,
-	// display mask, century threshold, year offset, calendar ID, "pm,am,12 months,7 days"].
+	// display mask, century threshold, year offset, calendar ID, "am,pm,12 months,7 days"].
 	// A mask holds field codes as two digits and literals as characters ("\" escapes one).
 	_loadProps: function (prop1)
 	{
@@ -798,8 +803,8 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 		this._yearOffset = p[5] || 0;
 		this._calendarId = p[6] || "";
 		var names = p[7] ? p[7].split(",") : [];
-		this._pm = names[0] || "";
-		this._am = names[1] || "";
+		this._am = names[0] || "";
+		this._pm = names[1] || "";
 		this._months = names.slice(2, 14);
 		this._days = names.slice(14, 21);
 	},
