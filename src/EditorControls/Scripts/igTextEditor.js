@@ -614,6 +614,9 @@ Infragistics.Web.UI.WebNumericEditor.prototype =
 		this._negativeCss = p[i++] || "";
 		this._groups = p.slice(i);
 		this._invalid = null;
+		// a value that the server shows with more decimals than the client may type keeps them
+		var shown = p[0].split(this._decimal)[1] || "";
+		this._digits = Math.max(this._maxDecimals, shown.replace(/[^0-9]/g, "").length);
 		this._value = this._toNumber(p[0]);
 	},
 
@@ -630,7 +633,7 @@ Infragistics.Web.UI.WebNumericEditor.prototype =
 				digits += ch;
 			else if (ch != this._decimal && ch == this._group)
 				continue;
-			else if (!dot && (ch == this._decimal || ch == this._decimal2) && this._maxDecimals > 0)
+			else if (!dot && (ch == this._decimal || ch == this._decimal2))
 			{
 				digits += ".";
 				dot = true;
@@ -644,7 +647,7 @@ Infragistics.Web.UI.WebNumericEditor.prototype =
 
 	_round: function (value)
 	{
-		var f = Math.pow(10, this._maxDecimals);
+		var f = Math.pow(10, this._digits);
 		return Math.round(value * f) / f;
 	},
 
@@ -652,7 +655,7 @@ Infragistics.Web.UI.WebNumericEditor.prototype =
 	{
 		if (value == null)
 			return "";
-		var fixed = Math.abs(this._round(value)).toFixed(this._maxDecimals);
+		var fixed = Math.abs(this._round(value)).toFixed(this._digits);
 		var parts = fixed.split("."), fraction = parts[1] || "";
 		while (fraction.length > this._minDecimals && fraction.charAt(fraction.length - 1) == "0")
 			fraction = fraction.substr(0, fraction.length - 1);
@@ -737,9 +740,11 @@ Infragistics.Web.UI.WebNumericEditor.prototype =
 		}
 		if (ch == this._minus || ch == "-")
 		{
-			// the minus turns the sign of the number over
+			// the minus starts a number typed over the selection, else turns the sign over
 			if (this._min == null || this._min < 0)
 			{
+				if (input.selectionStart == 0 && rest.indexOf(this._minus) < 0 && (input.selectionEnd > 0 || text.length == 0))
+					return true;
 				var negative = text.indexOf(this._minus) < 0;
 				input.value = negative ? this._minus + text : text.split(this._minus).join("");
 				input.setSelectionRange(input.value.length, input.value.length);
