@@ -1089,14 +1089,19 @@ Infragistics.Web.UI.WebDatePicker.prototype =
 		var element = calendar.get_element(), box = this.get_element().getBoundingClientRect();
 		calendar._dropDownOwner = this;
 		calendar._show(this._value);
-		var form = window.theForm || document.forms[0];
-		if (element.parentNode != form)
-			form.appendChild(element);
 		element.style.position = "absolute";
 		element.style.zIndex = 10000;
-		element.style.left = (box.left + window.pageXOffset) + "px";
-		element.style.top = (box.bottom + window.pageYOffset) + "px";
 		element.style.display = "";
+		// under the input, in the coordinates of the calendar's positioned ancestor (or the page)
+		var parent = element.offsetParent, left = box.left + window.pageXOffset, top = box.bottom + window.pageYOffset;
+		if (parent && (parent != document.body || getComputedStyle(parent).position != "static"))
+		{
+			var area = parent.getBoundingClientRect();
+			left = box.left - area.left - parent.clientLeft + parent.scrollLeft;
+			top = box.bottom - area.top - parent.clientTop + parent.scrollTop;
+		}
+		element.style.left = left + "px";
+		element.style.top = top + "px";
 		this._open = true;
 		$addHandler(document, "mousedown", this._outside);
 		this._raiseClientEvent("CalendarOpened", { calendar: calendar });
