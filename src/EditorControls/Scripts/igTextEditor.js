@@ -417,7 +417,7 @@ Infragistics.Web.UI.WebMaskEditor.prototype =
 			}
 			else if (codes[c])
 				positions.push(codes[c] < 19 ? codes[c] + upLow * 2 : codes[c]);
-			else if (c == "\\" && i + 1 < mask.length && codes[mask.charAt(i + 1)])
+			else if (c == "\\" && i + 1 < mask.length && (codes[mask.charAt(i + 1)] || mask.charAt(i + 1) == ">" || mask.charAt(i + 1) == "<"))
 				positions.push(mask.charAt(++i));
 			else
 				positions.push(c);
