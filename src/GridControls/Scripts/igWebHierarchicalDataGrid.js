@@ -1,17 +1,575 @@
-// Client type of WebHierarchicalDataGrid, named by its script descriptor.
+// Client types of WebHierarchicalDataGrid and of its grid views (ContainerGrid): row expanders and
+// child rows loaded on demand, the group-by area, grouping and group rows.
 Type.registerNamespace("Infragistics.Web.UI");
 
+// Client type of WebHierarchicalDataGrid, named by its script descriptor. It keeps the grouping
+// actions (addGrpCol, removeGrpCol, chngGrpColSortDir) that its bot reads from the additional state.
 Infragistics.Web.UI.WebHierarchicalDataGrid = function (element)
 {
 	Infragistics.Web.UI.WebHierarchicalDataGrid.initializeBase(this, [element]);
+	this._actions = [];
+};
+
+Infragistics.Web.UI.WebHierarchicalDataGrid.prototype =
+{
+	// The top grid view: the ContainerGrid of the grid's own rows.
+	get_gridView: function ()
+	{
+		return $find(this._get_clientOnlyValue("gvId"));
+	},
+
+	_getAdditionalState: function ()
+	{
+		return this._actions.length ? this._actions : null;
+	},
+
+	_clearTransactions: function ()
+	{
+		Infragistics.Web.UI.WebHierarchicalDataGrid.callBaseMethod(this, "_clearTransactions");
+		this._actions = [];
+	},
+
+	// The sort direction (0 ascending, 1 descending) of a band's grouped column, from the grouping
+	// settings' grouped columns as rendered: the grid's own are its first object, a band's the
+	// band's first; the bands follow the columns ([settings, column count, columns..., band count,
+	// bands...]).
+	_groupedColumnSortDirection: function (bandAdr, key)
+	{
+		var band = this._state;
+		var path = bandAdr.split("_");
+		for (var i = 1; i < path.length && band; i++)
+		{
+			var columns = band.objects[1] ? band.objects[1].get_value(0) || 0 : 0;
+			band = band.objects[3 + columns + parseInt(path[i], 10)];
+		}
+		var columnsState = band && band.objects[0] && band.objects[0].collections ? band.objects[0].collections[0] : null;
+		for (var adr in columnsState || {})
+		{
+			var item = columnsState[adr];
+			if (item && item[0] && item[0][0] == key)
+				return item[1] && item[1].c ? item[1].c.sortDir : 0;
+		}
+		return 0;
+	},
+
+	// A grouping change of the band at value.bandAdr, as GroupingSettings.ProcessCallBack reads it;
+	// a GroupedColumnsChanging handler that cancels stops it. The server groups the rows anew.
+	_changeGrouping: function (type, value)
+	{
+		var view = this.get_gridView();
+		var args = view._raiseClientEvent("GroupedColumnsChanging", { action: type, bandAddress: value.bandAdr, columnKey: value.colKey });
+		if (args.get_cancel())
+			return;
+		value.fireEvnt = true;
+		this._actions.push({ type: type, value: value });
+		this._postBack();
+	}
 };
 
 Infragistics.Web.UI.WebHierarchicalDataGrid.registerClass("Infragistics.Web.UI.WebHierarchicalDataGrid", Infragistics.Web.UI.ControlMain);
 
-// Client type of the child grids (row islands) of WebHierarchicalDataGrid, named by ContainerGridBot's descriptor.
+// Client type of the grid views of WebHierarchicalDataGrid (its top rows and each row island),
+// named by ContainerGridBot's descriptor. Its additional state is what ContainerGridBot reads:
+// [row expansion states, resizing infos, group row states, the data grid's own state].
 Infragistics.Web.UI.ContainerGrid = function (element)
 {
 	Infragistics.Web.UI.ContainerGrid.initializeBase(this, [element]);
+	this._rowStates = {};
+	this._groupRowStates = {};
+};
+
+Infragistics.Web.UI.ContainerGrid.prototype =
+{
+	_initializeControl: function ()
+	{
+		Infragistics.Web.UI.ContainerGrid.callBaseMethod(this, "_initializeControl");
+		var uid = this._get_clientOnlyValue("uid");
+		if (uid)
+			this._uniqueId = uid;
+		this._hash = String(this._get_clientOnlyValue("cgxah"));
+		var hidden = this.get_element().querySelectorAll("[data-ig$='.hdn']");
+		for (var i = 0; i < hidden.length; i++)
+		{
+			if (this._owns(hidden[i]))
+				hidden[i].style.visibility = "";
+		}
+		var count = this._get_clientOnlyValue("descCnt") || 0;
+		var objects = this._state.objects;
+		this._createChildGrids(objects.slice(objects.length - count));
+		this._onClick = Function.createDelegate(this, this._click);
+		$addHandler(this.get_element(), "click", this._onClick);
+		if (this._get_clientOnlyValue("lvl") === 0)
+			this._initializeGroupArea();
+	},
+
+	dispose: function ()
+	{
+		if (this._onClick)
+			$removeHandler(this.get_element(), "click", this._onClick);
+		this._onClick = null;
+		if (this._onMouseDown)
+		{
+			$removeHandler(document, "mousedown", this._onMouseDown);
+			this._onMouseDown = null;
+		}
+		Infragistics.Web.UI.ContainerGrid.callBaseMethod(this, "dispose");
+	},
+
+	// The main grid (WebHierarchicalDataGrid) of this grid view.
+	get_mainGrid: function ()
+	{
+		return $find(this._get_clientOnlyValue("mgId"));
+	},
+
+	// Whether element's data-ig attribute was written by this grid (and not by a child grid).
+	_owns: function (element)
+	{
+		var x = Infragistics.Web.UI.ContainerGrid._x(element);
+		return x != null && x.hash == this._hash;
+	},
+
+	// Creates the client objects of the child grids that the server described ([key, type, name,
+	// id, props] objects), whose markup is on the page.
+	_createChildGrids: function (descriptors)
+	{
+		for (var i = 0; i < descriptors.length; i++)
+		{
+			var id = descriptors[i].get_value(3);
+			var element = $get(id);
+			if (!element || $find(id))
+				continue;
+			var props = Sys.Serialization.JavaScriptSerializer.deserialize(descriptors[i].get_value(4));
+			$create(Infragistics.Web.UI.ContainerGrid, { id: id, name: descriptors[i].get_value(2), props: props }, null, null, element);
+		}
+	},
+
+	_getAdditionalState: function ()
+	{
+		var rows = [], groupRows = [];
+		for (var adr in this._rowStates)
+			rows.push(this._rowStates[adr]);
+		for (var index in this._groupRowStates)
+			groupRows.push(this._groupRowStates[index]);
+		var base = Infragistics.Web.UI.ContainerGrid.callBaseMethod(this, "_getAdditionalState");
+		if (!rows.length && !groupRows.length && !base)
+			return null;
+		var state = [rows, null, groupRows];
+		if (base)
+			state.push(base);
+		return state;
+	},
+
+	// The grid's bot reads the collection transactions as a list, empty ones too.
+	_saveClientState: function ()
+	{
+		if (!this._state.collectionTransactions)
+			this._state.collectionTransactions = [{}];
+		Infragistics.Web.UI.ContainerGrid.callBaseMethod(this, "_saveClientState");
+	},
+
+	_click: function (e)
+	{
+		var target = e.target;
+		var x = Infragistics.Web.UI.ContainerGrid._x(target);
+		if (!x || x.hash != this._hash)
+			return;
+		if (x.mkr == "expColBtn")
+			this._toggleRow(Infragistics.Web.UI.ContainerGrid._row(target));
+		else if (x.mkr == "grpExpColBtn")
+			this._toggleGroupRow(Infragistics.Web.UI.ContainerGrid._row(target), target);
+	},
+
+	// The expand and collapse buttons' images (the objects after the behaviors, before the child
+	// descriptors).
+	_button: function (expanded)
+	{
+		var objects = this._state.objects;
+		var index = objects.length - (this._get_clientOnlyValue("descCnt") || 0) - (expanded ? 1 : 2);
+		return objects[index];
+	},
+
+	_setButton: function (image, expanded)
+	{
+		var button = this._button(expanded);
+		if (!image || !button)
+			return;
+		if (button.get_clientOnlyValue("i"))
+			image.src = button.get_clientOnlyValue("i");
+		image.alt = image.title = button.get_clientOnlyValue("altTxt") || "";
+	},
+
+	// The row island (the row holding the child grids) of a data row, or null.
+	_islandOf: function (row)
+	{
+		var next = row.nextSibling;
+		while (next && next.nodeType != 1)
+			next = next.nextSibling;
+		var x = Infragistics.Web.UI.ContainerGrid._x(next);
+		return x && x.hash == this._hash && x.mkr == "rowIsland" ? next : null;
+	},
+
+	// The row's id as the server finds it: {key: data key, index: address}.
+	_idPair: function (row)
+	{
+		var adr = parseInt(Infragistics.Web.UI.ContainerGrid._x(row).adr, 10);
+		var key = [];
+		// the data key follows the row (and its island) as a comment
+		for (var node = row.nextSibling; node; node = node.nextSibling)
+		{
+			if (node.nodeType == 8)
+			{
+				key = Sys.Serialization.JavaScriptSerializer.deserialize(node.nodeValue.replace(/~\$~/g, ":"));
+				break;
+			}
+			if (node.nodeType == 1 && !this._islandOf(row))
+				break;
+		}
+		return { key: key, index: adr };
+	},
+
+	_isExpanded: function (row)
+	{
+		var adr = Infragistics.Web.UI.ContainerGrid._x(row).adr;
+		var state = this._rowStates[adr];
+		return state ? state.expanded : Infragistics.Web.UI.ContainerGrid._x(row).exp == "True";
+	},
+
+	_setRowState: function (row, expanded)
+	{
+		var adr = Infragistics.Web.UI.ContainerGrid._x(row).adr;
+		this._rowStates[adr] = { idPair: this._idPair(row), expanded: expanded };
+		this._setButton(this._expander(row), expanded);
+	},
+
+	_expander: function (row)
+	{
+		var images = row.getElementsByTagName("img");
+		for (var i = 0; i < images.length; i++)
+		{
+			var x = Infragistics.Web.UI.ContainerGrid._x(images[i]);
+			if (x && x.mkr == "expColBtn" && x.hash == this._hash)
+				return images[i];
+		}
+		return null;
+	},
+
+	// A click on a row's expander: shows or hides its row island; a row whose children are not
+	// loaded yet asks for them.
+	_toggleRow: function (row)
+	{
+		var island = this._islandOf(row);
+		var values = { row: row, index: parseInt(Infragistics.Web.UI.ContainerGrid._x(row).adr, 10) };
+		if (this._isExpanded(row))
+		{
+			if (this._raiseClientEvent("RowCollapsing", values).get_cancel())
+				return;
+			if (island)
+				island.style.display = "none";
+			this._setRowState(row, false);
+			this._raiseEventAndPost("RowCollapsed", values);
+			return;
+		}
+		if (this._raiseClientEvent("RowExpanding", values).get_cancel())
+			return;
+		if (island)
+		{
+			island.style.display = "";
+			this._setRowState(row, true);
+			this._raiseEventAndPost("RowExpanded", values);
+			return;
+		}
+		if (this._raiseClientEvent("Populating", values).get_cancel())
+			return;
+		if (this._getPostBackFlag("Populating") == 1)
+		{
+			// the server populates and expands the row that the state posts
+			this._setRowState(row, true);
+			this._postBack();
+			return;
+		}
+		this._callback({ type: "loadOnDemand", parent: this._idPair(row) }, function (answer)
+		{
+			this._onPopulated(row, values, answer);
+		});
+	},
+
+	// The answer of a load on demand: after the data grid's own entry come the island's start and
+	// end markup, the markup of each child grid, their descriptors and the style rules.
+	_onPopulated: function (row, values, answer)
+	{
+		var list = answer.returnList || [];
+		var start = -1;
+		for (var i = 0; i < list.length; i++)
+		{
+			if (list[i] == "canceled")
+				return;
+			if (start < 0 && typeof list[i] == "string" && list[i].indexOf("<tr") == 0)
+				start = i;
+		}
+		if (start < 0)
+			return;
+		if (list[list.length - 1])
+			this.__appendStyles(list[list.length - 1]);
+		var html = list[start] + list.slice(start + 2, list.length - 2).join("") + list[start + 1];
+		var holder = document.createElement("div");
+		holder.innerHTML = "<table><tbody>" + html + "</tbody></table>";
+		var island = holder.getElementsByTagName("tr")[0];
+		island.style.display = "";
+		row.parentNode.insertBefore(island, row.nextSibling);
+		var descriptors = Sys.Serialization.JavaScriptSerializer.deserialize(list[list.length - 2]) || [];
+		var objects = [];
+		for (var d = 0; d < descriptors.length; d++)
+			objects.push(new Infragistics.Web.UI.ClientStateObject(descriptors[d]));
+		this._createChildGrids(objects);
+		this._setRowState(row, true);
+		this._raiseClientEvent("Populated", values);
+		this._raiseEventAndPost("RowExpanded", values);
+	},
+
+	// A click on a group row's expander: hides or shows the rows under it.
+	_toggleGroupRow: function (groupRow, image)
+	{
+		var x = Infragistics.Web.UI.ContainerGrid._x(groupRow);
+		var state = this._groupRowStates[this._groupPath(groupRow).join("_")];
+		var expanded = state ? state.expanded : x.exp == "1";
+		var values = { row: groupRow, columnKey: x.key };
+		if (this._raiseClientEvent(expanded ? "GroupedRowCollapsing" : "GroupedRowExpanding", values).get_cancel())
+			return;
+		var path = this._groupPath(groupRow);
+		this._groupRowStates[path.join("_")] = { indecies: path, expanded: !expanded };
+		this._setButton(image, !expanded);
+		this._showGroupContent(groupRow, !expanded);
+		this._raiseEventAndPost(expanded ? "GroupedRowCollapsed" : "GroupedRowExpanded", values);
+	},
+
+	_groupLevel: function (row)
+	{
+		var x = Infragistics.Web.UI.ContainerGrid._x(row);
+		return x && x.hash == this._hash && x.mkr == "grpRow" ? parseInt(x.lvl, 10) : -1;
+	},
+
+	// The group row's index and those of the group rows above it, innermost first, as the server
+	// walks them.
+	_groupPath: function (groupRow)
+	{
+		var level = this._groupLevel(groupRow);
+		var path = [parseInt(Infragistics.Web.UI.ContainerGrid._x(groupRow).grpAdr, 10)];
+		for (var row = groupRow.previousSibling; row && level > 0; row = row.previousSibling)
+		{
+			if (row.nodeType == 1 && this._groupLevel(row) >= 0 && this._groupLevel(row) < level)
+			{
+				level = this._groupLevel(row);
+				path.push(parseInt(Infragistics.Web.UI.ContainerGrid._x(row).grpAdr, 10));
+			}
+		}
+		return path;
+	},
+
+	_groupExpanded: function (groupRow)
+	{
+		var state = this._groupRowStates[this._groupPath(groupRow).join("_")];
+		return state ? state.expanded : Infragistics.Web.UI.ContainerGrid._x(groupRow).exp == "1";
+	},
+
+	// Shows or hides the rows under a group row up to the next group row of its level or above;
+	// shown, the rows of collapsed inner groups and of collapsed rows' islands stay hidden.
+	_showGroupContent: function (groupRow, show)
+	{
+		var level = this._groupLevel(groupRow);
+		var hiddenBelow = -1, dataRow = null;
+		for (var row = groupRow.nextSibling; row; row = row.nextSibling)
+		{
+			if (row.nodeType != 1)
+				continue;
+			var rowLevel = this._groupLevel(row);
+			if (rowLevel >= 0 && rowLevel <= level)
+				break;
+			var display = show ? "" : "none";
+			if (rowLevel >= 0)
+			{
+				if (hiddenBelow >= 0 && rowLevel <= hiddenBelow)
+					hiddenBelow = -1;
+				if (hiddenBelow >= 0)
+					display = "none";
+				else if (!this._groupExpanded(row))
+					hiddenBelow = rowLevel;
+			}
+			else if (hiddenBelow >= 0)
+				display = "none";
+			else if (this._islandOf(dataRow) == row)
+				display = show && this._isExpanded(dataRow) ? "" : "none";
+			else
+				dataRow = row;
+			row.style.display = display;
+		}
+	},
+
+	// Dragging a header of a band whose grouping is on into the group-by area groups by that
+	// column; a grouped column's sort indicator reverses its order and its remove button ungroups.
+	_initializeGroupArea: function ()
+	{
+		this._groupArea = null;
+		var divs = this.get_element().getElementsByTagName("div");
+		for (var i = 0; i < divs.length; i++)
+		{
+			var x = Infragistics.Web.UI.ContainerGrid._x(divs[i]);
+			if (x && x.hash == this._hash && x.mkr == "grpArea")
+				this._groupArea = divs[i];
+		}
+		if (!this._groupArea)
+			return;
+		this._onMouseDown = Function.createDelegate(this, this._mouseDown);
+		$addHandler(document, "mousedown", this._onMouseDown);
+		this._onAreaClick = Function.createDelegate(this, this._areaClick);
+		$addHandler(this._groupArea, "click", this._onAreaClick);
+		this._onAreaOver = Function.createDelegate(this, this._areaOver);
+		$addHandler(this._groupArea, "mouseover", this._onAreaOver);
+	},
+
+	// The grid view (this one or a child grid of this main grid) that wrote a header cell.
+	_gridOfHeader: function (cell)
+	{
+		var x = Infragistics.Web.UI.ContainerGrid._x(cell);
+		if (!x || !x.key || x.hdr === undefined || cell.tagName != "TH")
+			return null;
+		for (var node = cell.parentNode; node; node = node.parentNode)
+		{
+			var grid = node.id ? $find(node.id) : null;
+			if (grid && grid._hash)
+				return grid._hash == x.hash && grid._get_clientOnlyValue("mgId") == this._get_clientOnlyValue("mgId") ? grid : null;
+		}
+		return null;
+	},
+
+	_mouseDown: function (e)
+	{
+		if (e.button != 0)
+			return;
+		var cell = e.target;
+		while (cell && cell.tagName != "TH")
+			cell = cell.parentNode;
+		var grid = cell ? this._gridOfHeader(cell) : null;
+		if (!grid || !grid._get_clientOnlyValue("grpingEnbl"))
+			return;
+		var drag = { grid: grid, cell: cell, key: Infragistics.Web.UI.ContainerGrid._x(cell).key, x: e.clientX, y: e.clientY, proxy: null };
+		var self = this;
+		var move = function (ev)
+		{
+			if (!drag.proxy && Math.abs(ev.clientX - drag.x) + Math.abs(ev.clientY - drag.y) > 4)
+			{
+				drag.proxy = document.createElement("div");
+				drag.proxy.className = cell.className;
+				drag.proxy.style.cssText = "position:absolute;z-index:10000;opacity:0.7;pointer-events:none;";
+				drag.proxy.innerHTML = cell.innerHTML;
+				document.body.appendChild(drag.proxy);
+			}
+			if (drag.proxy)
+			{
+				drag.proxy.style.left = (ev.pageX + 8) + "px";
+				drag.proxy.style.top = (ev.pageY + 8) + "px";
+				ev.preventDefault();
+			}
+		};
+		var up = function (ev)
+		{
+			document.removeEventListener("mousemove", move, true);
+			document.removeEventListener("mouseup", up, true);
+			if (!drag.proxy)
+				return;
+			document.body.removeChild(drag.proxy);
+			// the drop is no click on the header (which would sort)
+			var swallow = function (c) { c.stopPropagation(); c.preventDefault(); document.removeEventListener("click", swallow, true); };
+			document.addEventListener("click", swallow, true);
+			setTimeout(function () { document.removeEventListener("click", swallow, true); }, 0);
+			var area = self._groupArea.getBoundingClientRect();
+			if (ev.clientX >= area.left && ev.clientX <= area.right && ev.clientY >= area.top && ev.clientY <= area.bottom)
+				self.get_mainGrid()._changeGrouping("addGrpCol", { bandAdr: drag.grid._get_clientOnlyValue("bandAdr"), colKey: drag.key });
+		};
+		document.addEventListener("mousemove", move, true);
+		document.addEventListener("mouseup", up, true);
+	},
+
+	// The grouped column label (and its band's address) that an element of the group area is in.
+	_groupedColumnOf: function (element)
+	{
+		var found = {};
+		for (var node = element; node && node != this._groupArea; node = node.parentNode)
+		{
+			var x = Infragistics.Web.UI.ContainerGrid._x(node);
+			if (!x)
+				continue;
+			if (x.mkr == "grpCol" && !found.label)
+				found.label = node;
+			if (x.mkr == "sortImg")
+				found.sortImage = node;
+			if (x.mkr == "rmvGrpColBtn")
+				found.removeButton = node;
+			if (x.mkr == "bandDiv")
+			{
+				found.bandDiv = node;
+				found.bandAdr = x.ind;
+			}
+		}
+		return found.bandDiv ? found : null;
+	},
+
+	// The remove button of a band's grouped columns shows beside the label under the mouse.
+	_areaOver: function (e)
+	{
+		var found = this._groupedColumnOf(e.target);
+		if (!found || !found.label)
+			return;
+		var images = found.bandDiv.getElementsByTagName("img");
+		for (var i = 0; i < images.length; i++)
+		{
+			var x = Infragistics.Web.UI.ContainerGrid._x(images[i]);
+			if (x && x.mkr == "rmvGrpColBtn")
+			{
+				images[i].style.display = "";
+				images[i].style.left = (found.label.offsetLeft + found.label.offsetWidth - images[i].offsetWidth) + "px";
+				images[i].style.top = found.label.offsetTop + "px";
+				images[i]._columnKey = Infragistics.Web.UI.ContainerGrid._x(found.label).key;
+			}
+		}
+	},
+
+	_areaClick: function (e)
+	{
+		var found = this._groupedColumnOf(e.target);
+		if (!found)
+			return;
+		var main = this.get_mainGrid();
+		if (found.removeButton && found.removeButton._columnKey)
+			main._changeGrouping("removeGrpCol", { bandAdr: found.bandAdr, colKey: found.removeButton._columnKey });
+		else if (found.sortImage && found.label)
+		{
+			var x = Infragistics.Web.UI.ContainerGrid._x(found.label);
+			var direction = main._groupedColumnSortDirection(found.bandAdr, x.key);
+			main._changeGrouping("chngGrpColSortDir", { bandAdr: found.bandAdr, colKey: x.key, sortDir: direction == 1 ? 0 : 1 });
+		}
+	}
 };
 
 Infragistics.Web.UI.ContainerGrid.registerClass("Infragistics.Web.UI.ContainerGrid", Infragistics.Web.UI.WebDataGrid);
+
+// The values of an element's data-ig attribute ("x:<hash>.<n>:name:value:..."): hash and the
+// name/value pairs; null when it has none.
+Infragistics.Web.UI.ContainerGrid._x = function (element)
+{
+	var value = element && element.nodeType == 1 ? element.getAttribute("data-ig") : null;
+	if (!value)
+		return null;
+	var parts = value.split(":");
+	var x = { hash: (parts[1] || "").split(".")[0] };
+	for (var i = 2; i + 1 < parts.length; i += 2)
+		x[parts[i]] = parts[i + 1];
+	return x;
+};
+
+// The table row that an element is in.
+Infragistics.Web.UI.ContainerGrid._row = function (element)
+{
+	while (element && element.tagName != "TR")
+		element = element.parentNode;
+	return element;
+};
