@@ -396,7 +396,7 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 			}
 			else if (hiddenBelow >= 0)
 				display = "none";
-			else if (this._islandOf(dataRow) == row)
+			else if (dataRow && this._islandOf(dataRow) == row)
 				display = show && this._isExpanded(dataRow) ? "" : "none";
 			else
 				dataRow = row;
