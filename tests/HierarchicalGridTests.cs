@@ -242,6 +242,20 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void PostedGroupingOfAChildBandGroupsTheIslandOfTheExpandedRow()
+        {
+            PageSite.Write("hgrid_group_child.aspx", GridPage(Bind, Grouping + "<Bands><ig:Band Key=\"Lines\" DataMember=\"Lines\" /></Bands>"));
+            PageResponse first = PageSite.Get("hgrid_group_child.aspx?expand=1");
+            Assert.Contains("<td>Prod 1.2</td>", first.Text);
+
+            string html = PageSite.Post("hgrid_group_child.aspx?expand=1", first, Group("0_0", "Qty")).Text;
+
+            Assert.Contains("[Changing Group Qty][Changed Group]", html);
+            Assert.Contains(">Qty: 2 (1)</td>", html);
+            Assert.True(html.IndexOf("<td>Prod 1.2</td>") > html.IndexOf(">Qty: 2 (1)</td>"));
+        }
+
+        [Fact]
         public void PostedCollapseOfAGroupRowHidesItsRows()
         {
             PageSite.Write("hgrid_group_collapse.aspx", GridPage(Bind +

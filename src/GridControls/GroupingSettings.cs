@@ -1080,12 +1080,34 @@ namespace Infragistics.Web.UI.GridControls
         /// Every grouping change goes through here, so the grid view drops its records and binds
         /// again with the new grouping.
         /// </summary>
-        private void ResetGridViewForGrouping(WebHierarchicalDataGrid whdg)
+        private void ResetGridViewForGrouping(WebHierarchicalDataGrid whdg, IBand band)
         {
+            // A child band's grouping rebinds only the islands of that band, so the rows that
+            // hold them stay expanded.
+            if (band != whdg)
+            {
+                this.ResetIslandsForGrouping(whdg.GridView, band);
+                return;
+            }
             whdg.GridView.PartialResetToDefault( );
 
             whdg.GridView.RequireRecordsClear = true;
             whdg.GridView.RequireDataBinding(true);
+        }
+
+        private void ResetIslandsForGrouping(ContainerGrid grid, IBand band)
+        {
+            foreach (Control control in grid.Controls)
+            {
+                ContainerGrid island = control as ContainerGrid;
+                if (island != null && island.Band == band)
+                {
+                    island.RequireRecordsClear = true;
+                    island.RequireDataBinding(true);
+                }
+                else if (island != null)
+                    this.ResetIslandsForGrouping(island, band);
+            }
         }
         #endregion //ResetGridViewForGrouping
 
@@ -1120,7 +1142,7 @@ namespace Infragistics.Web.UI.GridControls
                         {
                             b.GroupingSettings.GroupedColumns.Remove(gc);
 
-                            this.ResetGridViewForGrouping(whdg);
+                            this.ResetGridViewForGrouping(whdg, b);
                             whdg.OnGroupedColumnsChanged(b, GroupByChangeAction.Ungroup);
 
                             // The action is returned only when the client asks for it through
@@ -1154,7 +1176,7 @@ namespace Infragistics.Web.UI.GridControls
                         {
                             b.GroupingSettings.GroupedColumns.Remove(gcs[i]);
                         }
-                        this.ResetGridViewForGrouping(whdg);
+                        this.ResetGridViewForGrouping(whdg, b);
                         whdg.OnGroupedColumnsChanged(b, GroupByChangeAction.Ungroup);
                     }
                 }
@@ -1175,7 +1197,7 @@ namespace Infragistics.Web.UI.GridControls
                     {
                         b.GroupingSettings.GroupedColumns.Add(gc);
 
-                        this.ResetGridViewForGrouping(whdg);
+                        this.ResetGridViewForGrouping(whdg, b);
                         whdg.OnGroupedColumnsChanged(b, GroupByChangeAction.Group);
 
                         bool fireEvent = (bool)actionInfo["fireEvnt"];
@@ -1203,7 +1225,7 @@ namespace Infragistics.Web.UI.GridControls
                         else
                             b.GroupingSettings.GroupedColumns.Insert(colIdx, gc);
 
-                        this.ResetGridViewForGrouping(whdg);
+                        this.ResetGridViewForGrouping(whdg, b);
                         whdg.OnGroupedColumnsChanged(b, GroupByChangeAction.Group);
 
                         // Unlike add and remove, insert returns an action regardless of fireEvnt.
@@ -1240,7 +1262,7 @@ namespace Infragistics.Web.UI.GridControls
                             b.GroupingSettings.GroupedColumns.Insert(colIdx, gc);
                         }
 
-                        this.ResetGridViewForGrouping(whdg);
+                        this.ResetGridViewForGrouping(whdg, b);
                         whdg.OnGroupedColumnsChanged(b, GroupByChangeAction.Move);
 
                         return new WHDG_CallBackAction(2, b.BandIndexAddress);
@@ -1271,7 +1293,7 @@ namespace Infragistics.Web.UI.GridControls
                         {
                             b.GroupingSettings.GroupedColumns.Add(gcs[i]);
                         }
-                        this.ResetGridViewForGrouping(whdg);
+                        this.ResetGridViewForGrouping(whdg, b);
                         whdg.OnGroupedColumnsChanged(b, GroupByChangeAction.Group);
                     }
                 }
@@ -1292,7 +1314,7 @@ namespace Infragistics.Web.UI.GridControls
                         {
                             gc.SortDirection = sortDir;
 
-                            this.ResetGridViewForGrouping(whdg);
+                            this.ResetGridViewForGrouping(whdg, b);
                             whdg.OnGroupedColumnsChanged(b, GroupByChangeAction.ChangeSortDirection);
 
                             return new WHDG_CallBackAction(3, b.BandIndexAddress);
