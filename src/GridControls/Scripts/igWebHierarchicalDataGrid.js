@@ -99,7 +99,13 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		this._onClick = Function.createDelegate(this, this._click);
 		$addHandler(this.get_element(), "click", this._onClick);
 		if (this._get_clientOnlyValue("lvl") === 0)
+		{
 			this._initializeGroupArea();
+			// the server tells which grouping change it made
+			var main = this.get_mainGrid();
+			if (main && main._get_clientOnlyValue("cbAct") !== null)
+				this._raiseClientEvent("GroupedColumnsChanged", { action: main._get_clientOnlyValue("cbAct"), bandAddress: main._get_clientOnlyValue("cbBnd") });
+		}
 	},
 
 	dispose: function ()
@@ -151,6 +157,8 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		for (var index in this._groupRowStates)
 			groupRows.push(this._groupRowStates[index]);
 		var base = Infragistics.Web.UI.ContainerGrid.callBaseMethod(this, "_getAdditionalState");
+		if (base && !base.length)
+			base = null;
 		if (!rows.length && !groupRows.length && !base)
 			return null;
 		var state = [rows, null, groupRows];
