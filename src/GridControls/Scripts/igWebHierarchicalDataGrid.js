@@ -93,6 +93,8 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 			if (this._owns(hidden[i]))
 				hidden[i].style.visibility = "";
 		}
+		if (this._get_clientOnlyValue("grpRowCnt"))
+			this._addSizeRow();
 		var count = this._get_clientOnlyValue("descCnt") || 0;
 		var objects = this._state.objects;
 		this._createChildGrids(objects.slice(objects.length - count));
@@ -119,6 +121,34 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 			this._onMouseDown = null;
 		}
 		Infragistics.Web.UI.ContainerGrid.callBaseMethod(this, "dispose");
+	},
+
+	// Grouped, the first row is a group row: a row of the size row class ahead of it gives the
+	// cells before the data (group indent, expander) the widths of their headers.
+	_addSizeRow: function ()
+	{
+		var headers = null, rows = null;
+		var all = this.get_element().querySelectorAll("[data-ig]");
+		for (var i = 0; i < all.length; i++)
+		{
+			var x = Infragistics.Web.UI.ContainerGrid._x(all[i]);
+			if (x.hash == this._hash && x.mkr == "columnHeaderRow")
+				headers = all[i];
+			if (x.hash == this._hash && x.mkr == "rows")
+				rows = all[i];
+		}
+		if (!headers || !rows)
+			return;
+		var leading = this._get_clientOnlyValue("inccio") || 0;
+		var row = document.createElement("tr");
+		row.className = this._get_clientOnlyValue("szTRCl") || "";
+		for (var c = 0; c < headers.cells.length; c++)
+		{
+			var cell = row.appendChild(document.createElement("td"));
+			cell.style.boxSizing = "border-box";
+			cell.style.width = c < leading ? headers.cells[c].offsetWidth + "px" : headers.cells[c].style.width;
+		}
+		rows.insertBefore(row, rows.firstChild);
 	},
 
 	// The main grid (WebHierarchicalDataGrid) of this grid view.
@@ -533,9 +563,13 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 			var x = Infragistics.Web.UI.ContainerGrid._x(images[i]);
 			if (x && x.mkr == "rmvGrpColBtn")
 			{
+				// just after the label, measured from the button's own containing block
+				var label = found.label.getBoundingClientRect();
 				images[i].style.display = "";
-				images[i].style.left = (found.label.offsetLeft + found.label.offsetWidth - images[i].offsetWidth) + "px";
-				images[i].style.top = found.label.offsetTop + "px";
+				images[i].style.left = images[i].style.top = "0px";
+				var origin = images[i].getBoundingClientRect();
+				images[i].style.left = (label.right - origin.left) + "px";
+				images[i].style.top = (label.top - origin.top) + "px";
 				images[i]._columnKey = Infragistics.Web.UI.ContainerGrid._x(found.label).key;
 			}
 		}
