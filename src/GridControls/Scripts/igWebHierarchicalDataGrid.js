@@ -62,7 +62,39 @@ Infragistics.Web.UI.WebHierarchicalDataGrid.prototype =
 			return;
 		value.fireEvnt = true;
 		this._actions.push({ type: type, value: value });
-		this._postBack();
+		if (view._get_clientOnlyValue("ea") == "false")
+			this._postBack();
+		else
+			this._callback({});
+	},
+
+	// The answer of a grouping callback ends with the grid's client state, its markup and its
+	// style rules: the grid takes them and its grid views are made anew by the answer's scripts.
+	_onCallbackAnswer: function (answer)
+	{
+		var list = answer.returnList || [];
+		if (list.length < 3)
+			return;
+		var element = this.get_element();
+		var components = Sys.Application.getComponents();
+		for (var i = 0; i < components.length; i++)
+		{
+			var other = components[i].get_element ? components[i].get_element() : null;
+			if (components[i] != this && other && element.contains(other))
+				components[i].dispose();
+		}
+		var holder = document.createElement("div");
+		holder.innerHTML = list[list.length - 2];
+		var fresh = holder.querySelector("#" + this._id);
+		element.innerHTML = "";
+		while (fresh && fresh.firstChild)
+			element.appendChild(fresh.firstChild);
+		this._props = Sys.Serialization.JavaScriptSerializer.deserialize(list[list.length - 3]);
+		this._state = new Infragistics.Web.UI.ClientStateObject(this._props);
+		var css = Sys.Serialization.JavaScriptSerializer.deserialize(list[list.length - 1]);
+		if (css)
+			this.__appendStyles(css);
+		Infragistics.Web.UI.CallbackManager.runScripts(answer.scripts);
 	}
 };
 
