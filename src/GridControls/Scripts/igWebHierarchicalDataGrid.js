@@ -156,7 +156,7 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 	},
 
 	// Grouped, the first row is a group row: a row of the size row class ahead of it gives the
-	// cells before the data (group indent, expander) the widths of their headers.
+	// cells before the data the widths of their headers, the group indent the width its rows ask.
 	_addSizeRow: function ()
 	{
 		var headers = null, rows = null;
@@ -172,13 +172,20 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		if (!headers || !rows)
 			return;
 		var leading = this._get_clientOnlyValue("inccio") || 0;
+		var indent = rows.rows.length && rows.rows[0].cells.length ? rows.rows[0].cells[0].style.width : "";
 		var row = document.createElement("tr");
 		row.className = this._get_clientOnlyValue("szTRCl") || "";
 		for (var c = 0; c < headers.cells.length; c++)
 		{
 			var cell = row.appendChild(document.createElement("td"));
 			cell.style.boxSizing = "border-box";
-			cell.style.width = c < leading ? headers.cells[c].offsetWidth + "px" : headers.cells[c].style.width;
+			cell.style.width = headers.cells[c].style.width;
+			if (c < leading)
+			{
+				cell.style.width = (c == 0 && indent) || headers.cells[c].offsetWidth + "px";
+				headers.cells[c].style.boxSizing = "border-box";
+				headers.cells[c].style.width = cell.style.width;
+			}
 		}
 		rows.insertBefore(row, rows.firstChild);
 	},
