@@ -115,9 +115,6 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 	_initializeControl: function ()
 	{
 		Infragistics.Web.UI.ContainerGrid.callBaseMethod(this, "_initializeControl");
-		var uid = this._get_clientOnlyValue("uid");
-		if (uid)
-			this._uniqueId = uid;
 		this._hash = String(this._get_clientOnlyValue("cgxah"));
 		var hidden = this.get_element().querySelectorAll("[data-ig$='.hdn']");
 		for (var i = 0; i < hidden.length; i++)
