@@ -114,7 +114,25 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 {
 	_initializeControl: function ()
 	{
+		// the data grid's own initialization sets the markup up (_setUp) where it has one
 		Infragistics.Web.UI.ContainerGrid.callBaseMethod(this, "_initializeControl");
+		if (!Infragistics.Web.UI.WebDataGrid.prototype._setUp)
+			this._setUp();
+		this._onClick = Function.createDelegate(this, this._click);
+		$addHandler(this.get_element(), "click", this._onClick);
+		// the server tells which grouping change it made
+		var main = this.get_mainGrid();
+		if (this._get_clientOnlyValue("lvl") === 0 && main && main._get_clientOnlyValue("cbAct") !== null)
+			this._raiseClientEvent("GroupedColumnsChanged", { action: main._get_clientOnlyValue("cbAct"), bandAddress: main._get_clientOnlyValue("cbBnd") });
+	},
+
+	// Sets the markup up, at first and whenever the data grid renders it anew: shows what the
+	// renderer hid, sizes grouped rows, makes the child grids and wires the group-by area.
+	_setUp: function ()
+	{
+		var base = Infragistics.Web.UI.WebDataGrid.prototype._setUp;
+		if (base)
+			base.call(this);
 		this._hash = String(this._get_clientOnlyValue("cgxah"));
 		var hidden = this.get_element().querySelectorAll("[data-ig$='.hdn']");
 		for (var i = 0; i < hidden.length; i++)
@@ -127,15 +145,42 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		var count = this._get_clientOnlyValue("descCnt") || 0;
 		var objects = this._state.objects;
 		this._createChildGrids(objects.slice(objects.length - count));
-		this._onClick = Function.createDelegate(this, this._click);
-		$addHandler(this.get_element(), "click", this._onClick);
 		if (this._get_clientOnlyValue("lvl") === 0)
-		{
 			this._initializeGroupArea();
-			// the server tells which grouping change it made
-			var main = this.get_mainGrid();
-			if (main && main._get_clientOnlyValue("cbAct") !== null)
-				this._raiseClientEvent("GroupedColumnsChanged", { action: main._get_clientOnlyValue("cbAct"), bandAddress: main._get_clientOnlyValue("cbBnd") });
+	},
+
+	// The data grid's behaviors see a band's own cells: the group indent and expander cells ahead
+	// of the data are none of theirs.
+	_cells: function (row)
+	{
+		return Infragistics.Web.UI.ContainerGrid.callBaseMethod(this, "_cells", [row]).slice(this._get_clientOnlyValue("inccio") || 0);
+	},
+
+	_rowIdPair: function (row)
+	{
+		return this._idPair(row);
+	},
+
+	// A column's width in the header row and in the rows of this grid view (not its islands).
+	_setColumnWidth: function (position, width)
+	{
+		var leading = this._get_clientOnlyValue("inccio") || 0;
+		var count = this._headers().length;
+		var rows = [];
+		var all = this.get_element().querySelectorAll("[data-ig]");
+		for (var i = 0; i < all.length; i++)
+		{
+			var x = Infragistics.Web.UI.ContainerGrid._x(all[i]);
+			if (x.hash == this._hash && x.mkr == "columnHeaderRow")
+				rows.push(all[i]);
+			if (x.hash == this._hash && x.mkr == "rows")
+				rows = rows.concat(Array.prototype.slice.call(all[i].rows));
+		}
+		for (var r = 0; r < rows.length; r++)
+		{
+			var cells = rows[r].cells;
+			if (cells.length == leading + count)
+				cells[leading + position].style.width = width;
 		}
 	},
 
@@ -208,7 +253,12 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		{
 			var id = descriptors[i].get_value(3);
 			var element = $get(id);
-			if (!element || $find(id))
+			var old = $find(id);
+			if (old && old.get_element() != element)
+				old.dispose();
+			else if (old)
+				continue;
+			if (!element)
 				continue;
 			var props = Sys.Serialization.JavaScriptSerializer.deserialize(descriptors[i].get_value(4));
 			$create(Infragistics.Web.UI.ContainerGrid, { id: id, name: descriptors[i].get_value(2), props: props }, null, null, element);
@@ -492,8 +542,11 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		}
 		if (!this._groupArea)
 			return;
-		this._onMouseDown = Function.createDelegate(this, this._mouseDown);
-		$addHandler(document, "mousedown", this._onMouseDown);
+		if (!this._onMouseDown)
+		{
+			this._onMouseDown = Function.createDelegate(this, this._mouseDown);
+			$addHandler(document, "mousedown", this._onMouseDown);
+		}
 		this._onAreaClick = Function.createDelegate(this, this._areaClick);
 		$addHandler(this._groupArea, "click", this._onAreaClick);
 		this._onAreaOver = Function.createDelegate(this, this._areaOver);
