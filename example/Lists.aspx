@@ -16,6 +16,11 @@
             Cities.DataBind();
         }
     }
+
+    protected void Page_PreRender(object sender, EventArgs e)
+    {
+        Shown.Text = "City: " + Cities.SelectedValue + ", picture: " + Pictures.SelectedIndex;
+    }
 </script>
 <!DOCTYPE html>
 <html>
@@ -24,7 +29,7 @@
     <form id="form1" runat="server">
         <ig:WebScriptManager ID="ScriptManager" runat="server" />
         <ig:WebDropDown ID="Cities" runat="server" Width="200px" TextField="Name" ValueField="Code" />
-        <ig:WebImageViewer ID="Pictures" runat="server" Width="400px" Height="120px">
+        <ig:WebImageViewer ID="Pictures" runat="server" Width="250px" Height="120px">
             <Header Text="Three pictures" Visible="true" />
             <Items>
                 <ig:ImageItem ImageUrl="~/images/sun.png" AltText="Sun" />
@@ -32,6 +37,8 @@
                 <ig:ImageItem ImageUrl="~/images/leaf.png" AltText="Leaf" />
             </Items>
         </ig:WebImageViewer>
+        <asp:Button ID="Go" runat="server" Text="Post back" />
+        <asp:Label ID="Shown" runat="server" />
     </form>
 </body>
 </html>
