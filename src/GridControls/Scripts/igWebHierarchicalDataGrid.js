@@ -578,17 +578,24 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		var grid = cell ? this._gridOfHeader(cell) : null;
 		if (!grid || !grid._get_clientOnlyValue("grpingEnbl"))
 			return;
-		var drag = { grid: grid, cell: cell, key: Infragistics.Web.UI.ContainerGrid._x(cell).key, x: e.clientX, y: e.clientY, proxy: null };
+		// where the band moves its columns, the data grid's column moving shows the dragged header
+		// and keeps the drop from clicking it
+		var moving = grid._behavior ? grid._behavior("ColumnMoving") : null;
+		var drag = { grid: grid, cell: cell, key: Infragistics.Web.UI.ContainerGrid._x(cell).key, x: e.clientX, y: e.clientY, moved: false, proxy: null };
 		var self = this;
 		var move = function (ev)
 		{
-			if (!drag.proxy && Math.abs(ev.clientX - drag.x) + Math.abs(ev.clientY - drag.y) > 4)
+			if (!drag.moved && Math.abs(ev.clientX - drag.x) + Math.abs(ev.clientY - drag.y) > 4)
 			{
-				drag.proxy = document.createElement("div");
-				drag.proxy.className = cell.className;
-				drag.proxy.style.cssText = "position:absolute;z-index:10000;opacity:0.7;pointer-events:none;";
-				drag.proxy.innerHTML = cell.innerHTML;
-				document.body.appendChild(drag.proxy);
+				drag.moved = true;
+				if (!moving)
+				{
+					drag.proxy = document.createElement("div");
+					drag.proxy.className = cell.className;
+					drag.proxy.style.cssText = "position:absolute;z-index:10000;opacity:0.7;pointer-events:none;";
+					drag.proxy.innerHTML = cell.innerHTML;
+					document.body.appendChild(drag.proxy);
+				}
 			}
 			if (drag.proxy)
 			{
@@ -601,13 +608,16 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		{
 			document.removeEventListener("mousemove", move, true);
 			document.removeEventListener("mouseup", up, true);
-			if (!drag.proxy)
+			if (!drag.moved)
 				return;
-			document.body.removeChild(drag.proxy);
-			// the drop is no click on the header (which would sort)
-			var swallow = function (c) { c.stopPropagation(); c.preventDefault(); document.removeEventListener("click", swallow, true); };
-			document.addEventListener("click", swallow, true);
-			setTimeout(function () { document.removeEventListener("click", swallow, true); }, 0);
+			if (drag.proxy)
+			{
+				document.body.removeChild(drag.proxy);
+				// the drop is no click on the header (which would sort)
+				var swallow = function (c) { c.stopPropagation(); c.preventDefault(); document.removeEventListener("click", swallow, true); };
+				document.addEventListener("click", swallow, true);
+				setTimeout(function () { document.removeEventListener("click", swallow, true); }, 0);
+			}
 			var area = self._groupArea.getBoundingClientRect();
 			if (ev.clientX >= area.left && ev.clientX <= area.right && ev.clientY >= area.top && ev.clientY <= area.bottom)
 				self.get_mainGrid()._changeGrouping("addGrpCol", { bandAdr: drag.grid._get_clientOnlyValue("bandAdr"), colKey: drag.key });
