@@ -44,7 +44,10 @@ namespace Fensarix.Web.Tests
                 p.WaitForNavigation();
                 Assert.Equal(percent, p.Eval("$get('Progress').title"));
             }
-            Assert.True(p.Eval<double>(p.Find("#Progress [data-ig$=':mkr:fill']") + ".getBoundingClientRect().width") > 0);
+            // the fill shows through its clipping wrapper, whose right edge stands at the value
+            double shown = p.Eval<double>("(function (bar, fill) { return (fill.parentNode.getBoundingClientRect().right - bar.getBoundingClientRect().left) / bar.getBoundingClientRect().width; })" +
+                "($get('Progress'), " + p.Find("#Progress [data-ig$=':mkr:fill']") + ")");
+            Assert.InRange(shown, 0.58, 0.62);
             p.AssertNoErrors();
         }
 
