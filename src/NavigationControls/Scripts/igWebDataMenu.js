@@ -41,22 +41,6 @@ Infragistics.Web.UI.WebDataMenu.prototype =
 		Infragistics.Web.UI.WebDataMenu.callBaseMethod(this, "dispose");
 	},
 
-	// The server reads the item changes from the transactions; the rendered item states are not
-	// posted, so that they do not overwrite the items before the transactions are compared.
-	_saveClientState: function ()
-	{
-		var collections = this._state.collections;
-		this._state.collections = null;
-		try
-		{
-			Infragistics.Web.UI.WebDataMenu.callBaseMethod(this, "_saveClientState");
-		}
-		finally
-		{
-			this._state.collections = collections;
-		}
-	},
-
 	/* ---- items ---- */
 
 	_address: function (li)

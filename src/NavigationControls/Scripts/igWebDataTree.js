@@ -47,22 +47,6 @@ Infragistics.Web.UI.WebDataTree.prototype =
 		Infragistics.Web.UI.WebDataTree.callBaseMethod(this, "dispose");
 	},
 
-	// The server reads the node changes from the transactions; the rendered node states are not
-	// posted, so that they do not overwrite the nodes before the transactions are compared.
-	_saveClientState: function ()
-	{
-		var collections = this._state.collections;
-		this._state.collections = null;
-		try
-		{
-			Infragistics.Web.UI.WebDataTree.callBaseMethod(this, "_saveClientState");
-		}
-		finally
-		{
-			this._state.collections = collections;
-		}
-	},
-
 	/* ---- nodes ---- */
 
 	// The node li that element is in (or is), inside this tree; null outside the nodes.
