@@ -171,6 +171,19 @@ $IG.ControlMain._parseClientEvents = function (list)
 	return events;
 };
 
+// The element inside root that the renderer marked with data-ig="...:mkr:<marker>".
+$IG.ControlMain._marker = function (root, marker)
+{
+	var all = root.getElementsByTagName("*"), end = ":mkr:" + marker;
+	for (var i = 0; i < all.length; i++)
+	{
+		var mark = all[i].getAttribute("data-ig");
+		if (mark && mark.length >= end.length && mark.substr(mark.length - end.length) == end)
+			return all[i];
+	}
+	return null;
+};
+
 $IG.ControlMain.registerClass("Infragistics.Web.UI.ControlMain", Sys.UI.Behavior);
 
 // The arguments of a client event: each value handed in is read by get_<name>(), set_<name>()

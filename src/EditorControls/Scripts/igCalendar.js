@@ -15,7 +15,7 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 {
 	_initializeControl: function ()
 	{
-		var element = this.get_element(), mark = Infragistics.Web.UI.WebMonthCalendar._marker;
+		var element = this.get_element(), mark = Infragistics.Web.UI.ControlMain._marker;
 		var dates = (this._get_clientOnlyValue("dates") || "").split(",");
 		var number = function (i) { return parseInt(dates[i], 10); };
 		this._year = number(0);
@@ -449,15 +449,3 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 
 Infragistics.Web.UI.WebMonthCalendar.registerClass("Infragistics.Web.UI.WebMonthCalendar", Infragistics.Web.UI.ControlMain);
 
-// The element inside root that the renderer marked with data-ig="...:mkr:<marker>".
-Infragistics.Web.UI.WebMonthCalendar._marker = function (root, marker)
-{
-	var all = root.getElementsByTagName("*"), end = ":mkr:" + marker;
-	for (var i = 0; i < all.length; i++)
-	{
-		var mark = all[i].getAttribute("data-ig");
-		if (mark && mark.length >= end.length && mark.substr(mark.length - end.length) == end)
-			return all[i];
-	}
-	return null;
-};

@@ -17,7 +17,7 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		var element = this.get_element();
 		var input = element;
 		if (element.tagName != "INPUT" && element.tagName != "TEXTAREA")
-			input = $IG.WebTextEditor._marker(element, 3);
+			input = $IG.ControlMain._marker(element, 3);
 		this._input = input;
 		// "prop": the positional settings that TextEditorRunBot.SaveClientProperties wrote
 		var prop = (this._get_clientOnlyValue("prop") || "").split(",");
@@ -47,7 +47,7 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 			keypress: this._onKeyPress, mouseup: this._onMouseUp
 		}, this);
 		// the spin buttons and the custom (drop-down) button
-		this._buttons = [$IG.WebTextEditor._marker(element, 0), $IG.WebTextEditor._marker(element, 1), $IG.WebTextEditor._marker(element, 2)];
+		this._buttons = [$IG.ControlMain._marker(element, 0), $IG.ControlMain._marker(element, 1), $IG.ControlMain._marker(element, 2)];
 		if (this._buttons[0])
 			$addHandler(this._buttons[0], "click", Function.createDelegate(this, function () { this._spin(1); }));
 		if (this._buttons[1])
@@ -345,19 +345,6 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 };
 
 Infragistics.Web.UI.WebTextEditor.registerClass("Infragistics.Web.UI.WebTextEditor", Infragistics.Web.UI.ControlMain);
-
-// The element inside root that the renderer marked with data-ig="...:mkr:<marker>".
-Infragistics.Web.UI.WebTextEditor._marker = function (root, marker)
-{
-	var all = root.getElementsByTagName("*"), end = ":mkr:" + marker;
-	for (var i = 0; i < all.length; i++)
-	{
-		var mark = all[i].getAttribute("data-ig");
-		if (mark && mark.length >= end.length && mark.substr(mark.length - end.length) == end)
-			return all[i];
-	}
-	return null;
-};
 
 // Adds (on) or removes a css class of an element.
 Infragistics.Web.UI.WebTextEditor._css = function (element, css, on)
