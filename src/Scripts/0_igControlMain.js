@@ -107,16 +107,7 @@ $IG.ControlMain.prototype =
 	// get_ accessors); returns the arguments, whose get_cancel() tells whether it cancelled.
 	_raiseClientEvent: function (name, values)
 	{
-		var args = new $IG.CancelEventArgs(values);
-		var entry = this._clientEvents[name];
-		if (entry && entry.handler)
-		{
-			var handler = window[entry.handler];
-			if (typeof handler != "function")
-				handler = new Function("sender", "eventArgs", entry.handler);
-			handler(this, args);
-		}
-		return args;
+		return $IG.ControlMain._raiseEvent(this._clientEvents, name, this, values);
 	},
 
 	// The AutoPostBackFlag the page set for a client event: 0 off, 1 on, 2 async.
@@ -182,6 +173,22 @@ $IG.ControlMain._marker = function (root, marker)
 			return all[i];
 	}
 	return null;
+};
+
+// Calls the handler that events (as _parseClientEvents reads them) names for the client event
+// name, with sender and the event's arguments; returns the arguments.
+$IG.ControlMain._raiseEvent = function (events, name, sender, values)
+{
+	var args = new $IG.CancelEventArgs(values);
+	var entry = events[name];
+	if (entry && entry.handler)
+	{
+		var handler = window[entry.handler];
+		if (typeof handler != "function")
+			handler = new Function("sender", "eventArgs", entry.handler);
+		handler(sender, args);
+	}
+	return args;
 };
 
 $IG.ControlMain.registerClass("Infragistics.Web.UI.ControlMain", Sys.UI.Behavior);

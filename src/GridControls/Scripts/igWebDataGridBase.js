@@ -52,16 +52,27 @@ Infragistics.Web.UI.GridBehavior.prototype =
 	// Calls the page's handler of a client event of this behavior with the grid as sender.
 	_raiseClientEvent: function (name, values)
 	{
-		var args = new Infragistics.Web.UI.CancelEventArgs(values);
-		var entry = this._clientEvents[name];
-		if (entry && entry.handler)
-		{
-			var handler = window[entry.handler];
-			if (typeof handler != "function")
-				handler = new Function("sender", "eventArgs", entry.handler);
-			handler(this._grid, args);
-		}
-		return args;
+		return Infragistics.Web.UI.ControlMain._raiseEvent(this._clientEvents, name, this._grid, values);
+	},
+
+	// Shows the behavior's drop-down list under button (moved to the body, above the grid); its
+	// clicks go to the behavior's _onListClick.
+	_openList: function (list, button)
+	{
+		var box = button.getBoundingClientRect();
+		list.style.position = "absolute";
+		list.style.left = (box.left + window.pageXOffset) + "px";
+		list.style.top = (box.bottom + window.pageYOffset) + "px";
+		list.style.zIndex = 10000;
+		list.style.background = list.style.background || "white";
+		list.style.border = list.style.border || "1px solid gray";
+		list.style.cursor = "pointer";
+		list.style.display = "block";
+		list.style.visibility = "visible";
+		if (list.parentNode != document.body)
+			document.body.appendChild(list);
+		list.addEventListener("click", this._onListClick, false);
+		this._list = list;
 	},
 
 	// Raises the client event of a gesture whose actions were just added (from action number

@@ -129,20 +129,7 @@ Infragistics.Web.UI.Filtering.prototype =
 		var list = $get(this._grid._id + "_" + this._lists[column.type]);
 		if (!list || this._raiseClientEvent("FilterDropdownDisplaying", { columnKey: key }).get_cancel())
 			return;
-		var box = button.getBoundingClientRect();
-		list.style.position = "absolute";
-		list.style.left = (box.left + window.pageXOffset) + "px";
-		list.style.top = (box.bottom + window.pageYOffset) + "px";
-		list.style.zIndex = 10000;
-		list.style.background = list.style.background || "white";
-		list.style.border = list.style.border || "1px solid gray";
-		list.style.cursor = "pointer";
-		list.style.display = "block";
-		list.style.visibility = "visible";
-		if (list.parentNode != document.body)
-			document.body.appendChild(list);
-		list.addEventListener("click", this._onListClick, false);
-		this._list = list;
+		this._openList(list, button);
 		this._listKey = key;
 		this._raiseClientEvent("FilterDropdownDisplayed", { columnKey: key });
 	},

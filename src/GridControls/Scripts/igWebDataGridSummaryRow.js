@@ -69,20 +69,7 @@ Infragistics.Web.UI.SummaryRow.prototype =
 			if (img)
 				img.src = img.src.replace(/[^\/]*$/, this._get_clientOnlyValue(on ? "srcc" : "srcu") || img.src.replace(/.*\//, ""));
 		}
-		var box = button.getBoundingClientRect();
-		list.style.position = "absolute";
-		list.style.left = (box.left + window.pageXOffset) + "px";
-		list.style.top = (box.bottom + window.pageYOffset) + "px";
-		list.style.zIndex = 10000;
-		list.style.background = list.style.background || "white";
-		list.style.border = list.style.border || "1px solid gray";
-		list.style.cursor = "pointer";
-		list.style.display = "block";
-		list.style.visibility = "visible";
-		if (list.parentNode != document.body)
-			document.body.appendChild(list);
-		list.addEventListener("click", this._onListClick, false);
-		this._list = list;
+		this._openList(list, button);
 		this._key = key;
 		this._raiseClientEvent("SummaryDropdownDisplayed", { columnKey: key });
 	},
