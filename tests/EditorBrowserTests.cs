@@ -1,0 +1,197 @@
+using System;
+using System.Globalization;
+using Xunit;
+
+namespace Fensarix.Web.Tests
+{
+    /// <summary>The text, mask, numeric, date editors, the date picker and the month calendar in the browser (Editors.aspx).</summary>
+    [Collection("Browser")]
+    public class EditorBrowserTests
+    {
+        private readonly Browser _browser;
+
+        public EditorBrowserTests(Browser browser)
+        {
+            _browser = browser;
+        }
+
+        private const string Texts = "Array.prototype.map.call(document.querySelectorAll('input[type=text]'), function (i) { return i.value; }).join('|')";
+        private const string Result = "$get('Result').textContent";
+
+        private static void Send(BrowserPage p)
+        {
+            p.Click("input", "Send");
+            p.WaitForNavigation();
+        }
+
+        private static string Day(DateTime d)
+        {
+            return d.ToString("d", CultureInfo.InvariantCulture);
+        }
+
+        [Fact]
+        public void ValuesTypedSpunAndPickedReachTheServer()
+        {
+            BrowserPage p = _browser.Open("Editors.aspx");
+            p.Click("#Name");
+            p.Type("Ada");
+            p.Click("#Phone");
+            p.Type("5551234567");
+            p.Click("#Quantity [data-ig$=':mkr:0']");
+            p.Click("#Quantity [data-ig$=':mkr:0']");
+            Assert.Equal("(555) 123-4567", p.Eval<string>("$get('Phone').value"));
+            p.Click("#Price");
+            p.Type("12.5");
+            p.Click("#Discount");
+            p.Type("20");
+            p.Click("#Due");
+            p.Type("2027-03-04 09:30");
+            p.Click("#Birthday input");
+            p.Type("03/07/1985");
+            p.Click("#Birthday [data-ig$=':mkr:2']");
+            Assert.True(p.Shown("#BirthdayCalendar"), "the button opens the calendar");
+            Assert.Equal("1985 March", p.Eval<string>("$get('BirthdayCalendar').querySelector('.igmc_MonthYear').textContent"));
+            Assert.True(p.Eval<bool>("Math.abs($get('BirthdayCalendar').getBoundingClientRect().top - $get('Birthday').getBoundingClientRect().bottom) < 2"),
+                "the calendar opens under the input");
+            p.Click("#BirthdayCalendar td.igmc_Day:not(.igmc_OtherMonthDay)", "20");
+            Assert.False(p.Shown("#BirthdayCalendar"), "a day clicked closes the calendar");
+            Assert.Equal("03/20/1985", p.Eval<string>("$get('Birthday').querySelector('input').value"));
+            p.Click("#Calendar [data-ig$=':mkr:1']");
+            p.Click("#Calendar td.igmc_Day:not(.igmc_OtherMonthDay):not(.igmc_WeekNumber)", "3");
+            Send(p);
+            DateTime next = DateTime.Today.AddMonths(1);
+            Assert.Equal("Ada, (555) 123-4567, 3 items at $12.50 (20.00 % off), due 03/04/2027, born 03/20/1985, calendar " +
+                Day(new DateTime(next.Year, next.Month, 3)), p.Eval<string>(Result));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void EditorsPostedWithNothingTypedKeepWhatTheServerSet()
+        {
+            BrowserPage p = _browser.Open("Editors.aspx");
+            string html = p.Eval<string>("fetch(location.href).then(function (r) { return r.text(); })");
+            Assert.Matches("<input[^>]*id=\"Name\"[^>]*readonly", html);
+            Assert.False(p.Eval<bool>("$get('Name').readOnly"), "the client takes the input over");
+            Assert.Equal("Your name", p.Eval<string>("$get('Name').value"));
+            string texts = p.Eval<string>(Texts);
+            Send(p);
+            string result = p.Eval<string>(Result);
+            Assert.Equal(", (   )    -    , 1 items at $19.99 (10.00 % off), due 01/01/0001, born 04/12/1990, calendar " + Day(DateTime.Today), result);
+            Assert.Equal(texts, p.Eval<string>(Texts));
+            Send(p);
+            Assert.Equal(result, p.Eval<string>(Result));
+            Assert.Equal(texts, p.Eval<string>(Texts));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void NumericEditorsTakeOnlyNumbersWithinTheirLimits()
+        {
+            BrowserPage p = _browser.Open("Editors.aspx");
+            string quantity = "$get('Quantity').querySelector('input').value";
+            p.Click("#Quantity input");
+            p.Type("abc");
+            Assert.Equal("1", p.Eval<string>(quantity));
+            p.Type("500");
+            p.Eval("document.activeElement.blur()");
+            Assert.Equal("100", p.Eval<string>(quantity));
+            p.Click("#Quantity input");
+            p.Press("ArrowDown");
+            Assert.Equal("99", p.Eval<string>(quantity));
+            p.Click("#Price");
+            Assert.Equal("19.99", p.Eval<string>("$get('Price').value"));
+            p.Type("7");
+            p.Eval("document.activeElement.blur()");
+            Assert.Equal("$7.00", p.Eval<string>("$get('Price').value"));
+            Send(p);
+            Assert.StartsWith(", (   )    -    , 99 items at $7.00 (", p.Eval<string>(Result));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void MaskShowsItsPromptsAndNullTextIsNeverPosted()
+        {
+            BrowserPage p = _browser.Open("Editors.aspx");
+            p.Click("#Phone");
+            Assert.Equal("(___) ___-____", p.Eval<string>("$get('Phone').value"));
+            p.Type("a5-b5");
+            Assert.Equal("(55_) ___-____", p.Eval<string>("$get('Phone').value"));
+            p.Click("#Name");
+            Assert.Equal("", p.Eval<string>("$get('Name').value"));
+            p.Type("Ada");
+            for (int i = 0; i < 3; i++)
+                p.Press("Backspace");
+            p.Eval("document.activeElement.blur()");
+            Assert.Equal("Your name", p.Eval<string>("$get('Name').value"));
+            Send(p);
+            Assert.StartsWith(", (55 )    -    , 1 items", p.Eval<string>(Result));
+            Assert.Equal("Your name", p.Eval<string>("$get('Name').value"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void MonthCalendarChangesMonthAndGoesToToday()
+        {
+            BrowserPage p = _browser.Open("Editors.aspx");
+            string title = "$get('Calendar').querySelector('.igmc_MonthYear').textContent";
+            string day = "#Calendar td.igmc_Day:not(.igmc_OtherMonthDay):not(.igmc_WeekNumber)";
+            DateTime today = DateTime.Today, before = today.AddMonths(-1);
+            p.Click("#Calendar [data-ig$=':mkr:0']");
+            Assert.Equal(before.ToString("yyyy MMMM", CultureInfo.InvariantCulture), p.Eval<string>(title));
+            p.Click("#Calendar .igmc_MonthYear");
+            p.Click("#Calendar td", "March");
+            Assert.Equal(today.Year + " March", p.Eval<string>(title));
+            p.Click(day, "10");
+            Assert.True(p.Eval<bool>(p.Find(day, "10") + ".classList.contains('igmc_SelectedDay')"), "the day clicked is selected");
+            Assert.Equal(1, p.Eval<int>("$get('Calendar').querySelectorAll('.igmc_SelectedDay').length"));
+            p.Click("#Calendar [data-ig$=':mkr:4']");
+            Assert.Equal(today.ToString("yyyy MMMM", CultureInfo.InvariantCulture), p.Eval<string>(title));
+            Assert.True(p.Eval<bool>(p.Find(day, today.Day.ToString()) + ".classList.contains('igmc_SelectedDay')"), "today is selected");
+            Send(p);
+            Assert.EndsWith("calendar " + Day(today), p.Eval<string>(Result));
+            p.AssertNoErrors();
+        }
+
+        private const string OwnPage =
+            "protected void Page_Load(object s, EventArgs e) {\n" +
+            "  if (!IsPostBack) cal.VisibleMonth = new DateTime(2027, 3, 1);\n" +
+            "  string days = cal.SelectedDates.Count + \":\";\n" +
+            "  for (int d = 1; d <= 31; d++) if (cal.SelectedDates.Contains(new DateTime(2027, 3, d))) days += \" \" + d;\n" +
+            "  Out.Text = (IsPostBack ? \"posted \" : \"\") + num.Value + \" \" + days;\n}";
+
+        private const string OwnBody =
+            "<ig:WebNumericEditor ID=\"num\" runat=\"server\" Value=\"1\"><Buttons SpinButtonsDisplay=\"OnRight\" /><AutoPostBackFlags ValueChanged=\"On\" /></ig:WebNumericEditor>\n" +
+            "<ig:WebMonthCalendar ID=\"cal\" runat=\"server\" SelectionType=\"Multi\" />\n" +
+            "<asp:Button ID=\"Send\" runat=\"server\" Text=\"Send\" /><asp:Label ID=\"Out\" runat=\"server\" />";
+
+        [Fact]
+        public void MultiSelectionCalendarTakesCtrlAndShiftClicks()
+        {
+            _browser.Write("editors_multi.aspx", PageSite.Page(OwnPage, OwnBody));
+            BrowserPage p = _browser.Open("editors_multi.aspx");
+            string day = "#cal td.igmc_Day:not(.igmc_OtherMonthDay)";
+            string selected = "Array.prototype.map.call($get('cal').querySelectorAll('.igmc_SelectedDay'), function (d) { return d.textContent; }).join(' ')";
+            p.Click(day, "3");
+            p.Click(day, "5", Modifiers.Ctrl);
+            Assert.Equal("3 5", p.Eval<string>(selected));
+            p.Click(day, "8", Modifiers.Shift);
+            Assert.Equal("5 6 7 8", p.Eval<string>(selected));
+            Send(p);
+            Assert.Equal("posted 1 4: 5 6 7 8", p.Eval<string>("$get('Out').textContent"));
+            Assert.Equal("5 6 7 8", p.Eval<string>(selected));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void SpinWithAutoPostBackPostsAtOnce()
+        {
+            _browser.Write("editors_multi.aspx", PageSite.Page(OwnPage, OwnBody));
+            BrowserPage p = _browser.Open("editors_multi.aspx");
+            p.Click("#num [data-ig$=':mkr:0']");
+            p.WaitForNavigation();
+            Assert.StartsWith("posted 2 ", p.Eval<string>("$get('Out').textContent"));
+            Assert.Equal("2", p.Eval<string>("$get('num').querySelector('input').value"));
+            p.AssertNoErrors();
+        }
+    }
+}
