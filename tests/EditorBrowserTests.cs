@@ -103,6 +103,7 @@ namespace Fensarix.Web.Tests
             p.Type("7");
             p.Eval("document.activeElement.blur()");
             Assert.Equal("$7.00", p.Eval<string>("$get('Price').value"));
+            Assert.Equal("$7.00", p.Eval<string>("$get('Price').title"));
             Send(p);
             Assert.StartsWith(", (   )    -    , 99 items at $7.00 (", p.Eval<string>(Result));
             p.AssertNoErrors();
