@@ -1,0 +1,220 @@
+using Xunit;
+
+namespace Fensarix.Web.Tests
+{
+    /// <summary>The hierarchical grid in the browser: row and group row expanders, the group-by area, a band's columns.</summary>
+    [Collection("Browser")]
+    public class HierarchicalGridBrowserTests
+    {
+        private readonly Browser _browser;
+
+        public HierarchicalGridBrowserTests(Browser browser)
+        {
+            _browser = browser;
+        }
+
+        // Orders 1-3 (Acme, Bolt, Acme) with lines "Prod order.line" (Qty line * order), bound on every request;
+        // ?expand=1 expands order 1 at first. The Log literal shows the row events the server saw.
+        private const string Script =
+            "protected void Page_Load(object s, EventArgs e) {\n" +
+            "  DataSet ds = new DataSet();\n" +
+            "  DataTable o = ds.Tables.Add(\"Orders\");\n" +
+            "  o.Columns.Add(\"OrderId\", typeof(int)); o.Columns.Add(\"Customer\", typeof(string));\n" +
+            "  o.PrimaryKey = new[] { o.Columns[\"OrderId\"] };\n" +
+            "  DataTable l = ds.Tables.Add(\"Lines\");\n" +
+            "  l.Columns.Add(\"LineId\", typeof(int)); l.Columns.Add(\"OrderId\", typeof(int)); l.Columns.Add(\"Product\", typeof(string)); l.Columns.Add(\"Qty\", typeof(int));\n" +
+            "  l.PrimaryKey = new[] { l.Columns[\"LineId\"] };\n" +
+            "  for (int i = 1; i <= 3; i++) { o.Rows.Add(i, i == 2 ? \"Bolt\" : \"Acme\"); for (int j = 1; j <= 3; j++) l.Rows.Add(i * 10 + j, i, \"Prod \" + i + \".\" + j, j * i); }\n" +
+            "  ds.Relations.Add(\"OrderLines\", o.Columns[\"OrderId\"], l.Columns[\"OrderId\"]);\n" +
+            "  H.DataSource = ds;\n" +
+            "  if (!IsPostBack && Request.QueryString[\"expand\"] != null) { H.DataBind(); H.GridView.Rows[0].Expanded = true; } }\n" +
+            "void Expanded(object s, ContainerRowEventArgs e) { Log.Text += \"[Expanded \" + e.Row.DataKey[0] + \"]\"; }\n";
+
+        private static string Page(string inner)
+        {
+            return PageSite.Page(Script,
+                "<ig:WebHierarchicalDataGrid ID=\"H\" runat=\"server\" DataKeyFields=\"OrderId\" OnRowExpanded=\"Expanded\">" + inner + "</ig:WebHierarchicalDataGrid>\n" +
+                "<span id=\"Log\"><asp:Literal ID=\"Log\" runat=\"server\" EnableViewState=\"false\" /></span>",
+                new[] { "System.Data", "Infragistics.Web.UI.GridControls" });
+        }
+
+        // The texts of the group rows under the element (a grid or an island), joined by "|".
+        private static string GroupRows(BrowserPage p, string within)
+        {
+            return p.Eval<string>("Array.prototype.map.call(document.querySelectorAll(" + Json(within + " tr[data-ig*=':mkr:grpRow:']") + "), " +
+                "function (r) { return r.cells[r.cells.length - 1].textContent.trim(); }).join('|')");
+        }
+
+        // The captions of a grid's column headers, joined by "|".
+        private static string HeadersJs(string grid)
+        {
+            return "Array.prototype.map.call(document.querySelectorAll(" + Json(grid + " th[data-ig*=':hdr:1']") + "), function (h) { return h.textContent.trim(); }).join('|')";
+        }
+
+        // The harness moves the mouse only within its gestures (and from an element's centre): a move of the real mouse, a button held or not.
+        private static void Mouse(BrowserPage p, string type, double x, double y, bool held)
+        {
+            p.Send("Input.dispatchMouseEvent", new { type, x, y, button = type == "mouseMoved" && !held ? "none" : "left", buttons = held && type != "mouseReleased" ? 1 : 0, clickCount = 1 });
+        }
+
+        private static string Json(string s)
+        {
+            return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(s);
+        }
+
+        // The header with that text, dragged into the group-by area of the grid (the first one in the page).
+        private static void DragToGroupArea(BrowserPage p, string headers, string text)
+        {
+            string area = p.Find("div[data-ig$=':mkr:grpArea']") + ".getBoundingClientRect()";
+            string header = p.Find(headers, text) + ".getBoundingClientRect()";
+            p.Eval(p.Find(headers, text) + ".scrollIntoView({ block: 'center', inline: 'center' })");
+            double dx = p.Eval<double>(area + ".left + 40 - (" + header + ".left + " + header + ".width / 2)");
+            double dy = p.Eval<double>(area + ".top + " + area + ".height / 2 - (" + header + ".top + " + header + ".height / 2)");
+            p.Drag(headers, dx, dy, text);
+        }
+
+        [Fact]
+        public void RowExpanderCollapsesAndExpandsTheOrderLines()
+        {
+            BrowserPage p = _browser.Open("HierarchicalGrid.aspx");
+            Assert.True(p.Shown("#Grid td", "Product A"), "order 1 starts expanded");
+            string expander = "#Grid img[data-ig$=':mkr:expColBtn:un:0']";
+
+            p.Click(expander);
+            Assert.False(p.Shown("#Grid td", "Product A"), "collapsed, order 1's lines are hidden");
+            Assert.Equal("Expand Band", p.Eval(p.Find(expander) + ".title"));
+            p.PostBack();
+            Assert.False(p.Shown("#Grid td", "Product A"), "order 1 stays collapsed after a postback");
+            Assert.True(p.Shown("#Grid td", "Bolt"));
+
+            p.Click(expander);
+            p.WaitFor("(function (e) { return e && e.getClientRects().length > 0; })(" + p.Find("#Grid td", "Product A") + ")");
+            Assert.Equal("Collapse Band", p.Eval(p.Find(expander) + ".title"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void RowExpandedLoadsItsLinesOnDemandWithoutAPostBack()
+        {
+            _browser.Write("hgrid_b_lod.aspx", Page(""));
+            BrowserPage p = _browser.Open("hgrid_b_lod.aspx");
+            Assert.False(p.Shown("#H td", "Prod 2.1"));
+            p.Eval("window.notReloaded = true");
+
+            p.Click("#H img[data-ig$=':mkr:expColBtn:un:1']");
+            p.WaitFor("(function (e) { return e && e.getClientRects().length > 0; })(" + p.Find("#H td", "Prod 2.1") + ")");
+            Assert.True(p.Eval<bool>("window.notReloaded === true"), "the lines came by callback, not by a postback");
+            Assert.True(p.Shown("#H td", "Prod 2.3"));
+            Assert.False(p.Shown("#H td", "Prod 1.1"));
+
+            p.PostBack();
+            Assert.Equal("[Expanded 2]", p.Eval("$get('Log').textContent"));
+            Assert.True(p.Shown("#H td", "Prod 2.1"), "order 2 stays expanded after a postback");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void CustomerDraggedToGroupAreaGroupsTheOrdersWhoseIndicatorReversesAndRemoveButtonUngroups()
+        {
+            BrowserPage p = _browser.Open("HierarchicalGrid.aspx");
+            Assert.Equal("", GroupRows(p, "#Grid"));
+
+            DragToGroupArea(p, "#Grid th", "Customer");
+            p.WaitFor("document.querySelector('#Grid tr[data-ig*=\":mkr:grpRow:\"]')");
+            Assert.Equal("Customer: Acme (2)|Customer: Bolt (1)|Customer: Crane (1)", GroupRows(p, "#Grid"));
+            p.PostBack();
+            Assert.Equal("Customer: Acme (2)|Customer: Bolt (1)|Customer: Crane (1)", GroupRows(p, "#Grid"));
+
+            p.Click("#Grid img[data-ig$=':mkr:sortImg']");
+            p.WaitFor("document.querySelector('#Grid tr[data-ig*=\":mkr:grpRow:\"]').textContent.indexOf('Crane') >= 0");
+            Assert.Equal("Customer: Crane (1)|Customer: Bolt (1)|Customer: Acme (2)", GroupRows(p, "#Grid"));
+
+            string label = p.Find("#Grid span[data-ig*=':mkr:grpCol:']") + ".getBoundingClientRect()";
+            Mouse(p, "mouseMoved", p.Eval<double>(label + ".left + 10"), p.Eval<double>(label + ".top + 5"), false);
+            Assert.True(p.Shown("#Grid img[data-ig$=':mkr:rmvGrpColBtn']"), "the remove button shows beside the label under the mouse");
+            p.Click("#Grid img[data-ig$=':mkr:rmvGrpColBtn']");
+            p.WaitFor("!document.querySelector('#Grid tr[data-ig*=\":mkr:grpRow:\"]')");
+            Assert.True(p.Shown("#Grid td", "Crane"), "ungrouped, the orders are shown");
+            p.PostBack();
+            Assert.Equal("", GroupRows(p, "#Grid"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void GroupRowExpanderCollapsesAndExpandsItsRows()
+        {
+            _browser.Write("hgrid_b_grouprow.aspx", Page("<GroupingSettings EnableColumnGrouping=\"True\"><GroupedColumns><ig:GroupedColumn ColumnKey=\"Customer\" /></GroupedColumns></GroupingSettings>"));
+            BrowserPage p = _browser.Open("hgrid_b_grouprow.aspx");
+            Assert.Equal("Customer: Acme (2)|Customer: Bolt (1)", GroupRows(p, "#H"));
+            string acmeExpander = "#H img[data-ig*=':mkr:grpExpColBtn:un:0_']";
+
+            p.Click(acmeExpander);
+            Assert.False(p.Shown("#H td", "Acme"), "Acme's orders are hidden");
+            Assert.True(p.Shown("#H td", "Bolt"), "Bolt's order is still shown");
+            p.PostBack();
+            Assert.False(p.Shown("#H td", "Acme"), "Acme stays collapsed after a postback");
+            Assert.True(p.Shown("#H td", "Customer: Acme (2)"));
+
+            p.Click(acmeExpander);
+            Assert.True(p.Shown("#H td", "Acme"), "Acme's orders are shown again");
+            p.PostBack();
+            Assert.True(p.Shown("#H td", "Acme"), "Acme stays expanded after a postback");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ChildBandHeaderDraggedToGroupAreaGroupsTheLinesWhoseIndicatorReversesThemBothWays()
+        {
+            _browser.Write("hgrid_b_groupband.aspx", Page("<GroupingSettings EnableColumnGrouping=\"True\" /><Bands><ig:Band Key=\"Lines\" DataMember=\"Lines\" /></Bands>"));
+            BrowserPage p = _browser.Open("hgrid_b_groupband.aspx?expand=1");
+            Assert.True(p.Shown("#H td", "Prod 1.1"));
+
+            DragToGroupArea(p, "#H_ctl00_1_0 th", "Qty");
+            p.WaitFor("document.querySelector('#H_ctl00_1_0 tr[data-ig*=\":mkr:grpRow:\"]')");
+            Assert.Equal("Qty: 1 (1)|Qty: 2 (1)|Qty: 3 (1)", GroupRows(p, "#H_ctl00_1_0"));
+            Assert.Equal(GroupRows(p, "#H_ctl00_1_0"), GroupRows(p, "#H"));
+            p.PostBack();
+            Assert.Equal("Qty: 1 (1)|Qty: 2 (1)|Qty: 3 (1)", GroupRows(p, "#H_ctl00_1_0"));
+
+            p.Click("#H img[data-ig$=':mkr:sortImg']");
+            p.WaitFor("document.querySelector('#H_ctl00_1_0 tr[data-ig*=\":mkr:grpRow:\"]').textContent.indexOf('Qty: 3') >= 0");
+            Assert.Equal("Qty: 3 (1)|Qty: 2 (1)|Qty: 1 (1)", GroupRows(p, "#H_ctl00_1_0"));
+            p.Click("#H img[data-ig$=':mkr:sortImg']");
+            p.WaitFor("document.querySelector('#H_ctl00_1_0 tr[data-ig*=\":mkr:grpRow:\"]').textContent.indexOf('Qty: 1') >= 0");
+            Assert.Equal("Qty: 1 (1)|Qty: 2 (1)|Qty: 3 (1)", GroupRows(p, "#H_ctl00_1_0"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void BandColumnsMoveAndResizeByTheirHeaders()
+        {
+            _browser.Write("hgrid_b_columns.aspx", Page("<Bands><ig:Band Key=\"Lines\" DataMember=\"Lines\"><Behaviors><ig:ColumnMoving /><ig:ColumnResizing /></Behaviors></ig:Band></Bands>"));
+            BrowserPage p = _browser.Open("hgrid_b_columns.aspx?expand=1");
+            const string island = "#H_ctl00_1_0";
+            Assert.Equal("LineId|OrderId|Product|Qty", p.Eval<string>(HeadersJs(island)));
+
+            string lineId = p.Find(island + " th", "LineId") + ".getBoundingClientRect()";
+            string product = p.Find(island + " th", "Product") + ".getBoundingClientRect()";
+            p.Drag(island + " th", p.Eval<double>(lineId + ".left + 5 - " + product + ".left - " + product + ".width / 2"), 0, "Product");
+            p.WaitFor(Json("Product|LineId|OrderId|Qty") + " == " + HeadersJs(island));
+            p.PostBack();
+            Assert.Equal("Product|LineId|OrderId|Qty", p.Eval<string>(HeadersJs(island)));
+            Assert.Equal("Prod 1.1", p.Eval<string>("document.querySelector('" + island + " tr[data-ig*=\":adr:0:\"]').cells[0].textContent"));
+
+            // the resize starts at the header's right edge
+            string orderId = p.Find(island + " th", "OrderId") + ".getBoundingClientRect()";
+            double width = p.Eval<double>(orderId + ".width");
+            double x = p.Eval<double>(orderId + ".right - 2"), y = p.Eval<double>(orderId + ".top + " + orderId + ".height / 2");
+            Mouse(p, "mouseMoved", x, y, false);
+            Mouse(p, "mousePressed", x, y, true);
+            Mouse(p, "mouseMoved", x + 20, y, true);
+            Mouse(p, "mouseMoved", x + 40, y, true);
+            Mouse(p, "mouseReleased", x + 40, y, true);
+            Assert.InRange(p.Eval<double>(orderId + ".width"), width + 39, width + 41);
+            Assert.InRange(p.Eval<double>("document.querySelector('" + island + " tr[data-ig*=\":adr:0:\"]').cells[2].getBoundingClientRect().width"), width + 39, width + 41);
+            p.PostBack();
+            Assert.InRange(p.Eval<double>(orderId + ".width"), width + 39, width + 41);
+            p.AssertNoErrors();
+        }
+    }
+}
