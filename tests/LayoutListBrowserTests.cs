@@ -265,11 +265,13 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
-        [Fact]
-        public void DropDownTypingFiltersTheListByCallback()
+        [Theory]
+        [InlineData("Server")]
+        [InlineData("Client")]
+        public void DropDownTypingFiltersTheListByCallbackOrOnTheClient(string filtering)
         {
             BrowserPage p = Open("lb_ddfilter.aspx", CityTable + CityHandlers.Substring(CityHandlers.IndexOf("void Sel")),
-                string.Format(Cities, "TextField=\"Name\" ValueField=\"Code\" EnableAutoFiltering=\"Server\""));
+                string.Format(Cities, "TextField=\"Name\" ValueField=\"Code\" EnableAutoFiltering=\"" + filtering + "\""));
             p.Click(Input);
             p.Eval(p.Find(Input) + ".select()");
             p.Type("Be");
@@ -277,6 +279,22 @@ namespace Fensarix.Web.Tests
             p.Click("#dd li", "Berlin");
             Assert.Equal("Berlin", p.Eval<string>(p.Find(Input) + ".value"));
             Assert.Equal("", ShownItems(p, "#dd"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void DropDownLoadingOnDemandAsksForMoreCitiesWhenScrolledToItsEnd()
+        {
+            BrowserPage p = Open("lb_ddmore.aspx", CityTable + CityHandlers.Substring(CityHandlers.IndexOf("void Sel")),
+                string.Format(Cities, "TextField=\"Name\" ValueField=\"Code\" EnableLoadOnDemand=\"true\" PageSize=\"2\" DropDownContainerHeight=\"24px\""));
+            p.Click(Button);
+            Assert.Equal("Amsterdam,Berlin", ShownItems(p, "#dd"));
+            // the mouse wheel over the list scrolls it to its end
+            double x = Box(p, "#dd [data-ig$=':mkr:DropDownContents']", "left") + 20, y = Box(p, "#dd [data-ig$=':mkr:DropDownContents']", "top") + 10;
+            p.Send("Input.dispatchMouseEvent", new { type = "mouseWheel", x, y, deltaX = 0, deltaY = 200 });
+            Browser.Until(5, "the next cities", () => ShownItems(p, "#dd") == "Amsterdam,Berlin,Lisbon,Oslo");
+            p.Click("#dd li", "Oslo");
+            Assert.Equal("Oslo", p.Eval<string>(p.Find(Input) + ".value"));
             p.AssertNoErrors();
         }
 
