@@ -1,4 +1,3 @@
-using System;
 using Xunit;
 
 namespace Fensarix.Web.Tests
@@ -50,8 +49,11 @@ namespace Fensarix.Web.Tests
             "  foreach (string c in new[] { \"Amsterdam\", \"Berlin\", \"Lisbon\", \"Oslo\" }) t.Rows.Add(c, c.Substring(0, 3).ToUpper());\n" +
             "  dd.DataSource = t; if (!IsPostBack) dd.DataBind(); }\n";
 
+        // the cities as items of the drop-down, kept in its view state
+        private const string CityItems =
+            "void Page_Load(object s, EventArgs e) { if (!IsPostBack) foreach (string c in new[] { \"Amsterdam\", \"Berlin\", \"Lisbon\", \"Oslo\" }) dd.Items.Add(new DropDownItem(c, c.Substring(0, 3).ToUpper())); }\n";
+
         private const string CityHandlers =
-            "void Page_Load(object s, EventArgs e) { if (!IsPostBack) foreach (string c in new[] { \"Amsterdam\", \"Berlin\", \"Lisbon\", \"Oslo\" }) dd.Items.Add(new DropDownItem(c, c.Substring(0, 3).ToUpper())); }\n" +
             "void Sel(object s, DropDownSelectionChangedEventArgs e) { Log.Text += \"sel:\" + string.Join(\",\", dd.SelectedItems.ConvertAll(i => i.Text).ToArray()) + \";\"; }\n" +
             "void Val(object s, DropDownValueChangedEventArgs e) { Log.Text += \"val:\" + e.NewValue + \";\"; }";
 
@@ -270,7 +272,7 @@ namespace Fensarix.Web.Tests
         [InlineData("Client")]
         public void DropDownTypingFiltersTheListByCallbackOrOnTheClient(string filtering)
         {
-            BrowserPage p = Open("lb_ddfilter.aspx", CityTable + CityHandlers.Substring(CityHandlers.IndexOf("void Sel")),
+            BrowserPage p = Open("lb_ddfilter.aspx", CityTable + CityHandlers,
                 string.Format(Cities, "TextField=\"Name\" ValueField=\"Code\" EnableAutoFiltering=\"" + filtering + "\""));
             p.Click(Input);
             p.Eval(p.Find(Input) + ".select()");
@@ -285,7 +287,7 @@ namespace Fensarix.Web.Tests
         [Fact]
         public void DropDownLoadingOnDemandAsksForMoreCitiesWhenScrolledToItsEnd()
         {
-            BrowserPage p = Open("lb_ddmore.aspx", CityTable + CityHandlers.Substring(CityHandlers.IndexOf("void Sel")),
+            BrowserPage p = Open("lb_ddmore.aspx", CityTable + CityHandlers,
                 string.Format(Cities, "TextField=\"Name\" ValueField=\"Code\" EnableLoadOnDemand=\"true\" PageSize=\"2\" DropDownContainerHeight=\"24px\""));
             p.Click(Button);
             Assert.Equal("Amsterdam,Berlin", ShownItems(p, "#dd"));
@@ -301,7 +303,7 @@ namespace Fensarix.Web.Tests
         [Fact]
         public void DropDownCtrlClickAddsToAMultipleSelection()
         {
-            BrowserPage p = Open("lb_ddmulti.aspx", CityHandlers, string.Format(Cities, "EnableMultipleSelection=\"true\" MultipleSelectionType=\"Keyboard\""));
+            BrowserPage p = Open("lb_ddmulti.aspx", CityItems + CityHandlers, string.Format(Cities, "EnableMultipleSelection=\"true\" MultipleSelectionType=\"Keyboard\""));
             p.Click(Button);
             p.Click("#dd li", "Berlin");
             p.Click("#dd li", "Oslo", Modifiers.Ctrl);
@@ -314,7 +316,7 @@ namespace Fensarix.Web.Tests
         [Fact]
         public void DropDownKeepsATypedCustomValue()
         {
-            BrowserPage p = Open("lb_ddcustom.aspx", CityHandlers, string.Format(Cities, ""));
+            BrowserPage p = Open("lb_ddcustom.aspx", CityItems + CityHandlers, string.Format(Cities, ""));
             p.Click(Input);
             p.Eval(p.Find(Input) + ".select()");
             p.Type("Paris");
@@ -328,7 +330,7 @@ namespace Fensarix.Web.Tests
         [Fact]
         public void DropDownListOpenedByItsInputPostsTheSelectionAtOnceWhereTheFlagAsks()
         {
-            BrowserPage p = Open("lb_ddflag.aspx", CityHandlers,
+            BrowserPage p = Open("lb_ddflag.aspx", CityItems + CityHandlers,
                 string.Format(Cities, "DisplayMode=\"DropDownList\"").Replace(" />", "><AutoPostBackFlags SelectionChanged=\"On\" /></ig:WebDropDown>"));
             p.Click(Input);
             Assert.Equal("Amsterdam,Berlin,Lisbon,Oslo", ShownItems(p, "#dd"));
