@@ -32,7 +32,7 @@ namespace Fensarix.Web.Tests
         }
 
         /// <summary>The guid in the URL of the captcha's image.</summary>
-        private static string Guid(BrowserPage p)
+        private static string ImageGuid(BrowserPage p)
         {
             return p.Eval<string>("/guid=([0-9a-f-]+)/.exec(" + p.Find(Image) + ".getAttribute('src'))[1]");
         }
@@ -40,7 +40,7 @@ namespace Fensarix.Web.Tests
         /// <summary>The code of the captcha's current image, as the server shows it on the code page (in this browser's session).</summary>
         private string Code(BrowserPage p)
         {
-            string code = p.Eval<string>("fetch('input_code.aspx?guid=" + Guid(p) + "').then(function (r) { return r.text(); })" +
+            string code = p.Eval<string>("fetch('input_code.aspx?guid=" + ImageGuid(p) + "').then(function (r) { return r.text(); })" +
                 ".then(function (t) { return new DOMParser().parseFromString(t, 'text/html').getElementById('Code').textContent; })");
             Assert.False(string.IsNullOrEmpty(code), "the server keeps a code for the image");
             return code;
@@ -207,7 +207,7 @@ namespace Fensarix.Web.Tests
             string image = p.Eval<string>(p.Find(Image) + ".src");
             TypeInCaptcha(p, "abc");
             p.Click("#Captcha [data-ig$=':mkr:RefreshButton']");
-            p.WaitFor(p.Find(Image) + ".src != " + new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(image));
+            p.WaitFor(p.Find(Image) + ".src != '" + image + "'");
             p.WaitFor(p.Find(Image) + ".complete && " + p.Find(Image) + ".naturalWidth > 0");
             Assert.Equal("", p.Eval<string>("$find('Captcha__editor').get_value()"));
 
@@ -223,12 +223,12 @@ namespace Fensarix.Web.Tests
             BrowserPage p = _browser.Open("Inputs.aspx");
             string image = p.Eval<string>(p.Find(Image) + ".src");
             p.Click("#Captcha [data-ig$=':mkr:RefreshButton']");
-            p.WaitFor(p.Find(Image) + ".src != " + new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(image));
+            p.WaitFor(p.Find(Image) + ".src != '" + image + "'");
             // the clips that the page plays, kept to be looked at
             p.Eval("(function (A) { window.clips = []; window.Audio = function (url) { var a = new A(url); clips.push(a); return a; }; })(window.Audio)");
             p.Click("#Captcha [data-ig$=':mkr:AudioButton']");
             p.WaitFor("clips.length == 1 && (clips[0].readyState >= 1 || clips[0].error)");
-            Assert.Equal(_browser.BaseUrl + "WebCaptchaImage.axd?guid=" + Guid(p) + "&audio=true", p.Eval<string>("clips[0].src"));
+            Assert.Equal(_browser.BaseUrl + "WebCaptchaImage.axd?guid=" + ImageGuid(p) + "&audio=true", p.Eval<string>("clips[0].src"));
             Assert.Null(p.Eval("clips[0].error && clips[0].error.message"));
             Assert.True(p.Eval<double>("clips[0].duration") > 0.5, "the clip holds the code's sounds");
             Assert.Equal(_browser.BaseUrl + "Inputs.aspx", p.Eval<string>("location.href"));
