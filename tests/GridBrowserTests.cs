@@ -1,0 +1,249 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace Fensarix.Web.Tests
+{
+    /// <summary>
+    /// The data grid in the browser: Grid.aspx (sorting, filtering, paging, summaries, selection, editing) and small pages
+    /// of the tests' own for the behaviors it doesn't place. Tests that change data use a copy of Grid.aspx with its own
+    /// session table, so that Grid.aspx keeps its 30 products.
+    /// </summary>
+    [Collection("Browser")]
+    public class GridBrowserTests
+    {
+        private readonly Browser _browser;
+
+        public GridBrowserTests(Browser browser)
+        {
+            _browser = browser;
+        }
+
+        // The first cells (Ids) of the rows shown, and the text of a row's cell.
+        private const string Ids = "Array.prototype.map.call(document.querySelectorAll('#{0} tr[data-ig*=\":adr:\"][data-ig*=\":tag:\"]'), " +
+            "function (r) { return r.getElementsByTagName('TD')[0].textContent.trim(); }).join()";
+
+        private static string IdsOf(string grid = "Grid")
+        {
+            return Ids.Replace("{0}", grid);
+        }
+
+        // The data row whose first cell is id (a CSS path for Click and Find).
+        private static string Cell(BrowserPage p, string id, int column, string grid = "Grid")
+        {
+            p.Eval("(function () { var rows = document.querySelectorAll('#" + grid + " tr[data-ig*=\":adr:\"][data-ig*=\":tag:\"]'); " +
+                "document.querySelectorAll('[data-test]').forEach(function (e) { e.removeAttribute('data-test'); }); " +
+                "for (var i = 0; i < rows.length; i++) if (rows[i].getElementsByTagName('TD')[0].textContent.trim() == '" + id + "') " +
+                "{ rows[i].children[" + column + "].setAttribute('data-test', '1'); return; } })()");
+            return "[data-test]";
+        }
+
+        /// <summary>A copy of Grid.aspx whose products live in their own session table.</summary>
+        private BrowserPage OpenCopy(string name)
+        {
+            string page = File.ReadAllText(Path.Combine(_browser.Site, "Grid.aspx")).Replace("Session[\"Products\"]", "Session[\"" + name + "\"]");
+            _browser.Write(name + ".aspx", page);
+            return _browser.Open(name + ".aspx");
+        }
+
+        // A page with grid G on a static table of n items (Id, Name, Price), written once.
+        private BrowserPage OpenOwn(string name, int n, string grid, string script = "")
+        {
+            if (!File.Exists(Path.Combine(_browser.Site, name)))
+                _browser.Write(name, PageSite.Page(
+                    "static DataTable T;\n" +
+                    "void Page_Load(object s, EventArgs e) {\n" +
+                    "  if (T == null) { T = new DataTable(); T.Columns.Add(\"Id\", typeof(int)); T.Columns.Add(\"Name\", typeof(string)); T.Columns.Add(\"Price\", typeof(double));\n" +
+                    "    T.PrimaryKey = new DataColumn[] { T.Columns[\"Id\"] }; for (int i = 1; i <= " + n + "; i++) T.Rows.Add(i, \"Item \" + i, i * 10); }\n" +
+                    "  G.DataSource = T; " + script + " }",
+                    grid, new[] { "System.Data", "Infragistics.Web.UI.GridControls" }));
+            return _browser.Open(name);
+        }
+
+        private static void DoubleClick(BrowserPage p, string selector)
+        {
+            object[] c = p.Eval<object[]>("(function (e) { e.scrollIntoView({ block: 'center' }); var r = e.getBoundingClientRect(); " +
+                "return [r.left + r.width / 2, r.top + r.height / 2]; })(" + p.Find(selector) + ")");
+            double x = Convert.ToDouble(c[0]), y = Convert.ToDouble(c[1]);
+            p.Send("Input.dispatchMouseEvent", new { type = "mouseMoved", x, y, button = "none" });
+            for (int count = 1; count <= 2; count++)
+            {
+                p.Send("Input.dispatchMouseEvent", new { type = "mousePressed", x, y, button = "left", buttons = 1, clickCount = count });
+                p.Send("Input.dispatchMouseEvent", new { type = "mouseReleased", x, y, button = "left", buttons = 0, clickCount = count });
+            }
+        }
+
+        [Fact]
+        public void HeaderClickSortsByItsColumnAndASecondClickReverses()
+        {
+            BrowserPage p = _browser.Open("Grid.aspx");
+            p.Click("#Grid th", "Name");
+            p.WaitFor(IdsOf() + " == '1,10,11,12,13,14,15,16,17,18'");
+            p.Click("#Grid th", "Name");
+            p.WaitFor(IdsOf() + " == '9,8,7,6,5,4,30,3,29,28'");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void FilterRuleWithAValueKeepsTheRowsItTakesAndAllClearsIt()
+        {
+            BrowserPage p = _browser.Open("Grid.aspx");
+            string sum = p.Find("#Grid th.igg_Summary[data-ig$=':mkr:0']") + ".textContent";
+            p.Click("#Grid tr[data-ig$=':mkr:filterRow'] td:nth-of-type(3) button");
+            Assert.True(p.Shown("#Grid_NumericRuleDropDown li", "Greater than"), "the button lists the numeric rules");
+            p.Click("#Grid_NumericRuleDropDown li", "Greater than");
+            Assert.True(p.Eval<bool>("document.activeElement.getAttribute('data-column') == 'Price'"), "the rule without a value focuses the value input");
+            p.Type("50");
+            p.Press("Enter");
+            p.WaitFor(IdsOf() + " == '19,20,21,22,23,24,25,26,27,28'");
+            Assert.Equal("Sum = 795", p.Eval<string>(sum));
+            Assert.Equal("19,20,21,22,23,24,25,26,27,28", p.Eval<string>(IdsOf()));
+
+            p.Click("#Grid tr[data-ig$=':mkr:filterRow'] td:nth-of-type(3) button");
+            p.Click("#Grid_NumericRuleDropDown li", "All");
+            p.WaitFor(IdsOf() + " == '1,2,3,4,5,6,7,8,9,10'");
+            Assert.Equal("Sum = 1312.5", p.Eval<string>(sum));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void PageLinkClickShowsItsPage()
+        {
+            BrowserPage p = _browser.Open("Grid.aspx");
+            p.Click("#Grid .igg_PageLink", "3");
+            p.WaitFor(IdsOf() + " == '21,22,23,24,25,26,27,28,29,30'");
+            Assert.Equal("3", p.Eval<string>(p.Find("#Grid .igg_PageCurrent") + ".textContent"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void PagerFirstPreviousNextAndLastLinksChangeThePage()
+        {
+            BrowserPage p = OpenOwn("grid_pager.aspx", 30,
+                "<ig:WebDataGrid ID='G' runat='server' Height='400px' DataKeyFields='Id'><Behaviors>" +
+                "<ig:Paging PageSize='10' PagerMode='NextPreviousFirstLast' FirstPageText='First' PreviousPageText='Prev' NextPageText='Next' LastPageText='Last' />" +
+                "</Behaviors></ig:WebDataGrid>");
+            foreach (string[] step in new[] { new[] { "Next", "11" }, new[] { "Last", "21" }, new[] { "Prev", "11" }, new[] { "First", "1" } })
+            {
+                p.Click("#G [data-ig*=':idx:']", step[0]);
+                p.WaitFor(IdsOf("G") + ".split(',')[0] == '" + step[1] + "'");
+            }
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void SummaryButtonListsTheColumnsSummariesAndAClickRemovesOrAddsOne()
+        {
+            BrowserPage p = _browser.Open("Grid.aspx");
+            string footer = "Array.prototype.map.call(document.querySelectorAll('#Grid th.igg_Summary'), function (c) { return c.textContent; }).join('|')";
+            string button = "#Grid th[data-ig*=':key:Price:'] [data-ig$=':mkr:sumBtn']";
+            string check = ".getElementsByTagName('IMG')[0].src.indexOf('_on') > 0";
+            p.Click(button);
+            Assert.True(p.Shown("#Grid_SummaryDropDown li", "Sum"), "the button lists the summaries");
+            Assert.True(p.Eval<bool>(p.Find("#Grid_SummaryDropDown li", "Sum") + check), "Sum is checked: Price has it");
+            Assert.False(p.Eval<bool>(p.Find("#Grid_SummaryDropDown li", "Maximum") + check), "Maximum is not checked");
+            p.Click("#Grid_SummaryDropDown li", "Sum");
+            p.WaitFor(footer + ".indexOf('Sum =') < 0");
+            Assert.Contains("Average = 43.75", p.Eval<string>(footer));
+
+            p.Click(button);
+            p.Click("#Grid_SummaryDropDown li", "Maximum");
+            p.WaitFor(footer + ".indexOf('= 80') >= 0");
+            Assert.False(p.Shown("#Grid_SummaryDropDown"), "the list closes");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void CellClickSelectsTheCellAndRowSelectorsWithCtrlSelectSeveralRows()
+        {
+            BrowserPage p = _browser.Open("Grid.aspx");
+            p.Click(Cell(p, "3", 2));
+            Assert.True(p.Eval<bool>(p.Find("[data-test]") + ".className.indexOf('igg_SelectedCell') >= 0"), "the cell clicked is selected");
+            string selectedRows = "Array.prototype.map.call(document.querySelectorAll('#Grid tr[data-ig*=\":tag:\"]'), function (r) { " +
+                "return r.getElementsByTagName('TD')[1].className.indexOf('igg_SelectedCell') >= 0 ? r.getElementsByTagName('TD')[0].textContent : ''; }).join('')";
+            p.Click(Cell(p, "1", 0));
+            Assert.Equal("1", p.Eval<string>(selectedRows));
+            p.Click(Cell(p, "2", 0), null, Modifiers.Ctrl);
+            Assert.Equal("12", p.Eval<string>(selectedRows));
+            p.PostBack();
+            Assert.Equal("12", p.Eval<string>(selectedRows));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void CellClickActivatesItAndHeaderClickSelectsTheColumn()
+        {
+            BrowserPage p = OpenOwn("grid_columns.aspx", 3,
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id'><Behaviors>" +
+                "<ig:Activation /><ig:Selection CellSelectType='Single' ColumnSelectType='Multiple' /></Behaviors></ig:WebDataGrid>");
+            p.Click(Cell(p, "2", 1, "G"));
+            Assert.True(p.Eval<bool>(p.Find("[data-test]") + ".className.indexOf('igg_ActiveCell') >= 0"), "the cell clicked is active");
+            string selected = "Array.prototype.map.call(document.querySelectorAll('#G td.igg_SelectedCell'), function (c) { return c.textContent; }).join()";
+            Assert.Equal("Item 2", p.Eval<string>(selected));
+            p.Click("#G th", "Name");
+            Assert.Equal("Item 1,Item 2,Item 3", p.Eval<string>(selected));
+            p.Click("#G th", "Price", Modifiers.Ctrl);
+            Assert.Equal("Item 1,10,Item 2,20,Item 3,30", p.Eval<string>(selected));
+            p.PostBack();
+            Assert.Equal("Item 1,10,Item 2,20,Item 3,30", p.Eval<string>(selected));
+            Assert.True(p.Eval<bool>(p.Find("#G td", "Item 2") + ".className.indexOf('igg_ActiveCell') >= 0"), "the active cell stays");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void CellDoubleClickedTakesTheTextTypedOnEnterAndEscapeCancels()
+        {
+            BrowserPage p = OpenCopy("grid_edit");
+            DoubleClick(p, Cell(p, "1", 2));
+            p.WaitFor("document.activeElement.tagName == 'INPUT' && " + p.Find("[data-test]") + ".contains(document.activeElement)");
+            p.Type("One");
+            p.Press("Escape");
+            Assert.Equal("Product 1", p.Eval<string>(p.Find("[data-test]") + ".textContent"));
+
+            DoubleClick(p, Cell(p, "2", 2));
+            p.WaitFor("document.activeElement.tagName == 'INPUT'");
+            p.Type("Two");
+            p.Press("Enter");
+            Assert.Equal("Two", p.Eval<string>(p.Find("[data-test]") + ".textContent"));
+            p.AssertNoErrors();
+
+            p = _browser.Open("grid_edit.aspx");
+            Assert.Equal("Two", p.Eval<string>(p.Find(Cell(p, "2", 2)) + ".textContent"));
+            Assert.Equal("Product 1", p.Eval<string>(p.Find(Cell(p, "1", 2)) + ".textContent"));
+        }
+
+        [Fact]
+        public void AddRowTypedAndEnterAddsTheRow()
+        {
+            BrowserPage p = OpenCopy("grid_add");
+            string addRow = "#Grid tr[data-ig$=':mkr:addNewRow'] td";
+            p.Click(addRow + ":nth-of-type(1)");
+            p.Type("31");
+            p.Click(addRow + ":nth-of-type(2)");
+            p.Type("Product 31");
+            p.Press("Enter");
+            p.WaitFor(p.Find("#Grid .igg_PageLink", "4") + " != null");
+            p.Click("#Grid .igg_PageLink", "4");
+            p.WaitFor(IdsOf() + " == '31'");
+            Assert.Equal("Product 31", p.Eval<string>(p.Find(Cell(p, "31", 2)) + ".textContent"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void DeleteWithRowsSelectedDeletesThem()
+        {
+            BrowserPage p = OpenCopy("grid_delete");
+            p.Click("#Grid .igg_PageLink", "3");
+            p.WaitFor(IdsOf() + " == '21,22,23,24,25,26,27,28,29,30'");
+            p.Click(Cell(p, "29", 0));
+            p.Click(Cell(p, "30", 0), null, Modifiers.Ctrl);
+            p.Press("Delete");
+            p.WaitFor(IdsOf() + " == '21,22,23,24,25,26,27,28'");
+            p.AssertNoErrors();
+
+            p = _browser.Open("grid_delete.aspx");
+            p.Click("#Grid .igg_PageLink", "3");
+            p.WaitFor(IdsOf() + " == '21,22,23,24,25,26,27,28'");
+        }
+    }
+}
