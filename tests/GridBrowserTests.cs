@@ -21,7 +21,7 @@ namespace Fensarix.Web.Tests
 
         // The first cells (Ids) of the rows shown, and the text of a row's cell.
         private const string Ids = "Array.prototype.map.call(document.querySelectorAll('#{0} tr[data-ig*=\":adr:\"][data-ig*=\":tag:\"]'), " +
-            "function (r) { return r.getElementsByTagName('TD')[0].textContent.trim(); }).join()";
+            "function (r) { return r.querySelector('td:not([colspan])').textContent.trim(); }).join()";
 
         private static string IdsOf(string grid = "Grid")
         {
@@ -33,7 +33,7 @@ namespace Fensarix.Web.Tests
         {
             p.Eval("(function () { var rows = document.querySelectorAll('#" + grid + " tr[data-ig*=\":adr:\"][data-ig*=\":tag:\"]'); " +
                 "document.querySelectorAll('[data-test]').forEach(function (e) { e.removeAttribute('data-test'); }); " +
-                "for (var i = 0; i < rows.length; i++) if (rows[i].getElementsByTagName('TD')[0].textContent.trim() == '" + id + "') " +
+                "for (var i = 0; i < rows.length; i++) if (rows[i].querySelector('td:not([colspan])').textContent.trim() == '" + id + "') " +
                 "{ rows[i].children[" + column + "].setAttribute('data-test', '1'); return; } })()");
             return "[data-test]";
         }
@@ -244,6 +244,170 @@ namespace Fensarix.Web.Tests
             p = _browser.Open("grid_delete.aspx");
             p.Click("#Grid .igg_PageLink", "3");
             p.WaitFor(IdsOf() + " == '21,22,23,24,25,26,27,28'");
+        }
+
+        // The mouse pressed at x, y, moved by dx in a few steps and released.
+        private static void MouseDrag(BrowserPage p, double x, double y, double dx)
+        {
+            p.Send("Input.dispatchMouseEvent", new { type = "mouseMoved", x, y, button = "none" });
+            p.Send("Input.dispatchMouseEvent", new { type = "mousePressed", x, y, button = "left", buttons = 1, clickCount = 1 });
+            for (int i = 1; i <= 5; i++)
+                p.Send("Input.dispatchMouseEvent", new { type = "mouseMoved", x = x + dx * i / 5, y, button = "left", buttons = 1 });
+            p.Send("Input.dispatchMouseEvent", new { type = "mouseReleased", x = x + dx, y, button = "left", buttons = 0, clickCount = 1 });
+        }
+
+        private BrowserPage OpenColumnsPage()
+        {
+            return OpenOwn("grid_layout.aspx", 3,
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' Width='600px' DataKeyFields='Id'><Behaviors>" +
+                "<ig:ColumnMoving /><ig:ColumnResizing /><ig:ColumnFixing ShowFixButtons='true' /></Behaviors></ig:WebDataGrid>");
+        }
+
+        private const string Captions = "Array.prototype.map.call(document.querySelectorAll('#G th[data-ig*=\":hdr:1\"]'), function (h) { return h.textContent.trim(); }).join()";
+
+        [Fact]
+        public void HeaderDraggedOntoAnotherMovesItsColumn()
+        {
+            BrowserPage p = OpenColumnsPage();
+            object[] at = p.Eval<object[]>("(function (f, t) { var a = f.getBoundingClientRect(), b = t.getBoundingClientRect(); " +
+                "return [a.left + a.width / 2, a.top + a.height / 2, b.left + b.width / 4]; })(" + p.Find("#G th", "Price") + ", " + p.Find("#G th", "Id") + ")");
+            MouseDrag(p, Convert.ToDouble(at[0]), Convert.ToDouble(at[1]), Convert.ToDouble(at[2]) - Convert.ToDouble(at[0]));
+            p.WaitFor(Captions + " == 'Price,Id,Name'");
+            Assert.Equal("10,20,30", p.Eval<string>(IdsOf("G")));
+            p.PostBack();
+            Assert.Equal("Price,Id,Name", p.Eval<string>(Captions));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void HeaderRightEdgeDraggedResizesTheColumn()
+        {
+            BrowserPage p = OpenColumnsPage();
+            string width = "Math.round(" + p.Find("#G th", "Name") + ".getBoundingClientRect().width)";
+            int before = p.Eval<int>(width);
+            object[] at = p.Eval<object[]>("(function (h) { var r = h.getBoundingClientRect(); return [r.right - 2, r.top + r.height / 2]; })(" + p.Find("#G th", "Name") + ")");
+            MouseDrag(p, Convert.ToDouble(at[0]), Convert.ToDouble(at[1]), 60);
+            int after = p.Eval<int>(width);
+            Assert.Equal(before + 60, after);
+            p.PostBack();
+            Assert.Equal(before + 60, p.Eval<int>(width));
+            Assert.Equal("Id,Name,Price", p.Eval<string>(Captions));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void PinButtonFixesTheColumnAndAgainUnfixesIt()
+        {
+            BrowserPage p = OpenColumnsPage();
+            string isFixed = p.Find("#G th", "Name") + ".className.indexOf('igg_FixedColumnHeaderCssClass') >= 0";
+            p.Click("#G th[data-ig*=':key:Name:'] img[mkr=fixBtn]");
+            p.WaitFor(isFixed);
+            p.PostBack();
+            Assert.True(p.Eval<bool>(isFixed), "the column stays fixed after a postback");
+            p.Click("#G th[data-ig*=':key:Name:'] img[mkr=fixBtn]");
+            p.WaitFor("!(" + isFixed + ")");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void VirtualScrollingToTheEndFetchesAndShowsTheLastRows()
+        {
+            BrowserPage p = OpenOwn("grid_virtual.aspx", 50,
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' Width='500px' DataKeyFields='Id'><Behaviors><ig:VirtualScrolling RowCacheSize='10' /></Behaviors></ig:WebDataGrid>");
+            string last = "(function () { var ids = " + IdsOf("G") + ".split(','); return ids[ids.length - 1]; })()";
+            Assert.NotEqual("50", p.Eval<string>(last));
+            object[] at = p.Eval<object[]>("(function (c) { var r = c.getBoundingClientRect(); return [r.left + r.width / 2, r.top + r.height / 2]; })(" +
+                p.Find("#G [data-ig$=':mkr:container']") + ")");
+            string row50Shown = "(function (c) { var cells = c.querySelectorAll('tr[data-ig*=\":tag:\"] > td:first-child'); for (var i = 0; i < cells.length; i++) if (cells[i].textContent == '50') { " +
+                "var a = cells[i].getBoundingClientRect(), b = c.getBoundingClientRect(); return a.top >= b.top && a.bottom <= b.bottom + 1; } return false; })(" +
+                p.Find("#G [data-ig$=':mkr:container']") + ")";
+            Browser.Until(10, "row 50 shown once scrolled to the end", () =>
+            {
+                p.Send("Input.dispatchMouseEvent", new { type = "mouseWheel", x = at[0], y = at[1], deltaX = 0, deltaY = 2000 });
+                return p.Eval<bool>(row50Shown);
+            });
+            Assert.Equal(string.Join(",", System.Linq.Enumerable.Range(1, 50)), p.Eval<string>(IdsOf("G")));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void RowEditingTemplateOpensOnDoubleClickItsOkSendsTheValuesAndCancelCloses()
+        {
+            BrowserPage p = OpenOwn("grid_template.aspx", 3,
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id'><Behaviors><ig:EditingCore><Behaviors>" +
+                "<ig:RowEditingTemplate OKButton='OkBtn' CancelButton='CancelBtn'><ClientBindings><ig:RowEditingClientBinding ColumnKey='Name' ControlID='NameBox' /></ClientBindings>" +
+                "<Template><asp:TextBox ID='NameBox' runat='server' /><asp:Button ID='OkBtn' runat='server' Text='OK' /><asp:Button ID='CancelBtn' runat='server' Text='Cancel' /></Template>" +
+                "</ig:RowEditingTemplate></Behaviors></ig:EditingCore></Behaviors></ig:WebDataGrid>");
+            DoubleClick(p, Cell(p, "2", 1, "G"));
+            Assert.True(p.Shown("#G_ret"), "the template opens");
+            Assert.False(p.Eval<bool>(p.Find("[data-test] input") + " != null"), "no cell editor opens");
+            Assert.Equal("Item 2", p.Eval<string>("$get('G_ret_NameBox').value"));
+            p.Click("#G_ret_CancelBtn");
+            Assert.False(p.Shown("#G_ret"), "Cancel closes the template");
+
+            DoubleClick(p, Cell(p, "2", 1, "G"));
+            p.Click("#G_ret_NameBox");
+            p.Eval("$get('G_ret_NameBox').select()");
+            p.Type("Second");
+            p.Click("#G_ret_OkBtn");
+            Assert.False(p.Shown("#G_ret"), "OK closes the template");
+            Assert.Equal("Second", p.Eval<string>(p.Find("[data-test]") + ".textContent"));
+            p.AssertNoErrors();
+
+            p = _browser.Open("grid_template.aspx");
+            Assert.Equal("Second", p.Eval<string>(p.Find(Cell(p, "2", 1, "G")) + ".textContent"));
+        }
+
+        [Fact]
+        public void CellDoubleClickedOpensTheColumnsEditorProvider()
+        {
+            BrowserPage p = OpenOwn("grid_provider.aspx", 3,
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id'><EditorProviders><ig:NumericEditorProvider ID='NumProv' /></EditorProviders>" +
+                "<Behaviors><ig:EditingCore><Behaviors><ig:CellEditing><ColumnSettings><ig:EditingColumnSetting ColumnKey='Price' EditorID='NumProv' /></ColumnSettings>" +
+                "</ig:CellEditing></Behaviors></ig:EditingCore></Behaviors></ig:WebDataGrid>");
+            DoubleClick(p, Cell(p, "3", 2, "G"));
+            p.WaitFor("$get('G_NumProv').contains(document.activeElement)");
+            Assert.True(p.Shown("#G_NumProv"), "the provider's editor is laid over the cell");
+            Assert.Equal("30", p.Eval<string>("document.activeElement.value"));
+            p.Type("45");
+            p.Press("Enter");
+            Assert.False(p.Shown("#G_NumProv"), "Enter closes the editor");
+            Assert.Equal("45", p.Eval<string>(p.Find("[data-test]") + ".textContent"));
+            p.AssertNoErrors();
+
+            p = _browser.Open("grid_provider.aspx");
+            Assert.Equal("45", p.Eval<string>(p.Find(Cell(p, "3", 2, "G")) + ".textContent"));
+        }
+
+        // Ctrl and a letter, with the editing command that the browser runs for it (copy, paste).
+        private static void CtrlKey(BrowserPage p, string letter, string command)
+        {
+            p.Send("Input.dispatchKeyEvent", new { type = "rawKeyDown", key = letter, code = "Key" + letter.ToUpper(), windowsVirtualKeyCode = (int)letter.ToUpper()[0], modifiers = 2, commands = new[] { command } });
+            p.Send("Input.dispatchKeyEvent", new { type = "keyUp", key = letter, code = "Key" + letter.ToUpper(), windowsVirtualKeyCode = (int)letter.ToUpper()[0], modifiers = 2 });
+        }
+
+        [Fact]
+        public void CtrlCCopiesTheSelectedCellsAndCtrlVPastesThem()
+        {
+            BrowserPage p = OpenOwn("grid_clipboard.aspx", 3,
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id'><Behaviors><ig:Selection CellSelectType='Multiple' /><ig:Clipboard />" +
+                "<ig:EditingCore><Behaviors><ig:CellEditing /></Behaviors></ig:EditingCore></Behaviors></ig:WebDataGrid>");
+            p.Eval("window.copied = null; document.addEventListener('copy', function (e) { window.copied = e.clipboardData.getData('text/plain'); })");
+            p.Click(Cell(p, "1", 1, "G"));
+            p.Click(Cell(p, "1", 2, "G"), null, Modifiers.Ctrl);
+            CtrlKey(p, "c", "copy");
+            p.WaitFor("window.copied != null");
+            Assert.Equal("Item 1\t10", p.Eval<string>("window.copied"));
+
+            p.Click(Cell(p, "3", 1, "G"));
+            CtrlKey(p, "v", "paste");
+            p.WaitFor(p.Find(Cell(p, "3", 2, "G")) + ".textContent == '10'");
+            Assert.Equal("Item 1", p.Eval<string>(p.Find(Cell(p, "3", 1, "G")) + ".textContent"));
+            p.AssertNoErrors();
+
+            p = _browser.Open("grid_clipboard.aspx");
+            Assert.Equal("Item 1", p.Eval<string>(p.Find(Cell(p, "3", 1, "G")) + ".textContent"));
+            Assert.Equal("10", p.Eval<string>(p.Find(Cell(p, "3", 2, "G")) + ".textContent"));
         }
     }
 }

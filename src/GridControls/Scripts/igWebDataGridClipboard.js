@@ -97,7 +97,8 @@ Infragistics.Web.UI.Clipboard.prototype =
 		var core = grid._behavior("EditingCore");
 		var editing = grid._behavior("CellEditing");
 		var selected = this._get_clientOnlyValue("pm") === false || !core ? null : this._selected();
-		if (!selected || !selected.rows.length || e.target != grid.get_element())
+		// the paste goes to the cell under the selection, the grid having the focus (not an editor)
+		if (!selected || !selected.rows.length || document.activeElement != grid.get_element())
 			return false;
 		e.preventDefault();
 		var text = e.clipboardData.getData("text/plain").replace(/(\r?\n)+$/, "");

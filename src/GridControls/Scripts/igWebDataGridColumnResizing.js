@@ -45,7 +45,8 @@ Infragistics.Web.UI.ColumnResizing.prototype =
 		var position = 0;
 		while (position < headers.length && headers[position].key != header.key)
 			position++;
-		var original = Math.round(header.element.getBoundingClientRect().width);
+		// the width as CSS sets it (the padding and border aside), so that the edge follows the mouse
+		var original = Math.round(parseFloat(getComputedStyle(header.element).width));
 		var startX = e.clientX;
 		var width = original;
 		var resizing = this;

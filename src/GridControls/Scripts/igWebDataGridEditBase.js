@@ -80,6 +80,9 @@ Infragistics.Web.UI.GridCellEditor.prototype =
 		input.addEventListener("dblclick", this._clickHandler, false);
 		cell.className += " " + (this._editCss || "");
 		input.focus();
+		// a provider's editor shows its own value when focused: it takes the cell's text
+		if (this._provider)
+			input.value = text;
 		input.select();
 	},
 
