@@ -191,7 +191,7 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
-        public void CellDoubleClickedTakesTheTextTypedOnEnterAndEscapeCancels()
+        public void CellDoubleClickedTakesTheTextTypedOnEnterOrLeavingItAndEscapeCancels()
         {
             BrowserPage p = OpenCopy("grid_edit");
             DoubleClick(p, Cell(p, "1", 2));
@@ -205,10 +205,17 @@ namespace Fensarix.Web.Tests
             p.Type("Two");
             p.Press("Enter");
             Assert.Equal("Two", p.Eval<string>(p.Find("[data-test]") + ".textContent"));
+
+            DoubleClick(p, Cell(p, "3", 2));
+            p.WaitFor("document.activeElement.tagName == 'INPUT'");
+            p.Type("Three");
+            p.Click(Cell(p, "4", 2));
+            Assert.False(p.Eval<bool>("document.activeElement.tagName == 'INPUT'"), "leaving the cell closes its editor");
             p.AssertNoErrors();
 
             p = _browser.Open("grid_edit.aspx");
             Assert.Equal("Two", p.Eval<string>(p.Find(Cell(p, "2", 2)) + ".textContent"));
+            Assert.Equal("Three", p.Eval<string>(p.Find(Cell(p, "3", 2)) + ".textContent"));
             Assert.Equal("Product 1", p.Eval<string>(p.Find(Cell(p, "1", 2)) + ".textContent"));
         }
 
@@ -359,13 +366,13 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
-        public void CellDoubleClickedOpensTheColumnsEditorProvider()
+        public void CellClickedWhereEditModeActionsSaySingleOpensTheColumnsEditorProvider()
         {
             BrowserPage p = OpenOwn("grid_provider.aspx", 3,
                 "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id'><EditorProviders><ig:NumericEditorProvider ID='NumProv' /></EditorProviders>" +
-                "<Behaviors><ig:EditingCore><Behaviors><ig:CellEditing><ColumnSettings><ig:EditingColumnSetting ColumnKey='Price' EditorID='NumProv' /></ColumnSettings>" +
+                "<Behaviors><ig:EditingCore><Behaviors><ig:CellEditing><EditModeActions MouseClick='Single' /><ColumnSettings><ig:EditingColumnSetting ColumnKey='Price' EditorID='NumProv' /></ColumnSettings>" +
                 "</ig:CellEditing></Behaviors></ig:EditingCore></Behaviors></ig:WebDataGrid>");
-            DoubleClick(p, Cell(p, "3", 2, "G"));
+            p.Click(Cell(p, "3", 2, "G"));
             p.WaitFor("$get('G_NumProv').contains(document.activeElement)");
             Assert.True(p.Shown("#G_NumProv"), "the provider's editor is laid over the cell");
             Assert.Equal("30", p.Eval<string>("document.activeElement.value"));
