@@ -19,7 +19,7 @@ namespace Fensarix.Web.Tests
             _browser = browser;
         }
 
-        // The first cells (Ids) of the rows shown, and the text of a row's cell.
+        // The first cells (Ids) of the data rows shown, joined by commas.
         private const string Ids = "Array.prototype.map.call(document.querySelectorAll('#{0} tr[data-ig*=\":adr:\"][data-ig*=\":tag:\"]'), " +
             "function (r) { return r.querySelector('td:not([colspan])').textContent.trim(); }).join()";
 
@@ -28,7 +28,7 @@ namespace Fensarix.Web.Tests
             return Ids.Replace("{0}", grid);
         }
 
-        // The data row whose first cell is id (a CSS path for Click and Find).
+        // Marks the cell (child number column of the row, 0 the row selector where shown) of the data row whose Id is id; returns a selector for it.
         private static string Cell(BrowserPage p, string id, int column, string grid = "Grid")
         {
             p.Eval("(function () { var rows = document.querySelectorAll('#" + grid + " tr[data-ig*=\":adr:\"][data-ig*=\":tag:\"]'); " +
@@ -47,7 +47,7 @@ namespace Fensarix.Web.Tests
         }
 
         // A page with grid G on a static table of n items (Id, Name, Price), written once.
-        private BrowserPage OpenOwn(string name, int n, string grid, string script = "")
+        private BrowserPage OpenOwn(string name, int n, string grid)
         {
             if (!File.Exists(Path.Combine(_browser.Site, name)))
                 _browser.Write(name, PageSite.Page(
@@ -55,7 +55,7 @@ namespace Fensarix.Web.Tests
                     "void Page_Load(object s, EventArgs e) {\n" +
                     "  if (T == null) { T = new DataTable(); T.Columns.Add(\"Id\", typeof(int)); T.Columns.Add(\"Name\", typeof(string)); T.Columns.Add(\"Price\", typeof(double));\n" +
                     "    T.PrimaryKey = new DataColumn[] { T.Columns[\"Id\"] }; for (int i = 1; i <= " + n + "; i++) T.Rows.Add(i, \"Item \" + i, i * 10); }\n" +
-                    "  G.DataSource = T; " + script + " }",
+                    "  G.DataSource = T; }",
                     grid, new[] { "System.Data", "Infragistics.Web.UI.GridControls" }));
             return _browser.Open(name);
         }
