@@ -348,22 +348,66 @@ namespace Fensarix.Web.Tests
         public void Click(string selector, string text = null, Modifiers modifiers = Modifiers.None)
         {
             double[] c = Centre(selector, text);
-            _loadsBefore = _loads;
-            Mouse("mouseMoved", c[0], c[1], modifiers, 0);
-            Mouse("mousePressed", c[0], c[1], modifiers, 1);
-            Mouse("mouseReleased", c[0], c[1], modifiers, 0);
+            ClickAt(c[0], c[1], modifiers);
         }
 
-        /// <summary>Presses the mouse on the element's centre, moves it by dx, dy in a few steps and releases it.</summary>
-        public void Drag(string selector, double dx, double dy, string text = null)
+        /// <summary>Clicks the page at a point of the viewport, with the keys held.</summary>
+        public void ClickAt(double x, double y, Modifiers modifiers = Modifiers.None)
+        {
+            _loadsBefore = _loads;
+            Mouse("mouseMoved", x, y, modifiers, 0);
+            Mouse("mousePressed", x, y, modifiers, 1);
+            Mouse("mouseReleased", x, y, modifiers, 0);
+        }
+
+        /// <summary>Double-clicks the element's centre with the mouse (the element as <see cref="Find"/> finds it).</summary>
+        public void DoubleClick(string selector, string text = null)
         {
             double[] c = Centre(selector, text);
             _loadsBefore = _loads;
-            Mouse("mouseMoved", c[0], c[1], 0, 0);
-            Mouse("mousePressed", c[0], c[1], 0, 1);
+            Mouse("mouseMoved", c[0], c[1], Modifiers.None, 0);
+            for (int count = 1; count <= 2; count++)
+            {
+                Send("Input.dispatchMouseEvent", new { type = "mousePressed", x = c[0], y = c[1], button = "left", buttons = 1, clickCount = count });
+                Send("Input.dispatchMouseEvent", new { type = "mouseReleased", x = c[0], y = c[1], button = "left", buttons = 0, clickCount = count });
+            }
+        }
+
+        /// <summary>Turns the mouse wheel at a point of the viewport by deltaY pixels (down for positive).</summary>
+        public void WheelAt(double x, double y, double deltaY)
+        {
+            Send("Input.dispatchMouseEvent", new { type = "mouseWheel", x, y, deltaX = 0, deltaY });
+        }
+
+        /// <summary>Moves the mouse, no button held, onto the element's centre (a hover).</summary>
+        public void Hover(string selector, string text = null)
+        {
+            double[] c = Centre(selector, text);
+            MoveTo(c[0], c[1]);
+        }
+
+        /// <summary>Moves the mouse, no button held, to a point of the viewport.</summary>
+        public void MoveTo(double x, double y)
+        {
+            Mouse("mouseMoved", x, y, Modifiers.None, 0);
+        }
+
+        /// <summary>Presses the mouse on the element's centre, moves it by dx, dy in a few steps and releases it, with the keys held.</summary>
+        public void Drag(string selector, double dx, double dy, string text = null, Modifiers modifiers = Modifiers.None)
+        {
+            double[] c = Centre(selector, text);
+            DragFrom(c[0], c[1], dx, dy, modifiers);
+        }
+
+        /// <summary>Presses the mouse at a point of the viewport, moves it by dx, dy in a few steps and releases it, with the keys held.</summary>
+        public void DragFrom(double x, double y, double dx, double dy, Modifiers modifiers = Modifiers.None)
+        {
+            _loadsBefore = _loads;
+            Mouse("mouseMoved", x, y, modifiers, 0);
+            Mouse("mousePressed", x, y, modifiers, 1);
             for (int i = 1; i <= 5; i++)
-                Mouse("mouseMoved", c[0] + dx * i / 5, c[1] + dy * i / 5, 0, 1);
-            Mouse("mouseReleased", c[0] + dx, c[1] + dy, 0, 0);
+                Mouse("mouseMoved", x + dx * i / 5, y + dy * i / 5, modifiers, 1);
+            Mouse("mouseReleased", x + dx, y + dy, modifiers, 0);
         }
 
         /// <summary>Types the text into the focused element, one key event per character.</summary>

@@ -60,19 +60,6 @@ namespace Fensarix.Web.Tests
             return _browser.Open(name);
         }
 
-        private static void DoubleClick(BrowserPage p, string selector)
-        {
-            object[] c = p.Eval<object[]>("(function (e) { e.scrollIntoView({ block: 'center' }); var r = e.getBoundingClientRect(); " +
-                "return [r.left + r.width / 2, r.top + r.height / 2]; })(" + p.Find(selector) + ")");
-            double x = Convert.ToDouble(c[0]), y = Convert.ToDouble(c[1]);
-            p.Send("Input.dispatchMouseEvent", new { type = "mouseMoved", x, y, button = "none" });
-            for (int count = 1; count <= 2; count++)
-            {
-                p.Send("Input.dispatchMouseEvent", new { type = "mousePressed", x, y, button = "left", buttons = 1, clickCount = count });
-                p.Send("Input.dispatchMouseEvent", new { type = "mouseReleased", x, y, button = "left", buttons = 0, clickCount = count });
-            }
-        }
-
         [Fact]
         public void HeaderClickSortsByItsColumnAndASecondClickReverses()
         {
@@ -194,19 +181,19 @@ namespace Fensarix.Web.Tests
         public void CellDoubleClickedTakesTheTextTypedOnEnterOrLeavingItAndEscapeCancels()
         {
             BrowserPage p = OpenCopy("grid_edit");
-            DoubleClick(p, Cell(p, "1", 2));
+            p.DoubleClick(Cell(p, "1", 2));
             p.WaitFor("document.activeElement.tagName == 'INPUT' && " + p.Find("[data-test]") + ".contains(document.activeElement)");
             p.Type("One");
             p.Press("Escape");
             Assert.Equal("Product 1", p.Eval<string>(p.Find("[data-test]") + ".textContent"));
 
-            DoubleClick(p, Cell(p, "2", 2));
+            p.DoubleClick(Cell(p, "2", 2));
             p.WaitFor("document.activeElement.tagName == 'INPUT'");
             p.Type("Two");
             p.Press("Enter");
             Assert.Equal("Two", p.Eval<string>(p.Find("[data-test]") + ".textContent"));
 
-            DoubleClick(p, Cell(p, "3", 2));
+            p.DoubleClick(Cell(p, "3", 2));
             p.WaitFor("document.activeElement.tagName == 'INPUT'");
             p.Type("Three");
             p.Click(Cell(p, "4", 2));
@@ -253,16 +240,6 @@ namespace Fensarix.Web.Tests
             p.WaitFor(IdsOf() + " == '21,22,23,24,25,26,27,28'");
         }
 
-        // The mouse pressed at x, y, moved by dx in a few steps and released.
-        private static void MouseDrag(BrowserPage p, double x, double y, double dx)
-        {
-            p.Send("Input.dispatchMouseEvent", new { type = "mouseMoved", x, y, button = "none" });
-            p.Send("Input.dispatchMouseEvent", new { type = "mousePressed", x, y, button = "left", buttons = 1, clickCount = 1 });
-            for (int i = 1; i <= 5; i++)
-                p.Send("Input.dispatchMouseEvent", new { type = "mouseMoved", x = x + dx * i / 5, y, button = "left", buttons = 1 });
-            p.Send("Input.dispatchMouseEvent", new { type = "mouseReleased", x = x + dx, y, button = "left", buttons = 0, clickCount = 1 });
-        }
-
         private BrowserPage OpenColumnsPage()
         {
             return OpenOwn("grid_layout.aspx", 3,
@@ -278,7 +255,7 @@ namespace Fensarix.Web.Tests
             BrowserPage p = OpenColumnsPage();
             object[] at = p.Eval<object[]>("(function (f, t) { var a = f.getBoundingClientRect(), b = t.getBoundingClientRect(); " +
                 "return [a.left + a.width / 2, a.top + a.height / 2, b.left + b.width / 4]; })(" + p.Find("#G th", "Price") + ", " + p.Find("#G th", "Id") + ")");
-            MouseDrag(p, Convert.ToDouble(at[0]), Convert.ToDouble(at[1]), Convert.ToDouble(at[2]) - Convert.ToDouble(at[0]));
+            p.DragFrom(Convert.ToDouble(at[0]), Convert.ToDouble(at[1]), Convert.ToDouble(at[2]) - Convert.ToDouble(at[0]), 0);
             p.WaitFor(Captions + " == 'Price,Id,Name'");
             Assert.Equal("10,20,30", p.Eval<string>(IdsOf("G")));
             p.PostBack();
@@ -293,7 +270,7 @@ namespace Fensarix.Web.Tests
             string width = "Math.round(" + p.Find("#G th", "Name") + ".getBoundingClientRect().width)";
             int before = p.Eval<int>(width);
             object[] at = p.Eval<object[]>("(function (h) { var r = h.getBoundingClientRect(); return [r.right - 2, r.top + r.height / 2]; })(" + p.Find("#G th", "Name") + ")");
-            MouseDrag(p, Convert.ToDouble(at[0]), Convert.ToDouble(at[1]), 60);
+            p.DragFrom(Convert.ToDouble(at[0]), Convert.ToDouble(at[1]), 60, 0);
             int after = p.Eval<int>(width);
             Assert.Equal(before + 60, after);
             p.PostBack();
@@ -330,7 +307,7 @@ namespace Fensarix.Web.Tests
                 p.Find("#G [data-ig$=':mkr:container']") + ")";
             Browser.Until(10, "row 50 shown once scrolled to the end", () =>
             {
-                p.Send("Input.dispatchMouseEvent", new { type = "mouseWheel", x = at[0], y = at[1], deltaX = 0, deltaY = 2000 });
+                p.WheelAt(Convert.ToDouble(at[0]), Convert.ToDouble(at[1]), 2000);
                 return p.Eval<bool>(row50Shown);
             });
             Assert.Equal(string.Join(",", System.Linq.Enumerable.Range(1, 50)), p.Eval<string>(IdsOf("G")));
@@ -345,14 +322,14 @@ namespace Fensarix.Web.Tests
                 "<ig:RowEditingTemplate OKButton='OkBtn' CancelButton='CancelBtn'><ClientBindings><ig:RowEditingClientBinding ColumnKey='Name' ControlID='NameBox' /></ClientBindings>" +
                 "<Template><asp:TextBox ID='NameBox' runat='server' /><asp:Button ID='OkBtn' runat='server' Text='OK' /><asp:Button ID='CancelBtn' runat='server' Text='Cancel' /></Template>" +
                 "</ig:RowEditingTemplate></Behaviors></ig:EditingCore></Behaviors></ig:WebDataGrid>");
-            DoubleClick(p, Cell(p, "2", 1, "G"));
+            p.DoubleClick(Cell(p, "2", 1, "G"));
             Assert.True(p.Shown("#G_ret"), "the template opens");
             Assert.False(p.Eval<bool>(p.Find("[data-test] input") + " != null"), "no cell editor opens");
             Assert.Equal("Item 2", p.Eval<string>("$get('G_ret_NameBox').value"));
             p.Click("#G_ret_CancelBtn");
             Assert.False(p.Shown("#G_ret"), "Cancel closes the template");
 
-            DoubleClick(p, Cell(p, "2", 1, "G"));
+            p.DoubleClick(Cell(p, "2", 1, "G"));
             p.Click("#G_ret_NameBox");
             p.Eval("$get('G_ret_NameBox').select()");
             p.Type("Second");

@@ -51,12 +51,6 @@ namespace Fensarix.Web.Tests
             return "Array.prototype.map.call(document.querySelectorAll(" + Json(grid + " th[data-ig*=':hdr:1']") + "), function (h) { return h.textContent.trim(); }).join('|')";
         }
 
-        // The harness moves the mouse only within its gestures (and from an element's centre): a move of the real mouse, a button held or not.
-        private static void Mouse(BrowserPage p, string type, double x, double y, bool held)
-        {
-            p.Send("Input.dispatchMouseEvent", new { type, x, y, button = type == "mouseMoved" && !held ? "none" : "left", buttons = held && type != "mouseReleased" ? 1 : 0, clickCount = 1 });
-        }
-
         private static string Json(string s)
         {
             return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(s);
@@ -130,7 +124,7 @@ namespace Fensarix.Web.Tests
             Assert.Equal("Customer: Crane (1)|Customer: Bolt (1)|Customer: Acme (2)", GroupRows(p, "#Grid"));
 
             string label = p.Find("#Grid span[data-ig*=':mkr:grpCol:']") + ".getBoundingClientRect()";
-            Mouse(p, "mouseMoved", p.Eval<double>(label + ".left + 10"), p.Eval<double>(label + ".top + 5"), false);
+            p.MoveTo(p.Eval<double>(label + ".left + 10"), p.Eval<double>(label + ".top + 5"));
             Assert.True(p.Shown("#Grid img[data-ig$=':mkr:rmvGrpColBtn']"), "the remove button shows beside the label under the mouse");
             p.Click("#Grid img[data-ig$=':mkr:rmvGrpColBtn']");
             p.WaitFor("!document.querySelector('#Grid tr[data-ig*=\":mkr:grpRow:\"]')");
@@ -205,11 +199,7 @@ namespace Fensarix.Web.Tests
             string orderId = p.Find(island + " th", "OrderId") + ".getBoundingClientRect()";
             double width = p.Eval<double>(orderId + ".width");
             double x = p.Eval<double>(orderId + ".right - 2"), y = p.Eval<double>(orderId + ".top + " + orderId + ".height / 2");
-            Mouse(p, "mouseMoved", x, y, false);
-            Mouse(p, "mousePressed", x, y, true);
-            Mouse(p, "mouseMoved", x + 20, y, true);
-            Mouse(p, "mouseMoved", x + 40, y, true);
-            Mouse(p, "mouseReleased", x + 40, y, true);
+            p.DragFrom(x, y, 40, 0);
             Assert.InRange(p.Eval<double>(orderId + ".width"), width + 39, width + 41);
             Assert.InRange(p.Eval<double>("document.querySelector('" + island + " tr[data-ig*=\":adr:0:\"]').cells[2].getBoundingClientRect().width"), width + 39, width + 41);
             p.PostBack();

@@ -73,9 +73,7 @@ namespace Fensarix.Web.Tests
         {
             object[] r = p.Eval<object[]>("(function (e) { var r = e.getBoundingClientRect(); return [r.left, r.top, r.width, r.height]; })(" + p.Find(selector) + ")");
             double x = Convert.ToDouble(r[0]) + Convert.ToDouble(r[2]) * fraction, y = Convert.ToDouble(r[1]) + Convert.ToDouble(r[3]) / 2;
-            p.Send("Input.dispatchMouseEvent", new { type = "mouseMoved", x, y, button = "none", buttons = 0 });
-            p.Send("Input.dispatchMouseEvent", new { type = "mousePressed", x, y, button = "left", buttons = 1, clickCount = 1 });
-            p.Send("Input.dispatchMouseEvent", new { type = "mouseReleased", x, y, button = "left", buttons = 0, clickCount = 1 });
+            p.ClickAt(x, y);
         }
 
         [Fact]

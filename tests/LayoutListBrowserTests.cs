@@ -86,16 +86,6 @@ namespace Fensarix.Web.Tests
                 ".map(function (li) { return li.textContent.trim(); }).join()");
         }
 
-        /// <summary>Drags with the mouse from a point of the viewport (the harness drags only from an element's centre).</summary>
-        private static void DragFrom(BrowserPage p, double x, double y, double dx, double dy)
-        {
-            p.Send("Input.dispatchMouseEvent", new { type = "mouseMoved", x, y, button = "none", buttons = 0 });
-            p.Send("Input.dispatchMouseEvent", new { type = "mousePressed", x, y, button = "left", buttons = 1, clickCount = 1 });
-            for (int i = 1; i <= 5; i++)
-                p.Send("Input.dispatchMouseEvent", new { type = "mouseMoved", x = x + dx * i / 5, y = y + dy * i / 5, button = "left", buttons = 1 });
-            p.Send("Input.dispatchMouseEvent", new { type = "mouseReleased", x = x + dx, y = y + dy, button = "left", buttons = 0, clickCount = 1 });
-        }
-
         #region Tabs
 
         [Fact]
@@ -222,7 +212,7 @@ namespace Fensarix.Web.Tests
         {
             BrowserPage p = Open("lb_dlgsize.aspx", DialogHandlers, string.Format(Dialog, "", "<Resizer Enabled=\"true\" />"));
             double width = Box(p, "#dlg", "width"), height = Box(p, "#dlg", "height");
-            DragFrom(p, Box(p, "#dlg", "right") - 2, Box(p, "#dlg", "bottom") - 2, 40, 30);
+            p.DragFrom(Box(p, "#dlg", "right") - 2, Box(p, "#dlg", "bottom") - 2, 40, 30);
             Assert.Equal(width + 40, Box(p, "#dlg", "width"));
             Assert.Equal(height + 30, Box(p, "#dlg", "height"));
             Assert.Equal(10, Box(p, "#dlg", "left"));
@@ -293,7 +283,7 @@ namespace Fensarix.Web.Tests
             Assert.Equal("Amsterdam,Berlin", ShownItems(p, "#dd"));
             // the mouse wheel over the list scrolls it to its end
             double x = Box(p, "#dd [data-ig$=':mkr:DropDownContents']", "left") + 20, y = Box(p, "#dd [data-ig$=':mkr:DropDownContents']", "top") + 10;
-            p.Send("Input.dispatchMouseEvent", new { type = "mouseWheel", x, y, deltaX = 0, deltaY = 200 });
+            p.WheelAt(x, y, 200);
             Browser.Until(5, "the next cities", () => ShownItems(p, "#dd") == "Amsterdam,Berlin,Lisbon,Oslo");
             p.Click("#dd li", "Oslo");
             Assert.Equal("Oslo", p.Eval<string>(p.Find(Input) + ".value"));

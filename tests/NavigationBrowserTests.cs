@@ -50,32 +50,12 @@ namespace Fensarix.Web.Tests
             return p.Eval<string>("(/LOG\\[([\\s\\S]*?)\\]END/.exec(document.body.innerHTML) || [])[1]");
         }
 
-        /// <summary>Moves the mouse onto the element's centre (a real hover: the harness has no hover of its own).</summary>
-        private static void Hover(BrowserPage p, string selector, string text)
-        {
-            object[] c = p.Eval<object[]>("(function (e) { var r = e.getBoundingClientRect(); return [r.left + r.width / 2, r.top + r.height / 2]; })(" + p.Find(selector, text) + ")");
-            p.Send("Input.dispatchMouseEvent", new { type = "mouseMoved", x = Convert.ToDouble(c[0]), y = Convert.ToDouble(c[1]), button = "none" });
-        }
-
-        /// <summary>Clicks the page at a point (a spot where no control is).</summary>
-        private static void ClickAt(BrowserPage p, double x, double y)
-        {
-            p.Send("Input.dispatchMouseEvent", new { type = "mouseMoved", x, y, button = "none" });
-            p.Send("Input.dispatchMouseEvent", new { type = "mousePressed", x, y, button = "left", buttons = 1, clickCount = 1 });
-            p.Send("Input.dispatchMouseEvent", new { type = "mouseReleased", x, y, button = "left", buttons = 0, clickCount = 1 });
-        }
-
-        /// <summary>Drags one element onto the centre of another with Ctrl held (the harness's Drag takes no keys).</summary>
+        /// <summary>Drags one element onto the centre of another with Ctrl held.</summary>
         private static void CtrlDrag(BrowserPage p, string from, string to)
         {
             double[] c = p.Eval<double[]>("[" + from + ", " + to + "].map(function (e) { var r = e.getBoundingClientRect(); return [r.left + r.width / 2, r.top + r.height / 2]; })" +
                 ".reduce(function (a, b) { return a.concat(b); })");
-            double x0 = c[0], y0 = c[1], x1 = c[2], y1 = c[3];
-            p.Send("Input.dispatchMouseEvent", new { type = "mouseMoved", x = x0, y = y0, button = "none", modifiers = 2 });
-            p.Send("Input.dispatchMouseEvent", new { type = "mousePressed", x = x0, y = y0, button = "left", buttons = 1, clickCount = 1, modifiers = 2 });
-            for (int i = 1; i <= 5; i++)
-                p.Send("Input.dispatchMouseEvent", new { type = "mouseMoved", x = x0 + (x1 - x0) * i / 5, y = y0 + (y1 - y0) * i / 5, button = "left", buttons = 1, modifiers = 2 });
-            p.Send("Input.dispatchMouseEvent", new { type = "mouseReleased", x = x1, y = y1, button = "left", buttons = 0, clickCount = 1, modifiers = 2 });
+            p.DragFrom(c[0], c[1], c[2] - c[0], c[3] - c[1], Modifiers.Ctrl);
         }
 
         private static string Box(BrowserPage p, string node)
@@ -90,11 +70,11 @@ namespace Fensarix.Web.Tests
         {
             BrowserPage p = _browser.Open("Navigation.aspx");
             Assert.False(p.Shown("#Menu span", "Forum"));
-            Hover(p, "#Menu span", "Support");
+            p.Hover("#Menu span", "Support");
             p.WaitFor(p.Find("#Menu span", "Forum") + ".getClientRects().length > 0");
             Assert.True(p.Shown("#Menu span", "Contact"), "Support's group shows Contact");
             Assert.False(p.Shown("#Menu span", "Tree"), "Products' group stays closed");
-            ClickAt(p, 900, 650);
+            p.ClickAt(900, 650);
             Assert.False(p.Shown("#Menu span", "Forum") || p.Shown("#Menu span", "Contact"), "a click elsewhere closed the group");
             p.AssertNoErrors();
         }
@@ -106,7 +86,7 @@ namespace Fensarix.Web.Tests
                 "void Click(object s, DataMenuItemEventArgs e) { Note(\"click \" + A(e.Item) + \" \" + e.Item.Text); }\n",
                 "<ig:WebDataMenu ID=\"menu\" runat=\"server\" EnableExpandOnClick=\"true\" OnItemClick=\"Click\"><AutoPostBackFlags ItemClick=\"On\" />\n" +
                 "<Items><ig:DataMenuItem Text=\"File\"><Items><ig:DataMenuItem Text=\"Open\" /><ig:DataMenuItem Text=\"Save\" /></Items></ig:DataMenuItem></Items></ig:WebDataMenu>");
-            Hover(p, "#menu span", "File");
+            p.Hover("#menu span", "File");
             Assert.False(p.Shown("#menu span", "Save"), "with expand on click, hovering opens nothing");
             p.Click("#menu span", "File");
             Assert.True(p.Shown("#menu span", "Save"), "the click opened File's group");
