@@ -35,6 +35,22 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void SiteGoesOnServingWhenAspNetRestartsTheApplication()
+        {
+            // ASP.NET unloads the application as it does after many page recompiles; the host creates it again
+            _browser.Write("restart.aspx", PageSite.Page("protected void Page_Load(object s, EventArgs e) { " +
+                "new System.Threading.Thread(() => { System.Threading.Thread.Sleep(200); HttpRuntime.UnloadAppDomain(); }).Start(); }", ""));
+            _browser.Open("restart.aspx");
+            System.Threading.Thread.Sleep(1000);
+            for (int i = 0; i < 3; i++)
+            {
+                BrowserPage p = _browser.Open("ProgressBar.aspx");
+                p.AssertNoErrors();
+                Assert.Equal("30%", p.Eval("$get('Progress').title"));
+            }
+        }
+
+        [Fact]
         public void ProgressBarAdvancesByTenAtEachClick()
         {
             BrowserPage p = _browser.Open("ProgressBar.aspx");

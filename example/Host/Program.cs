@@ -40,10 +40,14 @@ namespace Fensarix.Web.ExampleHost
                     {
                         answer = host.Process(request.HttpMethod, request.RawUrl, headers.ToArray(), body.ToArray());
                     }
-                    catch (AppDomainUnloadedException)
+                    catch (Exception ex) when (ex is AppDomainUnloadedException || ex is System.Threading.ThreadAbortException)
                     {
                         // ASP.NET restarted the application (as after many page recompiles):
-                        // create it again, as a web server does, and answer the request there.
+                        // create it again, as a web server does, and answer the request there. A
+                        // call that was running in the application's domain as it unloaded is
+                        // aborted: this thread goes on serving.
+                        if (ex is System.Threading.ThreadAbortException)
+                            System.Threading.Thread.ResetAbort();
                         Console.WriteLine("The application was unloaded; creating it again.");
                         host = PageHost.Create(site);
                         answer = host.Process(request.HttpMethod, request.RawUrl, headers.ToArray(), body.ToArray());
@@ -53,6 +57,8 @@ namespace Fensarix.Web.ExampleHost
                 catch (Exception ex)
                 {
                     Console.Error.WriteLine(ex);
+                    if (ex is System.Threading.ThreadAbortException)
+                        System.Threading.Thread.ResetAbort();
                     try
                     {
                         context.Response.StatusCode = 500;
