@@ -56,18 +56,6 @@ Infragistics.Web.UI.ClientStateObject.prototype =
 		this.propTransactions[index] = [index, value];
 	},
 
-	get_occasional: function (name)
-	{
-		var value = this.occasional[name];
-		return value === undefined ? null : value;
-	},
-
-	set_occasional: function (name, value)
-	{
-		this.occasional[name] = value;
-		this.propTransactions[name] = [name, value];
-	},
-
 	get_clientOnlyValue: function (name)
 	{
 		var value = this.clientOnly[name];
@@ -80,6 +68,15 @@ Infragistics.Web.UI.ClientStateObject.prototype =
 	{
 		var items = this.collections && this.collections[collection];
 		return items && items[address] ? items[address] : null;
+	},
+
+	// A positional property of the item at address in collection (null where the server left it
+	// out or there is no such item).
+	get_itemValue: function (collection, address, index)
+	{
+		var item = this.get_item(collection, address);
+		var value = item && item[0] ? item[0][index] : null;
+		return value === undefined ? null : value;
 	},
 
 	// Changes a property of a collection item: the item's rendered state follows, and the change
@@ -120,7 +117,6 @@ Infragistics.Web.UI.ClientStateObject.prototype =
 		this.collectionTransactions = null;
 		this._posted = {
 			positional: Infragistics.Web.UI.ClientStateObject._copy(this.positional),
-			occasional: Infragistics.Web.UI.ClientStateObject._copy(this.occasional),
 			collections: Infragistics.Web.UI.ClientStateObject._copy(this.collections, true)
 		};
 		for (var i = 0; i < this.objects.length; i++)
@@ -144,7 +140,7 @@ Infragistics.Web.UI.ClientStateObject.prototype =
 				collectionTransactions.push(this.collectionTransactions[c] || {});
 		}
 		var posted = this._posted;
-		var state = [[[posted.positional, posted.occasional], objects, posted.collections], [this.propTransactions, collectionTransactions]];
+		var state = [[[posted.positional, this.occasional], objects, posted.collections], [this.propTransactions, collectionTransactions]];
 		if (additional !== null && additional !== undefined)
 			state.push(additional);
 		return state;

@@ -283,14 +283,6 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		return state;
 	},
 
-	// The grid's bot reads the collection transactions as a list, empty ones too.
-	_saveClientState: function ()
-	{
-		if (!this._state.collectionTransactions)
-			this._state.collectionTransactions = [{}];
-		Infragistics.Web.UI.ContainerGrid.callBaseMethod(this, "_saveClientState");
-	},
-
 	_click: function (e)
 	{
 		var target = e.target;

@@ -46,9 +46,7 @@ Infragistics.Web.UI.WebSplitter.prototype =
 	// The pane's property p as rendered or changed (null where the server left it out).
 	_paneValue: function (index, p)
 	{
-		var item = this._state.get_item(0, "" + index);
-		var value = item && item[0] ? item[0][p] : null;
-		return value === undefined ? null : value;
+		return this._state.get_itemValue(0, "" + index, p);
 	},
 
 	// The extent of a pane or bar on the splitter's axis, in pixels: its size in pixels where it

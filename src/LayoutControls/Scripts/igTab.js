@@ -70,9 +70,7 @@ Infragistics.Web.UI.WebTab.prototype =
 	// The positional property p of the tab item at index (null when the server left it out).
 	_itemValue: function (index, p)
 	{
-		var item = this._state.get_item(0, "" + index);
-		var value = item && item[0] ? item[0][p] : null;
-		return value === undefined ? null : value;
+		return this._state.get_itemValue(0, "" + index, p);
 	},
 
 	_onTabClick: function (evt)

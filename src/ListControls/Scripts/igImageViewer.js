@@ -90,8 +90,7 @@ Infragistics.Web.UI.WebImageViewer.prototype =
 
 	_flags: function (address)
 	{
-		var item = this._state.get_item(0, address);
-		return item && item[0] && item[0][0] ? item[0][0] : 0;
+		return this._state.get_itemValue(0, address, 0) || 0;
 	},
 
 	_isSelected: function (address)

@@ -135,9 +135,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 
 	_itemValue: function (address, name)
 	{
-		var item = this._state.get_item(0, address);
-		var value = item && item[0] ? item[0][Infragistics.Web.UI.WebDropDown.Props[name]] : null;
-		return value === undefined ? null : value;
+		return this._state.get_itemValue(0, address, Infragistics.Web.UI.WebDropDown.Props[name]);
 	},
 
 	_itemText: function (address)

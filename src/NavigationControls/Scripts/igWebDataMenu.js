@@ -70,9 +70,7 @@ Infragistics.Web.UI.WebDataMenu.prototype =
 
 	_itemValue: function (address, index)
 	{
-		var item = this._state.get_item(0, address);
-		var value = item && item[0] ? item[0][index] : null;
-		return value === undefined ? null : value;
+		return this._state.get_itemValue(0, address, index);
 	},
 
 	// The group of a parent item: its child div marked "sd".

@@ -85,9 +85,7 @@ Infragistics.Web.UI.WebDataTree.prototype =
 
 	_nodeValue: function (address, index)
 	{
-		var item = this._state.get_item(0, address);
-		var value = item && item[0] ? item[0][index] : null;
-		return value === undefined ? null : value;
+		return this._state.get_itemValue(0, address, index);
 	},
 
 	_setNodeValue: function (address, index, value)
