@@ -1,7 +1,7 @@
 // Registered beside igWebRating.js when the rating renders as HTML5: the server then writes an
 // empty canvas and leaves the items to the client. They are built here as the layers that
-// RatingRenderer writes otherwise (the empty items, and the selected ones that WebRating sizes
-// for the value), with the item classes of the rating image ("igr_EmptyImg" and the like unless
+// RatingRenderer writes otherwise (the empty items, the selected ones that WebRating sizes for the
+// value and, on an enabled rating, the hovered ones that it shows under the mouse), with the item classes of the rating image ("igr_EmptyImg" and the like unless
 // the page set others) or of the custom images.
 Type.registerNamespace("Infragistics.Web.UI");
 
@@ -15,10 +15,12 @@ Infragistics.Web.UI.WebRating.prototype._buildLayers = function ()
 	var prefix = String(c.wrf || "igr_Control").replace(/Control$/, "");
 	var enabled = c.wree !== false;
 	var image = this._state.objects[0];
-	// the rating image's class slots (RatingBaseImage): 0 empty, 1 selected, 3 and 4 disabled
+	// the rating image's class slots (RatingBaseImage): 0 empty, 1 selected, 2 hovered, 3 and 4 disabled
 	var layers = [
 		{ css: "EmptyContainer", slot: enabled ? 0 : 3, item: enabled ? "EmptyImg" : "DisabledEmptyImg", custom: c.wriic },
 		{ css: "SelectedContainer", slot: enabled ? 1 : 4, item: enabled ? "SelectedImg" : "DisabledSelectedImg", custom: c.wrisc, marker: "selectedDiv" }];
+	if (enabled)
+		layers.push({ css: "HoveredContainer", slot: 2, item: "HoveredImg", custom: c.wrihc, marker: "hoveredDiv" });
 	for (var l = 0; l < layers.length; l++)
 	{
 		var div = document.createElement("div");
@@ -28,6 +30,8 @@ Infragistics.Web.UI.WebRating.prototype._buildLayers = function ()
 		else
 			div.style[this._hor ? "width" : "height"] = this._count * this._crit + "px";
 		div.style[this._hor ? "height" : "width"] = (this._hor ? this._height : this._width) + "px";
+		if (layers[l].slot == 2)
+			div.style.display = "none";
 		var custom = layers[l].custom ? String(layers[l].custom).split("|") : null;
 		var own = image ? image.get_value(layers[l].slot) : null;
 		for (var i = 0; i < this._count; i++)
