@@ -4,6 +4,11 @@
 // image and sound URLs carry the new code's guid and whose input is empty; the answer's view state
 // keeps the new code for the next postback. The audio button plays the handler's WAV clip of the
 // current code. The typed code is posted by the captcha's input editor.
+// The client-only settings: in FormSubmissionTimeout protection ("pmd" 1) the seconds from the
+// page's display to its submission are posted as the positional property 1 that WebCaptcha.Validate
+// compares; EnableCaptchaImageRegeneration ("cir") asks for a new code after
+// CaptchaImageRegenerationTimeout seconds ("cirt"); after a failed validation ("cvf") the input
+// takes the focus for the new code.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.WebCaptcha = function (element)
@@ -15,9 +20,43 @@ Infragistics.Web.UI.WebCaptcha.prototype =
 {
 	_initializeControl: function ()
 	{
-		var me = this;
+		var me = this, c = this._state.clientOnly;
 		// the buttons are found at click time: a refresh renders them again
 		this.get_element().addEventListener("click", function (e) { me._click(e); }, false);
+		this._shown = new Date();
+		this._regenerate();
+		var input = c.cvf ? this.get_element().querySelector("input[type=text]") : null;
+		if (input)
+			input.focus();
+	},
+
+	_saveClientState: function ()
+	{
+		if (this._state.clientOnly.pmd == 1)
+			this._set_value(1, Math.floor((new Date() - this._shown) / 1000));
+		Infragistics.Web.UI.WebCaptcha.callBaseMethod(this, "_saveClientState");
+	},
+
+	// A callback rendered the page again: the server counts the seconds from then on.
+	_clearTransactions: function ()
+	{
+		Infragistics.Web.UI.WebCaptcha.callBaseMethod(this, "_clearTransactions");
+		this._shown = new Date();
+	},
+
+	// A new code once the current one has been shown for CaptchaImageRegenerationTimeout seconds.
+	_regenerate: function ()
+	{
+		var me = this, c = this._state.clientOnly;
+		window.clearTimeout(this._timer);
+		if (c.cir)
+			this._timer = window.setTimeout(function () { me._refresh(); }, c.cirt * 1000);
+	},
+
+	dispose: function ()
+	{
+		window.clearTimeout(this._timer);
+		Infragistics.Web.UI.WebCaptcha.callBaseMethod(this, "dispose");
 	},
 
 	_click: function (e)
@@ -75,6 +114,7 @@ Infragistics.Web.UI.WebCaptcha.prototype =
 			return;
 		this.get_element().innerHTML = fresh.innerHTML;
 		Infragistics.Web.UI.CallbackManager.runScripts(answer.scripts);
+		this._regenerate();
 	}
 };
 
