@@ -68,12 +68,18 @@ namespace Fensarix.Web.Tests
             return p.Eval<double>(p.Find(selector) + ".getBoundingClientRect().width");
         }
 
+        /// <summary>The point of the element at a fraction of its width (and the middle of its height).</summary>
+        private static double[] At(BrowserPage p, string selector, double fraction)
+        {
+            object[] r = p.Eval<object[]>("(function (e) { var r = e.getBoundingClientRect(); return [r.left, r.top, r.width, r.height]; })(" + p.Find(selector) + ")");
+            return new[] { Convert.ToDouble(r[0]) + Convert.ToDouble(r[2]) * fraction, Convert.ToDouble(r[1]) + Convert.ToDouble(r[3]) / 2 };
+        }
+
         /// <summary>Clicks the element at a fraction of its width (and the middle of its height), with the mouse.</summary>
         private static void ClickAt(BrowserPage p, string selector, double fraction)
         {
-            object[] r = p.Eval<object[]>("(function (e) { var r = e.getBoundingClientRect(); return [r.left, r.top, r.width, r.height]; })(" + p.Find(selector) + ")");
-            double x = Convert.ToDouble(r[0]) + Convert.ToDouble(r[2]) * fraction, y = Convert.ToDouble(r[1]) + Convert.ToDouble(r[3]) / 2;
-            p.ClickAt(x, y);
+            double[] at = At(p, selector, fraction);
+            p.ClickAt(at[0], at[1]);
         }
 
         [Fact]
@@ -139,6 +145,107 @@ namespace Fensarix.Web.Tests
             Assert.Equal("first 20 to 30", Text(p, "#Result"));
             Assert.Equal("30%", p.Eval<string>(p.Find("#Range [data-ig$=':mkr:2']") + ".style.left"));
             Assert.Equal("60%", p.Eval<string>(p.Find("#Range [data-ig$=':mkr:3']") + ".style.left"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void SliderTakesKeysOnceClickedAndSendKeepsTheValue()
+        {
+            WriteCodePage();
+            BrowserPage p = _browser.Open("Inputs.aspx");
+            p.Click(Thumb);
+            p.Press("ArrowRight");
+            Assert.Equal("45", Text(p, ValueLabel));
+            p.Press("PageUp");
+            Assert.Equal("55", Text(p, ValueLabel));
+            p.Press("End");
+            Assert.Equal("100", Text(p, ValueLabel));
+            TypeInCaptcha(p, Code(p));
+            Send(p);
+            Assert.Equal("Volume 100, rated 3.5 of 5.", Text(p, "#Result"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void LockedThumbsThatMetAreDraggedApartToTheRight()
+        {
+            _browser.Write("input_met.aspx", PageSite.Page(null,
+                "<ig:WebSlider ID=\"Range\" runat=\"server\" MinValueAsString=\"0\" MaxValueAsString=\"100\" SmallChangeAsString=\"10\" SnapToSmallChange=\"true\"" +
+                " ValueAsString=\"50\" SecondaryValueAsString=\"50\" EnableSecondaryValue=\"true\" ThumbsInteractionMode=\"Lock\" />"));
+            BrowserPage p = _browser.Open("input_met.aspx");
+            p.Drag("#Range [data-ig$=':mkr:2']", Width(p, "#Range [data-ig$=':mkr:4']") * 0.3, 0);
+            Assert.Equal("50%", p.Eval<string>(p.Find("#Range [data-ig$=':mkr:2']") + ".style.left"));
+            Assert.Equal("80%", p.Eval<string>(p.Find("#Range [data-ig$=':mkr:3']") + ".style.left"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void SliderTrackKeepsItsWidthWhileTheValueLabelGrows()
+        {
+            _browser.Write("input_label.aspx", PageSite.Page(null,
+                "<ig:WebSlider ID=\"Num\" runat=\"server\" MinValueAsString=\"0\" MaxValueAsString=\"10\" ValueAsString=\"2\" ValueType=\"Double\">" +
+                "<ValueLabel Location=\"RightOrBottom\" /></ig:WebSlider>"));
+            BrowserPage p = _browser.Open("input_label.aspx");
+            double track = Width(p, "#Num [data-ig$=':mkr:4']");
+            p.Drag("#Num [data-ig$=':mkr:2']", track * 0.47, 0);
+            Assert.True(Text(p, "#Num [data-ig$=':mkr:11']").Length >= 3, "the label grew");
+            Assert.Equal(track, Width(p, "#Num [data-ig$=':mkr:4']"));
+            p.AssertNoErrors();
+        }
+
+        /// <summary>The head of a page whose client event handlers (named on&lt;event&gt;) log each event once in a row into window.log.</summary>
+        private static string Handlers(params string[] events)
+        {
+            return "<script>window.log = [];\n['" + string.Join("','", events) + "'].forEach(function (n) { window['on' + n] = function () { " +
+                "if (log[log.length - 1] != n) log.push(n); }; });</script>";
+        }
+
+        [Fact]
+        public void SliderMouseClientEventsReachTheirHandlersAndFormatValueLabelWritesTheLabel()
+        {
+            string[] events = { "ButtonMouseOver", "ButtonMouseDown", "ButtonMouseOut", "ThumbMouseOver", "ThumbMouseDown", "ThumbMouseOut",
+                "TrackMouseDown", "TrackDoubleClick", "MarginMouseDown", "MarginDoubleClick", "TickmarkMouseDown", "TickmarkDoubleClick",
+                "TickmarkLabelMouseDown", "TickmarkLabelDoubleClick" };
+            _browser.Write("input_events.aspx", PageSite.Page(null,
+                "<ig:WebSlider ID=\"S\" runat=\"server\" MinValueAsString=\"0\" MaxValueAsString=\"100\" SmallChangeAsString=\"5\" ValueAsString=\"40\"" +
+                " MarginClickAction=\"None\" MarginDoubleClickAction=\"None\">\n" +
+                "<Tickmarks NumberOfMajorTickmarks=\"5\" NumberOfLabels=\"5\" TickmarkDoubleClickAction=\"None\" LabelDoubleClickAction=\"None\" />" +
+                "<Track ClickAction=\"None\" /><ValueLabel Location=\"RightOrBottom\" />\n<ClientEvents FormatValueLabel=\"decibels\"" +
+                string.Concat(Array.ConvertAll(events, n => " " + n + "=\"on" + n + "\"")) + " />\n</ig:WebSlider>", null,
+                Handlers(events) + "<script>function decibels(s, a) { a.set_label(a.get_value() + ' dB'); }</script>"));
+            BrowserPage p = _browser.Open("input_events.aspx");
+            Assert.Equal("40 dB", Text(p, "#S [data-ig$=':mkr:11']"));
+            p.Hover("#S [data-ig$=':mkr:0']");
+            p.Click("#S [data-ig$=':mkr:0']");
+            Assert.Equal("35 dB", Text(p, "#S [data-ig$=':mkr:11']"));
+            p.Hover("#S [data-ig$=':mkr:2']");
+            p.Click("#S [data-ig$=':mkr:2']");
+            p.DoubleClick("#S [data-ig$=':mkr:4']");
+            p.DoubleClick("#S [data-ig$=':mkr:8']");
+            p.DoubleClick("#S .igsli_TickMajorB[style*='left:25%']");
+            p.DoubleClick("#S .igsli_LabelB", "75");
+            Assert.Equal(string.Join(" ", events), p.Eval<string>("log.join(' ')"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void RatingHoverShowsTheValueUnderTheMouseUntilItLeaves()
+        {
+            _browser.Write("input_hover.aspx", PageSite.Page(null,
+                "<ig:WebRating ID=\"Stars\" runat=\"server\" ItemCount=\"5\" Precision=\"Half\" Value=\"3.5\">" +
+                "<ClientEvents MouseOver=\"onMouseOver\" MouseMove=\"onMouseMove\" MouseOut=\"onMouseOut\" /></ig:WebRating>", null,
+                Handlers("MouseOver", "MouseMove", "MouseOut")));
+            BrowserPage p = _browser.Open("input_hover.aspx");
+            const string hovered = "#Stars [data-ig$=':mkr:hoveredDiv']";
+            // the right half of the fifth star
+            double[] fifth = At(p, "#Stars", 0.95);
+            p.MoveTo(fifth[0], fifth[1]);
+            Assert.True(p.Shown(hovered) && !p.Shown(Selected), "the hovered layer shows in place of the selected one");
+            Assert.Equal(100, Width(p, hovered));
+            p.MoveTo(fifth[0] + 100, fifth[1] + 100);
+            Assert.True(!p.Shown(hovered) && p.Shown(Selected), "the selected layer shows again");
+            Assert.Equal(70, Width(p, Selected));
+            Assert.Equal("MouseOver MouseMove MouseOut", p.Eval<string>("log.join(' ')"));
             p.AssertNoErrors();
         }
 
