@@ -1,4 +1,6 @@
 [assembly: System.Web.UI.WebResource(Infragistics.Web.UI.ListControls.ImageViewerAssemblyRef.ImageViewFolder + "." + Infragistics.Web.UI.ListControls.ImageViewerAssemblyRef.ImageView, "text/javascript")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.ListControls.ImageViewerAssemblyRef.OpenHandCursor, "image/x-icon")]
+[assembly: System.Web.UI.WebResource(Infragistics.Web.UI.ListControls.ImageViewerAssemblyRef.CloseHandCursor, "image/x-icon")]
 
 namespace Infragistics.Web.UI.ListControls
 {
