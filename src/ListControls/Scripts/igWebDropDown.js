@@ -1,9 +1,12 @@
 // Client type of the drop-down control (WebDropDown), named by its script descriptor.
 // The button (or a click on the input where the drop-down opens on click) opens and closes the
 // list; a click on an item selects it and shows its text in the input (Ctrl+click adds to a
-// multiple selection); typing filters the list, on the client or by callback, or asks the
-// server for items where it loads them on demand; the selection and the value are posted as
-// the server's DropDownBot reads them.
+// multiple selection); Up and Down open the list and move the active item, Enter selects it and
+// Escape closes the list; typing filters the list, on the client or by callback, or asks the
+// server for items where it loads them on demand, and completes the input with the first item
+// that matches; the selection and the value are posted as the server's DropDownBot reads them.
+// The client object's addItem, insertItem and removeItem send the callbacks that the server's
+// WebDropDown handles; with client rendering the items are rendered here from the template.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.WebDropDown = function (element)
@@ -14,13 +17,23 @@ Infragistics.Web.UI.WebDropDown = function (element)
 // Positional properties of the control (DropDownProps) and of its items (DropDownItemProps).
 Infragistics.Web.UI.WebDropDown.Props =
 {
-	DisplayMode: 1, SelectedItemIndex: 7, MultiSelectValueDelimiter: 9,
-	EnableMultipleSelection: 11, CloseDropDownOnSelect: 12, EnableAutoFiltering: 14,
-	AutoFilterQueryType: 15, EnableLoadOnDemand: 19, EnableCaseSensitivity: 22, CurrentValue: 23,
-	LoadItemsText: 28, EnableClosingDropDownOnBlur: 29, AutoFilterTimeoutMs: 30,
+	DisplayMode: 1, ValueListMaxHeight: 2, OffsetX: 3, OffsetY: 4, SelectedItemIndex: 7,
+	MultiSelectValueDelimiter: 9, EnableCustomValueSelection: 10, EnableMultipleSelection: 11,
+	CloseDropDownOnSelect: 12, EnableAutoFiltering: 14, AutoFilterQueryType: 15,
+	AutoFilterResultSize: 16, EnableAutoCompleteFirstMatch: 18, EnableLoadOnDemand: 19,
+	EnableCaseSensitivity: 22, CurrentValue: 23, DropDownOrientation: 27, LoadItemsText: 28,
+	EnableClosingDropDownOnBlur: 29, AutoFilterTimeoutMs: 30, EnableCachingOnClient: 31,
 	MultipleSelectionType: 32, ShouldFireMultipleSelect: 38, EnableDropDownOpenOnClick: 40,
-	EnableCustomValues: 43, Enabled: 48,
+	ActiveItemIndex: 41, DropDownIsChild: 42, EnableCustomValues: 43, EnableMarkingMatchedText: 44,
+	AutoSelectOnMatch: 46, KeepFocusOnSelection: 47, Enabled: 48, NullText: 49,
 	ItemText: 5, ItemSelected: 7, ItemDisabled: 8
+};
+
+// The positional properties of an item that addItem and insertItem take, by name
+// (DropDownItemProps).
+Infragistics.Web.UI.WebDropDown.ItemProps =
+{
+	navigateUrl: 2, target: 3, toolTip: 4, text: 5, value: 6, selected: 7, disabled: 8, isCustom: 10
 };
 
 Infragistics.Web.UI.WebDropDown.prototype =
@@ -33,6 +46,10 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		this._input = m.Input;
 		this._list = m.List;
 		this._page = 0;
+		this._active = null;
+		this._cache = {};
+		if (this._clientbindingprops)
+			this._renderOnClient();
 		var control = this;
 		this._dropDown = new Infragistics.Web.UI.DropDownBehavior(m.Target, m.DropDown, function ()
 		{
@@ -42,12 +59,34 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		this._handlers = [];
 		if (m.Button)
 			this._on(m.Button, "click", this._onButtonClick);
+		if (m.ButtonImage)
+		{
+			this._on(m.ButtonImage, "mouseover", this._onButtonImage);
+			this._on(m.ButtonImage, "mouseout", this._onButtonImage);
+			this._on(m.ButtonImage, "mousedown", this._onButtonImage);
+			this._on(m.ButtonImage, "mouseup", this._onButtonImage);
+		}
 		this._on(this._input, "click", this._onInputClick);
 		this._on(this._input, "input", this._onInput);
 		this._on(this._input, "change", this._onInputChange);
+		this._on(this._input, "keydown", this._onKeyDown);
+		this._on(this._input, "keyup", this._onKeyUp);
+		this._on(this._input, "focus", this._onFocus);
+		this._on(this._input, "blur", this._onBlur);
+		this._on(this._input, "mousedown", this._onInputMouse);
+		this._on(this._input, "mouseover", this._onInputMouse);
+		this._on(this._input, "mouseout", this._onInputMouse);
 		this._on(this._list, "click", this._onListClick);
+		this._on(this._list, "mousedown", this._onListMouseDown);
+		this._on(this._list, "mouseover", this._onListMouseOver);
+		this._on(this._list, "mouseout", this._onListMouseOut);
 		if (m.DropDownContents)
+		{
 			this._on(m.DropDownContents, "scroll", this._onContentsScroll);
+			var maxHeight = this._prop("ValueListMaxHeight", 0);
+			if (maxHeight > 0)
+				m.DropDownContents.style.maxHeight = maxHeight + "px";
+		}
 		if (m.PagerArea)
 			this._on(m.PagerArea, "click", this._onPagerClick);
 	},
@@ -152,7 +191,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 	_isSelected: function (address)
 	{
 		var li = this._itemElement(address);
-		return !!li && this._hasClass(li, this._get_clientOnlyValue("dropDownItemSelected"));
+		return !!li && this._hasClass(li, this._itemClass(address, "selectedCssClass", "dropDownItemSelected"));
 	},
 
 	_selectedAddresses: function ()
@@ -160,9 +199,32 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		var selected = [];
 		var items = this._itemElements();
 		for (var i = 0; i < items.length; i++)
-			if (this._hasClass(items[i], this._get_clientOnlyValue("dropDownItemSelected")))
+			if (this._isSelected(this._address(items[i])))
 				selected.push(this._address(items[i]));
 		return selected;
+	},
+
+	// The class of a state of the item: its own (the item's client-only value) where it has one,
+	// otherwise the control's.
+	_itemClass: function (address, itemName, controlName)
+	{
+		var item = address === null ? null : this._state.get_item(0, address);
+		var own = item && item[1] && item[1].c ? item[1].c[itemName] : null;
+		return own || this._get_clientOnlyValue(controlName);
+	},
+
+	// The list item element that holds node, or null.
+	_itemOf: function (node)
+	{
+		while (node && node != this._list && node.tagName != "LI")
+			node = node.parentNode;
+		return node && node != this._list && this._address(node) !== null ? node : null;
+	},
+
+	// The index of the item at address (its address is its index), or -1.
+	_index: function (address)
+	{
+		return address === null ? -1 : parseInt(address, 10);
 	},
 
 	_hasClass: function (element, name)
@@ -193,7 +255,37 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		if (this._raiseClientEvent("DropDownOpening", {}).get_cancel())
 			return;
 		this._dropDown.show();
+		this._place();
 		this._raiseClientEvent("DropDownOpened", {});
+		this._fillBox();
+	},
+
+	// Puts the open list where DropDownOrientation (below on the left by default), the offsets and
+	// DropDownIsChild say: a list that isn't the control's child is laid over the page from the
+	// form, at the control's place.
+	_place: function ()
+	{
+		var container = this._markers.DropDown, target = this._markers.Target;
+		if (!this._prop("DropDownIsChild", true))
+		{
+			var form = window.theForm || document.forms[0];
+			if (container.parentNode != form)
+				form.appendChild(container);
+			var box = target.getBoundingClientRect();
+			container.style.left = (box.left + window.pageXOffset) + "px";
+			container.style.top = (box.bottom + window.pageYOffset) + "px";
+		}
+		var orientation = this._prop("DropDownOrientation", 6);
+		var x = this._prop("OffsetX", 0), y = this._prop("OffsetY", 0);
+		// Center 1, Right 3, TopRight 5, BottomRight 7; TopLeft 4 and TopRight 5 open upwards.
+		if (orientation == 3 || orientation == 5 || orientation == 7)
+			x += target.offsetWidth - container.offsetWidth;
+		else if (orientation == 1)
+			x += Math.round((target.offsetWidth - container.offsetWidth) / 2);
+		if (orientation == 4 || orientation == 5)
+			y -= target.offsetHeight + container.offsetHeight;
+		container.style.marginLeft = x + "px";
+		container.style.marginTop = y + "px";
 	},
 
 	closeDropDown: function ()
@@ -231,19 +323,184 @@ Infragistics.Web.UI.WebDropDown.prototype =
 
 	_onListClick: function (e)
 	{
-		var li = e.target;
-		while (li && li != this._list && li.tagName != "LI")
-			li = li.parentNode;
-		var address = li && li != this._list ? this._address(li) : null;
+		var li = this._itemOf(e.target);
+		if (li)
+			this._choose(this._address(li), e.ctrlKey);
+	},
+
+	// Chooses the item at address, by a click or by Enter; the input keeps the focus where
+	// KeepFocusOnSelection (on by default) says so.
+	_choose: function (address, ctrlKey)
+	{
 		// The read-only display modes (ReadOnly 2, ReadOnlyList 3) show the list without selecting.
-		if (address === null || !this._isEnabled() || this._itemValue(address, "ItemDisabled") || this._prop("DisplayMode", 1) >= 2)
+		if (!this._isEnabled() || this._itemValue(address, "ItemDisabled") || this._prop("DisplayMode", 1) >= 2)
 			return;
 		var multiple = this._prop("EnableMultipleSelection", false);
 		// Check box selection toggles each item; keyboard selection adds only with Ctrl.
-		if (multiple && (e.ctrlKey || this._prop("MultipleSelectionType", 0) == 0))
+		if (multiple && (ctrlKey || this._prop("MultipleSelectionType", 0) == 0))
 			this._toggleItem(address);
 		else if (this.selectItem(address) && !multiple && this._prop("CloseDropDownOnSelect", true))
 			this.closeDropDown();
+		if (this._prop("KeepFocusOnSelection", true) && document.activeElement != this._input)
+			this._input.focus();
+	},
+
+	// A press on the list keeps the focus in the input (so that typed text isn't taken as a
+	// value before the item is chosen) and raises ItemMouseDown.
+	_onListMouseDown: function (e)
+	{
+		var li = this._itemOf(e.target);
+		if (!li)
+			return;
+		if (e.target.tagName != "INPUT")
+			e.preventDefault();
+		this._raiseClientEvent("ItemMouseDown", { index: this._index(this._address(li)), browserEvent: e });
+	},
+
+	// The mouse over an item: its hover class (the item's own or the control's), ItemMouseOver.
+	_onListMouseOver: function (e)
+	{
+		var li = this._itemOf(e.target);
+		if (!li || (e.relatedTarget && li.contains(e.relatedTarget)))
+			return;
+		var address = this._address(li);
+		this._setClass(li, this._itemClass(address, "hoverCssClass", "dropDownItemHover"), true);
+		this._raiseClientEvent("ItemMouseOver", { index: this._index(address), browserEvent: e });
+	},
+
+	_onListMouseOut: function (e)
+	{
+		var li = this._itemOf(e.target);
+		if (!li || (e.relatedTarget && li.contains(e.relatedTarget)))
+			return;
+		var address = this._address(li);
+		this._setClass(li, this._itemClass(address, "hoverCssClass", "dropDownItemHover"), false);
+		this._raiseClientEvent("ItemMouseOut", { index: this._index(address), browserEvent: e });
+	},
+
+	// The mouse on the input: InputMouseDown, and InputMouseOver and InputMouseOut with the
+	// hover classes of the input and of the control.
+	_onInputMouse: function (e)
+	{
+		var names = { mousedown: "InputMouseDown", mouseover: "InputMouseOver", mouseout: "InputMouseOut" };
+		if (e.type != "mousedown")
+		{
+			this._setClass(this._input, this._get_clientOnlyValue("dropDownInputHoverClass"), e.type == "mouseover");
+			this._setClass(this.get_element(), this._get_clientOnlyValue("controlAreaHoverClass"), e.type == "mouseover");
+		}
+		this._raiseClientEvent(names[e.type], { browserEvent: e });
+	},
+
+	// The focus in the input: the focus classes, the null text out of the way, Focus; leaving it:
+	// the null text where the input is empty, Blur.
+	_onFocus: function (e)
+	{
+		this._setClass(this._input, this._get_clientOnlyValue("dropDownInputFocusClass"), true);
+		this._setClass(this.get_element(), this._get_clientOnlyValue("controlAreaFocusClass"), true);
+		if (this._hasClass(this._input, this._get_clientOnlyValue("nullTextCssClass")))
+		{
+			this._setClass(this._input, this._get_clientOnlyValue("nullTextCssClass"), false);
+			this._input.value = "";
+		}
+		this._raiseClientEvent("Focus", { browserEvent: e });
+	},
+
+	_onBlur: function (e)
+	{
+		this._setClass(this._input, this._get_clientOnlyValue("dropDownInputFocusClass"), false);
+		this._setClass(this.get_element(), this._get_clientOnlyValue("controlAreaFocusClass"), false);
+		var nullText = this._prop("NullText", "");
+		if (nullText && this._input.value == "")
+		{
+			this._input.value = nullText;
+			this._setClass(this._input, this._get_clientOnlyValue("nullTextCssClass"), true);
+		}
+		this._raiseClientEvent("Blur", { browserEvent: e });
+	},
+
+	// The button's image: hover, pressed and normal (the disabled control keeps its image).
+	_onButtonImage: function (e)
+	{
+		if (!this._isEnabled())
+			return;
+		var names = { mouseover: "Hover", mouseup: "Hover", mousedown: "Pressed", mouseout: "Normal" };
+		var url = this._get_clientOnlyValue("dropDownButton" + names[e.type] + "ImageUrl");
+		if (url)
+			this._markers.ButtonImage.src = url;
+	},
+
+	// The keys of the input: Up and Down open the list and move the active item, Enter selects
+	// it, Escape closes the list, Tab leaves it where the list closes on
+	// blur; InputKeyDown comes first and may cancel.
+	_onKeyDown: function (e)
+	{
+		if (this._raiseClientEvent("InputKeyDown", { keyCode: e.keyCode, browserEvent: e }).get_cancel() || !this._isEnabled())
+			return;
+		var key = e.keyCode;
+		if (key == 38 || key == 40)
+		{
+			e.preventDefault();
+			this.openDropDown();
+			this._moveActive(key == 40 ? 1 : -1);
+		}
+		else if (key == 13 && this.get_dropDownOpen())
+		{
+			// Without an active item Enter takes the typed text, as the browser commits it.
+			if (this._active !== null && this._itemElement(this._active))
+			{
+				e.preventDefault();
+				this._choose(this._active, e.ctrlKey);
+			}
+			else
+				this.closeDropDown();
+		}
+		else if (key == 27)
+			this.closeDropDown();
+		else if (key == 9 && this._prop("EnableClosingDropDownOnBlur", true))
+			this.closeDropDown();
+	},
+
+	_onKeyUp: function (e)
+	{
+		this._raiseClientEvent("InputKeyUp", { keyCode: e.keyCode, browserEvent: e });
+	},
+
+	// Moves the active item among the items shown and enabled, from the active or selected one.
+	_moveActive: function (step)
+	{
+		var items = [];
+		var all = this._itemElements();
+		for (var i = 0; i < all.length; i++)
+			if (all[i].style.display != "none" && !this._itemValue(this._address(all[i]), "ItemDisabled"))
+				items.push(all[i]);
+		if (items.length == 0)
+			return;
+		var from = this._active !== null ? this._itemElement(this._active) : null;
+		if (!from)
+			from = this._itemElement(this._selectedAddresses()[0]);
+		var at = from ? items.indexOf(from) : -1;
+		var next = at < 0 ? (step > 0 ? 0 : items.length - 1) : Math.min(Math.max(at + step, 0), items.length - 1);
+		this.set_activeItem(this._address(items[next]));
+	},
+
+	// Makes the item at address the active one (its active class, ActiveItemIndex), raising
+	// ActivationChanging (which may cancel) and ActivationChanged.
+	set_activeItem: function (address)
+	{
+		var old = this._active !== null && this._itemElement(this._active) ? this._active : null;
+		if (old == address)
+			return;
+		var values = { oldIndex: this._index(old), newIndex: this._index(address) };
+		if (this._raiseClientEvent("ActivationChanging", values).get_cancel())
+			return;
+		this._setClass(this._itemElement(old), this._itemClass(old, "activeCssClass", "dropDownItemActiveClass"), false);
+		var li = this._itemElement(address);
+		this._setClass(li, this._itemClass(address, "activeCssClass", "dropDownItemActiveClass"), true);
+		if (li && li.scrollIntoView)
+			li.scrollIntoView({ block: "nearest" });
+		this._active = address;
+		this._set_value(Infragistics.Web.UI.WebDropDown.Props.ActiveItemIndex, this._index(address));
+		this._raiseClientEvent("ActivationChanged", values);
 	},
 
 	// Selects the item at address alone, shows its text and posts as the flags ask; false when a
@@ -256,7 +513,8 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		if (old.length == 1 && old[0] == address)
 		{
 			// Selected already (as the server's filter may leave it): only its text is shown.
-			if (this._setCurrentValue(text))
+			var changed = this._committedValue() != text;
+			if (this._setCurrentValue(text) && changed)
 				this._postIfAsked(["ValueChanged"]);
 			return true;
 		}
@@ -298,10 +556,13 @@ Infragistics.Web.UI.WebDropDown.prototype =
 	_markSelected: function (address, on, transaction)
 	{
 		var li = this._itemElement(address);
-		this._setClass(li, this._get_clientOnlyValue("dropDownItemSelected"), on);
+		this._setClass(li, this._itemClass(address, "selectedCssClass", "dropDownItemSelected"), on);
 		var box = li ? li.getElementsByTagName("input")[0] : null;
 		if (box && box.type == "checkbox")
+		{
 			box.checked = on;
+			box.title = box.alt = this._get_clientOnlyValue(on ? "chkAT" : "unchkAT") || box.title;
+		}
 		if (transaction)
 			this._state.set_itemValue(0, address, Infragistics.Web.UI.WebDropDown.Props.ItemSelected, on);
 	},
@@ -360,11 +621,13 @@ Infragistics.Web.UI.WebDropDown.prototype =
 	},
 
 	// Typing: the text is the current value at once; the list is filtered on the client, or asked
-	// of the server where it filters or loads items on demand.
+	// of the server where it filters or loads items on demand; the input is completed with the
+	// first item that starts with the text (not while deleting), and the matched text marked.
 	_onInput: function (e)
 	{
 		var P = Infragistics.Web.UI.WebDropDown.Props;
 		var text = this._input.value;
+		var complete = this._prop("EnableAutoCompleteFirstMatch", true) && !(e && e.inputType && e.inputType.indexOf("delete") == 0);
 		this._committedValue();
 		this._set_value(P.CurrentValue, encodeURIComponent(text));
 		var filtering = this._prop("EnableAutoFiltering", 2);
@@ -377,18 +640,71 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		{
 			clearTimeout(this._filterTimer);
 			var control = this;
-			this._filterTimer = setTimeout(function () { control._requestItems(text); }, this._prop("AutoFilterTimeoutMs", 200));
+			this._filterTimer = setTimeout(function () { control._requestItems(text, complete); }, this._prop("AutoFilterTimeoutMs", 200));
+			return;
+		}
+		this._markMatches(text);
+		if (complete)
+			this._complete(text);
+	},
+
+	// Shows the first item shown whose text starts with text in the input, the added part
+	// selected, as the value.
+	_complete: function (text)
+	{
+		if (!text || this._input.value != text)
+			return;
+		var caseSensitive = this._prop("EnableCaseSensitivity", false);
+		var items = this._itemElements();
+		for (var i = 0; i < items.length; i++)
+		{
+			var itemText = this._itemText(this._address(items[i]));
+			var start = itemText.substr(0, text.length);
+			if (items[i].style.display != "none" && itemText.length > text.length && (caseSensitive ? start == text : start.toLowerCase() == text.toLowerCase()))
+			{
+				this._input.value = itemText;
+				this._input.setSelectionRange(text.length, itemText.length);
+				this._set_value(Infragistics.Web.UI.WebDropDown.Props.CurrentValue, encodeURIComponent(itemText));
+				return;
+			}
 		}
 	},
 
-	// Leaving the input after typing: an item whose text was typed is selected; other text stays
-	// the value where custom values are allowed, otherwise the input shows the value it had.
+	// Marks the typed text in the items' text (EnableMarkingMatchedText): an em around the match.
+	_markMatches: function (text)
+	{
+		if (!this._prop("EnableMarkingMatchedText", false))
+			return;
+		var caseSensitive = this._prop("EnableCaseSensitivity", false);
+		var items = this._itemElements();
+		for (var i = 0; i < items.length; i++)
+		{
+			// The text is the anchor's where the items have anchors; a template's items are left.
+			var holder = items[i].getElementsByTagName("a")[0] || items[i];
+			var marks = holder.getElementsByTagName("em").length;
+			if (holder.getElementsByTagName("*").length != marks)
+				continue;
+			var itemText = holder.textContent;
+			var at = text ? (caseSensitive ? itemText.indexOf(text) : itemText.toLowerCase().indexOf(text.toLowerCase())) : -1;
+			holder.innerHTML = at < 0 ? this._html(itemText) : this._html(itemText.substr(0, at)) + "<em>" +
+				this._html(itemText.substr(at, text.length)) + "</em>" + this._html(itemText.substr(at + text.length));
+		}
+	},
+
+	_html: function (text)
+	{
+		return String(text).replace(/&/g, "&amp;").replace(/</g, "&lt;").replace(/>/g, "&gt;").replace(/"/g, "&quot;");
+	},
+
+	// Leaving the input after typing: an item whose text was typed is selected (AutoSelectOnMatch,
+	// on by default); other text stays the value where custom values are allowed, otherwise the
+	// input shows the value it had.
 	_onInputChange: function (e)
 	{
 		var text = this._input.value;
 		var caseSensitive = this._prop("EnableCaseSensitivity", false);
 		var items = this._itemElements();
-		for (var i = 0; i < items.length; i++)
+		for (var i = 0; this._prop("AutoSelectOnMatch", true) && i < items.length; i++)
 		{
 			var address = this._address(items[i]);
 			var itemText = this._itemText(address);
@@ -398,7 +714,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 				return;
 			}
 		}
-		if (this._prop("EnableCustomValues", true))
+		if (this._prop("EnableCustomValues", true) && this._prop("EnableCustomValueSelection", true))
 		{
 			if (!this._setCurrentValue(text))
 				return;
@@ -419,15 +735,18 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		}
 	},
 
-	// Shows the items whose text matches as AutoFilterQueryType says, hides the others.
+	// Shows the items whose text matches as AutoFilterQueryType says (at most AutoFilterResultSize
+	// where it is set), hides the others.
 	_filterOnClient: function (text)
 	{
 		if (this._raiseClientEvent("AutoFilterStarting", { value: text }).get_cancel())
 			return;
 		var caseSensitive = this._prop("EnableCaseSensitivity", false);
 		var query = this._prop("AutoFilterQueryType", 0);
+		var size = this._prop("AutoFilterResultSize", 0);
 		var typed = caseSensitive ? text : text.toLowerCase();
 		var items = this._itemElements();
+		var shown = 0;
 		for (var i = 0; i < items.length; i++)
 		{
 			var itemText = this._itemText(this._address(items[i]));
@@ -436,19 +755,42 @@ Infragistics.Web.UI.WebDropDown.prototype =
 			var at = itemText.indexOf(typed);
 			var match = [at == 0, typed.length <= itemText.length && itemText.lastIndexOf(typed) == itemText.length - typed.length,
 				at >= 0, at < 0, itemText == typed, itemText != typed][query];
-			items[i].style.display = match || typed.length == 0 ? "" : "none";
+			match = (match || typed.length == 0) && (size <= 0 || shown < size);
+			items[i].style.display = match ? "" : "none";
+			if (match)
+				shown++;
 		}
 		this._raiseClientEvent("AutoFilterStarted", { value: text });
 	},
 
-	// Asks the server for the items that match text (its ItemsRequested event or its own filter).
-	_requestItems: function (text)
+	// Asks the server for the items that match text (its ItemsRequested event or its own filter);
+	// with EnableCachingOnClient an answer is kept for its text and shown again without a callback.
+	_requestItems: function (text, complete)
 	{
 		if (this._raiseClientEvent("AutoFilterStarting", { value: text }).get_cancel())
 			return;
-		var props = Sys.Serialization.JavaScriptSerializer.serialize({ a: [Infragistics.Web.UI.WebDropDown.Props.LoadItemsText, text] });
-		this._callback({ type: "itemsRequested", props: props }, this._onItemsAnswer);
+		this._typed = { text: text, complete: complete };
+		var cached = this._prop("EnableCachingOnClient", false) ? this._cache[text] : null;
+		if (cached)
+			this._onItemsAnswer(cached);
+		else
+		{
+			var props = Sys.Serialization.JavaScriptSerializer.serialize({ a: [Infragistics.Web.UI.WebDropDown.Props.LoadItemsText, text] });
+			this._showLoading(true);
+			this._callback({ type: "itemsRequested", props: props }, this._onItemsAnswer);
+		}
 		this._raiseClientEvent("AutoFilterStarted", { value: text });
+	},
+
+	// The loading message (LoadingItemsMessageText or its template) while items are asked for.
+	_showLoading: function (on)
+	{
+		var message = this._markers.LoadingMessage;
+		if (message)
+		{
+			message.style.display = on ? "" : "none";
+			message.style.visibility = on ? "visible" : "hidden";
+		}
 	},
 
 	// The answer of a callback that renders the whole list again: [styles, client state, items,
@@ -461,16 +803,29 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		if (this._markers.PagerArea && typeof list[3] == "string")
 			this._markers.PagerArea.innerHTML = list[3];
 		this._page = 0;
+		this._active = null;
 		if (this._markers.DropDownContents)
 			this._markers.DropDownContents.scrollTop = 0;
 	},
 
-	// The answer with the items asked for: the list shows them.
+	// The answer with the items asked for: the list shows them, the typed text is completed and
+	// marked, and a list that doesn't fill its box asks for more.
 	_onItemsAnswer: function (answer)
 	{
+		this._showLoading(false);
 		this._onListAnswer(answer);
+		var typed = this._typed;
+		if (typed && this._prop("EnableCachingOnClient", false))
+			this._cache[typed.text] = answer;
 		this.openDropDown();
 		this._raiseClientEvent("ItemsRequested", {});
+		if (typed)
+		{
+			this._markMatches(typed.text);
+			if (typed.complete)
+				this._complete(typed.text);
+		}
+		this._fillBox();
 	},
 
 	// The client state that a callback's answer rendered (a script literal, as in $create).
@@ -486,11 +841,27 @@ Infragistics.Web.UI.WebDropDown.prototype =
 	_onContentsScroll: function (e)
 	{
 		var contents = this._markers.DropDownContents;
-		if (!this._prop("EnableLoadOnDemand", false) || this._loading || contents.scrollTop + contents.clientHeight < contents.scrollHeight - 2)
+		if (contents.scrollTop + contents.clientHeight >= contents.scrollHeight - 2)
+			this._loadMore();
+	},
+
+	// Load on demand: an open list that doesn't fill its box (so it can't be scrolled) asks for
+	// more items while the server has more.
+	_fillBox: function ()
+	{
+		var contents = this._markers.DropDownContents;
+		if (contents && this.get_dropDownOpen() && contents.scrollHeight <= contents.clientHeight)
+			this._loadMore();
+	},
+
+	_loadMore: function ()
+	{
+		if (!this._prop("EnableLoadOnDemand", false) || this._loading)
 			return;
 		if (this._page + 1 >= (this._get_clientOnlyValue("pageCount") || 0))
 			return;
 		this._loading = true;
+		this._showLoading(true);
 		this._callback({ type: "pagerMoreResults" }, this._onMoreAnswer);
 	},
 
@@ -498,6 +869,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 	{
 		var list = answer.returnList || [];
 		this._loading = false;
+		this._showLoading(false);
 		this._takeState(list[1]);
 		this._page++;
 		if (list[2])
@@ -505,6 +877,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		else
 			this._page = this._get_clientOnlyValue("pageCount") || this._page;
 		this._raiseClientEvent("ItemsRequested", {});
+		this._fillBox();
 	},
 
 	// The pager's links ask the server for another page of the list.
@@ -520,7 +893,95 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		var context = types[parts[3]] ? { type: types[parts[3]] } : { type: "gotoPage", value: link.textContent };
 		if (parts[3] == "PagerQPPrevLink" || parts[3] == "PagerQPNextLink")
 			return;
+		this._typed = null;
 		this._callback(context, this._onItemsAnswer);
+	},
+
+	// Adds an item at the end of the list ({ text: ..., value: ... }, names as in ItemProps).
+	addItem: function (item)
+	{
+		this._sendItems({ type: "add", props: this._itemProps(item) }, "ItemAdded");
+	},
+
+	// Inserts an item at index.
+	insertItem: function (index, item)
+	{
+		this._sendItems({ type: "insert", index: index, props: this._itemProps(item) }, "ItemInserted");
+	},
+
+	removeItem: function (index)
+	{
+		this._sendItems({ type: "remove", index: index }, "ItemRemoved", index);
+	},
+
+	// An item's properties as the server's LoadClientPropsTransactionList reads them: a JSON
+	// object of [index, value] pairs.
+	_itemProps: function (item)
+	{
+		var props = {}, count = 0;
+		for (var name in item)
+			props[count++] = [Infragistics.Web.UI.WebDropDown.ItemProps[name], item[name]];
+		return Sys.Serialization.JavaScriptSerializer.serialize(props);
+	},
+
+	// Sends a callback that changes the items; its answer renders the list again, with the new
+	// item's address after the pager, and the event is raised for the item.
+	_sendItems: function (context, eventName, removed)
+	{
+		this._callback(context, function (answer)
+		{
+			this._onListAnswer(answer);
+			var list = answer.returnList || [];
+			var added = list[this._markers.PagerArea ? 4 : 3];
+			var index = removed !== undefined ? removed : (added && added.length ? parseInt(added[0], 10) : -1);
+			this._raiseEventAndPost(eventName, { index: index });
+		});
+	},
+
+	// Client rendering: the server rendered the item template in the list ("${Field}" for each
+	// data field) and wrote the items' data after the client events; each item is rendered from
+	// the template, raising DataBinding, ItemRendering (which may leave an item out),
+	// ItemRendered and DataBound.
+	_renderOnClient: function ()
+	{
+		var data = this._clientbindingprops[4] || [];
+		var template = this._list.innerHTML;
+		if (this._raiseClientEvent("DataBinding", { dataSource: data }).get_cancel())
+			return;
+		this._list.innerHTML = "";
+		var holder = document.createElement("ul");
+		var control = this;
+		for (var i = 0; i < data.length; i++)
+		{
+			var item = data[i];
+			if (this._raiseClientEvent("ItemRendering", { dataItem: item, index: i }).get_cancel())
+				continue;
+			holder.innerHTML = template.replace(/\$\{(\w+)\}/g, function (all, name)
+			{
+				return control._html(item[name] === undefined || item[name] === null ? "" : item[name]);
+			});
+			var li = holder.firstElementChild;
+			if (!li)
+				continue;
+			if (li.tagName != "LI")
+			{
+				li = document.createElement("li");
+				li.innerHTML = holder.innerHTML;
+			}
+			var address = item.FullAddress;
+			li.setAttribute("data-ig", "x:" + this._id + "." + i + ":adr:" + address);
+			li.className = [this._get_clientOnlyValue("dropDownItemClass"), item.cssClass || "",
+				item.Selected ? this._itemClass(address, "selectedCssClass", "dropDownItemSelected") : "",
+				item.Disabled ? this._itemClass(address, "disabledCssClass", "dropDownItemDisabled") : "",
+				item.Active ? this._itemClass(address, "activeCssClass", "dropDownItemActiveClass") : ""].join(" ").replace(/\s+/g, " ").replace(/^\s+|\s+$/g, "");
+			if (item.Visible == "false")
+				li.style.display = "none";
+			if (item.Tooltip)
+				li.title = item.Tooltip;
+			this._list.appendChild(li);
+			this._raiseClientEvent("ItemRendered", { dataItem: item, index: i, element: li });
+		}
+		this._raiseClientEvent("DataBound", { dataSource: data });
 	}
 };
 
