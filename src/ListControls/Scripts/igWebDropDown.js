@@ -430,8 +430,8 @@ Infragistics.Web.UI.WebDropDown.prototype =
 	},
 
 	// The keys of the input: Up and Down open the list and move the active item, Enter selects
-	// it, Escape closes the list, Tab leaves it where the list closes on
-	// blur; InputKeyDown comes first and may cancel.
+	// it, Escape closes the list and so does Tab where the list closes on blur; InputKeyDown comes
+	// first and may cancel.
 	_onKeyDown: function (e)
 	{
 		if (this._raiseClientEvent("InputKeyDown", { keyCode: e.keyCode, browserEvent: e }).get_cancel() || !this._isEnabled())
@@ -716,6 +716,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		}
 		if (this._prop("EnableCustomValues", true) && this._prop("EnableCustomValueSelection", true))
 		{
+			var changed = this._committedValue() != text;
 			if (!this._setCurrentValue(text))
 				return;
 			// A value of its own: no item stays selected.
@@ -724,7 +725,8 @@ Infragistics.Web.UI.WebDropDown.prototype =
 				this._markSelected(selected[s], false, true);
 			if (selected.length > 0)
 				this._set_value(Infragistics.Web.UI.WebDropDown.Props.SelectedItemIndex, -1);
-			this._postIfAsked(selected.length > 0 ? ["ValueChanged", "SelectionChanged"] : ["ValueChanged"]);
+			if (changed || selected.length > 0)
+				this._postIfAsked(selected.length > 0 ? ["ValueChanged", "SelectionChanged"] : ["ValueChanged"]);
 		}
 		else
 		{
