@@ -2,8 +2,9 @@
 // It takes the descriptor's properties through the core base type. The nodes are the tree's
 // collection 0, keyed by address ({"0.1": [positional]}); their rendered li elements carry the
 // same address in data-ig ("x:<id>.<n>:adr:<address>"). A gesture changes a node's positional
-// properties as collection transactions: 0 flags (64 selected), 4 text, 9 expanded, 18 check
-// state; a drag and drop goes as the additional state [sources, destination, effect, point].
+// properties as collection transactions: 0 flags (64 selected, 8 disabled), 4 text, 9 expanded,
+// 18 check state; a drag and drop goes as the additional state [sources, destination, effect,
+// point]; the active node (the one the keys act on) goes as the tree's property 14.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.WebDataTree = function (element)
@@ -26,10 +27,28 @@ Infragistics.Web.UI.WebDataTree.prototype =
 		this._onDblClickHandler = Function.createDelegate(this, this._onDblClick);
 		this._onKeyDownHandler = Function.createDelegate(this, this._onKeyDown);
 		this._onMouseDownHandler = Function.createDelegate(this, this._onMouseDown);
+		this._onKeyHandler = Function.createDelegate(this, this._onKey);
+		this._onOverHandler = Function.createDelegate(this, this._onMouseOver);
+		this._onOutHandler = Function.createDelegate(this, this._onMouseOut);
 		$addHandler(element, "click", this._onClickHandler);
 		$addHandler(element, "dblclick", this._onDblClickHandler);
 		$addHandler(element, "keydown", this._onKeyDownHandler);
 		$addHandler(element, "mousedown", this._onMouseDownHandler);
+		$addHandler(element, "keypress", this._onKeyHandler);
+		$addHandler(element, "keyup", this._onKeyHandler);
+		$addHandler(element, "mouseover", this._onOverHandler);
+		$addHandler(element, "mouseout", this._onOutHandler);
+		// client rendering: the server wrote the nodes as state only
+		if (this._get_value(21))
+			this._renderTree();
+		// the active node that the server keeps ("<address>" or "<address>,...")
+		var active = this._get_value(14);
+		var li = active ? this._nodeByAddress(active.split(",")[0]) : null;
+		if (li)
+		{
+			this._activeAddress = this._address(li);
+			this._showActive(li, true);
+		}
 	},
 
 	dispose: function ()
@@ -41,6 +60,10 @@ Infragistics.Web.UI.WebDataTree.prototype =
 			$removeHandler(element, "dblclick", this._onDblClickHandler);
 			$removeHandler(element, "keydown", this._onKeyDownHandler);
 			$removeHandler(element, "mousedown", this._onMouseDownHandler);
+			$removeHandler(element, "keypress", this._onKeyHandler);
+			$removeHandler(element, "keyup", this._onKeyHandler);
+			$removeHandler(element, "mouseover", this._onOverHandler);
+			$removeHandler(element, "mouseout", this._onOutHandler);
 			this._onClickHandler = null;
 		}
 		this._endDrag();
@@ -138,6 +161,33 @@ Infragistics.Web.UI.WebDataTree.prototype =
 		return this._get_value(3) !== false;
 	},
 
+	// A disabled node (flag 8) takes no gesture.
+	_enabled: function (li)
+	{
+		return !((this._nodeValue(this._address(li), 0) || 0) & 8);
+	},
+
+	// Adds or removes the classes of a state of the node (selected, active, hover) on its content:
+	// the tree's role class (not in the explorer bar, whose classes are the node's) and the node's
+	// own class of that state (property nodeIndex), else the node settings' (settingsIndex).
+	_showState: function (li, role, nodeIndex, settingsIndex, on)
+	{
+		var content = li ? this._content(li) : null;
+		if (!content)
+			return;
+		var settings = this._state.objects[0];
+		var names = [this._bar ? null : role, this._nodeValue(this._address(li), nodeIndex) || (settings ? settings.get_value(settingsIndex) : null)];
+		for (var i = 0; i < names.length; i++)
+		{
+			if (!names[i])
+				continue;
+			if (on)
+				Sys.UI.DomElement.addCssClass(content, names[i]);
+			else
+				Sys.UI.DomElement.removeCssClass(content, names[i]);
+		}
+	},
+
 	/* ---- gestures ---- */
 
 	_onClick: function (e)
@@ -146,7 +196,7 @@ Infragistics.Web.UI.WebDataTree.prototype =
 			return;
 		var target = e.target;
 		var li = this._nodeElement(target);
-		if (!li)
+		if (!li || !this._enabled(li))
 			return;
 		if (target.tagName == "IMG" && /^\d+$/.test(target.className))
 		{
@@ -197,23 +247,10 @@ Infragistics.Web.UI.WebDataTree.prototype =
 	_click: function (li, ctrl)
 	{
 		var address = this._address(li);
-		this._activeAddress = address;
-		var post = false;
-		var type = this._get_value(12) || 0;
-		if (type > 0)
-		{
-			var changes = this._selectionChanges(address, ctrl && type == 2);
-			if (changes.length > 0)
-			{
-				if (this._raise("SelectionChanging", li).get_cancel())
-					return;
-				for (var i = 0; i < changes.length; i++)
-					this._setSelected(changes[i][0], changes[i][1]);
-				if (this._raise("SelectionChanged", li).get_cancel())
-					return;
-				post = this._getPostBackFlag("SelectionChanged") == 1;
-			}
-		}
+		this._activate(li);
+		var post = this._select(li, ctrl);
+		if (post === null)
+			return;
 		if (this._raise("NodeClick", li).get_cancel())
 			return;
 		var clickFlag = this._getPostBackFlag("NodeClick");
@@ -221,6 +258,24 @@ Infragistics.Web.UI.WebDataTree.prototype =
 			this._postBack(clickFlag == 1 ? "NodeClick:" + address + ":0" : "");
 		else if (clickFlag == 2)
 			this._callback({ eventName: "NodeClick", props1: address, props2: "0" });
+	},
+
+	// Selects the node li (with ctrl, in multiple selection, adds it to the selection or takes it
+	// out), raising SelectionChanging and SelectionChanged; returns null when a handler cancelled,
+	// else whether SelectionChanged's flag asks for a postback.
+	_select: function (li, ctrl)
+	{
+		var type = this._get_value(12) || 0;
+		var changes = type > 0 ? this._selectionChanges(this._address(li), ctrl && type == 2) : [];
+		if (changes.length == 0)
+			return false;
+		if (this._raise("SelectionChanging", li).get_cancel())
+			return null;
+		for (var i = 0; i < changes.length; i++)
+			this._setSelected(changes[i][0], changes[i][1]);
+		if (this._raise("SelectionChanged", li).get_cancel())
+			return null;
+		return this._getPostBackFlag("SelectionChanged") == 1;
 	},
 
 	_isSelected: function (address)
@@ -252,19 +307,144 @@ Infragistics.Web.UI.WebDataTree.prototype =
 		var flags = this._nodeValue(address, 0) || 0;
 		this._setNodeValue(address, 0, selected ? (flags | 64) : (flags & ~64));
 		var li = this._nodeByAddress(address);
-		var content = li ? this._content(li) : null;
-		if (!content)
-			return;
+		this._showState(li, "igdt_NodeSelected", 14, 9, selected);
+		this._showSelectedImage(li, selected);
+	},
+
+	// The node settings' selected images (10 any node, 11 a leaf, 12 a parent) stand in for the
+	// node's icon while it is selected.
+	_showSelectedImage: function (li, selected)
+	{
+		var icon = li ? this._child(li, "IMG", "dtnIcon") : null;
 		var settings = this._state.objects[0];
-		var names = [this._bar ? null : "igdt_NodeSelected", this._nodeValue(address, 14) || (settings ? settings.get_value(9) : null)];
-		for (var i = 0; i < names.length; i++)
+		if (!icon || !settings)
+			return;
+		var url = settings.get_value(this._child(li, "UL") || this._nodeValue(this._address(li), 3) == 1 ? 12 : 11) || settings.get_value(10);
+		if (!url)
+			return;
+		if (!icon._igSrc)
+			icon._igSrc = icon.getAttribute("src");
+		icon.src = selected ? url : icon._igSrc;
+	},
+
+	/* ---- the active node and the keys ---- */
+
+	// Makes the node li the active one, raising ActivationChanging and ActivationChanged; the
+	// server reads its address as ActiveNodeAddress (property 14). Returns false when cancelled.
+	_activate: function (li)
+	{
+		var address = this._address(li);
+		if (address === this._activeAddress)
+			return true;
+		var old = this._activeAddress == null ? null : this._nodeByAddress(this._activeAddress);
+		var values = { oldActiveNode: old ? this._node(old) : null, newActiveNode: this._node(li) };
+		if (this._raiseClientEvent("ActivationChanging", values).get_cancel())
+			return false;
+		this._showActive(old, false);
+		this._activeAddress = address;
+		this._set_value(14, address);
+		this._showActive(li, true);
+		this._raiseClientEvent("ActivationChanged", values);
+		return true;
+	},
+
+	_showActive: function (li, active)
+	{
+		this._showState(li, "igdt_NodeActive", 15, 2, active);
+	},
+
+	// The visible node step places after li (before it for a negative step); the first visible
+	// node for no li.
+	_nextVisible: function (li, step)
+	{
+		var items = this.get_element().getElementsByTagName("li");
+		var visible = [];
+		for (var i = 0; i < items.length; i++)
+			if (this._address(items[i]) !== null && items[i].offsetParent !== null)
+				visible.push(items[i]);
+		return (li ? visible[Array.indexOf(visible, li) + step] : visible[0]) || null;
+	},
+
+	_keyValues: function (e)
+	{
+		var li = this._activeAddress == null ? null : this._nodeByAddress(this._activeAddress);
+		return { browserEvent: e, node: li ? this._node(li) : null };
+	},
+
+	// KeyDown reaches the page first; then Up and Down move the active node, Left collapses it,
+	// Right expands it, Space checks it, Enter selects it and F2 edits it.
+	_onKeyDown: function (e)
+	{
+		if (this._editor || this._raiseClientEvent("KeyDown", this._keyValues(e)).get_cancel())
+			return;
+		var key = e.keyCode;
+		var li = this._activeAddress == null ? null : this._nodeByAddress(this._activeAddress);
+		if (key == 38 || key == 40)
 		{
-			if (!names[i])
-				continue;
-			if (selected)
-				Sys.UI.DomElement.addCssClass(content, names[i]);
-			else
-				Sys.UI.DomElement.removeCssClass(content, names[i]);
+			var next = this._nextVisible(li, key == 40 ? 1 : -1);
+			if (next && this._activate(next))
+				this._content(next).focus();
+		}
+		else if (!li || !this._enabled(li))
+			return;
+		else if (key == 37 || key == 39)
+			this.setExpanded(li, key == 39);
+		else if (key == 32 && this._child(li, "IMG", "check"))
+			this._check(li, this._child(li, "IMG", "check"));
+		else if (key == 13)
+		{
+			if (this._select(li, false))
+				this._postBack("");
+		}
+		else if (key == 113 && this._editing(this._activeAddress, 1))
+			this._beginEdit(li);
+		else
+			return;
+		e.preventDefault();
+	},
+
+	_onKey: function (e)
+	{
+		if (!this._editor)
+			this._raiseClientEvent(e.type == "keyup" ? "KeyUp" : "KeyPress", this._keyValues(e));
+	},
+
+	/* ---- hot tracking ---- */
+
+	// The node under the mouse raises NodeHovered (the explorer bar's ItemHovered) and, with
+	// EnableHotTracking (property 16), shows its hover class; the node it leaves NodeUnhovered.
+	_onMouseOver: function (e)
+	{
+		var li = this._nodeElement(e.target);
+		var content = li ? this._content(li) : null;
+		this._hover(content && content.contains(e.target) ? li : null);
+	},
+
+	_onMouseOut: function (e)
+	{
+		var to = e.rawEvent.relatedTarget;
+		if (!to || !this.get_element().contains(to))
+			this._hover(null);
+	},
+
+	_hover: function (li)
+	{
+		var old = this._hovered;
+		if (li == old)
+			return;
+		this._hovered = li;
+		var hot = this._get_value(16);
+		if (old)
+		{
+			if (hot)
+				this._showState(old, "igdt_NodeHover", 16, 3, false);
+			this._raise("NodeUnhovered", old);
+		}
+		if (li)
+		{
+			if (hot)
+				this._showState(li, "igdt_NodeHover", 16, 3, true);
+			this._raise("NodeHovered", li);
 		}
 	},
 
@@ -288,6 +468,8 @@ Infragistics.Web.UI.WebDataTree.prototype =
 		if (!ul && !populate)
 			return;
 		if (this._raise(expanded ? "NodeExpanding" : "NodeCollapsing", li).get_cancel())
+			return;
+		if (populate && this._raise("NodePopulating", li).get_cancel())
 			return;
 		if (expanded && this._get_value(22))
 			this._collapseSiblings(li);
@@ -383,16 +565,30 @@ Infragistics.Web.UI.WebDataTree.prototype =
 		if (this._populating)
 			return;
 		this._populating = true;
+		// the data loading message (DataLoadingMessage or its template) shows under the node
+		var loading = Infragistics.Web.UI.ControlMain._marker(this.get_element(), "DataLoadingMessage");
+		if (loading)
+		{
+			loading.style.left = li.offsetLeft + "px";
+			loading.style.top = (li.offsetTop + li.offsetHeight) + "px";
+			loading.style.display = "";
+			loading.style.visibility = "visible";
+		}
 		var context = { type: "populate", parent: address, dataPath: this._nodeValue(address, 1) || "", displayChain: this._images.length > 3 ? this._displayChain(li) : "" };
 		this._callback(context, function (answer)
 		{
 			this._populating = false;
+			if (loading)
+			{
+				loading.style.display = "none";
+				loading.style.visibility = "hidden";
+			}
 			this._onPopulated(li, address, answer.returnList || []);
 		});
 	},
 
 	// The populate answer: the children's markup (a ul), and ['address', [positional]] for each
-	// child.
+	// child; with client rendering, the children as JSON, which the client writes.
 	_onPopulated: function (li, address, list)
 	{
 		var nodes = this._state.collections[0];
@@ -410,6 +606,8 @@ Infragistics.Web.UI.WebDataTree.prototype =
 					li.appendChild(ul);
 				}
 			}
+			else if (entry.charAt(0) == "[" && this._get_value(21))
+				this._renderData(li, eval("(" + entry + ")"));
 			else if (entry.charAt(0) == "[" && nodes)
 			{
 				entry = eval("(" + entry + ")");
@@ -425,6 +623,128 @@ Infragistics.Web.UI.WebDataTree.prototype =
 		this._showExpanded(li, true);
 		this._raise("NodePopulated", li);
 		this._raise("NodeExpanded", li);
+	},
+
+	/* ---- client rendering ---- */
+
+	// EnableClientRendering (property 21): the server writes the nodes as state only, with a
+	// template (a ul holding one li whose anchor reads "${Text}"); the client writes the nodes from
+	// the state, and the children that a populate answer brings as JSON, in that form.
+	_renderTree: function ()
+	{
+		var group = this._child(this.get_element(), "UL");
+		var model = group ? this._child(group, "LI") : null;
+		if (!model)
+			return;
+		this._template = { group: group.className, holder: model.className, text: model.textContent };
+		group.removeChild(model);
+		// the addresses by their parent's address, each list in the order of the last index
+		var nodes = this._state.collections ? this._state.collections[0] : null;
+		var children = {};
+		for (var address in nodes)
+		{
+			var parent = address.lastIndexOf(".") < 0 ? "" : address.substring(0, address.lastIndexOf("."));
+			(children[parent] = children[parent] || []).push(address);
+		}
+		var tree = this;
+		var data = function (list)
+		{
+			list = (list || []).sort(function (a, b) { return parseInt(a.substring(a.lastIndexOf(".") + 1), 10) - parseInt(b.substring(b.lastIndexOf(".") + 1), 10); });
+			var result = [];
+			for (var i = 0; i < list.length; i++)
+			{
+				var v = function (index) { return tree._nodeValue(list[i], index); };
+				result.push({ adr: list[i], text: v(4) || "", value: v(5), key: v(6), navigateUrl: v(7), target: v(8), expanded: !!v(9),
+					selected: !!(v(0) & 64), enabled: !(v(0) & 8), checkState: v(18) || 0, populate: v(3) == 1, nodes: data(children[list[i]]) });
+			}
+			return result;
+		};
+		this._renderData(null, data(children[""]), group);
+	},
+
+	// Writes the nodes of list (in the form of the populate answer: adr, text, expanded, nodes...)
+	// under parent (the node li, or null for the top level), raising DataBinding and DataBound.
+	_renderData: function (parent, list, group)
+	{
+		var values = { nodes: list };
+		if (this._raiseClientEvent("DataBinding", values).get_cancel())
+			return;
+		if (!group)
+		{
+			group = document.createElement("ul");
+			group.className = this._template.group;
+			group.style.paddingLeft = "20px";
+			parent.appendChild(group);
+		}
+		this._renderNodes(group, list);
+		this._raiseClientEvent("DataBound", values);
+	},
+
+	// Writes the nodes of list into the ul group, raising NodeCollectionRendering and
+	// NodeCollectionRendered around them and NodeRendering and NodeRendered around each node
+	// (a cancelled NodeRendering leaves the node out).
+	_renderNodes: function (group, list)
+	{
+		var values = { nodes: list };
+		if (this._raiseClientEvent("NodeCollectionRendering", values).get_cancel())
+			return;
+		var nodes = this._state.collections[0];
+		for (var i = 0; i < list.length; i++)
+		{
+			var data = list[i];
+			var parent = data.nodes && data.nodes.length > 0;
+			if (!nodes[data.adr])
+				nodes[data.adr] = [[(data.selected ? 64 : 0) | (data.enabled === false ? 8 : 0), null, null, data.populate ? 1 : 0, data.text, data.value, data.key, data.navigateUrl, data.target, data.expanded, null, null, null, null, null, null, null, null, data.checkState]];
+			var li = document.createElement("li");
+			li.className = this._template.holder;
+			li.setAttribute("data-ig", "x:" + this._id + ".c:adr:" + data.adr);
+			var node = this._node(li);
+			if (this._raiseClientEvent("NodeRendering", { node: node, data: data }).get_cancel())
+				continue;
+			// the expander: 0 leaf, 1 plus, 2 minus
+			var index = parent || data.populate ? (data.expanded && parent ? 2 : 1) : 0;
+			if (this._get_value(6) !== false && this._images[index])
+			{
+				var expander = document.createElement("img");
+				expander.src = this._images[index];
+				expander.alt = "";
+				expander.className = "" + index;
+				li.appendChild(expander);
+			}
+			if (data.imageUrl)
+			{
+				var icon = document.createElement("img");
+				icon.src = data.imageUrl;
+				icon.alt = data.toolTip || "";
+				icon.className = "igdt_NodeImage";
+				icon.setAttribute("data-ig", "x:" + this._id + ".c:mkr:dtnIcon");
+				li.appendChild(icon);
+			}
+			var anchor = document.createElement("a");
+			anchor.className = "igdt_Node" + (data.adr.indexOf(".") < 0 ? " igdt_NodeRoot" : "") + (parent || data.populate ? " igdt_NodeParent" : "") +
+				(data.selected ? " igdt_NodeSelected" : "") + (data.enabled === false ? " igdt_NodeDisabled" : "");
+			anchor.href = data.navigateUrl || "#";
+			if (data.target)
+				anchor.target = data.target;
+			if (data.toolTip)
+				anchor.title = data.toolTip;
+			anchor.tabIndex = -1;
+			anchor.setAttribute("data-ig", "x:" + this._id + ".c:mkr:dtnContent");
+			anchor.appendChild(document.createTextNode(this._template.text.split("${Text}").join(data.text)));
+			li.appendChild(anchor);
+			if (parent)
+			{
+				var ul = document.createElement("ul");
+				ul.className = this._template.group;
+				ul.style.paddingLeft = "20px";
+				ul.style.display = data.expanded ? "" : "none";
+				li.appendChild(ul);
+				this._renderNodes(ul, data.nodes);
+			}
+			group.appendChild(li);
+			this._raiseClientEvent("NodeRendered", { node: node, data: data });
+		}
+		this._raiseClientEvent("NodeCollectionRendered", values);
 	},
 
 	/* ---- check boxes ---- */
@@ -502,22 +822,10 @@ Infragistics.Web.UI.WebDataTree.prototype =
 	{
 		var li = this._nodeElement(e.target);
 		var content = li ? this._content(li) : null;
-		if (!content || content.tagName != "A" || !content.contains(e.target) || this._editor)
+		if (!content || content.tagName != "A" || !content.contains(e.target) || this._editor || !this._enabled(li))
 			return;
 		if (this._editing(this._address(li), 2))
 			this._beginEdit(li);
-	},
-
-	_onKeyDown: function (e)
-	{
-		if (e.keyCode != 113 || this._editor || this._activeAddress == null)
-			return;
-		var li = this._nodeByAddress(this._activeAddress);
-		if (li && this._editing(this._activeAddress, 1))
-		{
-			e.preventDefault();
-			this._beginEdit(li);
-		}
 	},
 
 	// Opens an input on the node's text; Enter or leaving the input ends the edit.
@@ -550,12 +858,13 @@ Infragistics.Web.UI.WebDataTree.prototype =
 		this._raise("NodeEditingEntered", li);
 	},
 
-	// Ends the edit: a changed text goes into the node (property 4) and reaches the server by the
-	// nodeEdited callback, or by a postback where NodeEditingTextChanged's flag asks.
+	// Ends the edit (unless a NodeEditingExiting handler cancels): a changed text goes into the
+	// node (property 4) and reaches the server by the nodeEdited callback, or by a postback where
+	// NodeEditingTextChanged's flag asks.
 	_endEdit: function ()
 	{
 		var editor = this._editor;
-		if (!editor)
+		if (!editor || this._raise("NodeEditingExiting", editor.li).get_cancel())
 			return;
 		this._editor = null;
 		var text = editor.input.value;
@@ -564,6 +873,7 @@ Infragistics.Web.UI.WebDataTree.prototype =
 		$clearHandlers(editor.input);
 		editor.input.parentNode.removeChild(editor.input);
 		editor.anchor.style.display = "";
+		this._raise("NodeEditingExited", li);
 		if (text == this._node(li).get_text())
 			return;
 		if (this._raise("NodeEditingTextChanging", li).get_cancel())
@@ -597,10 +907,10 @@ Infragistics.Web.UI.WebDataTree.prototype =
 			return;
 		var li = this._nodeElement(e.target);
 		var content = li ? this._content(li) : null;
-		if (!content || !content.contains(e.target) || (this._nodeValue(this._address(li), 0) & 65536))
+		if (!content || !content.contains(e.target) || (this._nodeValue(this._address(li), 0) & 65536) || !this._enabled(li))
 			return;
 		e.preventDefault();
-		this._drag = { li: li, x: e.clientX, y: e.clientY, markup: null, target: null, point: 0 };
+		this._drag = { li: li, x: e.clientX, y: e.clientY, markup: null, target: null, over: null, point: 0 };
 		this._onMoveHandler = Function.createDelegate(this, this._onDragMove);
 		this._onUpHandler = Function.createDelegate(this, this._onDragEnd);
 		$addHandler(document, "mousemove", this._onMoveHandler);
@@ -635,6 +945,18 @@ Infragistics.Web.UI.WebDataTree.prototype =
 		var li = this._nodeElement(e.target);
 		var content = li ? this._content(li) : null;
 		if (!content || li == drag.li || drag.li.contains(li) || (this._nodeValue(this._address(li), 0) & 262144))
+			li = null;
+		// DragLeave for the node the drag leaves, DragEnter for the one it enters, DragMove at each
+		// move (cancelled: no drop here)
+		if (li != drag.over)
+		{
+			if (drag.over)
+				this._raiseDrag("DragLeave", drag, drag.over);
+			drag.over = li;
+			if (li)
+				this._raiseDrag("DragEnter", drag, li);
+		}
+		if (this._raiseDrag("DragMove", drag, li).get_cancel() || !li)
 			return;
 		// on the upper or lower quarter of a node: before or after it, where insertion is enabled
 		var box = content.getBoundingClientRect();
@@ -660,8 +982,9 @@ Infragistics.Web.UI.WebDataTree.prototype =
 			Sys.UI.DomElement.addCssClass(this._content(li), "igdt_DropTarget");
 	},
 
-	// The drop: the additional state names the dragged node, the destination, the effect (1
-	// move, 2 copy: DragDropMode, or Ctrl in its Default mode) and the point (0 on, 1 before,
+	// The drop: DragEnd, then (unless there is no drop target or NodeDropping cancels, which
+	// raise DragCancel) the additional state names the dragged node, the destination, the effect
+	// (1 move, 2 copy: DragDropMode, or Ctrl in its Default mode) and the point (0 on, 1 before,
 	// 2 after); the page posts back so that the server moves the nodes and renders them there.
 	_onDragEnd: function (e)
 	{
@@ -678,15 +1001,23 @@ Infragistics.Web.UI.WebDataTree.prototype =
 		this._dropped = true;
 		var tree = this;
 		window.setTimeout(function () { tree._dropped = false; }, 0);
-		if (!target || !this._dropEnabled())
+		this._raiseDrag("DragEnd", drag, target);
+		if (!target || !this._dropEnabled() || this._raise("NodeDropping", target).get_cancel())
+		{
+			this._raiseDrag("DragCancel", drag, target);
 			return;
+		}
 		var mode = this._get_value(11) || 3;
 		var effect = mode == 3 ? (e.ctrlKey ? 2 : 1) : mode;
-		if (this._raise("NodeDropping", target).get_cancel())
-			return;
 		this._state.additional = [[this._address(drag.li)], this._address(target), effect, drag.point];
 		this._raise("NodeDropped", target);
 		this._postBack("");
+	},
+
+	// A drag event with the dragged node and the node under the drag (null outside the nodes).
+	_raiseDrag: function (name, drag, li)
+	{
+		return this._raiseClientEvent(name, { sourceNodes: [this._node(drag.li)], destNode: li ? this._node(li) : null });
 	},
 
 	_endDrag: function ()
@@ -712,7 +1043,10 @@ Infragistics.Web.UI.WebDataTree._barEvents =
 	NodeExpanded: "ItemExpanded",
 	NodeCollapsing: "ItemCollapsing",
 	NodeCollapsed: "ItemCollapsed",
-	NodePopulated: "ItemPopulated"
+	NodePopulating: "ItemPopulating",
+	NodePopulated: "ItemPopulated",
+	NodeHovered: "ItemHovered",
+	NodeUnhovered: "ItemUnhovered"
 };
 
 Infragistics.Web.UI.WebDataTree.registerClass("Infragistics.Web.UI.WebDataTree", Infragistics.Web.UI.ControlMain);
