@@ -246,9 +246,12 @@ Infragistics.Web.UI.WebDataMenu.prototype =
 		group.style.top = (y + (this._state.get_itemValue(1, address, 15) || 0)) + "px";
 	},
 
+	// Closes the group of li unless an ItemCollapsing handler cancels.
 	_closeGroup: function (li)
 	{
 		var group = this._group(li);
+		if (group && this._raise("ItemCollapsing", li).get_cancel())
+			return;
 		Array.remove(this._open, li);
 		if (!group)
 			return;
