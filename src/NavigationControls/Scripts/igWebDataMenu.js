@@ -274,7 +274,8 @@ Infragistics.Web.UI.WebDataMenu.prototype =
 		var horizontal = /Horizontal/.test(ul.className);
 		var size = horizontal ? ul.scrollWidth : ul.offsetHeight;
 		var box = group.getBoundingClientRect();
-		var limit = group.parentNode == this.get_element() ? size : (horizontal ? window.innerWidth - box.left : window.innerHeight - box.top);
+		var frame = horizontal ? group.offsetWidth - group.clientWidth : group.offsetHeight - group.clientHeight;
+		var limit = group.parentNode == this.get_element() ? size : (horizontal ? window.innerWidth - box.left : window.innerHeight - box.top) - frame;
 		if (horizontal ? group.style.width : group.style.height)
 			limit = Math.min(limit, horizontal ? group.clientWidth : group.clientHeight);
 		group._igScroll = { ul: ul, horizontal: horizontal, max: Math.max(0, size - limit), at: 0 };
