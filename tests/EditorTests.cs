@@ -221,7 +221,11 @@ namespace Fensarix.Web.Tests
                 "cal.SelectedDates.Count",
                 "<ig:WebMonthCalendar ID=\"cal\" runat=\"server\" SelectionType=\"Multi\" />"));
 
-            string html = Post("edit_multi.aspx", "cal", "11,2024,5,2024,5,7,2024,5,17");
+            var posted = PageSite.Post("edit_multi.aspx", PageSite.Get("edit_multi.aspx"), new Dictionary<string, string>
+                { { "cal_clientState", "[[null,null,null],null,\"11,2024,5,2024,5,7,2024,5,17\"]" } });
+            Assert.Equal("2", PageSite.StateComment(posted.Text));
+            // posted again with nothing changed, the selection stays
+            string html = PageSite.Post("edit_multi.aspx", posted, new Dictionary<string, string>()).Text;
             Assert.Equal("2", PageSite.StateComment(html));
             Assert.Contains("<td class=\"igmc_Day igmc_SelectedDay\">7</td>", html);
             Assert.Contains("<td class=\"igmc_Day igmc_SelectedDay\">17</td>", html);

@@ -1630,9 +1630,9 @@ namespace Infragistics.Web.UI.EditorControls
 		}
 
 		/// <summary>
-		/// Expects exactly the two-slot array written by SaveControlState: selected date, then
-		/// visible month. Any other shape is ignored. A slot that is null or not a DateTime leaves
-		/// its field as it was.
+		/// Expects exactly the two-slot array written by SaveControlState: selected date (or the
+		/// dates of a multiple selection), then visible month. Any other shape is ignored. A slot
+		/// that is null or of another type leaves its field as it was.
 		/// </summary>
 		protected override void LoadControlState(object savedState)
 		{
@@ -1641,22 +1641,26 @@ namespace Infragistics.Web.UI.EditorControls
 				return;
 			if (co[0] is DateTime)
 				this._selectedDate = this.SelectedDate = (DateTime)co[0];
+			if (co[0] is string)
+			{
+				this.SelectedDates.SetValue((string)co[0], false);
+				this._selectedDate = this.SelectedDates.GetSelectedDate;
+			}
 			if (co[1] is DateTime)
 				this._visibleMonth = (DateTime)co[1];
 		}
 
 		/// <summary>
-		/// The selected date is saved only while fewer than two dates are selected. With a multiple
-		/// selection, null goes into the first slot. The visible month is saved through the public
-		/// getter. Tracking is on by then, so a concrete month is written (stored value, else
-		/// SelectedDate, else today), and the next request restores that month rather than
+		/// The selected date is saved while fewer than two dates are selected; a multiple selection
+		/// goes into the first slot as its dates ("y,m,d,..."). The visible month is saved through
+		/// the public getter. Tracking is on by then, so a concrete month is written (stored value,
+		/// else SelectedDate, else today), and the next request restores that month rather than
 		/// recomputing it.
 		/// </summary>
 		protected override object SaveControlState()
 		{
-			object date = null;
-			if (this.SelectedDates.Count < 2)
-				date = this.SelectedDate;
+			string dates = this.SelectedDates.GetValue();
+			object date = dates.Split(',').Length > 3 ? (object)dates : this.SelectedDate;
 			return new object[] { date, this.VisibleMonth };
 		}
 
