@@ -201,16 +201,18 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
-        public void DatePickerNamesItsDropDownCalendarByClientIdAndRendersItsDropDownButton()
+        public void DatePickerNamesItsDropDownCalendarByClientIdAndRendersItsDropDownButtonAndItsCalendarEventsFromMarkup()
         {
             PageSite.Write("edit_picker.ascx", "<%@ Control Language=\"C#\" %>\n" +
-                "<ig:WebDatePicker ID=\"dp\" runat=\"server\" DropDownCalendarID=\"cal\" />\n<ig:WebMonthCalendar ID=\"cal\" runat=\"server\" />");
+                "<ig:WebDatePicker ID=\"dp\" runat=\"server\" DropDownCalendarID=\"cal\"><ClientEvents CalendarOpening=\"opening\" /></ig:WebDatePicker>\n" +
+                "<ig:WebMonthCalendar ID=\"cal\" runat=\"server\" />");
             PageSite.Write("edit_picker.aspx", "<%@ Register TagPrefix=\"uc\" TagName=\"Picker\" Src=\"edit_picker.ascx\" %>\n" +
                 Page(null, "\"\"", "<uc:Picker ID=\"uc\" runat=\"server\" />"));
             string html = PageSite.Get("edit_picker.aspx").Text;
 
             Assert.Contains("\\\"uc_cal\\\"", html);
             Assert.Contains("alt=\"Drop Down\"", html);
+            Assert.Contains("\"CalendarOpening:opening\"", html);
         }
 
         [Fact]

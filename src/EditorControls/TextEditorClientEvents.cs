@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Web.UI;
 
 namespace Infragistics.Web.UI.EditorControls
 {
@@ -9,7 +10,7 @@ namespace Infragistics.Web.UI.EditorControls
 	/// integer index; the indexes used here start at 3, so lower indexes are left for the base
 	/// class.
 	/// </summary>
-	public class TextEditorClientEvents : Infragistics.Web.UI.Framework.ClientEventsBase
+	public class TextEditorClientEvents : Infragistics.Web.UI.Framework.ClientEventsBase, IAttributeAccessor
 	{
 		/// <summary>
 		/// The order here must match the ID constants below. The first name maps to index 3, the
@@ -291,6 +292,19 @@ namespace Infragistics.Web.UI.EditorControls
 				return ((WebTextEditor)Owner).AutoPostBackFlags.CustomButtonClick;
 
 			return AutoPostBackFlag.Off;
+		}
+
+		// The ClientEvents property of WebDatePicker stays typed TextEditorClientEvents (a property
+		// of the derived type beside it would be ambiguous to the page parser), so the parser hands
+		// the events that a derived class adds, named in markup, to these by name.
+		string IAttributeAccessor.GetAttribute(string key)
+		{
+			return GetProperty(GetClientEventNameList().IndexOf(key));
+		}
+
+		void IAttributeAccessor.SetAttribute(string key, string value)
+		{
+			SetProperty(GetClientEventNameList().IndexOf(key), value);
 		}
 	}
 }

@@ -98,7 +98,8 @@ namespace Infragistics.Web.UI.EditorControls
         #region - ClientEvents
         /// <summary>
         /// The client events of a date picker add the calendar events; ClientEvents returns this
-        /// object, typed as its base class.
+        /// object, typed as its base class, and markup names the calendar events through the base
+        /// class's IAttributeAccessor.
         /// </summary>
         protected override ClientEventsBase CreateClientEvents()
         {
