@@ -24,15 +24,25 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		this._nullable = prop[0] == "1";
 		this._flags = parseInt(prop[1], 10) || 0;
 		this._validationGroup = prop[2] || "";
+		this._maxLength = parseInt(prop[3], 10) || 0;
 		this._spinDelta = parseFloat(prop[4]) || 1;
 		this._spinOnArrows = prop[5] == "1";
 		this._hideEnterKey = prop[7] == "1";
 		this._selectionOnFocus = parseInt(prop[8], 10);
 		this._readOnly = prop[11] == "1";
 		this._spinWrap = prop[12] == "1";
+		// SpeedUpRate (sent with 3 added) and SpinDelay: a spin button held repeats its spin
+		this._speedUp = (parseInt(prop[13], 10) || 0) - 3;
 		this._spinOnReadOnly = prop[14] == "1";
+		this._spinDelay = parseInt(prop[15], 10) || 200;
+		this._ensureFocus = prop[16] == "1";
+		// CustomButtonHotKeys: key codes with 1000 for Shift, 2000 for Ctrl and 4000 for Alt
+		this._hotKeys = (prop[17] || "").split(":");
 		this._focusCss = prop[18] || "";
+		this._hoverCss = prop[19] || "";
 		this._nullCss = prop[20] || "";
+		this._innerFocusCss = prop[21] || "";
+		this._innerHoverCss = prop[22] || "";
 		this._nullText = this._get_clientOnlyValue("nt") || "";
 		this._toolTip = element.getAttribute("title");
 		this._event = 0;
@@ -44,14 +54,28 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 			input.readOnly = false;
 		$addHandlers(input, {
 			focus: this._onFocus, blur: this._onBlur, keydown: this._onKeyDown,
-			keypress: this._onKeyPress, mouseup: this._onMouseUp
+			keypress: this._onKeyPress, keyup: this._onKeyUp, mouseup: this._onMouseUp
 		}, this);
-		// the spin buttons and the custom (drop-down) button
+		// the mouse over the whole editor (the input, or the table around it and its buttons)
+		this._mouse = Function.createDelegate(this, this._onMouse);
+		$addHandlers(element, { mousedown: this._mouse, mouseup: this._mouse, mousemove: this._mouse, mouseover: this._mouse, mouseout: this._mouse });
+		// the spin buttons and the custom (drop-down) button; "buts": the buttons' hover, pressed,
+		// disabled and focus classes, then the hover, pressed and disabled images of each button shown
 		this._buttons = [$IG.ControlMain._marker(element, 0), $IG.ControlMain._marker(element, 1), $IG.ControlMain._marker(element, 2)];
+		var buts = (this._get_clientOnlyValue("buts") || "").split(","), at = 4;
+		this._buttonCss = buts.slice(0, 4);
+		for (var b = 0; b < 3; b++)
+		{
+			if (!this._buttons[b])
+				continue;
+			this._buttonState(this._buttons[b], buts.slice(at, at + 3), input.disabled);
+			at += 3;
+		}
+		this._spinStop = Function.createDelegate(this, this._stopSpin);
 		if (this._buttons[0])
-			$addHandler(this._buttons[0], "click", Function.createDelegate(this, function () { this._spin(1); }));
+			$addHandler(this._buttons[0], "mousedown", Function.createDelegate(this, function (e) { this._startSpin(e, 1); }));
 		if (this._buttons[1])
-			$addHandler(this._buttons[1], "click", Function.createDelegate(this, function () { this._spin(-1); }));
+			$addHandler(this._buttons[1], "mousedown", Function.createDelegate(this, function (e) { this._startSpin(e, -1); }));
 		if (this._buttons[2])
 			$addHandler(this._buttons[2], "click", Function.createDelegate(this, this._onButtonClick));
 		this._showText();
@@ -61,12 +85,41 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 
 	dispose: function ()
 	{
+		this._stopSpin();
 		if (this._input)
 			$clearHandlers(this._input);
+		if (this._mouse)
+			$clearHandlers(this.get_element());
 		for (var i = 0; this._buttons && i < 3; i++)
 			if (this._buttons[i])
 				$clearHandlers(this._buttons[i]);
 		Infragistics.Web.UI.WebTextEditor.callBaseMethod(this, "dispose");
+	},
+
+	// A button's hover and pressed classes and images (the normal image is the one rendered);
+	// a disabled editor's buttons show their disabled class and image.
+	_buttonState: function (button, images, disabled)
+	{
+		var img = button.getElementsByTagName("img")[0], normal = img ? img.getAttribute("src") : null, css = this._buttonCss;
+		var show = function (state)
+		{
+			$IG.WebTextEditor._css(button, css[0], state == 1);
+			$IG.WebTextEditor._css(button, css[1], state == 2);
+			if (img && (state == 0 || images[state - 1]))
+				img.setAttribute("src", state ? images[state - 1] : normal);
+		};
+		if (disabled)
+		{
+			$IG.WebTextEditor._css(button, css[2], true);
+			show(3);
+			return;
+		}
+		$addHandlers(button, {
+			mouseover: function () { show(1); },
+			mouseout: function (e) { if (!button.contains(e.rawEvent.relatedTarget)) show(0); },
+			mousedown: function (e) { if (e.button == 0) show(2); },
+			mouseup: function () { show(1); }
+		});
 	},
 
 	// ---- what each kind overrides ----
@@ -83,10 +136,11 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		return value == null ? "" : value;
 	},
 
-	// The value of a text the user typed; sets this._invalid where it had to be changed.
+	// The value of a text the user typed (no longer than MaxLength); sets this._invalid where it
+	// had to be changed.
 	_parse: function (text)
 	{
-		return text;
+		return this._maxLength > 0 ? text.substr(0, this._maxLength) : text;
 	},
 
 	// The value as the server's SetPostValue reads it.
@@ -165,8 +219,9 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 			return;
 		this._invalid = null;
 		var value = this._parse(this._input.value);
-		if (value !== undefined)
-			this._setValue(value);
+		// InvalidValue comes with the change, or alone where the value stays
+		if (value !== undefined && !this._setValue(value) && this._invalid)
+			this._raiseClientEvent("InvalidValue", { value: this._value, text: this._invalid.text, type: this._invalid.type });
 	},
 
 	// Shows the value in the input: the edit text with focus, else the display text or NullText.
@@ -196,11 +251,23 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 	{
 		this._focused = true;
 		this._clicked = true;
-		$IG.WebTextEditor._css(this.get_element(), this._focusCss, true);
+		this._focusClasses(true);
 		this._showText();
 		this._focusText = this._input.value;
 		this._select();
 		this._raiseClientEvent("Focus", {});
+	},
+
+	// FocusCssClass on the editor, InnerFocusCssClass on the cell of the input and
+	// ButtonFocusCssClass on the buttons while the editor has focus.
+	_focusClasses: function (on)
+	{
+		var element = this.get_element();
+		$IG.WebTextEditor._css(element, this._focusCss, on);
+		if (element != this._input)
+			$IG.WebTextEditor._css(this._input.parentNode, this._innerFocusCss, on);
+		for (var i = 0; i < 3; i++)
+			$IG.WebTextEditor._css(this._buttons[i], this._buttonCss[3], on);
 	},
 
 	_select: function ()
@@ -212,6 +279,30 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 			case 1: input.setSelectionRange(0, 0); break;
 			case 2: input.setSelectionRange(end, end); break;
 		}
+	},
+
+	// The mouse over the editor: MouseDown (a handler may cancel), MouseUp, MouseMove and MouseOut
+	// as the mouse leaves the editor; HoverCssClass (and InnerHoverCssClass on the cell of the
+	// input) while it is over it.
+	_onMouse: function (e)
+	{
+		var element = this.get_element(), inner = element != this._input ? this._input.parentNode : null;
+		var name = { mousedown: "MouseDown", mouseup: "MouseUp", mousemove: "MouseMove" }[e.type];
+		if (e.type == "mouseover" || e.type == "mouseout")
+		{
+			var related = e.rawEvent.relatedTarget;
+			if (related && element.contains(related))
+				return;
+			var over = e.type == "mouseover";
+			$IG.WebTextEditor._css(element, this._hoverCss, over);
+			$IG.WebTextEditor._css(inner, this._innerHoverCss, over);
+			if (over)
+				return;
+			name = "MouseOut";
+		}
+		var args = this._raiseClientEvent(name, { browserEvent: e, button: e.button });
+		if (args.get_cancel())
+			e.preventDefault();
 	},
 
 	// A click that focused the editor keeps the selection that the focus made.
@@ -226,7 +317,7 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 	{
 		this._commit();
 		this._focused = this._clicked = false;
-		$IG.WebTextEditor._css(this.get_element(), this._focusCss, false);
+		this._focusClasses(false);
 		this._showText();
 		this._raiseClientEvent("Blur", {});
 	},
@@ -238,6 +329,14 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		if (this._raiseClientEvent("KeyDown", { keyCode: key }).get_cancel())
 		{
 			e.preventDefault();
+			return;
+		}
+		// CustomButtonHotKeys do what the custom button does
+		var code = key + (e.shiftKey ? 1000 : 0) + (e.ctrlKey ? 2000 : 0) + (e.altKey ? 4000 : 0);
+		if (this._buttons[2] && this._hotKeys.indexOf(String(code)) >= 0)
+		{
+			e.preventDefault();
+			this._onButtonClick(e);
 			return;
 		}
 		if (key == 13)
@@ -270,6 +369,11 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		}
 	},
 
+	_onKeyUp: function (e)
+	{
+		this._raiseClientEvent("KeyUp", { keyCode: e.keyCode });
+	},
+
 	_onKeyPress: function (e)
 	{
 		var raw = e.rawEvent, ch = raw.key;
@@ -299,6 +403,44 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 			this._select();
 		}
 		return true;
+	},
+
+	// A spin button pressed spins at once, and again after SpinDelay while it is held, each
+	// repeat sooner (later for a negative SpeedUpRate); EnsureFocus keeps the focus in the input.
+	_startSpin: function (e, dir)
+	{
+		if (e.button != 0)
+			return;
+		if (this._ensureFocus)
+		{
+			e.preventDefault();
+			this._input.focus();
+		}
+		this._stopSpin();
+		if (!this._spin(dir))
+			return;
+		var delay = this._spinDelay, repeat = Function.createDelegate(this, function ()
+		{
+			if (this._posted || !this._spin(dir))
+				return;
+			delay = Math.max(delay * 10 / (10 + this._speedUp), 10);
+			this._spinTimer = window.setTimeout(repeat, delay);
+		});
+		this._spinTimer = window.setTimeout(repeat, delay);
+		this._spinButton = this._buttons[dir > 0 ? 0 : 1];
+		$addHandler(document, "mouseup", this._spinStop);
+		$addHandler(this._spinButton, "mouseout", this._spinStop);
+	},
+
+	// The button released, or left by the mouse.
+	_stopSpin: function (e)
+	{
+		if (!this._spinButton || (e && e.type == "mouseout" && this._spinButton.contains(e.rawEvent.relatedTarget)))
+			return;
+		window.clearTimeout(this._spinTimer);
+		$removeHandler(document, "mouseup", this._spinStop);
+		$removeHandler(this._spinButton, "mouseout", this._spinStop);
+		this._spinButton = null;
 	},
 
 	_onButtonClick: function (e)
@@ -465,9 +607,18 @@ Infragistics.Web.UI.WebMaskEditor.prototype =
 		Infragistics.Web.UI.WebTextEditor.prototype._onFocus.call(this, e);
 	},
 
+	// The positions typed; a required position (an odd flag but '#') left empty makes it invalid,
+	// as WebMaskEditor.IsRequiredMaskFilled finds it.
 	_parse: function (text)
 	{
-		return this._edit ? this._edit.slice(0) : this._value;
+		var value = this._edit ? this._edit.slice(0) : this._value;
+		for (var i = 0; i < value.length; i++)
+			if (value[i] == null && this._mask[i] % 2 == 1 && this._mask[i] != 21)
+			{
+				this._invalid = { text: text, type: 0 };
+				break;
+			}
+		return value;
 	},
 
 	_onBlur: function (e)
@@ -835,7 +986,7 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 			else if (code < 4)
 			{
 				var year = date.getFullYear() + this._yearOffset;
-				text += code < 3 ? (code == 2 ? pad(year % 100, 2) : year % 100) : pad(year, 3);
+				text += code < 3 ? (code == 2 ? pad(year % 100, 2) : year % 100) : (year < 1000 ? "0" : "") + (year < 100 ? "0" : "") + year;
 			}
 			else if (code < 8)
 				text += code > 5 ? (this._months[date.getMonth()] || date.getMonth() + 1) : (code == 5 ? pad(date.getMonth() + 1, 2) : date.getMonth() + 1);
@@ -929,7 +1080,10 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 		if (pm == 0 && hour == 12)
 			hour = 0;
 		if (year == -1 || year > 9998 || month == -1 || month == 0 || month > 12 || day == -1 || day == 0 || day > 31)
+		{
+			this._invalid = { text: text, type: 0 };
 			return this._useLastGood ? this._value : null;
+		}
 		var today = new Date();
 		if (year == -2)
 			year = today.getFullYear();
@@ -1092,6 +1246,8 @@ Infragistics.Web.UI.WebDatePicker.prototype =
 		this._open = true;
 		$addHandler(document, "mousedown", this._outside);
 		this._raiseClientEvent("CalendarOpened", { calendar: calendar });
+		// the drop-down shows at once: its animation has stopped
+		this._raiseClientEvent("CalendarAnimationStopped", { calendar: calendar, open: true });
 	},
 
 	_closeCalendar: function ()
@@ -1104,6 +1260,7 @@ Infragistics.Web.UI.WebDatePicker.prototype =
 		if (calendar)
 			calendar.style.display = "none";
 		this._raiseClientEvent("CalendarClosed", {});
+		this._raiseClientEvent("CalendarAnimationStopped", { open: false });
 	},
 
 	// The calendar's day clicked: the date takes it (keeping its time) and the calendar closes.
