@@ -155,18 +155,21 @@ namespace Fensarix.Web.Tests
 
         private const string OwnPage =
             "protected void Page_Load(object s, EventArgs e) {\n" +
-            "  if (!IsPostBack) cal.VisibleMonth = new DateTime(2027, 3, 1);\n" +
+            "  if (!IsPostBack) cal.VisibleMonth = week.VisibleMonth = new DateTime(2027, 3, 1);\n" +
             "  string days = cal.SelectedDates.Count + \":\";\n" +
             "  for (int d = 1; d <= 31; d++) if (cal.SelectedDates.Contains(new DateTime(2027, 3, d))) days += \" \" + d;\n" +
+            "  days += \" week\";\n" +
+            "  for (int d = 1; d <= 31; d++) if (week.SelectedDates.Contains(new DateTime(2027, 3, d))) days += \" \" + d;\n" +
             "  Out.Text = (IsPostBack ? \"posted \" : \"\") + num.Value + \" \" + days;\n}";
 
         private const string OwnBody =
             "<ig:WebNumericEditor ID=\"num\" runat=\"server\" Value=\"1\"><Buttons SpinButtonsDisplay=\"OnRight\" /><AutoPostBackFlags ValueChanged=\"On\" /></ig:WebNumericEditor>\n" +
             "<ig:WebMonthCalendar ID=\"cal\" runat=\"server\" SelectionType=\"Multi\" />\n" +
+            "<ig:WebMonthCalendar ID=\"week\" runat=\"server\" SelectionType=\"Week\" />\n" +
             "<asp:Button ID=\"Send\" runat=\"server\" Text=\"Send\" /><asp:Label ID=\"Out\" runat=\"server\" />";
 
         [Fact]
-        public void MultiSelectionCalendarTakesCtrlAndShiftClicks()
+        public void MultiAndWeekSelectionsTakeTheirClicksAndStayOverUnchangedPostBacks()
         {
             _browser.Write("editors_multi.aspx", PageSite.Page(OwnPage, OwnBody));
             BrowserPage p = _browser.Open("editors_multi.aspx");
@@ -177,9 +180,160 @@ namespace Fensarix.Web.Tests
             Assert.Equal("3 5", p.Eval<string>(selected));
             p.Click(day, "8", Modifiers.Shift);
             Assert.Equal("5 6 7 8", p.Eval<string>(selected));
+            p.Click("#week td.igmc_Day:not(.igmc_OtherMonthDay)", "17");
+            for (int post = 0; post < 2; post++)
+            {
+                Send(p);
+                Assert.Equal("posted 1 4: 5 6 7 8 week 14 15 16 17 18 19 20", p.Eval<string>("$get('Out').textContent"));
+                Assert.Equal("5 6 7 8", p.Eval<string>(selected));
+            }
+            p.AssertNoErrors();
+        }
+
+        // Handlers that log the name of each client event that reaches them, and a page of editors and calendars whose
+        // client events name them.
+        private const string Handlers = "<script>var log = []; ['KeyUp', 'MouseDown', 'MouseUp', 'MouseMove', 'MouseOut', 'InvalidValue', " +
+            "'CalendarOpening', 'DayDown', 'DayOver', 'DayOut', 'RenderDay'].forEach(function (n) { window[n] = function () { log.push(n); }; });</script>";
+
+        private const string KeysPage =
+            "protected void Page_Load(object s, EventArgs e) {\n" +
+            "  if (!IsPostBack) { cal.VisibleMonth = new DateTime(2027, 3, 1); cal.SelectedDate = new DateTime(2027, 3, 10); }\n" +
+            "  Out.Text = who.Text + \" \" + num.Value + \" \" + cal.SelectedDate.ToString(\"yyyy-MM-dd\");\n}";
+
+        private const string KeysBody =
+            "<ig:WebTextEditor ID=\"who\" runat=\"server\" MaxLength=\"5\">" +
+            "<ClientEvents KeyUp=\"KeyUp\" MouseDown=\"MouseDown\" MouseUp=\"MouseUp\" MouseMove=\"MouseMove\" MouseOut=\"MouseOut\" /></ig:WebTextEditor>\n" +
+            "<ig:WebNumericEditor ID=\"num\" runat=\"server\" MinValue=\"0\" MaxValue=\"100\" Value=\"1\">" +
+            "<Buttons SpinButtonsDisplay=\"OnRight\" /><ClientEvents InvalidValueEntered=\"InvalidValue\" /></ig:WebNumericEditor>\n" +
+            "<ig:WebDatePicker ID=\"dp\" runat=\"server\" DropDownCalendarID=\"dpcal\"><ClientEvents CalendarOpening=\"CalendarOpening\" /></ig:WebDatePicker>\n" +
+            "<ig:WebMonthCalendar ID=\"dpcal\" runat=\"server\" />\n" +
+            "<ig:WebMonthCalendar ID=\"cal\" runat=\"server\" EnableYearGroupDropDown=\"true\">" +
+            "<HotKeys OpenListOfMonths=\"F2\" OpenListOfYears=\"Shift+F2\" OpenListOfYearGroups=\"Alt+F2\" ShowToday=\"Ctrl+End\" />" +
+            "<ClientEvents MouseDown=\"DayDown\" MouseOver=\"DayOver\" MouseOut=\"DayOut\" RenderDay=\"RenderDay\" /></ig:WebMonthCalendar>\n" +
+            "<asp:Button ID=\"Send\" runat=\"server\" Text=\"Send\" /><asp:Label ID=\"Out\" runat=\"server\" />";
+
+        // The events logged (but RenderDay), each once, in the order they first came.
+        private const string Logged = "log.filter(function (n, i) { return n != 'RenderDay' && log.indexOf(n) == i; })";
+
+        private BrowserPage OpenKeysPage()
+        {
+            _browser.Write("editors_keys.aspx", PageSite.Page(KeysPage, KeysBody, null, Handlers));
+            return _browser.Open("editors_keys.aspx");
+        }
+
+        [Fact]
+        public void TextEditorRaisesItsMouseAndKeyEventsShowsItsHoverClassAndKeepsMaxLength()
+        {
+            BrowserPage p = OpenKeysPage();
+            p.Hover("#who");
+            Assert.True(p.Eval<bool>("$get('who').classList.contains('igte_Hover')"), "the hover class shows on hover");
+            p.Click("#who");
+            p.Type("Adalovelace");
+            Assert.Equal("Adalo", p.Eval<string>("$get('who').value"));
+            p.Hover("#Send");
+            Assert.False(p.Eval<bool>("$get('who').classList.contains('igte_Hover')"));
+            p.Click("#num input");
+            p.Type("500");
+            p.Click("#who");
+            Assert.Equal("InvalidValue KeyUp MouseDown MouseMove MouseOut MouseUp", p.Eval<string>(Logged + ".sort().join(' ')"));
             Send(p);
-            Assert.Equal("posted 1 4: 5 6 7 8", p.Eval<string>("$get('Out').textContent"));
-            Assert.Equal("5 6 7 8", p.Eval<string>(selected));
+            Assert.StartsWith("Adalo 100 ", p.Eval<string>("$get('Out').textContent"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void HeldSpinButtonRepeats()
+        {
+            BrowserPage p = OpenKeysPage();
+            string up = p.Find("#num [data-ig$=':mkr:0']") + ".getBoundingClientRect()";
+            double x = p.Eval<double>(up + ".left") + 3, y = p.Eval<double>(up + ".top") + 3;
+            p.MoveTo(x, y);
+            p.Send("Input.dispatchMouseEvent", new { type = "mousePressed", x, y, button = "left", buttons = 1, clickCount = 1 });
+            p.WaitFor("$get('num').querySelector('input').value >= 5");
+            p.Send("Input.dispatchMouseEvent", new { type = "mouseReleased", x, y, button = "left", buttons = 0, clickCount = 1 });
+            string value = p.Eval<string>("$get('num').querySelector('input').value");
+            System.Threading.Thread.Sleep(500);
+            Assert.Equal(value, p.Eval<string>("$get('num').querySelector('input').value"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void DatePickerOpensItsCalendarOnCtrlDownAndCallsCalendarOpeningNamedInMarkup()
+        {
+            BrowserPage p = OpenKeysPage();
+            p.Click("#dp input");
+            p.Press("ArrowDown", Modifiers.Ctrl);
+            Assert.True(p.Shown("#dpcal"), "Ctrl+DownArrow opens the calendar");
+            Assert.Equal("CalendarOpening", p.Eval<string>(Logged + ".join()"));
+            p.Press("ArrowDown", Modifiers.Ctrl);
+            Assert.False(p.Shown("#dpcal"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void MonthCalendarRaisesItsMouseEventsAndRenderDay()
+        {
+            BrowserPage p = OpenKeysPage();
+            Assert.Equal(42, p.Eval<int>("log.filter(function (n) { return n == 'RenderDay'; }).length"));
+            string day = "#cal td.igmc_Day:not(.igmc_OtherMonthDay)";
+            p.Hover(day, "3");
+            Assert.True(p.Eval<bool>(p.Find(day, "3") + ".classList.contains('igmc_HoverDay')"), "the hover class shows on hover");
+            p.Click(day, "4");
+            Assert.False(p.Eval<bool>(p.Find(day, "3") + ".classList.contains('igmc_HoverDay')"));
+            Assert.Equal("DayOver DayOut DayDown", p.Eval<string>(Logged + ".join(' ')"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void MonthCalendarKeysMoveTheFocusedDayOpenItsListsAndSelect()
+        {
+            BrowserPage p = OpenKeysPage();
+            string title = "$get('cal').querySelector('.igmc_MonthYear').textContent", focus = "$get('cal').querySelector('.igmc_FocusDay').textContent";
+            string list = "(function (l) { return l ? l.querySelector('td').textContent : ''; })($get('cal').querySelector('.igmc_List'))";
+            p.Click("#cal td.igmc_Day:not(.igmc_OtherMonthDay)", "10");
+            p.Press("ArrowRight");
+            p.Press("ArrowDown");
+            Assert.Equal("18", p.Eval<string>(focus));
+            p.Press("ArrowLeft");
+            p.Press("ArrowUp");
+            Assert.Equal("10", p.Eval<string>(focus));
+            p.Press("ArrowDown");
+            p.Press("Space");
+            Assert.Equal("17", p.Eval<string>("$get('cal').querySelector('.igmc_SelectedDay').textContent"));
+            p.Press("ArrowDown");
+            p.Press("ArrowDown");
+            Assert.Equal("2027 March", p.Eval<string>(title));
+            p.Press("ArrowDown");
+            Assert.Equal("2027 April", p.Eval<string>(title));
+            Assert.Equal("7", p.Eval<string>(focus));
+            p.Press("ArrowLeft", Modifiers.Ctrl);
+            Assert.Equal("2027 March", p.Eval<string>(title));
+            p.Press("ArrowRight", Modifiers.Ctrl);
+            Assert.Equal("2027 April", p.Eval<string>(title));
+            p.Press("F2");
+            Assert.Equal("January", p.Eval<string>(list));
+            p.Press("ArrowUp", Modifiers.Ctrl);
+            Assert.Equal("2017", p.Eval<string>(list));
+            p.Press("ArrowRight", Modifiers.Ctrl);
+            Assert.Equal("2038", p.Eval<string>(list));
+            p.Press("ArrowUp", Modifiers.Ctrl);
+            Assert.Equal("1807-1827", p.Eval<string>(list));
+            p.Press("ArrowDown", Modifiers.Ctrl);
+            Assert.Equal("2017", p.Eval<string>(list));
+            p.Press("ArrowDown", Modifiers.Ctrl);
+            p.Press("ArrowDown", Modifiers.Ctrl);
+            Assert.Equal("", p.Eval<string>(list));
+            p.Press("F2", Modifiers.Shift);
+            Assert.Equal("2017", p.Eval<string>(list));
+            p.Press("F2", Modifiers.Alt);
+            Assert.Equal("1807-1827", p.Eval<string>(list));
+            DateTime today = DateTime.Today;
+            p.Press("End", Modifiers.Ctrl);
+            Assert.Equal(today.ToString("yyyy MMMM", CultureInfo.InvariantCulture), p.Eval<string>(title));
+            Assert.Equal("", p.Eval<string>(list));
+            p.Press("Home", Modifiers.Ctrl);
+            Send(p);
+            Assert.EndsWith(today.ToString("yyyy-MM-dd"), p.Eval<string>("$get('Out').textContent"));
             p.AssertNoErrors();
         }
 
