@@ -44,6 +44,8 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		this._innerFocusCss = prop[21] || "";
 		this._innerHoverCss = prop[22] || "";
 		this._nullText = this._get_clientOnlyValue("nt") || "";
+		// ListOfValues: "V1|V2|V3" ("&pipe;" for a "|"), dropped down by the custom button
+		this._values = this._get_clientOnlyValue("list");
 		this._toolTip = element.getAttribute("title");
 		this._event = 0;
 		this._invalid = null;
@@ -86,6 +88,8 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 	dispose: function ()
 	{
 		this._stopSpin();
+		if (this._list)
+			this._toggleList();
 		if (this._input)
 			$clearHandlers(this._input);
 		if (this._mouse)
@@ -447,11 +451,62 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 	{
 		if (this._raiseClientEvent("CustomButtonClick", {}).get_cancel())
 			return;
+		if (this._values)
+			this._toggleList();
 		if (this._getPostBackFlag("CustomButtonClick") > 0 || ((this._flags >> 4) & 3) > 0)
 		{
 			this._commit();
 			this._post(2);
 		}
+	},
+
+	// The list of values under the editor: a click on a value makes it the editor's value, a
+	// click elsewhere closes the list.
+	_toggleList: function ()
+	{
+		var list = this._list;
+		if (list)
+		{
+			$removeHandler(document, "mousedown", this._listOutside);
+			$clearHandlers(list);
+			list.parentNode.removeChild(list);
+			this._list = null;
+			return;
+		}
+		var box = this.get_element().getBoundingClientRect(), values = this._values.split("|");
+		list = this._list = document.createElement("div");
+		list.style.cssText = "position:absolute;z-index:10000;background:#fff;border:1px solid #999;cursor:pointer";
+		list.style.left = box.left + window.pageXOffset + "px";
+		list.style.top = box.bottom + window.pageYOffset + "px";
+		list.style.minWidth = box.width + "px";
+		for (var i = 0; i < values.length; i++)
+		{
+			var item = document.createElement("div");
+			item.appendChild(document.createTextNode(values[i].replace(/&pipe;/g, "|")));
+			list.appendChild(item);
+		}
+		document.body.appendChild(list);
+		$addHandler(list, "mousedown", Function.createDelegate(this, function (e)
+		{
+			var text = e.target != list ? e.target.textContent : null;
+			e.preventDefault();
+			this._toggleList();
+			if (text == null)
+				return;
+			this._invalid = null;
+			var value = this._parse(text);
+			if (value !== undefined)
+				this._setValue(value);
+			this._showText();
+			if (this._focused)
+				this._focusText = this._input.value;
+		}));
+		this._listOutside = this._listOutside || Function.createDelegate(this, function (e)
+		{
+			if (this._list && !this._list.contains(e.target) && !this._buttons[2].contains(e.target))
+				this._toggleList();
+		});
+		$addHandler(document, "mousedown", this._listOutside);
 	},
 
 	// A postback for the server's event: 0 value changed, 1 Enter key, 2 custom button.
@@ -517,6 +572,8 @@ Infragistics.Web.UI.WebMaskEditor.prototype =
 		this._prompt = chars.charAt(0);
 		this._pad = chars.charAt(1);
 		this._blankWhenEmpty = chars.charAt(4) == "0";
+		// ShowMaskOnFocus off: an empty editor shows no mask while it has focus
+		this._maskOnFocus = chars.charAt(5) != "4";
 		this._parseMask(props[1] || "");
 		var raw = (props[0] || "").split("~^+=").join("\u0001");
 		var value = [];
@@ -583,7 +640,7 @@ Infragistics.Web.UI.WebMaskEditor.prototype =
 				any = true;
 			text += value[i] != null ? value[i] : (edit ? this._prompt : this._pad);
 		}
-		return !edit && !any && this._blankWhenEmpty ? "" : text;
+		return !any && (edit ? !this._maskOnFocus : this._blankWhenEmpty) ? "" : text;
 	},
 
 	_isEmpty: function ()
@@ -940,6 +997,7 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 		this._editMask = this._decodeMask(p[1] || "");
 		var flags = p[2] || "";
 		this._useLastGood = (parseInt(flags.charAt(5), 10) & 1) == 1;
+		this._reduceDay = (parseInt(flags.charAt(5), 10) & 2) == 2;
 		this._calendarFlags = parseInt(flags.charAt(6), 10) || 0;
 		this._displayMask = this._decodeMask(p[3] || "");
 		this._century = typeof p[4] == "number" ? p[4] : 29;
@@ -1091,8 +1149,16 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 			month = today.getMonth() + 1;
 		if (day == -2)
 			day = Math.min(today.getDate(), new Date(year, month, 0).getDate());
+		// a day past the month's end: the month's last day where ReduceDayOnInvalidDate says so
 		if (day > new Date(year, month, 0).getDate())
+		{
+			if (!this._reduceDay)
+			{
+				this._invalid = { text: text, type: 0 };
+				return this._useLastGood ? this._value : null;
+			}
 			day = new Date(year, month, 0).getDate();
+		}
 		var date = new Date(year, month - 1, day, hour < 0 || hour > 23 ? 0 : hour, minute < 0 || minute > 59 ? 0 : minute,
 			second < 0 || second > 59 ? 0 : second, ms < 0 ? 0 : ms % 1000);
 		date.setFullYear(year);
@@ -1201,6 +1267,15 @@ Infragistics.Web.UI.WebDatePicker.prototype =
 		});
 	},
 
+	// AlwaysInEditMode: the edit-mode text also while the calendar is open.
+	_showText: function ()
+	{
+		var focused = this._focused;
+		this._focused = focused || (this._open && (this._calendarFlags & 2) == 2);
+		Infragistics.Web.UI.WebDatePicker.callBaseMethod(this, "_showText");
+		this._focused = focused;
+	},
+
 	_onFocus: function (e)
 	{
 		Infragistics.Web.UI.WebDatePicker.callBaseMethod(this, "_onFocus", [e]);
@@ -1244,6 +1319,7 @@ Infragistics.Web.UI.WebDatePicker.prototype =
 		element.style.left = left + "px";
 		element.style.top = top + "px";
 		this._open = true;
+		this._showText();
 		$addHandler(document, "mousedown", this._outside);
 		this._raiseClientEvent("CalendarOpened", { calendar: calendar });
 		// the drop-down shows at once: its animation has stopped
@@ -1255,6 +1331,7 @@ Infragistics.Web.UI.WebDatePicker.prototype =
 		if (!this._open)
 			return;
 		this._open = false;
+		this._showText();
 		$removeHandler(document, "mousedown", this._outside);
 		var calendar = $get(this._calendarId);
 		if (calendar)
