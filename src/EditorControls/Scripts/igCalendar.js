@@ -29,7 +29,10 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 		var prop = (this._get_clientOnlyValue("prop") || "").split(",");
 		this._prop = prop;
 		var flags = parseInt(prop[0], 10) || 0;
-		this._enabled = (flags & 1) == 1;
+		// Enabled, and (2) no parent control disabled: the calendar takes gestures only with both
+		this._enabledFlag = (flags & 1) == 1;
+		this._enabled = (flags & 3) == 3;
+		this._allowNull = (flags & 4) == 4;
 		this._hideOther = (flags & 16) == 16;
 		this._changeMonthOnClick = (flags & 8) == 8;
 		this._selectionType = (flags >> 5) & 3;
@@ -447,7 +450,8 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 	},
 
 	// A day clicked (or today from the footer): the selection as the selection type allows, Ctrl
-	// adding or removing a day and Shift taking a range where it is Multi.
+	// adding or removing a day and Shift taking a range where it is Multi; Ctrl on the selected
+	// day of a single selection clears it where AllowNull says so.
 	_pick: function (date, e)
 	{
 		if (!this._enabled || this._readOnly || date < this._min || date > this._max)
@@ -469,6 +473,8 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 			if (selection.length == this._selected.length)
 				selection.push(date);
 		}
+		else if (this._selectionType == 0 && e.ctrlKey && this._allowNull && this._isSelected(date))
+			selection = [];
 		else if (this._selectionType == 2 && e.shiftKey && this._anchor)
 		{
 			selection = [];
@@ -655,7 +661,7 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 		}
 		if (!this._changed && !this._moved)
 			return null;
-		var flags = (this._enabled ? 1 : 0) + (this._readOnly ? 2 : 0) + (this._focused ? 4 : 0);
+		var flags = (this._enabledFlag ? 1 : 0) + (this._readOnly ? 2 : 0) + (this._focused ? 4 : 0);
 		return "" + this._changed + flags + "," + this._year + "," + this._month + "," + dates.join(",");
 	}
 };
