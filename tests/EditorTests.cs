@@ -201,16 +201,18 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
-        public void DatePickerNamesItsDropDownCalendarByClientIdAndRendersItsDropDownButton()
+        public void DatePickerNamesItsDropDownCalendarByClientIdAndRendersItsDropDownButtonAndItsCalendarEventsFromMarkup()
         {
             PageSite.Write("edit_picker.ascx", "<%@ Control Language=\"C#\" %>\n" +
-                "<ig:WebDatePicker ID=\"dp\" runat=\"server\" DropDownCalendarID=\"cal\" />\n<ig:WebMonthCalendar ID=\"cal\" runat=\"server\" />");
+                "<ig:WebDatePicker ID=\"dp\" runat=\"server\" DropDownCalendarID=\"cal\"><ClientEvents CalendarOpening=\"opening\" /></ig:WebDatePicker>\n" +
+                "<ig:WebMonthCalendar ID=\"cal\" runat=\"server\" />");
             PageSite.Write("edit_picker.aspx", "<%@ Register TagPrefix=\"uc\" TagName=\"Picker\" Src=\"edit_picker.ascx\" %>\n" +
                 Page(null, "\"\"", "<uc:Picker ID=\"uc\" runat=\"server\" />"));
             string html = PageSite.Get("edit_picker.aspx").Text;
 
             Assert.Contains("\\\"uc_cal\\\"", html);
             Assert.Contains("alt=\"Drop Down\"", html);
+            Assert.Contains("\"CalendarOpening:opening\"", html);
         }
 
         [Fact]
@@ -221,7 +223,11 @@ namespace Fensarix.Web.Tests
                 "cal.SelectedDates.Count",
                 "<ig:WebMonthCalendar ID=\"cal\" runat=\"server\" SelectionType=\"Multi\" />"));
 
-            string html = Post("edit_multi.aspx", "cal", "11,2024,5,2024,5,7,2024,5,17");
+            var posted = PageSite.Post("edit_multi.aspx", PageSite.Get("edit_multi.aspx"), new Dictionary<string, string>
+                { { "cal_clientState", "[[null,null,null],null,\"11,2024,5,2024,5,7,2024,5,17\"]" } });
+            Assert.Equal("2", PageSite.StateComment(posted.Text));
+            // posted again with nothing changed, the selection stays
+            string html = PageSite.Post("edit_multi.aspx", posted, new Dictionary<string, string>()).Text;
             Assert.Equal("2", PageSite.StateComment(html));
             Assert.Contains("<td class=\"igmc_Day igmc_SelectedDay\">7</td>", html);
             Assert.Contains("<td class=\"igmc_Day igmc_SelectedDay\">17</td>", html);

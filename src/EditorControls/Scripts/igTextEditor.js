@@ -24,16 +24,28 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		this._nullable = prop[0] == "1";
 		this._flags = parseInt(prop[1], 10) || 0;
 		this._validationGroup = prop[2] || "";
+		this._maxLength = parseInt(prop[3], 10) || 0;
 		this._spinDelta = parseFloat(prop[4]) || 1;
 		this._spinOnArrows = prop[5] == "1";
 		this._hideEnterKey = prop[7] == "1";
 		this._selectionOnFocus = parseInt(prop[8], 10);
 		this._readOnly = prop[11] == "1";
 		this._spinWrap = prop[12] == "1";
+		// SpeedUpRate (sent with 3 added) and SpinDelay: a spin button held repeats its spin
+		this._speedUp = (parseInt(prop[13], 10) || 0) - 3;
 		this._spinOnReadOnly = prop[14] == "1";
+		this._spinDelay = parseInt(prop[15], 10) || 200;
+		this._ensureFocus = prop[16] == "1";
+		// CustomButtonHotKeys: key codes with 1000 for Shift, 2000 for Ctrl and 4000 for Alt
+		this._hotKeys = (prop[17] || "").split(":");
 		this._focusCss = prop[18] || "";
+		this._hoverCss = prop[19] || "";
 		this._nullCss = prop[20] || "";
+		this._innerFocusCss = prop[21] || "";
+		this._innerHoverCss = prop[22] || "";
 		this._nullText = this._get_clientOnlyValue("nt") || "";
+		// ListOfValues: "V1|V2|V3" ("&pipe;" for a "|"), dropped down by the custom button
+		this._values = this._get_clientOnlyValue("list");
 		this._toolTip = element.getAttribute("title");
 		this._event = 0;
 		this._invalid = null;
@@ -44,14 +56,28 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 			input.readOnly = false;
 		$addHandlers(input, {
 			focus: this._onFocus, blur: this._onBlur, keydown: this._onKeyDown,
-			keypress: this._onKeyPress, mouseup: this._onMouseUp
+			keypress: this._onKeyPress, keyup: this._onKeyUp, mouseup: this._onMouseUp
 		}, this);
-		// the spin buttons and the custom (drop-down) button
+		// the mouse over the whole editor (the input, or the table around it and its buttons)
+		this._mouse = Function.createDelegate(this, this._onMouse);
+		$addHandlers(element, { mousedown: this._mouse, mouseup: this._mouse, mousemove: this._mouse, mouseover: this._mouse, mouseout: this._mouse });
+		// the spin buttons and the custom (drop-down) button; "buts": the buttons' hover, pressed,
+		// disabled and focus classes, then the hover, pressed and disabled images of each button shown
 		this._buttons = [$IG.ControlMain._marker(element, 0), $IG.ControlMain._marker(element, 1), $IG.ControlMain._marker(element, 2)];
+		var buts = (this._get_clientOnlyValue("buts") || "").split(","), at = 4;
+		this._buttonCss = buts.slice(0, 4);
+		for (var b = 0; b < 3; b++)
+		{
+			if (!this._buttons[b])
+				continue;
+			this._buttonState(this._buttons[b], buts.slice(at, at + 3), input.disabled);
+			at += 3;
+		}
+		this._spinStop = Function.createDelegate(this, this._stopSpin);
 		if (this._buttons[0])
-			$addHandler(this._buttons[0], "click", Function.createDelegate(this, function () { this._spin(1); }));
+			$addHandler(this._buttons[0], "mousedown", Function.createDelegate(this, function (e) { this._startSpin(e, 1); }));
 		if (this._buttons[1])
-			$addHandler(this._buttons[1], "click", Function.createDelegate(this, function () { this._spin(-1); }));
+			$addHandler(this._buttons[1], "mousedown", Function.createDelegate(this, function (e) { this._startSpin(e, -1); }));
 		if (this._buttons[2])
 			$addHandler(this._buttons[2], "click", Function.createDelegate(this, this._onButtonClick));
 		this._showText();
@@ -61,12 +87,43 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 
 	dispose: function ()
 	{
+		this._stopSpin();
+		if (this._list)
+			this._toggleList();
 		if (this._input)
 			$clearHandlers(this._input);
+		if (this._mouse)
+			$clearHandlers(this.get_element());
 		for (var i = 0; this._buttons && i < 3; i++)
 			if (this._buttons[i])
 				$clearHandlers(this._buttons[i]);
 		Infragistics.Web.UI.WebTextEditor.callBaseMethod(this, "dispose");
+	},
+
+	// A button's hover and pressed classes and images (the normal image is the one rendered);
+	// a disabled editor's buttons show their disabled class and image.
+	_buttonState: function (button, images, disabled)
+	{
+		var img = button.getElementsByTagName("img")[0], normal = img ? img.getAttribute("src") : null, css = this._buttonCss;
+		var show = function (state)
+		{
+			$IG.WebTextEditor._css(button, css[0], state == 1);
+			$IG.WebTextEditor._css(button, css[1], state == 2);
+			if (img && (state == 0 || images[state - 1]))
+				img.setAttribute("src", state ? images[state - 1] : normal);
+		};
+		if (disabled)
+		{
+			$IG.WebTextEditor._css(button, css[2], true);
+			show(3);
+			return;
+		}
+		$addHandlers(button, {
+			mouseover: function () { show(1); },
+			mouseout: function (e) { if (!button.contains(e.rawEvent.relatedTarget)) show(0); },
+			mousedown: function (e) { if (e.button == 0) show(2); },
+			mouseup: function () { show(1); }
+		});
 	},
 
 	// ---- what each kind overrides ----
@@ -83,10 +140,11 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		return value == null ? "" : value;
 	},
 
-	// The value of a text the user typed; sets this._invalid where it had to be changed.
+	// The value of a text the user typed (no longer than MaxLength); sets this._invalid where it
+	// had to be changed.
 	_parse: function (text)
 	{
-		return text;
+		return this._maxLength > 0 ? text.substr(0, this._maxLength) : text;
 	},
 
 	// The value as the server's SetPostValue reads it.
@@ -165,8 +223,9 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 			return;
 		this._invalid = null;
 		var value = this._parse(this._input.value);
-		if (value !== undefined)
-			this._setValue(value);
+		// InvalidValue comes with the change, or alone where the value stays
+		if (value !== undefined && !this._setValue(value) && this._invalid)
+			this._raiseClientEvent("InvalidValue", { value: this._value, text: this._invalid.text, type: this._invalid.type });
 	},
 
 	// Shows the value in the input: the edit text with focus, else the display text or NullText.
@@ -196,11 +255,23 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 	{
 		this._focused = true;
 		this._clicked = true;
-		$IG.WebTextEditor._css(this.get_element(), this._focusCss, true);
+		this._focusClasses(true);
 		this._showText();
 		this._focusText = this._input.value;
 		this._select();
 		this._raiseClientEvent("Focus", {});
+	},
+
+	// FocusCssClass on the editor, InnerFocusCssClass on the cell of the input and
+	// ButtonFocusCssClass on the buttons while the editor has focus.
+	_focusClasses: function (on)
+	{
+		var element = this.get_element();
+		$IG.WebTextEditor._css(element, this._focusCss, on);
+		if (element != this._input)
+			$IG.WebTextEditor._css(this._input.parentNode, this._innerFocusCss, on);
+		for (var i = 0; i < 3; i++)
+			$IG.WebTextEditor._css(this._buttons[i], this._buttonCss[3], on);
 	},
 
 	_select: function ()
@@ -212,6 +283,30 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 			case 1: input.setSelectionRange(0, 0); break;
 			case 2: input.setSelectionRange(end, end); break;
 		}
+	},
+
+	// The mouse over the editor: MouseDown (a handler may cancel), MouseUp, MouseMove and MouseOut
+	// as the mouse leaves the editor; HoverCssClass (and InnerHoverCssClass on the cell of the
+	// input) while it is over it.
+	_onMouse: function (e)
+	{
+		var element = this.get_element(), inner = element != this._input ? this._input.parentNode : null;
+		var name = { mousedown: "MouseDown", mouseup: "MouseUp", mousemove: "MouseMove" }[e.type];
+		if (e.type == "mouseover" || e.type == "mouseout")
+		{
+			var related = e.rawEvent.relatedTarget;
+			if (related && element.contains(related))
+				return;
+			var over = e.type == "mouseover";
+			$IG.WebTextEditor._css(element, this._hoverCss, over);
+			$IG.WebTextEditor._css(inner, this._innerHoverCss, over);
+			if (over)
+				return;
+			name = "MouseOut";
+		}
+		var args = this._raiseClientEvent(name, { browserEvent: e, button: e.button });
+		if (args.get_cancel())
+			e.preventDefault();
 	},
 
 	// A click that focused the editor keeps the selection that the focus made.
@@ -226,7 +321,7 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 	{
 		this._commit();
 		this._focused = this._clicked = false;
-		$IG.WebTextEditor._css(this.get_element(), this._focusCss, false);
+		this._focusClasses(false);
 		this._showText();
 		this._raiseClientEvent("Blur", {});
 	},
@@ -238,6 +333,14 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		if (this._raiseClientEvent("KeyDown", { keyCode: key }).get_cancel())
 		{
 			e.preventDefault();
+			return;
+		}
+		// CustomButtonHotKeys do what the custom button does
+		var code = key + (e.shiftKey ? 1000 : 0) + (e.ctrlKey ? 2000 : 0) + (e.altKey ? 4000 : 0);
+		if (this._buttons[2] && this._hotKeys.indexOf(String(code)) >= 0)
+		{
+			e.preventDefault();
+			this._onButtonClick(e);
 			return;
 		}
 		if (key == 13)
@@ -268,6 +371,11 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 				this._deleteKey(key == 8);
 			}
 		}
+	},
+
+	_onKeyUp: function (e)
+	{
+		this._raiseClientEvent("KeyUp", { keyCode: e.keyCode });
 	},
 
 	_onKeyPress: function (e)
@@ -301,15 +409,104 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		return true;
 	},
 
+	// A spin button pressed spins at once, and again after SpinDelay while it is held, each
+	// repeat sooner (later for a negative SpeedUpRate); EnsureFocus keeps the focus in the input.
+	_startSpin: function (e, dir)
+	{
+		if (e.button != 0)
+			return;
+		if (this._ensureFocus)
+		{
+			e.preventDefault();
+			this._input.focus();
+		}
+		this._stopSpin();
+		if (!this._spin(dir))
+			return;
+		var delay = this._spinDelay, repeat = Function.createDelegate(this, function ()
+		{
+			if (this._posted || !this._spin(dir))
+				return;
+			delay = Math.max(delay * 10 / (10 + this._speedUp), 10);
+			this._spinTimer = window.setTimeout(repeat, delay);
+		});
+		this._spinTimer = window.setTimeout(repeat, delay);
+		this._spinButton = this._buttons[dir > 0 ? 0 : 1];
+		$addHandler(document, "mouseup", this._spinStop);
+		$addHandler(this._spinButton, "mouseout", this._spinStop);
+	},
+
+	// The button released, or left by the mouse.
+	_stopSpin: function (e)
+	{
+		if (!this._spinButton || (e && e.type == "mouseout" && this._spinButton.contains(e.rawEvent.relatedTarget)))
+			return;
+		window.clearTimeout(this._spinTimer);
+		$removeHandler(document, "mouseup", this._spinStop);
+		$removeHandler(this._spinButton, "mouseout", this._spinStop);
+		this._spinButton = null;
+	},
+
 	_onButtonClick: function (e)
 	{
 		if (this._raiseClientEvent("CustomButtonClick", {}).get_cancel())
 			return;
+		if (this._values)
+			this._toggleList();
 		if (this._getPostBackFlag("CustomButtonClick") > 0 || ((this._flags >> 4) & 3) > 0)
 		{
 			this._commit();
 			this._post(2);
 		}
+	},
+
+	// The list of values under the editor: a click on a value makes it the editor's value, a
+	// click elsewhere closes the list.
+	_toggleList: function ()
+	{
+		var list = this._list;
+		if (list)
+		{
+			$removeHandler(document, "mousedown", this._listOutside);
+			$clearHandlers(list);
+			list.parentNode.removeChild(list);
+			this._list = null;
+			return;
+		}
+		var box = this.get_element().getBoundingClientRect(), values = this._values.split("|");
+		list = this._list = document.createElement("div");
+		list.style.cssText = "position:absolute;z-index:10000;background:#fff;border:1px solid #999;cursor:pointer";
+		list.style.left = box.left + window.pageXOffset + "px";
+		list.style.top = box.bottom + window.pageYOffset + "px";
+		list.style.minWidth = box.width + "px";
+		for (var i = 0; i < values.length; i++)
+		{
+			var item = document.createElement("div");
+			item.appendChild(document.createTextNode(values[i].replace(/&pipe;/g, "|")));
+			list.appendChild(item);
+		}
+		document.body.appendChild(list);
+		$addHandler(list, "mousedown", Function.createDelegate(this, function (e)
+		{
+			var text = e.target != list ? e.target.textContent : null;
+			e.preventDefault();
+			this._toggleList();
+			if (text == null)
+				return;
+			this._invalid = null;
+			var value = this._parse(text);
+			if (value !== undefined)
+				this._setValue(value);
+			this._showText();
+			if (this._focused)
+				this._focusText = this._input.value;
+		}));
+		this._listOutside = this._listOutside || Function.createDelegate(this, function (e)
+		{
+			if (this._list && !this._list.contains(e.target) && !this._buttons[2].contains(e.target))
+				this._toggleList();
+		});
+		$addHandler(document, "mousedown", this._listOutside);
 	},
 
 	// A postback for the server's event: 0 value changed, 1 Enter key, 2 custom button.
@@ -375,6 +572,8 @@ Infragistics.Web.UI.WebMaskEditor.prototype =
 		this._prompt = chars.charAt(0);
 		this._pad = chars.charAt(1);
 		this._blankWhenEmpty = chars.charAt(4) == "0";
+		// ShowMaskOnFocus off: an empty editor shows no mask while it has focus
+		this._maskOnFocus = chars.charAt(5) != "4";
 		this._parseMask(props[1] || "");
 		var raw = (props[0] || "").split("~^+=").join("\u0001");
 		var value = [];
@@ -441,7 +640,7 @@ Infragistics.Web.UI.WebMaskEditor.prototype =
 				any = true;
 			text += value[i] != null ? value[i] : (edit ? this._prompt : this._pad);
 		}
-		return !edit && !any && this._blankWhenEmpty ? "" : text;
+		return !any && (edit ? !this._maskOnFocus : this._blankWhenEmpty) ? "" : text;
 	},
 
 	_isEmpty: function ()
@@ -465,9 +664,18 @@ Infragistics.Web.UI.WebMaskEditor.prototype =
 		Infragistics.Web.UI.WebTextEditor.prototype._onFocus.call(this, e);
 	},
 
+	// The positions typed; a required position (an odd flag but '#') left empty makes it invalid,
+	// as WebMaskEditor.IsRequiredMaskFilled finds it.
 	_parse: function (text)
 	{
-		return this._edit ? this._edit.slice(0) : this._value;
+		var value = this._edit ? this._edit.slice(0) : this._value;
+		for (var i = 0; i < value.length; i++)
+			if (value[i] == null && this._mask[i] % 2 == 1 && this._mask[i] != 21)
+			{
+				this._invalid = { text: text, type: 0 };
+				break;
+			}
+		return value;
 	},
 
 	_onBlur: function (e)
@@ -789,6 +997,7 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 		this._editMask = this._decodeMask(p[1] || "");
 		var flags = p[2] || "";
 		this._useLastGood = (parseInt(flags.charAt(5), 10) & 1) == 1;
+		this._reduceDay = (parseInt(flags.charAt(5), 10) & 2) == 2;
 		this._calendarFlags = parseInt(flags.charAt(6), 10) || 0;
 		this._displayMask = this._decodeMask(p[3] || "");
 		this._century = typeof p[4] == "number" ? p[4] : 29;
@@ -835,7 +1044,7 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 			else if (code < 4)
 			{
 				var year = date.getFullYear() + this._yearOffset;
-				text += code < 3 ? (code == 2 ? pad(year % 100, 2) : year % 100) : pad(year, 3);
+				text += code < 3 ? (code == 2 ? pad(year % 100, 2) : year % 100) : (year < 1000 ? "0" : "") + (year < 100 ? "0" : "") + year;
 			}
 			else if (code < 8)
 				text += code > 5 ? (this._months[date.getMonth()] || date.getMonth() + 1) : (code == 5 ? pad(date.getMonth() + 1, 2) : date.getMonth() + 1);
@@ -929,7 +1138,10 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 		if (pm == 0 && hour == 12)
 			hour = 0;
 		if (year == -1 || year > 9998 || month == -1 || month == 0 || month > 12 || day == -1 || day == 0 || day > 31)
+		{
+			this._invalid = { text: text, type: 0 };
 			return this._useLastGood ? this._value : null;
+		}
 		var today = new Date();
 		if (year == -2)
 			year = today.getFullYear();
@@ -937,8 +1149,16 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 			month = today.getMonth() + 1;
 		if (day == -2)
 			day = Math.min(today.getDate(), new Date(year, month, 0).getDate());
+		// a day past the month's end: the month's last day where ReduceDayOnInvalidDate says so
 		if (day > new Date(year, month, 0).getDate())
+		{
+			if (!this._reduceDay)
+			{
+				this._invalid = { text: text, type: 0 };
+				return this._useLastGood ? this._value : null;
+			}
 			day = new Date(year, month, 0).getDate();
+		}
 		var date = new Date(year, month - 1, day, hour < 0 || hour > 23 ? 0 : hour, minute < 0 || minute > 59 ? 0 : minute,
 			second < 0 || second > 59 ? 0 : second, ms < 0 ? 0 : ms % 1000);
 		date.setFullYear(year);
@@ -1047,6 +1267,15 @@ Infragistics.Web.UI.WebDatePicker.prototype =
 		});
 	},
 
+	// AlwaysInEditMode: the edit-mode text also while the calendar is open.
+	_showText: function ()
+	{
+		var focused = this._focused;
+		this._focused = focused || (this._open && (this._calendarFlags & 2) == 2);
+		Infragistics.Web.UI.WebDatePicker.callBaseMethod(this, "_showText");
+		this._focused = focused;
+	},
+
 	_onFocus: function (e)
 	{
 		Infragistics.Web.UI.WebDatePicker.callBaseMethod(this, "_onFocus", [e]);
@@ -1090,8 +1319,11 @@ Infragistics.Web.UI.WebDatePicker.prototype =
 		element.style.left = left + "px";
 		element.style.top = top + "px";
 		this._open = true;
+		this._showText();
 		$addHandler(document, "mousedown", this._outside);
 		this._raiseClientEvent("CalendarOpened", { calendar: calendar });
+		// the drop-down shows at once: its animation has stopped
+		this._raiseClientEvent("CalendarAnimationStopped", { calendar: calendar, open: true });
 	},
 
 	_closeCalendar: function ()
@@ -1099,11 +1331,13 @@ Infragistics.Web.UI.WebDatePicker.prototype =
 		if (!this._open)
 			return;
 		this._open = false;
+		this._showText();
 		$removeHandler(document, "mousedown", this._outside);
 		var calendar = $get(this._calendarId);
 		if (calendar)
 			calendar.style.display = "none";
 		this._raiseClientEvent("CalendarClosed", {});
+		this._raiseClientEvent("CalendarAnimationStopped", { open: false });
 	},
 
 	// The calendar's day clicked: the date takes it (keeping its time) and the calendar closes.
