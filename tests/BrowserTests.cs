@@ -51,6 +51,19 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void SiteServesAPercentEncodedPathAndEveryCookieThatAPageSets()
+        {
+            _browser.Write("with space.txt", "spaced");
+            _browser.Write("cookies.aspx", PageSite.Page("protected void Page_Load(object s, EventArgs e) { " +
+                "Response.Cookies.Add(new HttpCookie(\"first\", \"1\")); Response.Cookies.Add(new HttpCookie(\"second\", \"2\")); }", ""));
+            BrowserPage p = _browser.Open("with space.txt");
+            Assert.Equal("spaced", p.Eval<string>("document.body.textContent"));
+            p = _browser.Open("cookies.aspx");
+            Assert.Equal("first=1; second=2", p.Eval<string>("document.cookie.split('; ').filter(function (c) { return !/SessionId/.test(c); }).join('; ')"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
         public void ProgressBarAdvancesByTenAtEachClick()
         {
             BrowserPage p = _browser.Open("ProgressBar.aspx");

@@ -87,6 +87,7 @@ namespace Fensarix.Web.ExampleHost
         {
             private readonly string _verb;
             private readonly string _path;
+            private readonly string _rawPath;
             private readonly string _query;
             private readonly KeyValuePair<string, string>[] _headers;
             private readonly byte[] _body;
@@ -95,10 +96,13 @@ namespace Fensarix.Web.ExampleHost
             public readonly PageResponse Response = new PageResponse { Status = 200 };
 
             public WorkerRequest(string verb, string pathAndQuery, KeyValuePair<string, string>[] headers, byte[] body)
-                : base(PagePart(pathAndQuery).TrimStart('/'), QueryPart(pathAndQuery), new StringWriter())
+                : base(Uri.UnescapeDataString(PagePart(pathAndQuery)).TrimStart('/'), QueryPart(pathAndQuery), new StringWriter())
             {
                 _verb = verb;
-                _path = PagePart(pathAndQuery);
+                // the path as ASP.NET reads it: decoded, as a web server hands it on (the raw URL
+                // keeps what the browser sent)
+                _path = Uri.UnescapeDataString(PagePart(pathAndQuery));
+                _rawPath = PagePart(pathAndQuery);
                 _query = QueryPart(pathAndQuery);
                 _headers = headers ?? new KeyValuePair<string, string>[0];
                 _body = body;
@@ -124,10 +128,10 @@ namespace Fensarix.Web.ExampleHost
             public override string GetPathInfo() { return string.Empty; }
             public override string GetFilePathTranslated()
             {
-                return Path.Combine(HttpRuntime.AppDomainAppPath, Uri.UnescapeDataString(_path).TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
+                return Path.Combine(HttpRuntime.AppDomainAppPath, _path.TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
             }
             public override string GetQueryString() { return _query; }
-            public override string GetRawUrl() { return _query.Length == 0 ? _path : _path + "?" + _query; }
+            public override string GetRawUrl() { return _query.Length == 0 ? _rawPath : _rawPath + "?" + _query; }
             public override string GetLocalAddress() { return "127.0.0.1"; }
             public override string GetRemoteAddress() { return "127.0.0.1"; }
 

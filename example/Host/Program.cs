@@ -89,7 +89,8 @@ namespace Fensarix.Web.ExampleHost
                 if (string.Equals(h.Key, "Content-Type", StringComparison.OrdinalIgnoreCase))
                     context.Response.ContentType = h.Value;
                 else
-                    context.Response.AddHeader(h.Key, h.Value);
+                    // AppendHeader keeps an earlier header of the same name (two Set-Cookie headers)
+                    context.Response.AppendHeader(h.Key, h.Value);
             }
             context.Response.OutputStream.Write(answer.Body, 0, answer.Body.Length);
         }
