@@ -63,6 +63,26 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
+        // The head of a page whose handlers on<Name> log each client event as "Name" (with the
+        // custom response's message or the status where the event has them) into window.log.
+        private const string LoggingHead = "<script>window.log = []; ['Initialize', 'Loaded', 'AJAXResponse', 'AJAXResponseError', 'IndicatorShow', " +
+            "'IndicatorHide', 'Click', 'DoubleClick', 'MouseOver', 'MouseOut'].forEach(function (n) { window['on' + n] = function (s, e) { " +
+            "var r = e.get_customResponse && e.get_customResponse(); log.push(n + (r ? ' ' + r.Message : '') + (e.get_status ? ' ' + e.get_status() : '')); }; });</script>";
+
+        [Fact]
+        public void ProgressBarRaisesItsMouseEvents()
+        {
+            _browser.Write("progress_events.aspx", PageSite.Page(null, "<ig:WebProgressBar ID='B' runat='server' Value='30' Width='200px'>" +
+                "<ClientEvents Initialize='onInitialize' Click='onClick' DoubleClick='onDoubleClick' MouseOver='onMouseOver' MouseOut='onMouseOut' /></ig:WebProgressBar>",
+                null, LoggingHead));
+            BrowserPage p = _browser.Open("progress_events.aspx");
+            p.Hover("#B");
+            p.MoveTo(600, 600);
+            p.DoubleClick("#B");
+            Assert.Equal("Initialize,MouseOver,MouseOut,MouseOver,Click,Click,DoubleClick", p.Eval<string>("log.join()"));
+            p.AssertNoErrors();
+        }
+
         [Fact]
         public void ProgressBarAdvancesByTenAtEachClick()
         {
