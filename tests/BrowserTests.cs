@@ -69,6 +69,62 @@ namespace Fensarix.Web.Tests
             "'IndicatorHide', 'Click', 'DoubleClick', 'MouseOver', 'MouseOut'].forEach(function (n) { window['on' + n] = function (s, e) { " +
             "var r = e.get_customResponse && e.get_customResponse(); log.push(n + (r ? ' ' + r.Message : '') + (e.get_status ? ' ' + e.get_status() : '')); }; });</script>";
 
+        // A tab whose selection posts asynchronously; the server's SelectedIndexChanged takes a second and answers with a message.
+        private BrowserPage OpenAsyncTab()
+        {
+            _browser.Write("async_tab.aspx", PageSite.Page("void Changed(object s, EventArgs e) { System.Threading.Thread.Sleep(1000); " +
+                "T.CustomAJAXResponse.Message = \"selected \" + T.SelectedIndex; }",
+                "<ig:WebTab ID='T' runat='server' Width='300px' Height='100px' OnSelectedIndexChanged='Changed'><ClientEvents Initialize='onInitialize' Loaded='onLoaded' " +
+                "AJAXResponse='onAJAXResponse' IndicatorShow='onIndicatorShow' IndicatorHide='onIndicatorHide' />" +
+                "<AutoPostBackFlags SelectedIndexChanged='Async' /><Tabs><ig:ContentTabItem runat='server' Text='One' /><ig:ContentTabItem runat='server' Text='Two' /></Tabs></ig:WebTab>",
+                null, LoggingHead));
+            return _browser.Open("async_tab.aspx");
+        }
+
+        [Fact]
+        public void TabWhoseSelectionIsAsyncRaisesTheServerEventWithoutAPageLoad()
+        {
+            BrowserPage p = OpenAsyncTab();
+            Assert.Equal("Initialize,Loaded", p.Eval<string>("log.join()"));
+            p.Eval("window.samePage = true");
+            p.Click("#T .igtab_THText", "Two");
+            p.WaitFor("log.indexOf('AJAXResponse selected 1') >= 0");
+            Assert.True(p.Eval<bool>("window.samePage"), "no page load");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void IndicatorShowsWhileASlowCallbackIsOutAndGoesOnItsAnswer()
+        {
+            BrowserPage p = OpenAsyncTab();
+            p.Click("#T .igtab_THText", "Two");
+            Assert.True(p.Shown(".ig_AjaxIndicator"), "the indicator shows");
+            p.WaitFor("log.indexOf('AJAXResponse selected 1') >= 0");
+            Assert.Null(p.Eval("document.querySelector('.ig_AjaxIndicator')"));
+            Assert.Equal("Initialize,Loaded,IndicatorShow,IndicatorHide,AJAXResponse selected 1", p.Eval<string>("log.join()"));
+        }
+
+        [Fact]
+        public void GridWhoseCallbackFailedAnswersTheNextGesture()
+        {
+            _browser.Write("failing_grid.aspx", PageSite.Page("void Page_Load(object s, EventArgs e) { var t = new DataTable(); t.Columns.Add(\"Id\", typeof(int)); " +
+                "t.Columns.Add(\"Name\"); t.PrimaryKey = new[] { t.Columns[0] }; for (int i = 1; i <= 10; i++) t.Rows.Add(i, \"Item \" + i); G.DataSource = t; }\n" +
+                "void Updating(object s, EventArgs e) { throw new InvalidOperationException(\"refused\"); }",
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' OnRowUpdating='Updating'><ClientEvents AJAXResponseError='onAJAXResponseError' />" +
+                "<Behaviors><ig:Paging PageSize='5' /><ig:EditingCore><Behaviors><ig:CellEditing /></Behaviors></ig:EditingCore></Behaviors></ig:WebDataGrid>",
+                new[] { "System.Data" }, LoggingHead));
+            BrowserPage p = _browser.Open("failing_grid.aspx");
+            p.DoubleClick("#G td", "Item 2");
+            p.WaitFor("document.activeElement.tagName == 'INPUT'");
+            p.Type("X");
+            p.Press("Enter");
+            p.WaitFor("log.indexOf('AJAXResponseError 500') >= 0");
+            // the edit that failed is not sent again: the next page comes
+            p.Click("#G .igg_PageLink", "2");
+            p.WaitFor(p.Find("#G td", "Item 6") + " != null");
+            Assert.Equal(1, p.Errors.Count);
+        }
+
         [Fact]
         public void ProgressBarRaisesItsMouseEvents()
         {

@@ -50,6 +50,10 @@ $IG.ControlMain.prototype =
 		// the renderer hides the control until its client has laid it out
 		if (element.style.visibility == "hidden")
 			element.style.visibility = "";
+		// the object is made and the control laid out: Initialize (every control) and Loaded (the
+		// controls whose ClientEvents declare it; a name with no handler calls nothing)
+		this._raiseClientEvent("Initialize");
+		this._raiseClientEvent("Loaded");
 	},
 
 	// Hook for the controls' own types: wire the gestures once the state is loaded.
@@ -124,9 +128,22 @@ $IG.ControlMain.prototype =
 		var args = this._raiseClientEvent(name, values);
 		if (args.get_cancel())
 			return false;
-		if (this._getPostBackFlag(name) > 0)
-			this._postBack(postBackArgument);
+		this._postByFlag(this._getPostBackFlag(name), postBackArgument);
 		return true;
+	},
+
+	// Posts as an AutoPostBackFlag says: 1 a full postback, 2 an asynchronous one (the control's
+	// callback, which posts the same form and event target, so that the server raises the same
+	// events; its answer goes to _onCallbackAnswer), 0 nothing. target is the event target where
+	// the server reads another than the UniqueID.
+	_postByFlag: function (flag, argument, target)
+	{
+		if (flag == 1 && !target)
+			this._postBack(argument);
+		else if (flag == 1)
+			__doPostBack(target, argument || "");
+		else if (flag == 2)
+			Infragistics.Web.UI.CallbackManager.send(this, { type: "autopostback" }, this._onCallbackAnswer, [target || this._uniqueId, argument || ""]);
 	},
 
 	// A full postback with this control as the event target.

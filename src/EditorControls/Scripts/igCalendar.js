@@ -308,7 +308,7 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 		if (this._dropDownOwner)
 			this._dropDownOwner._calendarPicked(date);
 		else if (this._getPostBackFlag("SelectionChanged") > 0 || this._postOnSelection)
-			this._post();
+			this._post("SelectionChanged");
 	},
 
 	// Moves the visible month by delta months.
@@ -334,7 +334,7 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 			this._render();
 		this._raiseClientEvent("VisibleMonthChanged", { visibleMonth: first, oldVisibleMonth: old });
 		if (render && this._getPostBackFlag("VisibleMonthChanged") > 0 && !this._dropDownOwner)
-			this._post();
+			this._post("VisibleMonthChanged");
 	},
 
 	// The month or year list of the header: a click on an item shows that month or year.
@@ -407,11 +407,11 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 		this._render();
 	},
 
-	_post: function ()
+	_post: function (name)
 	{
 		if (this._causesValidation && typeof Page_ClientValidate == "function" && !Page_ClientValidate(this._validationGroup))
 			return;
-		this._postBack();
+		this._postByFlag(this._getPostBackFlag(name) || 1);
 	},
 
 	get_selectedDate: function ()

@@ -322,7 +322,7 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		// one postback per gesture
 		this._posted = true;
 		window.setTimeout(Function.createDelegate(this, function () { this._posted = false; this._event = 0; }), 0);
-		this._postBack();
+		this._postByFlag(Math.max(this._getPostBackFlag(["ValueChanged", "", "CustomButtonClick"][this._event]), (this._flags >> (2 * this._event)) & 3) || 1);
 	},
 
 	// "<event><flags><value>": event 1 Enter key, 2 custom button; flag 4 the editor had focus.

@@ -204,7 +204,7 @@ Infragistics.Web.UI.WebSplitter.prototype =
 		this._raiseClientEvent(done, values);
 		// the server reads the action where the splitter's client id is the event target
 		if (this._getPostBackFlag(done) > 0)
-			__doPostBack(this._id, (collapse ? "Collapse:" : "Expand:") + index);
+			this._postByFlag(this._getPostBackFlag(done), (collapse ? "Collapse:" : "Expand:") + index, this._id);
 	}
 };
 

@@ -99,7 +99,7 @@ Infragistics.Web.UI.WebTab.prototype =
 		var fetch = this._loadOnDemand && pane && !/\S/.test(pane.innerHTML);
 		this._raiseClientEvent("SelectedIndexChanged", values);
 		if (fetch || this._getPostBackFlag("SelectedIndexChanged") > 0)
-			this._postBack();
+			this._postByFlag(fetch ? 1 : this._getPostBackFlag("SelectedIndexChanged"));
 	},
 
 	// Shows or hides the header state and the content pane of the tab at index; returns the pane.

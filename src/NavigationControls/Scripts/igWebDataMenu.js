@@ -191,7 +191,7 @@ Infragistics.Web.UI.WebDataMenu.prototype =
 		this._closeOthers(null);
 		if (post)
 		{
-			this._postBack(argument);
+			this._postByFlag(argument ? this._getPostBackFlag("ItemClick") : this._getPostBackFlag("ItemSelected"), argument);
 			return;
 		}
 		var anchor = li.getElementsByTagName("a")[0];
