@@ -63,6 +63,7 @@ Infragistics.Web.UI.CallbackManager =
 			if (request.status != 200)
 			{
 				control._raiseClientEvent("AJAXResponseError", { status: request.status });
+				control._onCallbackFailed();
 				return;
 			}
 			var answer = Sys.Serialization.JavaScriptSerializer.deserialize(request.responseText);
@@ -194,6 +195,11 @@ Infragistics.Web.UI.CallbackManager =
 Infragistics.Web.UI.ControlMain.prototype._callback = function (context, onAnswer)
 {
 	Infragistics.Web.UI.CallbackManager.send(this, context, onAnswer || this._onCallbackAnswer);
+};
+
+// What a control undoes when its callback failed (what it set while the callback was out).
+Infragistics.Web.UI.ControlMain.prototype._onCallbackFailed = function ()
+{
 };
 
 // What a control does with its callback's answer, where it doesn't do it itself (an asynchronous

@@ -89,6 +89,12 @@ Infragistics.Web.UI.WebCaptcha.prototype =
 		this._callback({ refresh: true });
 	},
 
+	// A failed refresh: the next one may be asked.
+	_onCallbackFailed: function ()
+	{
+		this._refreshing = false;
+	},
+
 	_play: function (url)
 	{
 		var audio = new Audio(url);

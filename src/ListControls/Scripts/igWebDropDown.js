@@ -867,6 +867,13 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		this._callback({ type: "pagerMoreResults" }, this._onMoreAnswer);
 	},
 
+	// A failed callback for more items: the next one may be asked.
+	_onCallbackFailed: function ()
+	{
+		this._loading = false;
+		this._showLoading(false);
+	},
+
 	_onMoreAnswer: function (answer)
 	{
 		var list = answer.returnList || [];
