@@ -30,12 +30,12 @@ namespace Fensarix.Web.Tests
             "  if (!IsPostBack && Request.QueryString[\"expand\"] != null) { H.DataBind(); H.GridView.Rows[0].Expanded = true; } }\n" +
             "void Expanded(object s, ContainerRowEventArgs e) { Log.Text += \"[Expanded \" + e.Row.DataKey[0] + \"]\"; }\n";
 
-        private static string Page(string inner)
+        private static string Page(string inner, string head = "")
         {
             return PageSite.Page(Script,
                 "<ig:WebHierarchicalDataGrid ID=\"H\" runat=\"server\" DataKeyFields=\"OrderId\" OnRowExpanded=\"Expanded\">" + inner + "</ig:WebHierarchicalDataGrid>\n" +
                 "<span id=\"Log\"><asp:Literal ID=\"Log\" runat=\"server\" EnableViewState=\"false\" /></span>",
-                new[] { "System.Data", "Infragistics.Web.UI.GridControls" });
+                new[] { "System.Data", "Infragistics.Web.UI.GridControls" }, head);
         }
 
         // The texts of the group rows under the element (a grid or an island), joined by "|".
@@ -112,6 +112,9 @@ namespace Fensarix.Web.Tests
         {
             BrowserPage p = _browser.Open("HierarchicalGrid.aspx");
             Assert.Equal("", GroupRows(p, "#Grid"));
+            // a drop on the rows groups nothing and leaves no page text selected to spoil the next drag
+            p.Drag("#Grid th", 0, 80, "Customer");
+            Assert.Equal("", GroupRows(p, "#Grid"));
 
             DragToGroupArea(p, "#Grid th", "Customer");
             p.WaitFor("document.querySelector('#Grid tr[data-ig*=\":mkr:grpRow:\"]')");
@@ -131,6 +134,34 @@ namespace Fensarix.Web.Tests
             Assert.True(p.Shown("#Grid td", "Crane"), "ungrouped, the orders are shown");
             p.PostBack();
             Assert.Equal("", GroupRows(p, "#Grid"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void GroupedColumnsChangingAndChangedGiveTheSameAction()
+        {
+            _browser.Write("hgrid_b_groupevents.aspx", Page("<GroupingSettings EnableColumnGrouping=\"True\" /><ClientEvents GroupedColumnsChanging=\"changing\" GroupedColumnsChanged=\"changed\" />",
+                "<script>var log = []; function changing(s, e) { log.push('Changing ' + e.get_action()); } function changed(s, e) { log.push('Changed ' + e.get_action()); }</script>"));
+            BrowserPage p = _browser.Open("hgrid_b_groupevents.aspx");
+
+            DragToGroupArea(p, "#H th", "Customer");
+            p.WaitFor("log.length == 2");
+            Assert.Equal("Changing 0|Changed 0", p.Eval<string>("log.join('|')"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void PostedGridViewStateHoldsNoneOfTheServersClientOnlyValues()
+        {
+            BrowserPage p = _browser.Open("HierarchicalGrid.aspx");
+            Assert.True(p.Shown("#Grid td", "Product A"), "order 1's lines are a child grid of the grid view");
+            p.Eval("window.onpagehide = function () { sessionStorage.posted = document.getElementsByName('Grid_ctl00_clientState')[0].value; }");
+
+            p.PostBack();
+            string posted = p.Eval<string>("sessionStorage.posted");
+            Assert.StartsWith("[[[[", posted);
+            Assert.DoesNotMatch("\"c\\\\?\"", posted);
+            Assert.True(p.Shown("#Grid td", "Product A"));
             p.AssertNoErrors();
         }
 

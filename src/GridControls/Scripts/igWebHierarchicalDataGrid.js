@@ -54,10 +54,13 @@ Infragistics.Web.UI.WebHierarchicalDataGrid.prototype =
 
 	// A grouping change of the band at value.bandAdr, as GroupingSettings.ProcessCallBack reads it;
 	// a GroupedColumnsChanging handler that cancels stops it. The server groups the rows anew.
+	// Both grouped-columns events give the action as the server's GroupByChangeAction (cbAct):
+	// 0 group, 1 ungroup, 3 change of sort direction.
 	_changeGrouping: function (type, value)
 	{
 		var view = this.get_gridView();
-		var args = view._raiseClientEvent("GroupedColumnsChanging", { action: type, bandAddress: value.bandAdr, columnKey: value.colKey });
+		var action = { addGrpCol: 0, removeGrpCol: 1, chngGrpColSortDir: 3 }[type];
+		var args = view._raiseClientEvent("GroupedColumnsChanging", { action: action, bandAddress: value.bandAdr, columnKey: value.colKey });
 		if (args.get_cancel())
 			return;
 		value.fireEvnt = true;
@@ -142,9 +145,11 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		}
 		if (this._get_clientOnlyValue("grpRowCnt"))
 			this._addSizeRow();
+		// the child grids' descriptors close the objects: they are the client's alone (the server
+		// skips their slots) and each child grid posts its own state, so they leave the state
 		var count = this._get_clientOnlyValue("descCnt") || 0;
 		var objects = this._state.objects;
-		this._createChildGrids(objects.slice(objects.length - count));
+		this._createChildGrids(objects.splice(objects.length - count, count));
 		if (this._get_clientOnlyValue("lvl") === 0)
 			this._initializeGroupArea();
 	},
@@ -295,13 +300,11 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 			this._toggleGroupRow(Infragistics.Web.UI.ContainerGrid._row(target), target);
 	},
 
-	// The expand and collapse buttons' images (the objects after the behaviors, before the child
-	// descriptors).
+	// The expand and collapse buttons' images (the last objects, after the behaviors).
 	_button: function (expanded)
 	{
 		var objects = this._state.objects;
-		var index = objects.length - (this._get_clientOnlyValue("descCnt") || 0) - (expanded ? 1 : 2);
-		return objects[index];
+		return objects[objects.length - (expanded ? 1 : 2)];
 	},
 
 	_setButton: function (image, expanded)
@@ -570,6 +573,9 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		var grid = cell ? this._gridOfHeader(cell) : null;
 		if (!grid || !grid._get_clientOnlyValue("grpingEnbl"))
 			return;
+		// the drag selects no text of the page (a selection would be dragged by the browser
+		// itself at the next mousedown)
+		e.preventDefault();
 		// where the band moves its columns, the data grid's column moving shows the dragged header
 		// and keeps the drop from clicking it
 		var moving = grid._behavior ? grid._behavior("ColumnMoving") : null;
