@@ -256,6 +256,18 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void ActiveGroupRowKeepsTheGroupRowClassBesideTheActiveRowClass()
+        {
+            PageSite.Write("hgrid_group_active.aspx", GridPage(Bind +
+                "protected void Page_Init(object s, EventArgs e) { H.GroupingSettings.GroupedColumns.Add(new GroupedColumn(\"Customer\")); }\n" +
+                "protected void Page_PreRenderComplete(object s, EventArgs e) { H.GridView.Behaviors.Activation.ActiveGroupedRow = H.GridView.GroupedRows[1]; }\n",
+                Grouping + "<Behaviors><ig:Activation /></Behaviors>"));
+            string html = PageSite.Get("hgrid_group_active.aspx").Text;
+
+            Assert.Matches("grpAdr:1:[^>]* class=\"ighg_GroupedRow igg_ActiveRow\"", html);
+        }
+
+        [Fact]
         public void PostedCollapseOfAGroupRowHidesItsRows()
         {
             PageSite.Write("hgrid_group_collapse.aspx", GridPage(Bind +

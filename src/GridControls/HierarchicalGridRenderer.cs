@@ -1016,7 +1016,7 @@ namespace Infragistics.Web.UI.GridControls
 				rowIdGroup, this.Grid.RunBot.StyleBot.GetStyleClassString(
 					StyleKeys.GroupedColumnsGroupedRow,
 					grid.Band != null ? grid.Band.GroupingSettings.GroupedRowCssClassResolved : "" )
-					+ "{@activeRowCss}" ) );
+					+ " {@activeRowCss}" ) );
 			// A hidden group header is itself hidden.
 			o.WriteStartElement( "if", TEMPLATE_XSL_NAMESPACE );
 			o.WriteAttributeString( "test", "$hidden = '0'" );
