@@ -67,6 +67,24 @@ namespace Fensarix.Web.Tests
             p.Drag(headers, dx, dy, text);
         }
 
+        // The element with that text (a header or a grouped column's label), pressed near its left end and dropped
+        // on the left end of the group-by area's label of the grouped column before which it goes.
+        private static void DragBeforeLabel(BrowserPage p, string selector, string text, string label)
+        {
+            string target = p.Find(Labels, label) + ".getBoundingClientRect()";
+            string source = p.Find(selector, text) + ".getBoundingClientRect()";
+            double x = p.Eval<double>(source + ".left + 5"), y = p.Eval<double>(source + ".top + " + source + ".height / 2");
+            p.DragFrom(x, y, p.Eval<double>(target + ".left + 3") - x, p.Eval<double>(target + ".top + " + target + ".height / 2") - y);
+        }
+
+        private const string Labels = "span[data-ig*=':mkr:grpCol:']";
+
+        // The texts of the group-by area's grouped column labels, joined by "|".
+        private static string LabelsJs()
+        {
+            return "Array.prototype.map.call(document.querySelectorAll(" + Json(Labels) + "), function (l) { return l.textContent.trim(); }).join('|')";
+        }
+
         [Fact]
         public void RowExpanderCollapsesAndExpandsTheOrderLines()
         {
@@ -207,6 +225,64 @@ namespace Fensarix.Web.Tests
             p.Click("#H img[data-ig$=':mkr:sortImg']");
             p.WaitFor("document.querySelector('#H_ctl00_1_0 tr[data-ig*=\":mkr:grpRow:\"]').textContent.indexOf('Qty: 1') >= 0");
             Assert.Equal("Qty: 1 (1)|Qty: 2 (1)|Qty: 3 (1)", GroupRows(p, "#H_ctl00_1_0"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void BandHeaderGoesBeforeTheGroupedColumnItIsDroppedOnAndLabelsMoveAsTheColumnSettingsAllow()
+        {
+            _browser.Write("hgrid_b_groupinsert.aspx", Page("<GroupingSettings EnableColumnGrouping=\"True\" /><Bands><ig:Band Key=\"Lines\" DataMember=\"Lines\"><GroupingSettings>" +
+                "<GroupedColumns><ig:GroupedColumn ColumnKey=\"Qty\" /></GroupedColumns><ColumnSettings><ig:ColumnGroupingSetting ColumnKey=\"LineId\" Groupable=\"false\" />" +
+                "<ig:ColumnGroupingSetting ColumnKey=\"Product\" DefaultSortDirection=\"Descending\" ShowRemoveButton=\"false\" /></ColumnSettings></GroupingSettings></ig:Band></Bands>"));
+            BrowserPage p = _browser.Open("hgrid_b_groupinsert.aspx?expand=1");
+            Assert.Equal("Qty", p.Eval<string>(LabelsJs()));
+
+            DragBeforeLabel(p, "#H_ctl00_1_0 th", "LineId", "Qty");
+            DragBeforeLabel(p, "#H_ctl00_1_0 th", "Product", "Qty");
+            p.WaitFor(Json("Product|Qty") + " == " + LabelsJs());
+            Assert.StartsWith("Product: Prod 1.3 (1)|Qty: 3 (1)|Product: Prod 1.2 (1)", GroupRows(p, "#H_ctl00_1_0"));
+            p.Hover(Labels, "Product");
+            Assert.False(p.Shown("img[data-ig$=':mkr:rmvGrpColBtn']"), "Product's setting shows no remove button");
+
+            DragBeforeLabel(p, Labels, "Qty", "Product");
+            p.WaitFor(Json("Qty|Product") + " == " + LabelsJs());
+            Assert.StartsWith("Qty: 1 (1)|Product: Prod 1.1 (1)", GroupRows(p, "#H_ctl00_1_0"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void RowExpanderShowsItsHoverAndPressedImagesAndMarksTheMergedCellsExpanded()
+        {
+            _browser.Write("hgrid_b_buttons.aspx", Page("<GroupingSettings EnableColumnGrouping=\"True\" EnableCellMerging=\"True\"><GroupedColumns><ig:GroupedColumn ColumnKey=\"Customer\" /></GroupedColumns></GroupingSettings>"));
+            BrowserPage p = _browser.Open("hgrid_b_buttons.aspx");
+            string expander = "#H img[data-ig$=':mkr:expColBtn:un:0']";
+            string image = p.Find(expander) + ".src";
+
+            p.Hover(expander);
+            Assert.EndsWith("/ighg_ExpandHover.gif", p.Eval<string>(image));
+            string box = p.Find(expander) + ".getBoundingClientRect()";
+            p.Send("Input.dispatchMouseEvent", new { type = "mousePressed", x = p.Eval<double>(box + ".left + 3"), y = p.Eval<double>(box + ".top + 3"), button = "left", buttons = 1, clickCount = 1 });
+            Assert.EndsWith("/ighg_ExpandPressed.gif", p.Eval<string>(image));
+            p.Send("Input.dispatchMouseEvent", new { type = "mouseReleased", x = p.Eval<double>(box + ".left + 3"), y = p.Eval<double>(box + ".top + 3"), button = "left", buttons = 0, clickCount = 1 });
+            p.WaitFor(p.Find("#H td", "Prod 1.1"));
+            Assert.EndsWith("/ighg_CollapseHover.gif", p.Eval<string>(image));
+            Assert.Equal(2, p.Eval<int>("document.querySelectorAll('#H td.ighg_MergedCellExpanded').length"));
+            p.MoveTo(500, 600);
+            Assert.EndsWith("/ighg_Collapse.gif", p.Eval<string>(image));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ClickedGroupRowIsTheActiveGroupedRowAfterAPostBack()
+        {
+            _browser.Write("hgrid_b_activegroup.aspx", Page("<GroupingSettings EnableColumnGrouping=\"True\"><GroupedColumns><ig:GroupedColumn ColumnKey=\"Customer\" /></GroupedColumns></GroupingSettings><Behaviors><ig:Activation /></Behaviors>"));
+            BrowserPage p = _browser.Open("hgrid_b_activegroup.aspx");
+
+            p.Click("#H td", "Customer: Bolt (1)");
+            Assert.Equal("igg_ActiveCell", p.Eval<string>(p.Find("#H td", "Customer: Bolt (1)") + ".className"));
+            p.PostBack();
+            Assert.Equal("ighg_GroupedRow igg_ActiveRow", p.Eval<string>(p.Find("#H td", "Customer: Bolt (1)") + ".parentNode.className"));
+            Assert.Equal("igg_ActiveCell", p.Eval<string>(p.Find("#H td", "Customer: Bolt (1)") + ".className"));
             p.AssertNoErrors();
         }
 

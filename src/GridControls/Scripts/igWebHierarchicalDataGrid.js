@@ -29,11 +29,11 @@ Infragistics.Web.UI.WebHierarchicalDataGrid.prototype =
 		this._actions = [];
 	},
 
-	// The sort direction (0 ascending, 1 descending) of a band's grouped column, from the grouping
-	// settings' grouped columns as rendered: the grid's own are its first object, a band's the
-	// band's first; the bands follow the columns ([settings, column count, columns..., band count,
-	// bands...]).
-	_groupedColumnSortDirection: function (bandAdr, key)
+	// The grouping settings of the band at bandAdr ("0" the grid's own, "0_1" its second band...)
+	// as rendered: the grid's are its first object, a band's the band's first; the bands follow the
+	// columns ([settings, column count, columns..., band count, bands...]). The settings' first
+	// object is the remove button of the band's grouped columns.
+	_groupingSettings: function (bandAdr)
 	{
 		var band = this._state;
 		var path = bandAdr.split("_");
@@ -42,24 +42,48 @@ Infragistics.Web.UI.WebHierarchicalDataGrid.prototype =
 			var columns = band.objects[1] ? band.objects[1].get_value(0) || 0 : 0;
 			band = band.objects[3 + columns + parseInt(path[i], 10)];
 		}
-		var columnsState = band && band.objects[0] && band.objects[0].collections ? band.objects[0].collections[0] : null;
-		for (var adr in columnsState || {})
+		return band ? band.objects[0] : null;
+	},
+
+	// A column's item ([positional, occasional]) in a band's grouped columns (collection 0, the
+	// key first) or in its column settings (collection 1: groupable first; "ck" the key, "sortDir"
+	// the default sort direction, "shRmBtn" whether its label shows the remove button), or null.
+	_groupingItem: function (bandAdr, collection, key)
+	{
+		var settings = this._groupingSettings(bandAdr);
+		var items = settings && settings.collections ? settings.collections[collection] : null;
+		for (var adr in items || {})
 		{
-			var item = columnsState[adr];
-			if (item && item[0] && item[0][0] == key)
-				return item[1] && item[1].c ? item[1].c.sortDir : 0;
+			var item = items[adr];
+			var c = item && item[1] && item[1].c ? item[1].c : {};
+			if ((collection == 0 ? item && item[0] && item[0][0] : c.ck) == key)
+				return item;
 		}
-		return 0;
+		return null;
+	},
+
+	// A client-only value of a band's column setting, or null.
+	_columnSetting: function (bandAdr, key, name)
+	{
+		var item = this._groupingItem(bandAdr, 1, key);
+		return item && item[1] && item[1].c && item[1].c[name] !== undefined ? item[1].c[name] : null;
+	},
+
+	// The sort direction (0 ascending, 1 descending) of a band's grouped column.
+	_groupedColumnSortDirection: function (bandAdr, key)
+	{
+		var item = this._groupingItem(bandAdr, 0, key);
+		return item && item[1] && item[1].c ? item[1].c.sortDir : 0;
 	},
 
 	// A grouping change of the band at value.bandAdr, as GroupingSettings.ProcessCallBack reads it;
 	// a GroupedColumnsChanging handler that cancels stops it. The server groups the rows anew.
 	// Both grouped-columns events give the action as the server's GroupByChangeAction (cbAct):
-	// 0 group, 1 ungroup, 3 change of sort direction.
+	// 0 group, 1 ungroup, 2 move, 3 change of sort direction.
 	_changeGrouping: function (type, value)
 	{
 		var view = this.get_gridView();
-		var action = { addGrpCol: 0, removeGrpCol: 1, chngGrpColSortDir: 3 }[type];
+		var action = { addGrpCol: 0, insertGrpCol: 0, removeGrpCol: 1, moveGrpCol: 2, chngGrpColSortDir: 3 }[type];
 		var args = view._raiseClientEvent("GroupedColumnsChanging", { action: action, bandAddress: value.bandAdr, columnKey: value.colKey });
 		if (args.get_cancel())
 			return;
@@ -123,6 +147,10 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 			this._setUp();
 		this._onClick = Function.createDelegate(this, this._click);
 		$addHandler(this.get_element(), "click", this._onClick);
+		this._onButtonMouse = Function.createDelegate(this, this._buttonMouse);
+		var types = ["mouseover", "mouseout", "mousedown", "mouseup"];
+		for (var i = 0; i < types.length; i++)
+			this.get_element().addEventListener(types[i], this._onButtonMouse, false);
 		// the server tells which grouping change it made
 		var main = this.get_mainGrid();
 		if (this._get_clientOnlyValue("lvl") === 0 && main && main._get_clientOnlyValue("cbAct") !== null)
@@ -194,6 +222,9 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		if (this._onClick)
 			$removeHandler(this.get_element(), "click", this._onClick);
 		this._onClick = null;
+		var types = ["mouseover", "mouseout", "mousedown", "mouseup"];
+		for (var i = 0; this._onButtonMouse && i < types.length; i++)
+			this.get_element().removeEventListener(types[i], this._onButtonMouse, false);
 		if (this._onMouseDown)
 		{
 			$removeHandler(document, "mousedown", this._onMouseDown);
@@ -292,12 +323,59 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 	{
 		var target = e.target;
 		var x = Infragistics.Web.UI.ContainerGrid._x(target);
+		var row = Infragistics.Web.UI.ContainerGrid._row(target);
+		if (x && x.hash == this._hash && x.mkr == "expColBtn")
+			this._toggleRow(row);
+		else if (x && x.hash == this._hash && x.mkr == "grpExpColBtn")
+			this._toggleGroupRow(row, target);
+		else if (row && this._groupLevel(row) >= 0)
+			this._activateGroupRow(row);
+	},
+
+	// A click on a group row makes it the active grouped row of the grid's activation (its
+	// property 2: the group row's indices as _groupPath gives them; the active cell, property 1,
+	// is none then), shown with the active cell's class on its text.
+	_activateGroupRow: function (groupRow)
+	{
+		var activation = this._behavior ? this._behavior("Activation") : null;
+		if (!activation)
+			return;
+		var css = activation._get_clientOnlyValue("acc");
+		if (css)
+		{
+			var old = this.get_element().querySelectorAll("." + css.split(" ")[0]);
+			for (var i = 0; i < old.length; i++)
+			{
+				if (this._owns(Infragistics.Web.UI.ContainerGrid._row(old[i])))
+					Sys.UI.DomElement.removeCssClass(old[i], css);
+			}
+			Sys.UI.DomElement.addCssClass(groupRow.cells[groupRow.cells.length - 1], css);
+		}
+		activation._state.set_value(1, null);
+		activation._state.set_value(2, { key: this._groupPath(groupRow) });
+	},
+
+	// The expand and collapse buttons of this grid's rows and group rows, and the remove buttons of
+	// the group-by area, show their hover image ("h") under the mouse and their pressed image ("p")
+	// while pressed.
+	_buttonMouse: function (e)
+	{
+		var target = e.target;
+		var x = Infragistics.Web.UI.ContainerGrid._x(target);
 		if (!x || x.hash != this._hash)
 			return;
+		var button = null;
 		if (x.mkr == "expColBtn")
-			this._toggleRow(Infragistics.Web.UI.ContainerGrid._row(target));
+			button = this._button(this._isExpanded(Infragistics.Web.UI.ContainerGrid._row(target)));
 		else if (x.mkr == "grpExpColBtn")
-			this._toggleGroupRow(Infragistics.Web.UI.ContainerGrid._row(target), target);
+			button = this._button(this._groupExpanded(Infragistics.Web.UI.ContainerGrid._row(target)));
+		else if (x.mkr == "rmvGrpColBtn" && this._groupedColumnOf(target))
+			button = this.get_mainGrid()._groupingSettings(this._groupedColumnOf(target).bandAdr).objects[0];
+		// an expander that its click turns keeps the hover image of its new state
+		target._hover = e.type != "mouseout";
+		var url = button ? button.get_clientOnlyValue({ mouseover: "h", mouseup: "h", mousedown: "p", mouseout: "i" }[e.type]) : null;
+		if (url)
+			target.src = url;
 	},
 
 	// The expand and collapse buttons' images (the last objects, after the behaviors).
@@ -312,8 +390,9 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		var button = this._button(expanded);
 		if (!image || !button)
 			return;
-		if (button.get_clientOnlyValue("i"))
-			image.src = button.get_clientOnlyValue("i");
+		var url = button.get_clientOnlyValue(image._hover && button.get_clientOnlyValue("h") ? "h" : "i");
+		if (url)
+			image.src = url;
 		image.alt = image.title = button.get_clientOnlyValue("altTxt") || "";
 	},
 
@@ -358,6 +437,40 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		var adr = Infragistics.Web.UI.ContainerGrid._x(row).adr;
 		this._rowStates[adr] = { idPair: this._idPair(row), expanded: expanded };
 		this._setButton(this._expander(row), expanded);
+		this._markMergedCells(row, expanded);
+	},
+
+	// Merged cells (of grouped columns whose cells merge) of an expanded row and of the row after
+	// it take the merged-expanded class (the grouping settings' "mcc" and "mce"), as the server
+	// gives them; collapsed, the row's lose it, the next row's unless that row is expanded.
+	_markMergedCells: function (row, expanded)
+	{
+		var settings = this.get_mainGrid()._groupingSettings("0");
+		var merged = settings ? settings.get_clientOnlyValue("mcc") : null;
+		var css = settings ? settings.get_clientOnlyValue("mce") : null;
+		if (!merged || !css)
+			return;
+		// the next data row, past the row's island and any group rows
+		var next = (this._islandOf(row) || row).nextSibling;
+		while (next && (next.nodeType != 1 || this._groupLevel(next) >= 0))
+			next = next.nextSibling;
+		var x = Infragistics.Web.UI.ContainerGrid._x(next);
+		var rows = [row];
+		if (x && x.hash == this._hash && x.adr !== undefined && (expanded || !this._isExpanded(next)))
+			rows.push(next);
+		for (var r = 0; r < rows.length; r++)
+		{
+			for (var c = 0; c < rows[r].cells.length; c++)
+			{
+				var cell = rows[r].cells[c];
+				if (!Sys.UI.DomElement.containsCssClass(cell, merged))
+					continue;
+				if (expanded)
+					Sys.UI.DomElement.addCssClass(cell, css);
+				else
+					Sys.UI.DomElement.removeCssClass(cell, css);
+			}
+		}
 	},
 
 	_expander: function (row)
@@ -524,7 +637,9 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 	},
 
 	// Dragging a header of a band whose grouping is on into the group-by area groups by that
-	// column; a grouped column's sort indicator reverses its order and its remove button ungroups.
+	// column (before the band's grouped column where it is dropped among them); dragging a grouped
+	// column's label among its band's labels moves it; a grouped column's sort indicator reverses
+	// its order and its remove button ungroups.
 	_initializeGroupArea: function ()
 	{
 		this._groupArea = null;
@@ -563,38 +678,131 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		return null;
 	},
 
-	_mouseDown: function (e)
+	// What a mousedown at target drags to the group-by area: a header of a column that its band
+	// lets group by ({bandAdr, key, element, moving: the band's column moving}) or a grouped
+	// column's label ({bandAdr, key, element, from: its index}); null for anything else.
+	_dragSource: function (target)
 	{
-		if (e.button != 0)
-			return;
-		var cell = e.target;
+		var found = this._groupArea && this._groupArea.contains(target) ? this._groupedColumnOf(target) : null;
+		if (found)
+		{
+			if (!found.label || found.sortImage || found.removeButton)
+				return null;
+			var x = Infragistics.Web.UI.ContainerGrid._x(found.label);
+			return { bandAdr: found.bandAdr, key: x.key, element: found.label, from: parseInt(x.idx, 10) };
+		}
+		var cell = target;
 		while (cell && cell.tagName != "TH")
 			cell = cell.parentNode;
 		var grid = cell ? this._gridOfHeader(cell) : null;
 		if (!grid || !grid._get_clientOnlyValue("grpingEnbl"))
+			return null;
+		var bandAdr = grid._get_clientOnlyValue("bandAdr");
+		var key = Infragistics.Web.UI.ContainerGrid._x(cell).key;
+		var setting = this.get_mainGrid()._groupingItem(bandAdr, 1, key);
+		if (setting && setting[0] && setting[0][0] != null && !setting[0][0])
+			return null;
+		return { bandAdr: bandAdr, key: key, element: cell, moving: grid._behavior ? grid._behavior("ColumnMoving") : null };
+	},
+
+	// Where a drop at the mouse goes among the labels of its band's grouped columns: {index: the
+	// label it goes before (count: after the last), count, x, top, bottom}; null when the mouse is
+	// not over the band's line of the group-by area.
+	_dropPlace: function (bandAdr, ev)
+	{
+		var labels = [];
+		var all = this._groupArea.querySelectorAll("span[data-ig]");
+		for (var i = 0; i < all.length; i++)
+		{
+			var found = Infragistics.Web.UI.ContainerGrid._x(all[i]).mkr == "grpCol" ? this._groupedColumnOf(all[i]) : null;
+			if (found && found.bandAdr == bandAdr)
+				labels.push(all[i].getBoundingClientRect());
+		}
+		if (!labels.length || ev.clientY < labels[0].top || ev.clientY > labels[0].bottom)
+			return null;
+		var index = 0;
+		while (index < labels.length && ev.clientX > labels[index].left + labels[index].width / 2)
+			index++;
+		var x = index < labels.length ? labels[index].left : labels[labels.length - 1].right;
+		return { index: index, count: labels.length, x: x, top: labels[0].top, bottom: labels[0].bottom };
+	},
+
+	// Shows the drop indicator (the band's top, middle and bottom drag indicator classes) at a
+	// drop place, or hides it (place null).
+	_showDropIndicator: function (drag, place)
+	{
+		if (!drag.indicator)
+		{
+			var settings = this.get_mainGrid()._groupingSettings(drag.bandAdr);
+			drag.indicator = [];
+			var names = ["gsTopDrgCss", "gsMddlDrgCss", "gsBtmDrgCss"];
+			for (var i = 0; i < names.length; i++)
+			{
+				var part = document.body.appendChild(document.createElement("div"));
+				part.className = (settings && settings.get_clientOnlyValue(names[i])) || "";
+				part.style.cssText = "position:absolute;z-index:10001;pointer-events:none;display:none;";
+				drag.indicator.push(part);
+			}
+		}
+		for (var p = 0; p < 3; p++)
+		{
+			var part = drag.indicator[p];
+			part.style.display = place ? "" : "none";
+			if (!place)
+				continue;
+			part.style.left = (place.x + window.pageXOffset - part.offsetWidth / 2) + "px";
+			if (p == 0)
+				part.style.top = (place.top + window.pageYOffset - part.offsetHeight) + "px";
+			else if (p == 1)
+			{
+				part.style.top = (place.top + window.pageYOffset) + "px";
+				part.style.height = (place.bottom - place.top) + "px";
+			}
+			else
+				part.style.top = (place.bottom + window.pageYOffset) + "px";
+		}
+	},
+
+	_mouseDown: function (e)
+	{
+		if (e.button != 0)
+			return;
+		var drag = this._dragSource(e.target);
+		if (!drag)
 			return;
 		// the drag selects no text of the page (a selection would be dragged by the browser
 		// itself at the next mousedown)
 		e.preventDefault();
-		// where the band moves its columns, the data grid's column moving shows the dragged header
-		// and keeps the drop from clicking it
-		var moving = grid._behavior ? grid._behavior("ColumnMoving") : null;
-		var drag = { grid: grid, cell: cell, key: Infragistics.Web.UI.ContainerGrid._x(cell).key, x: e.clientX, y: e.clientY, moved: false, proxy: null };
+		drag.x = e.clientX;
+		drag.y = e.clientY;
+		drag.moved = false;
 		var self = this;
+		var inArea = function (ev)
+		{
+			var area = self._groupArea.getBoundingClientRect();
+			return ev.clientX >= area.left && ev.clientX <= area.right && ev.clientY >= area.top && ev.clientY <= area.bottom;
+		};
 		var move = function (ev)
 		{
 			if (!drag.moved && Math.abs(ev.clientX - drag.x) + Math.abs(ev.clientY - drag.y) > 4)
 			{
 				drag.moved = true;
-				if (!moving)
+				// where the band moves its columns, the data grid's column moving shows the
+				// dragged header and keeps the drop from clicking it
+				if (!drag.moving)
 				{
+					var markup = self.get_mainGrid()._groupingSettings(drag.bandAdr);
+					markup = markup ? markup.get_clientOnlyValue("gsDrgMarkCss") : null;
 					drag.proxy = document.createElement("div");
-					drag.proxy.className = cell.className;
+					drag.proxy.className = drag.element.className + (markup ? " " + markup : "");
 					drag.proxy.style.cssText = "position:absolute;z-index:10000;opacity:0.7;pointer-events:none;";
-					drag.proxy.innerHTML = cell.innerHTML;
+					drag.proxy.innerHTML = drag.element.innerHTML;
 					document.body.appendChild(drag.proxy);
 				}
 			}
+			if (!drag.moved)
+				return;
+			self._showDropIndicator(drag, inArea(ev) ? self._dropPlace(drag.bandAdr, ev) : null);
 			if (drag.proxy)
 			{
 				drag.proxy.style.left = (ev.pageX + 8) + "px";
@@ -608,17 +816,37 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 			document.removeEventListener("mouseup", up, true);
 			if (!drag.moved)
 				return;
+			for (var i = 0; drag.indicator && i < drag.indicator.length; i++)
+				document.body.removeChild(drag.indicator[i]);
 			if (drag.proxy)
 			{
 				document.body.removeChild(drag.proxy);
-				// the drop is no click on the header (which would sort)
+				// the drop is no click on the header (which would sort) or the label
 				var swallow = function (c) { c.stopPropagation(); c.preventDefault(); document.removeEventListener("click", swallow, true); };
 				document.addEventListener("click", swallow, true);
 				setTimeout(function () { document.removeEventListener("click", swallow, true); }, 0);
 			}
-			var area = self._groupArea.getBoundingClientRect();
-			if (ev.clientX >= area.left && ev.clientX <= area.right && ev.clientY >= area.top && ev.clientY <= area.bottom)
-				self.get_mainGrid()._changeGrouping("addGrpCol", { bandAdr: drag.grid._get_clientOnlyValue("bandAdr"), colKey: drag.key });
+			if (!inArea(ev))
+				return;
+			var main = self.get_mainGrid();
+			var place = self._dropPlace(drag.bandAdr, ev);
+			var value = { bandAdr: drag.bandAdr, colKey: drag.key };
+			if (drag.from !== undefined)
+			{
+				if (!place || place.index == drag.from || place.index == drag.from + 1)
+					return;
+				value.colIdx = place.index;
+				main._changeGrouping("moveGrpCol", value);
+				return;
+			}
+			value.sortDir = main._columnSetting(drag.bandAdr, drag.key, "sortDir");
+			if (place && place.index < place.count)
+			{
+				value.colIdx = place.index;
+				main._changeGrouping("insertGrpCol", value);
+			}
+			else
+				main._changeGrouping("addGrpCol", value);
 		};
 		document.addEventListener("mousemove", move, true);
 		document.addEventListener("mouseup", up, true);
@@ -648,18 +876,27 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		return found.bandDiv ? found : null;
 	},
 
-	// The remove button of a band's grouped columns shows beside the label under the mouse.
+	// The remove button of a band's grouped columns shows beside the label under the mouse, where
+	// the column's setting (else the band's grouping settings) shows it.
 	_areaOver: function (e)
 	{
 		var found = this._groupedColumnOf(e.target);
 		if (!found || !found.label)
 			return;
+		var main = this.get_mainGrid();
+		var key = Infragistics.Web.UI.ContainerGrid._x(found.label).key;
+		var shown = main._columnSetting(found.bandAdr, key, "shRmBtn");
+		if (shown === null)
+			shown = main._groupingSettings(found.bandAdr).get_clientOnlyValue("gsShowRemvBtn");
 		var images = found.bandDiv.getElementsByTagName("img");
 		for (var i = 0; i < images.length; i++)
 		{
 			var x = Infragistics.Web.UI.ContainerGrid._x(images[i]);
 			if (x && x.mkr == "rmvGrpColBtn")
 			{
+				images[i].style.display = "none";
+				if (!shown)
+					continue;
 				// just after the label, measured from the button's own containing block
 				var label = found.label.getBoundingClientRect();
 				images[i].style.display = "";
@@ -667,7 +904,7 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 				var origin = images[i].getBoundingClientRect();
 				images[i].style.left = (label.right - origin.left) + "px";
 				images[i].style.top = (label.top - origin.top) + "px";
-				images[i]._columnKey = Infragistics.Web.UI.ContainerGrid._x(found.label).key;
+				images[i]._columnKey = key;
 			}
 		}
 	},
