@@ -287,6 +287,33 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void DeclaredBandColumnMovedAndResizedInOneIslandIsSoInTheIslandsLoadedLater()
+        {
+            string columns = "";
+            foreach (string key in new[] { "LineId", "OrderId", "Product", "Qty" })
+                columns += "<ig:BoundDataField DataFieldName=\"" + key + "\" Key=\"" + key + "\"><Header Text=\"" + key + "\" /></ig:BoundDataField>";
+            _browser.Write("hgrid_b_bandcolumns.aspx", Page("<Bands><ig:Band Key=\"Lines\" DataMember=\"Lines\" AutoGenerateColumns=\"false\"><Columns>" + columns +
+                "</Columns><Behaviors><ig:ColumnMoving /><ig:ColumnResizing /></Behaviors></ig:Band></Bands>"));
+            BrowserPage p = _browser.Open("hgrid_b_bandcolumns.aspx?expand=1");
+            string product = p.Find("#H_ctl00_1_0 th", "Product") + ".getBoundingClientRect()";
+            string lineId = p.Find("#H_ctl00_1_0 th", "LineId") + ".getBoundingClientRect()";
+            p.Drag("#H_ctl00_1_0 th", p.Eval<double>(lineId + ".left + 5 - " + product + ".left - " + product + ".width / 2"), 0, "Product");
+            p.WaitFor(Json("Product|LineId|OrderId|Qty") + " == " + HeadersJs("#H_ctl00_1_0"));
+
+            string orderId = p.Find("#H_ctl00_1_0 th", "OrderId") + ".getBoundingClientRect()";
+            double width = p.Eval<double>(orderId + ".width");
+            p.Eval(p.Find("#H_ctl00_1_0 th", "OrderId") + ".old = true");
+            p.DragFrom(p.Eval<double>(orderId + ".right - 2"), p.Eval<double>(orderId + ".top + " + orderId + ".height / 2"), 40, 0);
+            p.WaitFor("!" + p.Find("#H_ctl00_1_0 th", "OrderId") + ".old", 10);
+
+            p.Click("#H img[data-ig$=':mkr:expColBtn:un:1']");
+            p.WaitFor(p.Find("#H_ctl00_2_0 th", "Qty"));
+            Assert.Equal("Product|LineId|OrderId|Qty", p.Eval<string>(HeadersJs("#H_ctl00_2_0")));
+            Assert.InRange(p.Eval<double>(p.Find("#H_ctl00_2_0 th", "OrderId") + ".getBoundingClientRect().width"), width + 39, width + 41);
+            p.AssertNoErrors();
+        }
+
+        [Fact]
         public void BandColumnsMoveAndResizeByTheirHeaders()
         {
             _browser.Write("hgrid_b_columns.aspx", Page("<Bands><ig:Band Key=\"Lines\" DataMember=\"Lines\"><Behaviors><ig:ColumnMoving /><ig:ColumnResizing /></Behaviors></ig:Band></Bands>"));

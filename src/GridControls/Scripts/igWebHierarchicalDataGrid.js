@@ -217,6 +217,39 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		}
 	},
 
+	// A column moved or resized in a grid view whose columns are its band's (the behavior's "agc"
+	// false) is moved or resized in the band: the main grid sends it as moveCol or resizeCol (as
+	// WebHierarchicalDataGrid.ProcessCallBack reads them) and renders every grid view anew.
+	_send: function (behaviorName, flag)
+	{
+		var behavior = this._behavior(behaviorName);
+		var kind = { ColumnMoving: ["HeaderDropped", "moveCol", "moveInfo"], ColumnResizing: ["ColumnResized", "resizeCol", "resizeInfo"] }[behaviorName];
+		if (!kind || !behavior || behavior._get_clientOnlyValue("agc") !== false)
+		{
+			Infragistics.Web.UI.ContainerGrid.callBaseMethod(this, "_send", [behaviorName, flag]);
+			return;
+		}
+		var main = this.get_mainGrid();
+		for (var i = 0; i < this._actions.length; i++)
+		{
+			var action = this._actions[i];
+			if (action.ownerName != behaviorName || action.type != kind[0])
+				continue;
+			var value = { bandAdr: this._get_clientOnlyValue("bandAdr") };
+			value[kind[2]] = Sys.Serialization.JavaScriptSerializer.deserialize(action.value);
+			// the width that the resizing gave the column (its property 5)
+			var column = this._columnsByKey[value[kind[2]].SourceColumn];
+			if (kind[1] == "resizeCol")
+				value.newSize = parseInt(this._state.get_itemValue(0, column ? column.address : null, 5), 10);
+			main._actions.push({ type: kind[1], value: value });
+			this._actions.splice(i--, 1);
+		}
+		if (flag == 2 || (!flag && this._get_clientOnlyValue("ea") != "false"))
+			main._callback({});
+		else
+			main._postBack();
+	},
+
 	dispose: function ()
 	{
 		if (this._onClick)
