@@ -30,12 +30,12 @@ namespace Fensarix.Web.Tests
             "  if (!IsPostBack && Request.QueryString[\"expand\"] != null) { H.DataBind(); H.GridView.Rows[0].Expanded = true; } }\n" +
             "void Expanded(object s, ContainerRowEventArgs e) { Log.Text += \"[Expanded \" + e.Row.DataKey[0] + \"]\"; }\n";
 
-        private static string Page(string inner)
+        private static string Page(string inner, string head = "")
         {
             return PageSite.Page(Script,
                 "<ig:WebHierarchicalDataGrid ID=\"H\" runat=\"server\" DataKeyFields=\"OrderId\" OnRowExpanded=\"Expanded\">" + inner + "</ig:WebHierarchicalDataGrid>\n" +
                 "<span id=\"Log\"><asp:Literal ID=\"Log\" runat=\"server\" EnableViewState=\"false\" /></span>",
-                new[] { "System.Data", "Infragistics.Web.UI.GridControls" });
+                new[] { "System.Data", "Infragistics.Web.UI.GridControls" }, head);
         }
 
         // The texts of the group rows under the element (a grid or an island), joined by "|".
@@ -65,6 +65,24 @@ namespace Fensarix.Web.Tests
             double dx = p.Eval<double>(area + ".left + 40 - (" + header + ".left + " + header + ".width / 2)");
             double dy = p.Eval<double>(area + ".top + " + area + ".height / 2 - (" + header + ".top + " + header + ".height / 2)");
             p.Drag(headers, dx, dy, text);
+        }
+
+        // The element with that text (a header or a grouped column's label), pressed near its left end and dropped
+        // on the left end of the group-by area's label of the grouped column before which it goes.
+        private static void DragBeforeLabel(BrowserPage p, string selector, string text, string label)
+        {
+            string target = p.Find(Labels, label) + ".getBoundingClientRect()";
+            string source = p.Find(selector, text) + ".getBoundingClientRect()";
+            double x = p.Eval<double>(source + ".left + 5"), y = p.Eval<double>(source + ".top + " + source + ".height / 2");
+            p.DragFrom(x, y, p.Eval<double>(target + ".left + 3") - x, p.Eval<double>(target + ".top + " + target + ".height / 2") - y);
+        }
+
+        private const string Labels = "span[data-ig*=':mkr:grpCol:']";
+
+        // The texts of the group-by area's grouped column labels, joined by "|".
+        private static string LabelsJs()
+        {
+            return "Array.prototype.map.call(document.querySelectorAll(" + Json(Labels) + "), function (l) { return l.textContent.trim(); }).join('|')";
         }
 
         [Fact]
@@ -112,6 +130,9 @@ namespace Fensarix.Web.Tests
         {
             BrowserPage p = _browser.Open("HierarchicalGrid.aspx");
             Assert.Equal("", GroupRows(p, "#Grid"));
+            // a drop on the rows groups nothing and leaves no page text selected to spoil the next drag
+            p.Drag("#Grid th", 0, 80, "Customer");
+            Assert.Equal("", GroupRows(p, "#Grid"));
 
             DragToGroupArea(p, "#Grid th", "Customer");
             p.WaitFor("document.querySelector('#Grid tr[data-ig*=\":mkr:grpRow:\"]')");
@@ -131,6 +152,34 @@ namespace Fensarix.Web.Tests
             Assert.True(p.Shown("#Grid td", "Crane"), "ungrouped, the orders are shown");
             p.PostBack();
             Assert.Equal("", GroupRows(p, "#Grid"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void GroupedColumnsChangingAndChangedGiveTheSameAction()
+        {
+            _browser.Write("hgrid_b_groupevents.aspx", Page("<GroupingSettings EnableColumnGrouping=\"True\" /><ClientEvents GroupedColumnsChanging=\"changing\" GroupedColumnsChanged=\"changed\" />",
+                "<script>var log = []; function changing(s, e) { log.push('Changing ' + e.get_action()); } function changed(s, e) { log.push('Changed ' + e.get_action()); }</script>"));
+            BrowserPage p = _browser.Open("hgrid_b_groupevents.aspx");
+
+            DragToGroupArea(p, "#H th", "Customer");
+            p.WaitFor("log.length == 2");
+            Assert.Equal("Changing 0|Changed 0", p.Eval<string>("log.join('|')"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void PostedGridViewStateHoldsNoneOfTheServersClientOnlyValues()
+        {
+            BrowserPage p = _browser.Open("HierarchicalGrid.aspx");
+            Assert.True(p.Shown("#Grid td", "Product A"), "order 1's lines are a child grid of the grid view");
+            p.Eval("window.onpagehide = function () { sessionStorage.posted = document.getElementsByName('Grid_ctl00_clientState')[0].value; }");
+
+            p.PostBack();
+            string posted = p.Eval<string>("sessionStorage.posted");
+            Assert.StartsWith("[[[[", posted);
+            Assert.DoesNotMatch("\"c\\\\?\"", posted);
+            Assert.True(p.Shown("#Grid td", "Product A"));
             p.AssertNoErrors();
         }
 
@@ -176,6 +225,91 @@ namespace Fensarix.Web.Tests
             p.Click("#H img[data-ig$=':mkr:sortImg']");
             p.WaitFor("document.querySelector('#H_ctl00_1_0 tr[data-ig*=\":mkr:grpRow:\"]').textContent.indexOf('Qty: 1') >= 0");
             Assert.Equal("Qty: 1 (1)|Qty: 2 (1)|Qty: 3 (1)", GroupRows(p, "#H_ctl00_1_0"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void BandHeaderGoesBeforeTheGroupedColumnItIsDroppedOnAndLabelsMoveAsTheColumnSettingsAllow()
+        {
+            _browser.Write("hgrid_b_groupinsert.aspx", Page("<GroupingSettings EnableColumnGrouping=\"True\" /><Bands><ig:Band Key=\"Lines\" DataMember=\"Lines\"><GroupingSettings>" +
+                "<GroupedColumns><ig:GroupedColumn ColumnKey=\"Qty\" /></GroupedColumns><ColumnSettings><ig:ColumnGroupingSetting ColumnKey=\"LineId\" Groupable=\"false\" />" +
+                "<ig:ColumnGroupingSetting ColumnKey=\"Product\" DefaultSortDirection=\"Descending\" ShowRemoveButton=\"false\" /></ColumnSettings></GroupingSettings></ig:Band></Bands>"));
+            BrowserPage p = _browser.Open("hgrid_b_groupinsert.aspx?expand=1");
+            Assert.Equal("Qty", p.Eval<string>(LabelsJs()));
+
+            DragBeforeLabel(p, "#H_ctl00_1_0 th", "LineId", "Qty");
+            DragBeforeLabel(p, "#H_ctl00_1_0 th", "Product", "Qty");
+            p.WaitFor(Json("Product|Qty") + " == " + LabelsJs());
+            Assert.StartsWith("Product: Prod 1.3 (1)|Qty: 3 (1)|Product: Prod 1.2 (1)", GroupRows(p, "#H_ctl00_1_0"));
+            p.Hover(Labels, "Product");
+            Assert.False(p.Shown("img[data-ig$=':mkr:rmvGrpColBtn']"), "Product's setting shows no remove button");
+
+            DragBeforeLabel(p, Labels, "Qty", "Product");
+            p.WaitFor(Json("Qty|Product") + " == " + LabelsJs());
+            Assert.StartsWith("Qty: 1 (1)|Product: Prod 1.1 (1)", GroupRows(p, "#H_ctl00_1_0"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void RowExpanderShowsItsHoverAndPressedImagesAndMarksTheMergedCellsExpanded()
+        {
+            _browser.Write("hgrid_b_buttons.aspx", Page("<GroupingSettings EnableColumnGrouping=\"True\" EnableCellMerging=\"True\"><GroupedColumns><ig:GroupedColumn ColumnKey=\"Customer\" /></GroupedColumns></GroupingSettings>"));
+            BrowserPage p = _browser.Open("hgrid_b_buttons.aspx");
+            string expander = "#H img[data-ig$=':mkr:expColBtn:un:0']";
+            string image = p.Find(expander) + ".src";
+
+            p.Hover(expander);
+            Assert.EndsWith("/ighg_ExpandHover.gif", p.Eval<string>(image));
+            string box = p.Find(expander) + ".getBoundingClientRect()";
+            p.Send("Input.dispatchMouseEvent", new { type = "mousePressed", x = p.Eval<double>(box + ".left + 3"), y = p.Eval<double>(box + ".top + 3"), button = "left", buttons = 1, clickCount = 1 });
+            Assert.EndsWith("/ighg_ExpandPressed.gif", p.Eval<string>(image));
+            p.Send("Input.dispatchMouseEvent", new { type = "mouseReleased", x = p.Eval<double>(box + ".left + 3"), y = p.Eval<double>(box + ".top + 3"), button = "left", buttons = 0, clickCount = 1 });
+            p.WaitFor(p.Find("#H td", "Prod 1.1"));
+            Assert.EndsWith("/ighg_CollapseHover.gif", p.Eval<string>(image));
+            Assert.Equal(2, p.Eval<int>("document.querySelectorAll('#H td.ighg_MergedCellExpanded').length"));
+            p.MoveTo(500, 600);
+            Assert.EndsWith("/ighg_Collapse.gif", p.Eval<string>(image));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ClickedGroupRowIsTheActiveGroupedRowAfterAPostBack()
+        {
+            _browser.Write("hgrid_b_activegroup.aspx", Page("<GroupingSettings EnableColumnGrouping=\"True\"><GroupedColumns><ig:GroupedColumn ColumnKey=\"Customer\" /></GroupedColumns></GroupingSettings><Behaviors><ig:Activation /></Behaviors>"));
+            BrowserPage p = _browser.Open("hgrid_b_activegroup.aspx");
+
+            p.Click("#H td", "Customer: Bolt (1)");
+            Assert.Equal("igg_ActiveCell", p.Eval<string>(p.Find("#H td", "Customer: Bolt (1)") + ".className"));
+            p.PostBack();
+            Assert.Equal("ighg_GroupedRow igg_ActiveRow", p.Eval<string>(p.Find("#H td", "Customer: Bolt (1)") + ".parentNode.className"));
+            Assert.Equal("igg_ActiveCell", p.Eval<string>(p.Find("#H td", "Customer: Bolt (1)") + ".className"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void DeclaredBandColumnMovedAndResizedInOneIslandIsSoInTheIslandsLoadedLater()
+        {
+            string columns = "";
+            foreach (string key in new[] { "LineId", "OrderId", "Product", "Qty" })
+                columns += "<ig:BoundDataField DataFieldName=\"" + key + "\" Key=\"" + key + "\"><Header Text=\"" + key + "\" /></ig:BoundDataField>";
+            _browser.Write("hgrid_b_bandcolumns.aspx", Page("<Bands><ig:Band Key=\"Lines\" DataMember=\"Lines\" AutoGenerateColumns=\"false\"><Columns>" + columns +
+                "</Columns><Behaviors><ig:ColumnMoving /><ig:ColumnResizing /></Behaviors></ig:Band></Bands>"));
+            BrowserPage p = _browser.Open("hgrid_b_bandcolumns.aspx?expand=1");
+            string product = p.Find("#H_ctl00_1_0 th", "Product") + ".getBoundingClientRect()";
+            string lineId = p.Find("#H_ctl00_1_0 th", "LineId") + ".getBoundingClientRect()";
+            p.Drag("#H_ctl00_1_0 th", p.Eval<double>(lineId + ".left + 5 - " + product + ".left - " + product + ".width / 2"), 0, "Product");
+            p.WaitFor(Json("Product|LineId|OrderId|Qty") + " == " + HeadersJs("#H_ctl00_1_0"));
+
+            string orderId = p.Find("#H_ctl00_1_0 th", "OrderId") + ".getBoundingClientRect()";
+            double width = p.Eval<double>(orderId + ".width");
+            p.Eval(p.Find("#H_ctl00_1_0 th", "OrderId") + ".old = true");
+            p.DragFrom(p.Eval<double>(orderId + ".right - 2"), p.Eval<double>(orderId + ".top + " + orderId + ".height / 2"), 40, 0);
+            p.WaitFor("!" + p.Find("#H_ctl00_1_0 th", "OrderId") + ".old", 10);
+
+            p.Click("#H img[data-ig$=':mkr:expColBtn:un:1']");
+            p.WaitFor(p.Find("#H_ctl00_2_0 th", "Qty"));
+            Assert.Equal("Product|LineId|OrderId|Qty", p.Eval<string>(HeadersJs("#H_ctl00_2_0")));
+            Assert.InRange(p.Eval<double>(p.Find("#H_ctl00_2_0 th", "OrderId") + ".getBoundingClientRect().width"), width + 39, width + 41);
             p.AssertNoErrors();
         }
 
