@@ -55,7 +55,7 @@ Infragistics.Web.UI.Selection.prototype =
 	},
 
 	// Selects item in the list of property index (added to it or toggled with add, else alone);
-	// the other lists are cleared unless added to.
+	// the other lists are emptied unless added to.
 	_select: function (index, item, add, eventName)
 	{
 		var list = add ? (this._state.get_value(index) || []).slice(0) : [];
@@ -74,7 +74,7 @@ Infragistics.Web.UI.Selection.prototype =
 			if (p == index)
 				this._state.set_value(p, list);
 			else if (!add && this._state.get_value(p) && this._state.get_value(p).length)
-				this._state.set_value(p, null);
+				this._state.set_value(p, []);
 		}
 		this._show();
 		this._raiseClientEvent(eventName + "Changed", { selection: list });

@@ -1,6 +1,7 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
-// SummaryRow: the summary button of a header lists the summaries, those of its column checked; a
-// click on one adds it to the column or removes it ("AddSum" / "RemoveSum").
+// SummaryRow: the summary button of a header lists the summaries that the column's type takes (as
+// the server's type rules say, and of those the ones its column setting shows), those of its
+// column checked; a click on one adds it to the column or removes it ("AddSum" / "RemoveSum").
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.SummaryRow = function (grid, state, rendered, owner)
@@ -42,6 +43,29 @@ Infragistics.Web.UI.SummaryRow.prototype =
 		return types;
 	},
 
+	// Whether the column takes the summary type: Count any column, Minimum and Maximum a number
+	// or date column, Average and Sum a number column; where the column's setting lists
+	// summaries ("srsv", "|"-joined, with "srss" telling which show), one of those shown.
+	_allowed: function (key, type)
+	{
+		var column = this._grid._columnsByKey[key];
+		var columnType = column ? column.type : "";
+		if ((type == 1 || type == 2) && columnType != "number" && columnType != "date")
+			return false;
+		if ((type == 3 || type == 4) && columnType != "number")
+			return false;
+		var setting = this._state.get_item(0, key);
+		var c = setting && setting[1] && setting[1].c ? setting[1].c : null;
+		if (!c || !c.srcc)
+			return true;
+		var types = String(c.srsv).split("|");
+		var shown = String(c.srss).split("|");
+		for (var i = 0; i < types.length; i++)
+			if (parseInt(types[i], 10) == type && shown[i] == "1")
+				return true;
+		return false;
+	},
+
 	_onclick: function (e)
 	{
 		var grid = this._grid;
@@ -65,7 +89,9 @@ Infragistics.Web.UI.SummaryRow.prototype =
 		for (var i = 0; i < items.length; i++)
 		{
 			var img = items[i].getElementsByTagName("IMG")[0];
-			var on = Array.indexOf(types, parseInt(Infragistics.Web.UI.GridBehavior._attrs(items[i]).val, 10)) >= 0;
+			var type = parseInt(Infragistics.Web.UI.GridBehavior._attrs(items[i]).val, 10);
+			var on = Array.indexOf(types, type) >= 0;
+			items[i].style.display = on || this._allowed(key, type) ? "" : "none";
 			if (img)
 				img.src = img.src.replace(/[^\/]*$/, this._get_clientOnlyValue(on ? "srcc" : "srcu") || img.src.replace(/.*\//, ""));
 		}
