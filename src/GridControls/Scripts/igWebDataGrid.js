@@ -23,7 +23,7 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 		if (!this._onEventDelegate)
 		{
 			this._onEventDelegate = Function.createDelegate(this, this._onEvent);
-			var types = ["click", "dblclick", "mousedown", "mousemove", "keydown", "copy", "paste"];
+			var types = ["click", "dblclick", "mousedown", "mousemove", "mouseup", "mouseover", "mouseout", "contextmenu", "keydown", "keypress", "keyup", "copy", "paste"];
 			for (var i = 0; i < types.length; i++)
 				element.addEventListener(types[i], this._onEventDelegate, false);
 			// the keys and the clipboard reach the grid once a click has focused it
@@ -57,10 +57,13 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 		for (var address in columns)
 		{
 			var c = (columns[address] && columns[address][1] && columns[address][1].c) || {};
-			var column = { address: address, index: parseInt(address, 10), key: c.key, type: c.type, dataField: c.dfn };
+			var column = { address: address, index: parseInt(address, 10), key: c.key, type: c.type, dataField: c.dfn, c: c };
 			this._columns.push(column);
 			this._columnsByKey[column.key] = column;
 		}
+		// client rendering (igWebDataGridClientBinding.js) renders the rows first
+		if (this._renderRows)
+			this._renderRows();
 
 		this._behaviors = [];
 		this._behaviorsByName = {};
@@ -310,9 +313,19 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 	_cellText: function (cell)
 	{
 		var img = cell.getElementsByTagName("IMG")[0];
+		var value = img ? this._markValue(cell, "val") : null;
 		if (img && !(cell.textContent || "").replace(/\s/g, ""))
-			return this._attrs(cell) ? this._attrs(cell).val : img.alt;
+			return value !== null && value !== undefined ? value : img.alt;
 		return (cell.textContent || "").replace(/^\s+|\s+$/g, "");
+	},
+
+	// Whether the server can read a text typed for the column: in a number column, a number or
+	// nothing (the server parses numbers only and answers anything else with an error).
+	_validText: function (key, text)
+	{
+		var column = this._columnsByKey[key];
+		var value = String(text === null || text === undefined ? "" : text).replace(/^\s+|\s+$/g, "");
+		return !column || column.type != "number" || value === "" || /^[-+]?(\d+\.?\d*|\.\d+)(e[-+]?\d+)?$/i.test(value);
 	},
 
 	// A value typed as text, in the form the server reads for the column's type.
@@ -323,11 +336,151 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 		if (type == "number")
 			return text === "" ? "" : (isNaN(parseFloat(text)) ? text : parseFloat(text));
 		if (type == "boolean")
-			return text === "" ? null : /^(true|1|checked|yes)$/i.test(text);
+			return text === "" || text === null || text == "null" ? null : /^(true|1|checked|yes)$/i.test(text);
 		return text;
 	},
 
+	// Shows a value typed as text in a cell of the column: a check box's state, or the text.
+	_showValue: function (cell, key, text)
+	{
+		var column = this._columnsByKey[key];
+		if (!cell)
+			return;
+		if (column && column.c.chk && cell.getElementsByTagName("IMG").length)
+			this._showCheck(cell, column, this._typedValue(key, text));
+		else if (!cell.getElementsByTagName("IMG").length)
+			cell.textContent = text;
+	},
+
+	// ---- check boxes --------------------------------------------------------------------------
+
+	// A marker's value: in the renderer's data-ig, or an attribute of its own (the row template).
+	_markValue: function (element, name)
+	{
+		var attrs = Infragistics.Web.UI.GridBehavior._attrs(element);
+		return attrs && attrs[name] !== undefined ? attrs[name] : element.getAttribute(name);
+	},
+
+	_setMarkValue: function (element, name, value)
+	{
+		var text = element.getAttribute("data-ig");
+		if (text && new RegExp(":" + name + ":").test(text))
+			element.setAttribute("data-ig", text.replace(new RegExp("(:" + name + ":)[^:]*"), "$1" + value));
+		else if (element.getAttribute(name) !== null)
+			element.setAttribute(name, value);
+	},
+
+	// The state of the check box image inside element: 0 unchecked, 1 checked, 2 partial.
+	_checkState: function (element)
+	{
+		var img = element.getElementsByTagName("IMG")[0];
+		var state = img ? parseInt(this._markValue(img, "chkState"), 10) : NaN;
+		return isNaN(state) ? 0 : state;
+	},
+
+	// Shows the check box inside element (a cell or a header) in the state of value (true, false
+	// or null), with the column's images and texts.
+	_showCheck: function (element, column, value)
+	{
+		var state = value === true ? 1 : (value === false ? 0 : 2);
+		var name = ["u", "c", "p"][state];
+		var img = element.getElementsByTagName("IMG")[0];
+		if (img)
+		{
+			img.src = column.c["chk" + name + "u"] || img.src;
+			img.alt = img.title = column.c["chk" + name + "a"] || "";
+			this._setMarkValue(img, "chkState", state);
+		}
+		if (element.tagName == "TD")
+			this._setMarkValue(element, "val", value === null ? "null" : String(value));
+	},
+
+	// A click on the check box of a column's header (HeaderCheckBoxMode): HeaderCheckBoxClicking
+	// can cancel it; the rows' check boxes of the column follow, and the grid's "Check" action
+	// tells the server, sent as HeaderCheckBoxClicked's AutoPostBackFlag asks (else with the
+	// next postback).
+	_headerCheckClick: function (e)
+	{
+		var header = e.target.tagName == "IMG" ? this._headerOf(e.target) : null;
+		if (!header || !header.column || !header.column.c.chk || e.target.parentNode != header.element)
+			return false;
+		var state = this._checkState(header.element);
+		var check = state != 1;
+		var values = { column: header.column, checked: check, previousState: state };
+		if (this._raiseClientEvent("HeaderCheckBoxClicking", values).get_cancel())
+			return true;
+		this._showCheck(header.element, header.column, check);
+		var rows = this._rows();
+		for (var i = 0; i < rows.length; i++)
+		{
+			var cell = this._cell(rows[i], header.key);
+			if (cell)
+				this._showCheck(cell, header.column, check);
+		}
+		this._actions.push({ ownerName: "grid", type: "Check", id: null, value: header.key, tag: { checked: check ? "1" : "0", prevCheckState: state } });
+		this._raiseClientEvent("HeaderCheckBoxClicked", values);
+		var flag = this._getPostBackFlag("HeaderCheckBoxClicked");
+		if (flag)
+			this._send("grid", flag);
+		return true;
+	},
+
+	// The header's check box of a column follows its rows': checked when all are, unchecked when
+	// none is, else partial (unchecked where the column's header has two states only).
+	_syncHeaderCheck: function (key)
+	{
+		var header = this._header(key);
+		if (!header || !header.column || !header.element.getElementsByTagName("IMG").length)
+			return;
+		var rows = this._rows();
+		var count = 0;
+		for (var i = 0; i < rows.length; i++)
+		{
+			var cell = this._cell(rows[i], key);
+			if (cell && this._checkState(cell) == 1)
+				count++;
+		}
+		var value = count == rows.length && count ? true : (count == 0 || !header.column.c.tri ? false : null);
+		this._showCheck(header.element, header.column, value);
+	},
+
 	// ---- gestures and their sending -----------------------------------------------------------
+
+	// The grid's own client events of the DOM events it listens to.
+	_eventNames: { keydown: "KeyDown", keypress: "KeyPress", keyup: "KeyUp", mouseover: "MouseOver", mouseout: "MouseOut", mousemove: "MouseMove",
+		mousedown: "MouseDown", mouseup: "MouseUp", click: "Click", contextmenu: "ContextMenu", dblclick: "DoubleClick" },
+
+	// The part of the grid at target that a mouse event names: a cell, a header or a row.
+	_itemOf: function (target)
+	{
+		var at = target ? this._cellOf(target) : null;
+		if (at)
+			return { type: "cell", item: at.cell };
+		var header = target ? this._headerOf(target) : null;
+		if (header)
+			return { type: "header", item: header.element };
+		var row = target ? this._rowOf(target) : null;
+		return { type: row ? "row" : "grid", item: row };
+	},
+
+	// Raises the grid's client event of a DOM event: a key event with the browser's event, a mouse
+	// event with the item under the mouse too (the mouse over and out events once per item
+	// entered or left).
+	_raiseDomEvent: function (e)
+	{
+		var name = this._eventNames[e.type];
+		if (!name || !this._clientEvents[name])
+			return;
+		if (e.type.indexOf("key") == 0)
+		{
+			this._raiseEventAndPost(name, { browserEvent: e });
+			return;
+		}
+		var at = this._itemOf(e.target);
+		if ((e.type == "mouseover" || e.type == "mouseout") && at.item == this._itemOf(e.relatedTarget).item && this.get_element().contains(e.relatedTarget))
+			return;
+		this._raiseEventAndPost(name, { browserEvent: e, type: at.type, item: at.item });
+	},
 
 	_onEvent: function (e)
 	{
@@ -336,6 +489,9 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 			this._noClick = false;
 			return;
 		}
+		this._raiseDomEvent(e);
+		if (e.type == "click" && this._headerCheckClick(e))
+			return;
 		var name = "_on" + e.type;
 		var behaviors = this._behaviors.slice(0);
 		for (var i = 0; i < behaviors.length; i++)
@@ -350,7 +506,15 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 		if (!flag)
 			flag = this._get_clientOnlyValue("ea") == "false" ? 1 : 2;
 		if (flag == 2)
-			this._callback({ behavior: behaviorName });
+			this._callback({ behavior: behaviorName }, function (answer)
+			{
+				this._onCallbackAnswer(answer);
+				// the behavior whose gesture was answered tells of it (its client events after the
+				// server's answer)
+				var behavior = this._behavior(behaviorName);
+				if (behavior && behavior._onAnswered)
+					behavior._onAnswered();
+			});
 		else
 			this._postBack();
 	},
@@ -385,6 +549,7 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 		if (i == list.length)
 			return;
 		var response = eval(list[i]);
+		this._answering = true;
 		if (response.cssClasses)
 			this.__appendStyles(response.cssClasses);
 		var handled = false;
@@ -393,6 +558,7 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 				handled = true;
 		if (response.fullRender && !handled && list.length > i + 2)
 			this._render(list[i + 1], list[i + 2]);
+		this._answering = false;
 		Infragistics.Web.UI.CallbackManager.runScripts(answer.scripts);
 	},
 

@@ -87,11 +87,17 @@ Infragistics.Web.UI.GridBehavior.prototype =
 			this._grid._actions.splice(first, this._grid._actions.length - first);
 			return false;
 		}
-		if (noSend)
-			return true;
+		if (!noSend)
+			this._sendFor(eventName);
+		return true;
+	},
+
+	// Sends the grid's actions as the AutoPostBackFlag of the client event eventName asks (by the
+	// grid's Ajax setting when it has none).
+	_sendFor: function (eventName)
+	{
 		var entry = eventName ? this._clientEvents[eventName] : null;
 		this._grid._send(this._owner ? this._owner._name : this._name, entry && entry.postBack ? entry.postBack : null);
-		return true;
 	}
 };
 

@@ -1,7 +1,8 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
 // CellEditing: the click that its EditModeActions name (double by default) opens the cell's
 // editor; Enter or leaving the cell updates the row, Escape cancels. (Where a row editing
-// template is set, it takes the gesture first.)
+// template is set, it takes the gesture first.) A click on the check box of a check box column's
+// cell checks or unchecks it.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.CellEditing = function (grid, state, rendered, owner)
@@ -35,7 +36,18 @@ Infragistics.Web.UI.CellEditing.prototype =
 
 	_onclick: function (e)
 	{
-		return this._mouseClick() == 1 && this._edit(e);
+		return this._toggle(e) || (this._mouseClick() == 1 && this._edit(e));
+	},
+
+	_toggle: function (e)
+	{
+		var grid = this._grid;
+		var at = e.target.tagName == "IMG" ? grid._cellOf(e.target) : null;
+		if (!at || !at.column || !at.column.c.chk || this._readOnly(at.key))
+			return false;
+		if (this._owner._updateRow(at.row, [{ key: at.key, value: grid._checkState(at.cell) == 1 ? "false" : "true" }]))
+			grid._syncHeaderCheck(at.key);
+		return true;
 	},
 
 	_ondblclick: function (e)

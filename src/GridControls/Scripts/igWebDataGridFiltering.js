@@ -1,7 +1,8 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
 // Filtering: in the filter row, each column's button opens the list of rules of its type and its
 // input takes the value; a rule with its value is applied ("ApplyFilter"), the rule "All" clears
-// the column's filter ("RemoveColumnFilter").
+// the column's filter ("RemoveColumnFilter"). Once the server has filtered, ColumnFilterAdded
+// tells of each column filter it added ("ack") and DataFiltered follows.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.Filtering = function (grid, state, rendered, owner)
@@ -21,6 +22,13 @@ Infragistics.Web.UI.Filtering.prototype =
 	_initialize: function ()
 	{
 		var grid = this._grid;
+		var added = this._get_clientOnlyValue("ack");
+		added = typeof added == "string" ? Sys.Serialization.JavaScriptSerializer.deserialize(added) : null;
+		for (var a = 0; added && a < added.length; a++)
+			this._raiseClientEvent("ColumnFilterAdded", { columnKey: added[a] });
+		// after a full postback (a callback's answer raises it once answered)
+		if (added && !grid._answering)
+			this._raiseClientEvent("DataFiltered", {});
 		var row = grid._find("filterRow");
 		if (!row)
 			return;
@@ -60,6 +68,11 @@ Infragistics.Web.UI.Filtering.prototype =
 		this._onListClick = Function.createDelegate(this, this._listClick);
 		this._onDocumentDown = Function.createDelegate(this, this._hideList);
 		document.addEventListener("mousedown", this._onDocumentDown, false);
+	},
+
+	_onAnswered: function ()
+	{
+		this._raiseClientEvent("DataFiltered", {});
 	},
 
 	_dispose: function ()
@@ -173,6 +186,17 @@ Infragistics.Web.UI.Filtering.prototype =
 	_apply: function (key, rule, text)
 	{
 		var column = this._grid._columnsByKey[key];
+		// a value the server can't read for the column is not sent: its input stays open for it
+		if (rule != 0 && Array.indexOf(this._noValue[column.type], rule) < 0 && !this._grid._validText(key, text))
+		{
+			var input = this._cells[key].getElementsByTagName("INPUT")[0];
+			if (input)
+			{
+				input.focus();
+				input.select();
+			}
+			return;
+		}
 		var first = this._grid._actions.length;
 		if (rule == 0)
 			this._addAction("RemoveColumnFilter", null, key);

@@ -1,6 +1,7 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
 // Paging: a click on a link of the pager (a page number or first, previous, next, last: each
-// carries its target page) changes the page ("PageChange" action).
+// carries its target page) changes the page ("PageChange" action); PageIndexChanged follows once
+// the server has changed it ("pic").
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.Paging = function (grid, state, rendered, owner)
@@ -10,6 +11,12 @@ Infragistics.Web.UI.Paging = function (grid, state, rendered, owner)
 
 Infragistics.Web.UI.Paging.prototype =
 {
+	_initialize: function ()
+	{
+		if (this._get_clientOnlyValue("pic"))
+			this._raiseClientEvent("PageIndexChanged", {});
+	},
+
 	_onclick: function (e)
 	{
 		var grid = this._grid;

@@ -1,6 +1,8 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
 // RowAdding: a click on a cell of the add row opens its editor; the values typed stay in the add
-// row, and Enter adds the row ("AddRow").
+// row (a text that the server can't read for the column is not taken), and Enter adds the row
+// ("AddRow"). In batch mode the add row holding values not added yet has the class the server
+// names for it ("aric").
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.RowAdding = function (grid, state, rendered, owner)
@@ -37,9 +39,12 @@ Infragistics.Web.UI.RowAdding.prototype =
 			core._editor.open(cell, this._values[key] || "", provider, function (text, byEnter)
 			{
 				adding._raiseClientEvent("ExitedEditMode", { cell: cell });
-				adding._values[key] = text;
-				if (!cell.getElementsByTagName("IMG").length)
-					cell.textContent = text;
+				if (grid._validText(key, text))
+				{
+					adding._values[key] = text;
+					grid._showValue(cell, key, text);
+					adding._showAdding(row, true);
+				}
 				if (byEnter)
 					adding._add();
 			});
@@ -61,8 +66,27 @@ Infragistics.Web.UI.RowAdding.prototype =
 				any = true;
 			}
 		}
-		if (any && this._owner._addRow(values))
-			this._values = {};
+		if (!any || !this._owner._addRow(values))
+			return;
+		// the add row is emptied for the next one
+		var grid = this._grid;
+		var row = grid._find("addNewRow");
+		var cells = grid._cells(row);
+		var headers = grid._headers();
+		for (var i = 0; i < cells.length && i < headers.length; i++)
+			if (this._values[headers[i].key] !== undefined)
+				grid._showValue(cells[i], headers[i].key, "");
+		this._values = {};
+		this._showAdding(row, false);
+	},
+
+	_showAdding: function (row, on)
+	{
+		var css = this._owner._get_clientOnlyValue("bu") ? this._owner._get_clientOnlyValue("aric") : null;
+		if (css && on)
+			Sys.UI.DomElement.addCssClass(row, css);
+		else if (css)
+			Sys.UI.DomElement.removeCssClass(row, css);
 	}
 };
 

@@ -1,6 +1,8 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
 // RowSelectors: a click on a row's selector raises RowSelectorClicking (a cancel keeps the row
-// from being selected) and RowSelectorClicked; the selection itself is Selection's.
+// from being selected) and RowSelectorClicked; the selection itself is Selection's. The header's
+// and the footers' row selectors raise HeaderRowSelectorClicking/Clicked and
+// FooterRowSelectorClicking/Clicked.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.RowSelectors = function (grid, state, rendered, owner)
@@ -15,6 +17,13 @@ Infragistics.Web.UI.RowSelectors.prototype =
 	_onclick: function (e)
 	{
 		var grid = this._grid;
+		var margin = e.target.tagName == "TH" ? /(Header|Footer)RowSelector/.exec(e.target.className) : null;
+		if (margin && grid.get_element().contains(e.target))
+		{
+			if (!this._raiseClientEvent(margin[1] + "RowSelectorClicking", {}).get_cancel())
+				this._raiseClientEvent(margin[1] + "RowSelectorClicked", {});
+			return true;
+		}
 		var row = grid._rowOf(e.target);
 		if (!row || grid._cellOf(e.target))
 			return false;

@@ -1,6 +1,7 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
 // Sorting: a click on a sortable header sorts by its column, a second click reverses the order
-// ("Sort" action with the sorted columns as the server reads them).
+// ("Sort" action with the sorted columns as the server reads them); ColumnSorted follows once the
+// server has sorted ("ics", the column "lsck").
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.Sorting = function (grid, state, rendered, owner)
@@ -11,6 +12,12 @@ Infragistics.Web.UI.Sorting = function (grid, state, rendered, owner)
 Infragistics.Web.UI.Sorting.prototype =
 {
 	_priority: 8,
+
+	_initialize: function ()
+	{
+		if (this._get_clientOnlyValue("ics"))
+			this._raiseClientEvent("ColumnSorted", { columnKey: this._get_clientOnlyValue("lsck") });
+	},
 
 	// The sorted columns that the server gave: [[key, direction]], 1 ascending, 2 descending.
 	_sorted: function ()
