@@ -27,6 +27,8 @@
     protected void Page_Load(object sender, EventArgs e)
     {
         Grid.DataSource = Products;
+        // the client-rendered grid takes its columns from the table's schema, its rows from GridData.ashx
+        ClientGrid.DataSource = Products.Clone();
         if (!IsPostBack)
         {
             ColumnSummaryInfo price = new ColumnSummaryInfo();
@@ -59,6 +61,9 @@
                     </Behaviors>
                 </ig:EditingCore>
             </Behaviors>
+        </ig:WebDataGrid>
+        <ig:WebDataGrid ID="ClientGrid" runat="server" Width="600px" Height="200px" DataKeyFields="Id" EnableClientRendering="true">
+            <ClientBindingDataContext ServiceUri="GridData.ashx" />
         </ig:WebDataGrid>
     </form>
 </body>
