@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Fensarix.Web.Tests
@@ -38,13 +39,29 @@ namespace Fensarix.Web.Tests
             return "[data-test]";
         }
 
-        /// <summary>A copy of Grid.aspx whose products live in their own session table.</summary>
-        private BrowserPage OpenCopy(string name)
+        /// <summary>A copy of Grid.aspx whose products live in their own session table, with the changes given (text, its replacement, ...).</summary>
+        private BrowserPage OpenCopy(string name, params string[] changes)
         {
             string page = File.ReadAllText(Path.Combine(_browser.Site, "Grid.aspx")).Replace("Session[\"Products\"]", "Session[\"" + name + "\"]");
+            for (int i = 0; i + 1 < changes.Length; i += 2)
+                page = page.Replace(changes[i], changes[i + 1]);
             _browser.Write(name + ".aspx", page);
             return _browser.Open(name + ".aspx");
         }
+
+        // The attributes that name a handler on<Name> for each client event, and the script of those handlers: each keeps its
+        // event's name in window.raised.
+        private static string Handlers(params string[] names)
+        {
+            return string.Join(" ", Array.ConvertAll(names, n => n + "='on" + n + "'"));
+        }
+
+        private static string HandlerScript(params string[] names)
+        {
+            return "<body><script>window.raised = []; " + string.Concat(Array.ConvertAll(names, n => "function on" + n + "() { raised.push('" + n + "'); } ")) + "</script>";
+        }
+
+        private const string Raised = "raised.filter(function (n, i) { return raised.indexOf(n) == i; }).sort().join()";
 
         // A page with grid G on a static table of n items (Id, Name, Price), written once.
         private BrowserPage OpenOwn(string name, int n, string grid)
@@ -125,6 +142,10 @@ namespace Fensarix.Web.Tests
             string footer = "Array.prototype.map.call(document.querySelectorAll('#Grid th.igg_Summary'), function (c) { return c.textContent; }).join('|')";
             string button = "#Grid th[data-ig*=':key:Price:'] [data-ig$=':mkr:sumBtn']";
             string check = ".getElementsByTagName('IMG')[0].src.indexOf('_on') > 0";
+            p.Click("#Grid th[data-ig*=':key:Name:'] [data-ig$=':mkr:sumBtn']");
+            Assert.True(p.Shown("#Grid_SummaryDropDown li", "Count"), "a text column takes a count");
+            Assert.False(p.Shown("#Grid_SummaryDropDown li", "Sum"), "nor a sum nor a minimum");
+            Assert.False(p.Shown("#Grid_SummaryDropDown li", "Minimum"), "nor a sum nor a minimum");
             p.Click(button);
             Assert.True(p.Shown("#Grid_SummaryDropDown li", "Sum"), "the button lists the summaries");
             Assert.True(p.Eval<bool>(p.Find("#Grid_SummaryDropDown li", "Sum") + check), "Sum is checked: Price has it");
@@ -146,6 +167,7 @@ namespace Fensarix.Web.Tests
             BrowserPage p = _browser.Open("Grid.aspx");
             p.Click(Cell(p, "3", 2));
             Assert.True(p.Eval<bool>(p.Find("[data-test]") + ".className.indexOf('igg_SelectedCell') >= 0"), "the cell clicked is selected");
+            p.PostBack();
             string selectedRows = "Array.prototype.map.call(document.querySelectorAll('#Grid tr[data-ig*=\":tag:\"]'), function (r) { " +
                 "return r.getElementsByTagName('TD')[1].className.indexOf('igg_SelectedCell') >= 0 ? r.getElementsByTagName('TD')[0].textContent : ''; }).join('')";
             p.Click(Cell(p, "1", 0));
@@ -310,7 +332,7 @@ namespace Fensarix.Web.Tests
                 p.WheelAt(Convert.ToDouble(at[0]), Convert.ToDouble(at[1]), 2000);
                 return p.Eval<bool>(row50Shown);
             });
-            Assert.Equal(string.Join(",", System.Linq.Enumerable.Range(1, 50)), p.Eval<string>(IdsOf("G")));
+            Assert.Equal(string.Join(",", Enumerable.Range(1, 50)), p.Eval<string>(IdsOf("G")));
             p.AssertNoErrors();
         }
 
@@ -392,6 +414,160 @@ namespace Fensarix.Web.Tests
             p = _browser.Open("grid_clipboard.aspx");
             Assert.Equal("Item 1", p.Eval<string>(p.Find(Cell(p, "3", 1, "G")) + ".textContent"));
             Assert.Equal("10", p.Eval<string>(p.Find(Cell(p, "3", 2, "G")) + ".textContent"));
+        }
+
+        [Fact]
+        public void TextThatIsNoNumberInAPriceCellOrTheFilterIsNotSent()
+        {
+            BrowserPage p = OpenCopy("grid_numbers");
+            p.DoubleClick(Cell(p, "2", 3));
+            p.WaitFor("document.activeElement.tagName == 'INPUT'");
+            p.Type("abc");
+            p.Press("Enter");
+            Assert.Equal("10", p.Eval<string>(p.Find("[data-test]") + ".textContent"));
+
+            p.Click("#Grid tr[data-ig$=':mkr:filterRow'] td:nth-of-type(3) button");
+            p.Click("#Grid_NumericRuleDropDown li", "Greater than");
+            p.Type("abc");
+            p.Press("Enter");
+            Assert.True(p.Eval<bool>("document.activeElement.getAttribute('data-column') == 'Price'"), "the filter's input stays open");
+            p.Click("#Grid .igg_PageLink", "2");
+            p.WaitFor(IdsOf() + " == '11,12,13,14,15,16,17,18,19,20'");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void HeaderCheckBoxChecksEveryRowAndTheServerSeesIt()
+        {
+            _browser.Write("grid_check.aspx", PageSite.Page(
+                "static DataTable T;\n" +
+                "void Page_Load(object s, EventArgs e) {\n" +
+                "  if (T == null) { T = new DataTable(); T.Columns.Add(\"Id\", typeof(int)); T.PrimaryKey = new DataColumn[] { T.Columns[\"Id\"] }; for (int i = 1; i <= 3; i++) T.Rows.Add(i); }\n" +
+                "  G.DataSource = T; }\n" +
+                "void Checked(object s, HeaderCheckBoxEventArgs e) { Log.Text = e.Field.Key + \" \" + e.Field.HeaderChecked; }",
+                PageSite.WithLogLabelAndGoButton("<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' AutoGenerateColumns='false' OnHeaderCheckBoxClicked='Checked'><Columns>" +
+                "<ig:BoundDataField DataFieldName='Id' Key='Id' /><ig:UnboundCheckBoxField Key='Check' HeaderCheckBoxMode='BiState' /></Columns></ig:WebDataGrid>"),
+                new[] { "System.Data", "Infragistics.Web.UI.GridControls" }));
+            BrowserPage p = _browser.Open("grid_check.aspx");
+            string states = "Array.prototype.map.call(document.querySelectorAll('#G tr[data-ig*=\":tag:\"] img'), function (i) { return i.alt; }).join()";
+            Assert.Equal("Unchecked,Unchecked,Unchecked", p.Eval<string>(states));
+            p.Click("#G th img");
+            Assert.Equal("Checked,Checked,Checked", p.Eval<string>(states));
+            p.Click("#Go");
+            p.WaitForNavigation();
+            Assert.Equal("Check True", p.Eval<string>("$get('Log').textContent"));
+            Assert.Equal("Checked,Checked,Checked", p.Eval<string>(states));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void BatchEditsAddsAndDeletesStayMarkedUntilAPostbackSavesThemAndUndoTakesOneBack()
+        {
+            BrowserPage p = OpenCopy("grid_batch", "<ig:EditingCore>", "<ig:EditingCore BatchUpdating='true'>");
+            foreach (string[] edit in new[] { new[] { "1", "One" }, new[] { "2", "Two" } })
+            {
+                p.DoubleClick(Cell(p, edit[0], 2));
+                p.WaitFor("document.activeElement.tagName == 'INPUT'");
+                p.Type(edit[1]);
+                p.Press("Enter");
+            }
+            string addRow = "#Grid tr[data-ig$=':mkr:addNewRow'] td";
+            p.Click(addRow + ":nth-of-type(1)");
+            p.Type("31");
+            p.Click(addRow + ":nth-of-type(2)");
+            p.Type("Product 31");
+            p.Press("Enter");
+            p.Click(Cell(p, "3", 0));
+            p.Press("Delete");
+            string marks = "Array.prototype.map.call(document.querySelectorAll('#Grid tr[data-ig*=\":tag:\"]'), function (r) { return r.className.replace('igg_Alt', '').trim(); }).join()";
+            Assert.Equal("igg_UpdatedRow,igg_UpdatedRow,igg_DeletedRow,,,,,,,,igg_AddedRow", p.Eval<string>(marks));
+
+            p.Hover(Cell(p, "2", 2));
+            p.Click("#Grid_undoBtnDiv input");
+            Assert.Equal("Product 2", p.Eval<string>(p.Find(Cell(p, "2", 2)) + ".textContent"));
+            Assert.Equal("igg_UpdatedRow,,igg_DeletedRow,,,,,,,,igg_AddedRow", p.Eval<string>(marks));
+            p.PostBack();
+            Assert.Equal("1,2,4,5,6,7,8,9,10,11", p.Eval<string>(IdsOf()));
+            Assert.Equal("One", p.Eval<string>(p.Find(Cell(p, "1", 2)) + ".textContent"));
+            Assert.Equal("Product 2", p.Eval<string>(p.Find(Cell(p, "2", 2)) + ".textContent"));
+            p.Click("#Grid .igg_PageLink", "3");
+            p.WaitFor(IdsOf() + " == '22,23,24,25,26,27,28,29,30,31'");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ClientRenderedGridShowsTheRowsOfItsDataOrOfItsService()
+        {
+            BrowserPage p = OpenOwn("grid_client.aspx", 3,
+                "<script>var seen = []; function binding() { seen.push('binding'); } function rendered(s, e) { seen.push(e.get_dataItem().Id); } function bound() { seen.push('bound'); }</script>" +
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' EnableClientRendering='true'>" +
+                "<ClientEvents DataBinding='binding' RowRendered='rendered' DataBound='bound' /></ig:WebDataGrid>");
+            Assert.Equal("1,2,3", p.Eval<string>(IdsOf("G")));
+            Assert.Equal("Item 2", p.Eval<string>(p.Find(Cell(p, "2", 1, "G")) + ".textContent"));
+            Assert.Equal("binding,1,2,3,bound", p.Eval<string>("seen.join()"));
+
+            p = _browser.Open("Grid.aspx");
+            p.WaitFor(IdsOf("ClientGrid") + ".split(',').length == 30");
+            Assert.Equal("Product 30", p.Eval<string>(p.Find(Cell(p, "30", 1, "ClientGrid")) + ".textContent"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void MouseKeyAndRowSelectorGesturesRaiseTheirClientEvents()
+        {
+            string[] grid = { "ContextMenu", "Click", "DoubleClick", "KeyDown", "KeyPress", "KeyUp", "MouseDown", "MouseMove", "MouseOut", "MouseOver", "MouseUp" };
+            string[] selectors = { "FooterRowSelectorClicked", "HeaderRowSelectorClicked" };
+            string[] all = grid.Concat(selectors).OrderBy(n => n, StringComparer.Ordinal).ToArray();
+            BrowserPage p = OpenCopy("grid_mouse", "<body>", HandlerScript(all),
+                "EnableDataViewState=\"false\">", "EnableDataViewState=\"false\"><ClientEvents " + Handlers(grid) + " />",
+                "<ig:RowSelectors />", "<ig:RowSelectors><RowSelectorClientEvents " + Handlers(selectors) + " /></ig:RowSelectors>");
+            p.Hover(Cell(p, "1", 2));
+            p.Hover(Cell(p, "2", 2));
+            p.Click(Cell(p, "2", 2));
+            p.Type("a");
+            p.DoubleClick(Cell(p, "3", 2));
+            p.Press("Escape");
+            double[] at = Array.ConvertAll(p.Eval<object[]>("(function (r) { return [r.left + 5, r.top + 5]; })(" + p.Find(Cell(p, "4", 2)) + ".getBoundingClientRect())"), Convert.ToDouble);
+            p.Send("Input.dispatchMouseEvent", new { type = "mousePressed", x = at[0], y = at[1], button = "right", buttons = 2, clickCount = 1 });
+            p.Send("Input.dispatchMouseEvent", new { type = "mouseReleased", x = at[0], y = at[1], button = "right", buttons = 0, clickCount = 1 });
+            p.Click("#Grid th.igg_HeaderRowSelector");
+            p.Click("#Grid th.igg_FooterRowSelector");
+            Assert.Equal(string.Join(",", all), p.Eval<string>(Raised));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void PagingFilteringAndEditingRaiseTheirClientEventsOnceDone()
+        {
+            string[] editing = { "CellValueChanging", "CellValueChanged", "RowUpdated", "RowAdded", "RowDeleted" };
+            BrowserPage p = OpenCopy("grid_events", "<body>", HandlerScript(editing.Concat(new[] { "PageIndexChanged", "DataFiltered", "ColumnFilterAdded" }).ToArray()),
+                "<ig:Paging PageSize=\"10\" />", "<ig:Paging PageSize=\"10\"><PagingClientEvents " + Handlers("PageIndexChanged") + " /></ig:Paging>",
+                "<ig:Filtering />", "<ig:Filtering><FilteringClientEvents " + Handlers("DataFiltered", "ColumnFilterAdded") + " /></ig:Filtering>",
+                "<ig:EditingCore>", "<ig:EditingCore><EditingClientEvents " + Handlers(editing) + " />");
+            p.Click("#Grid .igg_PageLink", "2");
+            p.WaitFor("raised.join() == 'PageIndexChanged'");
+            p.Click("#Grid tr[data-ig$=':mkr:filterRow'] td:nth-of-type(3) button");
+            p.Click("#Grid_NumericRuleDropDown li", "Greater than");
+            p.Type("50");
+            p.Press("Enter");
+            p.WaitFor("raised.indexOf('DataFiltered') > 0");
+            Assert.Equal("ColumnFilterAdded,DataFiltered,PageIndexChanged", p.Eval<string>(Raised));
+
+            p.Eval("raised = []");
+            p.DoubleClick(Cell(p, "20", 2));
+            p.WaitFor("document.activeElement.tagName == 'INPUT'");
+            p.Type("Twenty");
+            p.Press("Enter");
+            p.WaitFor("raised.indexOf('RowUpdated') >= 0");
+            p.Click("#Grid tr[data-ig$=':mkr:addNewRow'] td:nth-of-type(1)");
+            p.Type("31");
+            p.Press("Enter");
+            p.WaitFor("raised.indexOf('RowAdded') >= 0");
+            p.Click(Cell(p, "20", 0));
+            p.Press("Delete");
+            p.WaitFor("raised.indexOf('RowDeleted') >= 0");
+            Assert.Equal("CellValueChanged,CellValueChanging,RowAdded,RowDeleted,RowUpdated", p.Eval<string>(Raised));
+            p.AssertNoErrors();
         }
     }
 }
