@@ -33,7 +33,7 @@ Infragistics.Web.UI.Filtering.prototype =
 		if (!row)
 			return;
 		var headers = grid._headers();
-		var cells = row.getElementsByTagName("TD");
+		var cells = grid._cells(row);
 		this._cells = {};
 		for (var i = 0; i < cells.length && i < headers.length; i++)
 		{
@@ -144,6 +144,24 @@ Infragistics.Web.UI.Filtering.prototype =
 			return;
 		this._openList(list, button);
 		this._listKey = key;
+		// the column's rule is the list's selected item, the item under the mouse its hover item
+		var items = list.getElementsByTagName("LI");
+		var selected = this._get_clientOnlyValue("frddsic");
+		var hover = this._get_clientOnlyValue("frddhic");
+		var current = this._applied(key) ? this._rules[key] : 0;
+		for (var i = 0; i < items.length && selected; i++)
+		{
+			if (parseInt(Infragistics.Web.UI.GridBehavior._attrs(items[i]).val, 10) == current)
+				Sys.UI.DomElement.addCssClass(items[i], selected);
+			else
+				Sys.UI.DomElement.removeCssClass(items[i], selected);
+		}
+		list.onmouseover = list.onmouseout = function (e)
+		{
+			var item = e.target.closest ? e.target.closest("li") : null;
+			if (item && hover)
+				Sys.UI.DomElement[e.type == "mouseover" ? "addCssClass" : "removeCssClass"](item, hover);
+		};
 		this._raiseClientEvent("FilterDropdownDisplayed", { columnKey: key });
 	},
 
