@@ -93,7 +93,10 @@ Infragistics.Web.UI.SummaryRow.prototype =
 			var on = Array.indexOf(types, type) >= 0;
 			items[i].style.display = on || this._allowed(key, type) ? "" : "none";
 			if (img)
+			{
 				img.src = img.src.replace(/[^\/]*$/, this._get_clientOnlyValue(on ? "srcc" : "srcu") || img.src.replace(/.*\//, ""));
+				img.alt = img.title = items[i].textContent.replace(/^\s+|\s+$/g, "") + (this._get_clientOnlyValue(on ? "srct" : "srut") || "");
+			}
 		}
 		this._openList(list, button);
 		this._key = key;
