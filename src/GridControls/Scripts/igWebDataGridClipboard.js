@@ -1,7 +1,8 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
 // Clipboard: Ctrl+C copies the texts of the selected cells (rows by lines, cells by tabs, the
-// column captions first where set); Ctrl+V pastes into the cells from the first selected one on,
-// through the editing behavior's "UpdateRow", where the settings allow it.
+// column captions first where set); Ctrl+X copies them and empties them (EnableCut, "ctm");
+// Ctrl+V pastes into the cells from the first selected one on, through the editing behavior's
+// "UpdateRow", where the settings allow it.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.Clipboard = function (grid, state, rendered, owner)
@@ -58,10 +59,57 @@ Infragistics.Web.UI.Clipboard.prototype =
 
 	_oncopy: function (e)
 	{
-		var grid = this._grid;
 		var selected = this._get_clientOnlyValue("cm") === false ? null : this._selected();
-		if (!selected || !selected.rows.length)
+		// the copy of the grid's cells, the grid having the focus (not an editor)
+		if (!selected || !selected.rows.length || document.activeElement != this._grid.get_element())
 			return false;
+		var text = this._text(selected);
+		if (this._raiseClientEvent("Copying", { text: text }).get_cancel())
+			return true;
+		e.clipboardData.setData("text/plain", text);
+		e.preventDefault();
+		this._raiseClientEvent("Copied", { text: text });
+		return true;
+	},
+
+	// The cut: the copy of the selected cells, which the editing behavior then empties.
+	_oncut: function (e)
+	{
+		var grid = this._grid;
+		var core = grid._behavior("EditingCore");
+		var editing = grid._behavior("CellEditing");
+		var selected = !this._get_clientOnlyValue("ctm") || !core ? null : this._selected();
+		if (!selected || !selected.rows.length || document.activeElement != grid.get_element())
+			return false;
+		var text = this._text(selected);
+		if (this._raiseClientEvent("Cutting", { text: text }).get_cancel())
+			return true;
+		e.clipboardData.setData("text/plain", text);
+		e.preventDefault();
+		var headers = grid._headers();
+		var updates = [];
+		for (var r = 0; r < selected.rows.length; r++)
+		{
+			var changes = [];
+			for (var p = 0; p < selected.rows[r].positions.length; p++)
+			{
+				var key = headers[selected.rows[r].positions[p]].key;
+				if (!editing || !editing._readOnly(key))
+					changes.push({ key: key, value: "" });
+			}
+			if (changes.length)
+				updates.push({ row: selected.rows[r].row, changes: changes });
+		}
+		if (updates.length)
+			core._updateRows(updates);
+		this._raiseClientEvent("Cut", { text: text });
+		return true;
+	},
+
+	// The texts of the selected cells: rows by lines, cells by tabs.
+	_text: function (selected)
+	{
+		var grid = this._grid;
 		var headers = grid._headers();
 		var lines = [];
 		if (this._get_clientOnlyValue("csh"))
@@ -82,13 +130,7 @@ Infragistics.Web.UI.Clipboard.prototype =
 			}
 			lines.push(texts.join("\t"));
 		}
-		var text = lines.join("\r\n");
-		if (this._raiseClientEvent("Copying", { text: text }).get_cancel())
-			return true;
-		e.clipboardData.setData("text/plain", text);
-		e.preventDefault();
-		this._raiseClientEvent("Copied", { text: text });
-		return true;
+		return lines.join("\r\n");
 	},
 
 	_onpaste: function (e)
