@@ -1,6 +1,7 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
 // ColumnResizing: the right edge of a header dragged sideways resizes its column: the column's
-// width (property 5 of the grid's column) and "ColumnResized" with the width it had.
+// width (property 5 of the grid's column) and "ColumnResized" with the width it had;
+// ColumnResizeDragging tells of each move.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.ColumnResizing = function (grid, state, rendered, owner)
@@ -54,6 +55,7 @@ Infragistics.Web.UI.ColumnResizing.prototype =
 		{
 			width = Math.max(original + m.clientX - startX, 10);
 			grid._setColumnWidth(position, width + "px");
+			resizing._raiseClientEvent("ColumnResizeDragging", { column: header.column, width: width + "px" });
 			m.preventDefault();
 		};
 		var end = function ()
