@@ -1,7 +1,8 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
 // VirtualScrolling: the scroll bar spans all the rows; scrolled near the end of the rows shown,
 // the grid asks for the next ones by callback ("MoreRows" from the first row not shown) and adds
-// them below.
+// them below. While it scrolls, a tooltip beside the scroll bar ("vsTip", its class) tells the
+// number of the first row shown, as FormatToolTip may word it.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.VirtualScrolling = function (grid, state, rendered, owner)
@@ -25,8 +26,42 @@ Infragistics.Web.UI.VirtualScrolling.prototype =
 		return this._shown ? Math.round(table.offsetHeight / this._shown * (this._total - this._start)) : 0;
 	},
 
+	_dispose: function ()
+	{
+		if (this._tip && this._tip.parentNode)
+			this._tip.parentNode.removeChild(this._tip);
+	},
+
+	// The tooltip of the first row shown, by the scroll bar's thumb; it goes once the scrolling
+	// stops.
+	_showTip: function (table)
+	{
+		var bar = this._grid._find("vScrBar");
+		if (!bar || !this._shown)
+			return;
+		var first = this._start + Math.floor(bar.scrollTop / (table.offsetHeight / this._shown)) + 1;
+		var args = this._raiseClientEvent("FormatToolTip", { rowNumber: first, text: String(first) });
+		if (!this._tip)
+		{
+			this._tip = document.createElement("div");
+			this._tip.className = this._get_clientOnlyValue("vsTip") || "";
+			this._tip.style.position = "absolute";
+			this._tip.style.zIndex = 10000;
+			document.body.appendChild(this._tip);
+		}
+		this._tip.textContent = args.get_text();
+		this._tip.style.display = "";
+		var box = bar.getBoundingClientRect();
+		this._tip.style.left = (box.left + window.pageXOffset - this._tip.offsetWidth - 2) + "px";
+		this._tip.style.top = (box.top + window.pageYOffset + bar.scrollTop / Math.max(bar.scrollHeight, 1) * box.height) + "px";
+		var tip = this._tip;
+		window.clearTimeout(this._tipTimer);
+		this._tipTimer = window.setTimeout(function () { tip.style.display = "none"; }, 500);
+	},
+
 	_onScrolled: function (container, table)
 	{
+		this._showTip(table);
 		var next = this._start + this._shown;
 		if (this._pending || next >= this._total || !this._shown)
 			return;
