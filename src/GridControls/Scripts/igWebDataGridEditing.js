@@ -147,6 +147,9 @@ Infragistics.Web.UI.EditingCore.prototype =
 	_addCell: function (key, text)
 	{
 		var column = this._grid._columnsByKey[key];
+		// a date in the server's form (a column's default value) goes as it is
+		if (column && column.type == "date" && /^\d+~\d+~\d+/.test(text))
+			return { DataKeyField: key, Value: text, IsDate: true };
 		if (column && column.type == "date")
 		{
 			var d = new Date(text);

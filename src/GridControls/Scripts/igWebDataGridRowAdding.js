@@ -1,7 +1,8 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
 // RowAdding: a click on a cell of the add row opens its editor; the values typed stay in the add
 // row (a text that the server can't read for the column is not taken), and Enter adds the row
-// ("AddRow"). In batch mode the add row holding values not added yet has the class the server
+// ("AddRow"). The add row starts with the columns' default values (their settings' "radv", shown
+// as "radt"). In batch mode the add row holding values not added yet has the class the server
 // names for it ("aric").
 Type.registerNamespace("Infragistics.Web.UI");
 
@@ -14,6 +15,40 @@ Infragistics.Web.UI.RowAdding = function (grid, state, rendered, owner)
 Infragistics.Web.UI.RowAdding.prototype =
 {
 	_priority: 3,
+
+	_initialize: function ()
+	{
+		this._reset();
+	},
+
+	// Gives the add row the columns' default values (and empties the cells of the values typed).
+	_reset: function ()
+	{
+		var grid = this._grid;
+		var row = grid._find("addNewRow");
+		var typed = this._values;
+		this._values = {};
+		if (!row)
+			return;
+		var cells = grid._cells(row);
+		var headers = grid._headers();
+		for (var i = 0; i < cells.length && i < headers.length; i++)
+		{
+			var key = headers[i].key;
+			var setting = this._state.get_item(0, key);
+			var c = setting && setting[1] && setting[1].c ? setting[1].c : {};
+			var value = typeof c.radv == "string" ? Sys.Serialization.JavaScriptSerializer.deserialize(c.radv) : null;
+			if (value !== null && value !== undefined)
+				this._values[key] = String(value);
+			else if (typed[key] === undefined)
+				continue;
+			if (cells[i].getElementsByTagName("IMG").length)
+				grid._showValue(cells[i], key, this._values[key] || "");
+			else
+				cells[i].textContent = this._values[key] !== undefined ? (c.radt || this._values[key]) : "";
+		}
+		this._showAdding(row, false);
+	},
 
 	_onclick: function (e)
 	{
@@ -66,23 +101,14 @@ Infragistics.Web.UI.RowAdding.prototype =
 				any = true;
 			}
 		}
-		if (!any || !this._owner._addRow(values))
-			return;
-		// the add row is emptied for the next one
-		var grid = this._grid;
-		var row = grid._find("addNewRow");
-		var cells = grid._cells(row);
-		var headers = grid._headers();
-		for (var i = 0; i < cells.length && i < headers.length; i++)
-			if (this._values[headers[i].key] !== undefined)
-				grid._showValue(cells[i], headers[i].key, "");
-		this._values = {};
-		this._showAdding(row, false);
+		// the add row gets the default values again for the next one
+		if (any && this._owner._addRow(values))
+			this._reset();
 	},
 
 	_showAdding: function (row, on)
 	{
-		var css = this._owner._get_clientOnlyValue("bu") ? this._owner._get_clientOnlyValue("aric") : null;
+		var css = this._owner && this._owner._get_clientOnlyValue("bu") ? this._owner._get_clientOnlyValue("aric") : null;
 		if (css && on)
 			Sys.UI.DomElement.addCssClass(row, css);
 		else if (css)
