@@ -1,6 +1,7 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
 // ColumnFixing: the pin button of a header fixes its column, or unfixes a fixed one ("FixColumn";
-// the server tells which from the fixed columns it gave, property 1).
+// the server tells which from the fixed columns it gave, property 1); FixedStateChanged follows
+// once the server has changed it ("fscKey", "fscFixed").
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.ColumnFixing = function (grid, state, rendered, owner)
@@ -11,6 +12,13 @@ Infragistics.Web.UI.ColumnFixing = function (grid, state, rendered, owner)
 Infragistics.Web.UI.ColumnFixing.prototype =
 {
 	_priority: 1,
+
+	_initialize: function ()
+	{
+		var key = this._get_clientOnlyValue("fscKey");
+		if (key !== null)
+			this._raiseClientEvent("FixedStateChanged", { columnKey: key, fixed: this._get_clientOnlyValue("fscFixed") });
+	},
 
 	_onclick: function (e)
 	{
