@@ -23,12 +23,12 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 		if (!this._onEventDelegate)
 		{
 			this._onEventDelegate = Function.createDelegate(this, this._onEvent);
-			var types = ["click", "dblclick", "mousedown", "mousemove", "mouseup", "mouseover", "mouseout", "contextmenu", "keydown", "keypress", "keyup", "copy", "paste"];
+			var types = ["click", "dblclick", "mousedown", "mousemove", "mouseup", "mouseover", "mouseout", "contextmenu", "keydown", "keypress", "keyup", "copy", "cut", "paste"];
 			for (var i = 0; i < types.length; i++)
 				element.addEventListener(types[i], this._onEventDelegate, false);
 			// the keys and the clipboard reach the grid once a click has focused it
 			if (element.tabIndex < 0)
-				element.tabIndex = 0;
+				element.tabIndex = this._get_clientOnlyValue("ti") || 0;
 			element.style.outline = "none";
 		}
 		this._setUp();
@@ -484,6 +484,9 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 
 	_onEvent: function (e)
 	{
+		// a grid that is not enabled takes no gesture
+		if (this._get_clientOnlyValue("en") == "false")
+			return;
 		if (e.type == "click" && this._noClick)
 		{
 			this._noClick = false;
