@@ -15,8 +15,8 @@ Infragistics.Web.UI.EditingCore = function (grid, state, rendered, owner)
 		grid._createBehavior(state.objects[i], children[i], this);
 	// the cell editor's script comes with the behaviors that edit in cells
 	this._editor = Infragistics.Web.UI.GridCellEditor ? new Infragistics.Web.UI.GridCellEditor(grid) : null;
-	// the rows changed in batch mode: {row, actions, cells (each changed cell's markup before),
-	// classes, add (the AddRow action of a row added)}
+	// the rows changed in batch mode: {row, actions, cells (a copy of each changed cell as it
+	// was), classes, add (the AddRow action of a row added)}
 	this._changed = [];
 	this._added = 0;
 };
@@ -125,8 +125,8 @@ Infragistics.Web.UI.EditingCore.prototype =
 				var key = kept[r].changes[n].key;
 				var text = kept[r].changes[n].value;
 				var target = grid._cell(kept[r].row, key);
-				if (changed && target && changed.cells[key] === undefined)
-					changed.cells[key] = target.innerHTML;
+				if (changed && target && !changed.cells[key])
+					changed.cells[key] = target.cloneNode(true);
 				if (changed && changed.add)
 					this._setAddValue(changed.add, key, text);
 				grid._showValue(target, key, text);
@@ -304,8 +304,8 @@ Infragistics.Web.UI.EditingCore.prototype =
 		return row;
 	},
 
-	// Takes back the changes of a row: its actions leave the grid's, its cells get their markup
-	// back, a row added goes away.
+	// Takes back the changes of a row: its actions leave the grid's, its cells are put back as they
+	// were, a row added goes away.
 	_drop: function (entry)
 	{
 		var actions = this._grid._actions;
@@ -328,7 +328,7 @@ Infragistics.Web.UI.EditingCore.prototype =
 			{
 				var cell = this._grid._cell(entry.row, key);
 				if (cell)
-					cell.innerHTML = entry.cells[key];
+					cell.parentNode.replaceChild(entry.cells[key], cell);
 			}
 			for (var c = 0; c < entry.classes.length; c++)
 				Sys.UI.DomElement.removeCssClass(entry.row, entry.classes[c]);
