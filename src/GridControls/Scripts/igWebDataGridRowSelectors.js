@@ -18,7 +18,11 @@ Infragistics.Web.UI.RowSelectors.prototype =
 	{
 		var grid = this._grid;
 		var margin = e.target.tagName == "TH" ? /(Header|Footer)RowSelector/.exec(e.target.className) : null;
-		if (margin && grid.get_element().contains(e.target))
+		// the row that holds it is this grid's (not a child grid's)
+		var holder = e.target.parentNode;
+		while (holder && holder.getAttribute && !holder.getAttribute("data-ig"))
+			holder = holder.parentNode;
+		if (margin && holder && holder.getAttribute && grid._attrs(holder))
 		{
 			if (!this._raiseClientEvent(margin[1] + "RowSelectorClicking", {}).get_cancel())
 				this._raiseClientEvent(margin[1] + "RowSelectorClicked", {});
