@@ -1,7 +1,8 @@
 // Grid client script that the grid or one of its behaviors registers; the grid's client type is in igWebDataGrid.js.
 // Filtering: in the filter row, each column's button opens the list of rules of its type and its
 // input takes the value; a rule with its value is applied ("ApplyFilter"), the rule "All" clears
-// the column's filter ("RemoveColumnFilter").
+// the column's filter ("RemoveColumnFilter"). Once the server has filtered, ColumnFilterAdded
+// tells of each column filter it added ("ack") and DataFiltered follows.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.Filtering = function (grid, state, rendered, owner)
@@ -21,11 +22,18 @@ Infragistics.Web.UI.Filtering.prototype =
 	_initialize: function ()
 	{
 		var grid = this._grid;
+		var added = this._get_clientOnlyValue("ack");
+		added = typeof added == "string" ? Sys.Serialization.JavaScriptSerializer.deserialize(added) : null;
+		for (var a = 0; added && a < added.length; a++)
+			this._raiseClientEvent("ColumnFilterAdded", { columnKey: added[a] });
+		// after a full postback (a callback's answer raises it once answered)
+		if (added && !grid._answering)
+			this._raiseClientEvent("DataFiltered", {});
 		var row = grid._find("filterRow");
 		if (!row)
 			return;
 		var headers = grid._headers();
-		var cells = row.getElementsByTagName("TD");
+		var cells = grid._cells(row);
 		this._cells = {};
 		for (var i = 0; i < cells.length && i < headers.length; i++)
 		{
@@ -60,6 +68,11 @@ Infragistics.Web.UI.Filtering.prototype =
 		this._onListClick = Function.createDelegate(this, this._listClick);
 		this._onDocumentDown = Function.createDelegate(this, this._hideList);
 		document.addEventListener("mousedown", this._onDocumentDown, false);
+	},
+
+	_onAnswered: function ()
+	{
+		this._raiseClientEvent("DataFiltered", {});
 	},
 
 	_dispose: function ()
@@ -131,6 +144,24 @@ Infragistics.Web.UI.Filtering.prototype =
 			return;
 		this._openList(list, button);
 		this._listKey = key;
+		// the column's rule is the list's selected item, the item under the mouse its hover item
+		var items = list.getElementsByTagName("LI");
+		var selected = this._get_clientOnlyValue("frddsic");
+		var hover = this._get_clientOnlyValue("frddhic");
+		var current = this._applied(key) ? this._rules[key] : 0;
+		for (var i = 0; i < items.length && selected; i++)
+		{
+			if (parseInt(Infragistics.Web.UI.GridBehavior._attrs(items[i]).val, 10) == current)
+				Sys.UI.DomElement.addCssClass(items[i], selected);
+			else
+				Sys.UI.DomElement.removeCssClass(items[i], selected);
+		}
+		list.onmouseover = list.onmouseout = function (e)
+		{
+			var item = e.target.closest ? e.target.closest("li") : null;
+			if (item && hover)
+				Sys.UI.DomElement[e.type == "mouseover" ? "addCssClass" : "removeCssClass"](item, hover);
+		};
 		this._raiseClientEvent("FilterDropdownDisplayed", { columnKey: key });
 	},
 
@@ -173,6 +204,17 @@ Infragistics.Web.UI.Filtering.prototype =
 	_apply: function (key, rule, text)
 	{
 		var column = this._grid._columnsByKey[key];
+		// a value the server can't read for the column is not sent: its input stays open for it
+		if (rule != 0 && Array.indexOf(this._noValue[column.type], rule) < 0 && !this._grid._validText(key, text))
+		{
+			var input = this._cells[key].getElementsByTagName("INPUT")[0];
+			if (input)
+			{
+				input.focus();
+				input.select();
+			}
+			return;
+		}
 		var first = this._grid._actions.length;
 		if (rule == 0)
 			this._addAction("RemoveColumnFilter", null, key);
