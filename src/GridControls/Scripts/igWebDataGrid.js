@@ -541,6 +541,14 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 		this._actions = [];
 	},
 
+	// A failed callback: the behaviors undo what they set while it was out.
+	_onCallbackFailed: function ()
+	{
+		for (var b = 0; b < this._behaviors.length; b++)
+			if (this._behaviors[b]._onCallbackFailed)
+				this._behaviors[b]._onCallbackFailed();
+	},
+
 	// The answer of a callback: [.., "({fullRender, cssClasses, behavior's values})", client
 	// state, markup]; a full render replaces the grid's markup and state.
 	_onCallbackAnswer: function (answer)

@@ -76,6 +76,12 @@ Infragistics.Web.UI.VirtualScrolling.prototype =
 		this._grid._send(this._name, 2);
 	},
 
+	// A failed callback for more rows: the next scroll may ask again.
+	_onCallbackFailed: function ()
+	{
+		this._pending = false;
+	},
+
 	// The answer's markup holds the grid with the rows asked for: they go below the rows shown.
 	_onCallback: function (response, stateText, html)
 	{
