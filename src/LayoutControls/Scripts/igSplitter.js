@@ -12,6 +12,13 @@ Infragistics.Web.UI.WebSplitter = function (element)
 
 Infragistics.Web.UI.WebSplitter.prototype =
 {
+	initialize: function ()
+	{
+		Infragistics.Web.UI.WebSplitter.callBaseMethod(this, "initialize");
+		if (this._hidden)
+			this.get_element().style.visibility = "hidden";
+	},
+
 	_initializeControl: function ()
 	{
 		var parts = this._parts = Infragistics.Web.UI.LayoutPane.parts(this.get_element(), "mkr");
@@ -19,7 +26,15 @@ Infragistics.Web.UI.WebSplitter.prototype =
 		var ow = (this._get_clientOnlyValue("ow") || "11").split("|");
 		this._vertical = ow[0].charAt(0) != "0";
 		this._enabled = ow[0].charAt(2) != "0";
+		// a splitter that the page hid by its style stays hidden
+		this._hidden = ow[0].charAt(4) == "0";
+		this._hoverCss = ow[1] || "";
 		this._pressedCss = ow[2] || "";
+		// the bar while it is dragged, and at a pane's limit
+		this._shadowCss = [ow[3] || "", ow[4] || ""];
+		// "imgs": the collapse, collapse hover, expand and expand hover images of the button that
+		// collapses the pane before a bar, then of the one that collapses the pane after it
+		this._images = (this._get_clientOnlyValue("imgs") || "").split("|");
 		this._panes = [];
 		for (var i = 0; this._state.get_item(0, "" + i); i++)
 			if (parts["p" + i])
@@ -28,14 +43,75 @@ Infragistics.Web.UI.WebSplitter.prototype =
 		{
 			var index = this._panes[b], bar = parts["b" + index];
 			$addHandler(bar, "mousedown", Function.createDelegate(this, this._onBarDown));
+			this._barEvents(bar, index);
 			var buttons = [parts["cp" + index], parts["cn" + index]];
 			for (var k = 0; k < 2; k++)
 				if (buttons[k])
+				{
 					$addHandler(buttons[k], "mousedown", Function.createDelegate(this, this._onButtonDown));
+					this._buttonEvents(buttons[k], k, k == 0 ? this._panes[b - 1] : index);
+				}
 		}
 		this._layout();
 		if (ow[0].charAt(1) == "1")
 			$addHandler(window, "resize", Function.createDelegate(this, this._layout));
+	},
+
+	// The bar's mouse events (SplitterBarMouseOver, MouseOut, MouseDown, MouseUp) and its hover
+	// class.
+	_barEvents: function (bar, index)
+	{
+		var me = this, values = function () { return { barIndex: index }; };
+		$addHandler(bar, "mouseenter", function ()
+		{
+			if (me._hoverCss && me._enabled)
+				Sys.UI.DomElement.addCssClass(bar, me._hoverCss);
+			me._raiseClientEvent("SplitterBarMouseOver", values());
+		});
+		$addHandler(bar, "mouseleave", function ()
+		{
+			if (me._hoverCss)
+				Sys.UI.DomElement.removeCssClass(bar, me._hoverCss);
+			me._raiseClientEvent("SplitterBarMouseOut", values());
+		});
+		// MouseUp ends a press that began on the bar, wherever the mouse is let go
+		$addHandler(bar, "mousedown", function ()
+		{
+			me._raiseClientEvent("SplitterBarMouseDown", values());
+			var up = function ()
+			{
+				document.removeEventListener("mouseup", up, true);
+				me._raiseClientEvent("SplitterBarMouseUp", values());
+			};
+			document.addEventListener("mouseup", up, true);
+		});
+	},
+
+	// A collapse button's mouse events (CollapseButtonMouseOver, MouseOut) and its hover image;
+	// which: 0 the button of the pane before the bar, 1 of the one after.
+	_buttonEvents: function (button, which, pane)
+	{
+		var me = this;
+		button._which = which;
+		$addHandler(button, "mouseenter", function ()
+		{
+			me._showButton(button, pane, true);
+			me._raiseClientEvent("CollapseButtonMouseOver", { paneIndex: pane });
+		});
+		$addHandler(button, "mouseleave", function ()
+		{
+			me._showButton(button, pane, false);
+			me._raiseClientEvent("CollapseButtonMouseOut", { paneIndex: pane });
+		});
+	},
+
+	// Shows the button's image for its pane's state: collapse or expand, hovered or not.
+	_showButton: function (button, pane, hover)
+	{
+		var image = button.getElementsByTagName("img")[0];
+		var url = this._images[button._which * 4 + (this._paneValue(pane, 5) ? 2 : 0) + (hover ? 1 : 0)];
+		if (image && (url || hover))
+			image.src = url || this._images[button._which * 4 + (this._paneValue(pane, 5) ? 2 : 0)] || image.src;
 	},
 
 	_sizeName: function ()
@@ -54,7 +130,8 @@ Infragistics.Web.UI.WebSplitter.prototype =
 	_extent: function (element)
 	{
 		var px = Infragistics.Web.UI.LayoutPane.pixels(element.style[this._sizeName()]);
-		return isNaN(px) ? (this._vertical ? element.offsetWidth : element.offsetHeight) : px;
+		// measured to the fraction: a pane in percent is rarely a whole number of pixels
+		return isNaN(px) ? element.getBoundingClientRect()[this._sizeName()] : px;
 	},
 
 	// The pane without a size takes what the others leave (the last such one when several have
@@ -97,7 +174,7 @@ Infragistics.Web.UI.WebSplitter.prototype =
 				if (other != fill && !this._paneValue(other, 5) && !this._paneValue(other, 10))
 					rest -= this._extent(this._parts["p" + other]);
 			}
-			this._parts["p" + fill].style[this._sizeName()] = Math.max(rest, 0) + "px";
+			this._parts["p" + fill].style[this._sizeName()] = Math.max(Math.floor(rest), 0) + "px";
 		}
 	},
 
@@ -147,18 +224,28 @@ Infragistics.Web.UI.WebSplitter.prototype =
 			delta = Math.max(delta, limits[0][0] - start[0], start[1] - limits[1][1]);
 			return Math.min(delta, limits[0][1] - start[0], start[1] - limits[1][0]);
 		};
-		var me = this, name = this._sizeName(), moved = 0;
-		if (this._pressedCss)
-			Sys.UI.DomElement.addCssClass(bar, this._pressedCss);
+		var me = this, name = this._sizeName(), moved = 0, css = this._shadowCss;
+		var mark = function (on, limit)
+		{
+			var names = [me._pressedCss, css[0], css[1]];
+			for (var n = 0; n < 3; n++)
+				if (names[n])
+					Sys.UI.DomElement[on && (n < 2 || limit) ? "addCssClass" : "removeCssClass"](bar, names[n]);
+		};
+		mark(true, false);
 		Infragistics.Web.UI.LayoutPane.drag(evt, function (dx, dy)
 		{
-			moved = clamp(me._vertical ? dx : dy);
+			var delta = me._vertical ? dx : dy, step = clamp(delta);
+			// SplitterBarMoving at each step; a handler may cancel the step
+			if (me._raiseClientEvent("SplitterBarMoving", { firstPaneIndex: first, secondPaneIndex: second, delta: step }).get_cancel())
+				return;
+			moved = step;
+			mark(true, step != delta);
 			panes[0].style[name] = (start[0] + moved) + "px";
 			panes[1].style[name] = (start[1] - moved) + "px";
 		}, function ()
 		{
-			if (me._pressedCss)
-				Sys.UI.DomElement.removeCssClass(bar, me._pressedCss);
+			mark(false, false);
 			if (!moved)
 				return;
 			// the panes that have a size keep their new one; one without keeps filling
@@ -200,6 +287,15 @@ Infragistics.Web.UI.WebSplitter.prototype =
 		pane.style.display = collapse ? "none" : "";
 		pane.style[this._sizeName()] = collapse ? "0px" : (this._paneValue(index, 10) || "");
 		this._layout();
+		// the buttons of the pane show its new state
+		for (var b = 1; b < this._panes.length; b++)
+		{
+			var buttons = [this._parts["cp" + this._panes[b]], this._parts["cn" + this._panes[b]]];
+			var sides = [this._panes[b - 1], this._panes[b]];
+			for (var k = 0; k < 2; k++)
+				if (buttons[k] && sides[k] == index)
+					this._showButton(buttons[k], index, buttons[k].matches(":hover"));
+		}
 		var done = collapse ? "Collapsed" : "Expanded";
 		this._raiseClientEvent(done, values);
 		// the server reads the action where the splitter's client id is the event target
