@@ -4,14 +4,19 @@ Type.registerNamespace("Infragistics.Web.UI");
 
 // Lets element be resized within limits {minWidth, minHeight, maxWidth, maxHeight} (pixels).
 // owner.canResize() says whether resizing is allowed now; owner.onResizing(width, height)
-// returns false to refuse a size; owner.onResized(width, height) runs once the mouse is let go.
-Infragistics.Web.UI.ResizeBehavior = function (element, limits, owner)
+// returns false to refuse a size; owner.onSized() runs at each new size and
+// owner.onResized(width, height) once the mouse is let go; owner.onResizerHover(over) as the
+// mouse comes over the edges (or handle, the corner's grip) and leaves them.
+Infragistics.Web.UI.ResizeBehavior = function (element, limits, owner, handle)
 {
 	this._element = element;
 	this._limits = limits;
 	this._owner = owner;
+	this._handle = handle || null;
+	this._over = false;
 	$addHandler(element, "mousemove", Function.createDelegate(this, this._onMove));
 	$addHandler(element, "mousedown", Function.createDelegate(this, this._onDown));
+	$addHandler(element, "mouseleave", Function.createDelegate(this, function () { this._hover(false); }));
 };
 
 Infragistics.Web.UI.ResizeBehavior.prototype =
@@ -23,6 +28,8 @@ Infragistics.Web.UI.ResizeBehavior.prototype =
 	_edgesAt: function (evt)
 	{
 		var box = this._element.getBoundingClientRect(), edges = "";
+		if (this._handle && this._handle.contains(evt.target))
+			return this._owner.canResize() ? "se" : "";
 		if (evt.clientY >= box.bottom - this._edge)
 			edges += "s";
 		if (evt.clientX >= box.right - this._edge)
@@ -36,6 +43,16 @@ Infragistics.Web.UI.ResizeBehavior.prototype =
 			return;
 		var edges = this._edgesAt(evt);
 		this._element.style.cursor = edges ? edges + "-resize" : "";
+		this._hover(!!edges);
+	},
+
+	_hover: function (over)
+	{
+		if (over != this._over && !this._dragging)
+		{
+			this._over = over;
+			this._owner.onResizerHover(over);
+		}
 	},
 
 	_onDown: function (evt)
@@ -62,6 +79,7 @@ Infragistics.Web.UI.ResizeBehavior.prototype =
 			h = nh;
 			element.style.width = w + "px";
 			element.style.height = h + "px";
+			owner.onSized();
 		}, function ()
 		{
 			me._dragging = false;
