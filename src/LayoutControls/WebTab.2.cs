@@ -1469,6 +1469,23 @@ namespace Infragistics.Web.UI.LayoutControls
 		}
 		#endregion //Server Events
 
+		#region CallbackRender
+		/// <summary>
+		/// Answers the tab's callback, which loads a pane on demand with Ajax: the client state
+		/// first, then the rendered tab, whose pane of the selected tab the client puts in place.
+		/// </summary>
+		protected override void CallbackRender( Infragistics.Web.UI.Framework.CallbackObject callbackObject )
+		{
+			System.Text.StringBuilder state = new System.Text.StringBuilder();
+			( ( IClientState )this.RunBot ).WriteClientState( state );
+			callbackObject.ReturnList.Add( state.ToString() );
+
+			System.IO.StringWriter html = new System.IO.StringWriter();
+			this.RenderContents( new HtmlTextWriter( html ) );
+			callbackObject.ReturnList.Add( html.ToString() );
+		}
+		#endregion //CallbackRender
+
 		#region Hidden methods
 		internal string GetSubValue( string id, string def )
 		{
