@@ -760,8 +760,10 @@ Infragistics.Web.UI.WebTab.prototype =
 		}
 		position = Math.max(0, Math.min(position, end));
 		this._scrollPosition = position;
+		// the distance, to the fraction, from the first header to the one at position
+		var side = across ? "left" : "top";
 		if (shown[position])
-			strip.style[across ? "left" : "top"] = -(across ? shown[position].offsetLeft - shown[0].offsetLeft : shown[position].offsetTop - shown[0].offsetTop) + "px";
+			strip.style[side] = (shown[0].getBoundingClientRect()[side] - shown[position].getBoundingClientRect()[side]) + "px";
 		this._parts.sb1._disabled = position == 0;
 		this._parts.sb2._disabled = position >= end;
 		this._parts.sb1._show(0);
