@@ -235,6 +235,226 @@ namespace Fensarix.Web.Tests
 
         #endregion
 
+        #region Tabs, splitter and dialog window: moving, adding, scrolling, loading and the client events
+
+        private const string GrowingTabHandlers =
+            "void Moved(object s, EventArgs e) { Log.Text += \"moved;\"; }\n" +
+            "void Added(object s, TabItemEventArgs e) { Log.Text += \"added:\" + e.TabItem.Text + \";\"; }";
+
+        // {0}: more attributes of the tab, {1}: its settings
+        private const string GrowingTabs =
+            "<ig:WebTab ID=\"tab\" runat=\"server\" Width=\"300px\" Height=\"150px\" {0} OnTabItemsMoved=\"Moved\" OnTabItemAdded=\"Added\">{1}\n<Tabs>\n" +
+            "<ig:ContentTabItem runat=\"server\" Text=\"Alpha\"><Template><span>alpha content</span></Template></ig:ContentTabItem>\n" +
+            "<ig:ContentTabItem runat=\"server\" Text=\"Beta\"><Template><span>beta content</span></Template></ig:ContentTabItem>\n" +
+            "<ig:ContentTabItem runat=\"server\" Text=\"Gamma\" ContentUrl=\"gamma.htm\" />\n" +
+            "</Tabs>\n</ig:WebTab>";
+
+        /// <summary>
+        /// Opens a page whose controls name, for each of the client events, a handler that adds the event's name to the
+        /// page's list seen (which <see cref="Seen"/> reads); {events} in the body stands for the ClientEvents element.
+        /// </summary>
+        private BrowserPage OpenSeeing(string name, string script, string body, params string[] events)
+        {
+            string handlers = "", attributes = "";
+            foreach (string e in events)
+            {
+                handlers += "function seen_" + e + "() { seen.push('" + e + "'); }\n";
+                attributes += " " + e + "=\"seen_" + e + "\"";
+            }
+            _browser.Write(name, PageSite.Page(script, PageSite.WithLogLabelAndGoButton(body.Replace("{events}", "<ClientEvents" + attributes + " />")),
+                null, "<script>var seen = [];\n" + handlers + "</script>"));
+            return _browser.Open(name);
+        }
+
+        private static string Seen(BrowserPage p)
+        {
+            return p.Eval<string>("seen.join()");
+        }
+
+        /// <summary>The texts of the tab headers shown, in their order, joined by commas.</summary>
+        private static string Headers(BrowserPage p)
+        {
+            return p.Eval<string>("Array.prototype.filter.call(document.querySelectorAll('#tab .igtab_THText'), function (t) { return t.getClientRects().length > 0 && t.textContent.trim(); })" +
+                ".map(function (t) { return t.textContent.trim(); }).join()");
+        }
+
+        [Fact]
+        public void TabDraggedToTheFirstPlaceIsFirstAfterAPostback()
+        {
+            BrowserPage p = OpenSeeing("lb_tabmove.aspx", GrowingTabHandlers, string.Format(GrowingTabs, "", "<TabMoving Enabled=\"true\" />{events}"),
+                "TabMovingStart", "TabMoving", "TabMoved", "TabMovingEnd", "TabMovedEnd");
+            string gamma = "#tab [data-ig$=':mkr:ti2']";
+            p.Drag(gamma, Box(p, "#tab [data-ig$=':mkr:ti0']", "left") + 3 - Box(p, gamma, "left") - Box(p, gamma, "width") / 2, 0);
+            Assert.Equal("Gamma,Alpha,Beta", Headers(p));
+            Assert.Matches("^TabMovingStart,(TabMoving,)+TabMoved,TabMovingEnd,TabMovedEnd$", Seen(p));
+            p.PostBack();
+            Assert.Equal("moved;", Log(p));
+            Assert.Equal("Gamma,Alpha,Beta", Headers(p));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void AddNewTabAddsATabWhoseTextIsEditedAndThatTheServerKeeps()
+        {
+            BrowserPage p = OpenSeeing("lb_tabadd.aspx", GrowingTabHandlers, string.Format(GrowingTabs, "",
+                "<AddNewTabItem Enabled=\"true\" EnableSelect=\"true\" EnableTextEditingOnAdd=\"true\" EnableTextEditingOnDoubleClick=\"true\" />{events}"),
+                "TabAdding", "TabAdded", "StartEditing", "EndEditing");
+            p.Click("#tab [data-ig$=':mkr:ads']");
+            p.Type("Delta");
+            p.Press("Enter");
+            Assert.Equal("Alpha,Beta,Gamma,Delta", Headers(p));
+            Assert.Equal("TabAdding,TabAdded,StartEditing,EndEditing", Seen(p));
+            Assert.Equal(3, p.Eval<int>("$find('tab').get_selectedIndex()"));
+            p.DoubleClick("#tab .igtab_THText", "Alpha");
+            p.Type("First");
+            p.Press("Enter");
+            p.PostBack();
+            Assert.Equal("added:Delta;", Log(p));
+            Assert.Equal("First,Beta,Gamma,Delta", Headers(p));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ScrollButtonsScrollAStripOfManyTabs()
+        {
+            string many = string.Format(GrowingTabs, "DisplayMode=\"Scrollable\"", "{events}").Replace("<Tabs>",
+                "<Tabs><ig:ContentTabItem runat=\"server\" Text=\"One\" /><ig:ContentTabItem runat=\"server\" Text=\"Two\" /><ig:ContentTabItem runat=\"server\" Text=\"Three\" />");
+            BrowserPage p = OpenSeeing("lb_tabscroll.aspx", GrowingTabHandlers, many, "Scrolling", "Scrolled");
+            string next = "#tab [data-ig$=':mkr:sb2']";
+            double first = Box(p, "#tab [data-ig$=':mkr:ti0']", "left");
+            p.Click(next);
+            p.Click(next);
+            Assert.Equal(first, Box(p, "#tab [data-ig$=':mkr:ti2']", "left"));
+            p.Click("#tab [data-ig$=':mkr:sb1']");
+            Assert.Equal(first, Box(p, "#tab [data-ig$=':mkr:ti1']", "left"));
+            Assert.Equal("Scrolling,Scrolled,Scrolling,Scrolled,Scrolling,Scrolled", Seen(p));
+            for (int i = 0; i < 6; i++)
+                p.Click(next);
+            Assert.True(Box(p, "#tab [data-ig$=':mkr:ti5']", "right") <= Box(p, "#tab [data-ig$=':mkr:sb1']", "left"), "the last tab shows at the end");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void AjaxLoadOnDemandTabFillsItsPaneWithoutAPageLoad()
+        {
+            BrowserPage p = OpenSeeing("lb_tabajax.aspx", GrowingTabHandlers, string.Format(GrowingTabs, "",
+                "<PostBackOptions EnableLoadOnDemand=\"true\" EnableAjax=\"true\" />{events}"), "AjaxSubmitting", "AjaxSubmitted", "AjaxLoaded");
+            p.Eval("window.samePage = true");
+            Assert.False(p.Shown("#tab span", "beta content"), "Beta's pane is not loaded yet");
+            p.Click("#tab .igtab_THText", "Beta");
+            p.WaitFor(p.Find("#tab span", "beta content"));
+            Assert.True(p.Shown("#tab span", "beta content"), "Beta's pane is shown");
+            Assert.True(p.Eval<bool>("window.samePage === true"), "no page load");
+            Assert.Equal("AjaxSubmitting,AjaxSubmitted,AjaxLoaded", Seen(p));
+            p.PostBack();
+            Assert.True(p.Shown("#tab span", "beta content"), "Beta stays selected with its pane after a postback");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void TabRaisesItsMouseEventsShowsItsHoverClassActivatesByHoverAndLoadsAPageOnDemand()
+        {
+            BrowserPage p = OpenSeeing("lb_tabmouse.aspx", GrowingTabHandlers, string.Format(GrowingTabs, "EnableActivation=\"true\"",
+                "<PostBackOptions EnableLoadOnDemandUrl=\"true\" />{events}"),
+                "MouseOver", "MouseOut", "MouseDown", "ActiveTabChange", "UrlLoadRequest", "UrlSubmitting", "UrlSubmitted", "UrlLoaded");
+            string beta = "#tab [data-ig$=':mkr:ti1']";
+            p.Hover(beta);
+            Assert.Contains("igtab_THTabHov", p.Eval<string>(p.Find(beta) + ".className"));
+            Assert.True(p.Shown("#tab span", "beta content"), "the active tab is selected");
+            p.MoveTo(500, 400);
+            Assert.DoesNotContain("igtab_THTabHov", p.Eval<string>(p.Find(beta) + ".className"));
+            Assert.Equal("MouseOver,ActiveTabChange,MouseOut", Seen(p));
+            p.Eval("seen = []");
+            p.Click("#tab .igtab_THText", "Gamma");
+            p.WaitFor("seen.indexOf('UrlLoaded') >= 0");
+            Assert.Equal("MouseOver,ActiveTabChange,UrlLoadRequest,UrlSubmitting,UrlSubmitted,MouseDown", Seen(p).Replace(",UrlLoaded", ""));
+            p.AssertNoErrors();
+        }
+
+        private const string PercentSplitter =
+            "<div style=\"width:997px\"><ig:WebSplitter ID=\"spl\" runat=\"server\" Width=\"100%\" Height=\"150px\">\n" +
+            "<SplitterBar><CollapsePreviousPaneButton CollapseImageUrl=\"igtab_add.gif\" CollapseImageHoverUrl=\"igtab_addHov.gif\" ExpandImageUrl=\"igtab_close.gif\" /></SplitterBar>{events}\n" +
+            "<Panes><ig:SplitterPane runat=\"server\" Size=\"30%\" CollapsedDirection=\"NextPane\"><Template>left</Template></ig:SplitterPane>\n" +
+            "<ig:SplitterPane runat=\"server\"><Template>right</Template></ig:SplitterPane></Panes>\n</ig:WebSplitter></div>";
+
+        [Fact]
+        public void SplitterPaneOf30PercentAndItsNeighbourBothShowAtLoad()
+        {
+            BrowserPage p = OpenSeeing("lb_splpercent.aspx", null, PercentSplitter);
+            Assert.Equal(Box(p, "#spl [data-ig$=':mkr:p0']", "top"), Box(p, "#spl [data-ig$=':mkr:p1']", "top"));
+            Assert.True(Box(p, "#spl [data-ig$=':mkr:p1']", "right") <= Box(p, "#spl", "right"), "the right pane shows beside the left one");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void SplitterBarAndCollapseButtonRaiseTheirMouseEventsAndShowTheirHoverLook()
+        {
+            BrowserPage p = OpenSeeing("lb_splmouse.aspx", null, PercentSplitter, "SplitterBarMouseOver", "SplitterBarMouseOut", "SplitterBarMouseDown",
+                "SplitterBarMouseUp", "SplitterBarMoving", "CollapseButtonMouseOver", "CollapseButtonMouseOut");
+            string bar = "#spl [data-ig$=':mkr:b1']", button = "#spl [data-ig$=':mkr:cp1'] img";
+            p.MoveTo(Box(p, bar, "left") + 2, Box(p, bar, "bottom") - 10);
+            Assert.Contains("igspl_VSplitBarHover", p.Eval<string>(p.Find(bar) + ".className"));
+            p.Hover(button);
+            Assert.EndsWith("/igtab_addHov.gif", p.Eval<string>(p.Find(button) + ".src"));
+            p.MoveTo(500, 400);
+            Assert.DoesNotContain("igspl_VSplitBarHover", p.Eval<string>(p.Find(bar) + ".className"));
+            Assert.Equal("SplitterBarMouseOver,CollapseButtonMouseOver,CollapseButtonMouseOut,SplitterBarMouseOut", Seen(p));
+            p.Eval("seen = []");
+            p.DragFrom(Box(p, bar, "left") + 2, Box(p, bar, "bottom") - 10, 10, 0);
+            Assert.Matches("^SplitterBarMouseOver,SplitterBarMouseDown,(SplitterBarMoving,)+SplitterBarMouseUp$", Seen(p));
+            p.Click(button);
+            Assert.EndsWith("/igtab_close.gif", p.Eval<string>(p.Find(button) + ".src"));
+            p.AssertNoErrors();
+        }
+
+        private const string TwoDialogs =
+            "<ig:WebDialogWindow ID=\"dlg\" runat=\"server\" Width=\"300px\" Height=\"200px\" Left=\"10px\" Top=\"60px\">\n" +
+            "<Resizer Enabled=\"true\" AltText=\"Drag to resize\" />{events}<Header CaptionText=\"Hello dialog\"><MaximizeBox Visible=\"true\" /></Header>\n" +
+            "<ContentPane ContentUrl=\"gamma.htm\" /></ig:WebDialogWindow>\n" +
+            "<ig:WebDialogWindow ID=\"later\" runat=\"server\" Width=\"200px\" Height=\"100px\" Left=\"200px\" Top=\"100px\">\n" +
+            "<ContentPane><Template>later window</Template></ContentPane></ig:WebDialogWindow>";
+
+        /// <summary>Whether the window's content reaches down to its bottom edge, and that edge to the window's border.</summary>
+        private static bool ContentFillsTheDialog(BrowserPage p)
+        {
+            return Box(p, "#dlg [data-ig$=':mkr:16']", "bottom") == Box(p, "#dlg [data-ig$=':mkr:14']", "top") &&
+                Box(p, "#dlg [data-ig$=':mkr:14']", "bottom") == Box(p, "#dlg", "bottom") - 1;
+        }
+
+        [Fact]
+        public void DialogContentFillsTheWindowAtEverySizeAndMaximizedItFitsTheViewOnTop()
+        {
+            BrowserPage p = OpenSeeing("lb_dlgfill.aspx", null, TwoDialogs);
+            Assert.True(ContentFillsTheDialog(p), "the content fills the window");
+            p.DragFrom(Box(p, "#dlg", "right") - 2, Box(p, "#dlg", "bottom") - 2, 40, 50);
+            Assert.True(ContentFillsTheDialog(p), "the content fills the resized window");
+            p.Click("#dlg img[alt=Maximize]");
+            Assert.Equal(p.Eval<double>("document.documentElement.clientWidth"), Box(p, "#dlg", "width"));
+            Assert.Equal(p.Eval<double>("document.documentElement.clientHeight"), Box(p, "#dlg", "height"));
+            Assert.True(p.Eval<bool>("document.documentElement.scrollHeight <= document.documentElement.clientHeight"), "the page does not scroll");
+            Assert.True(ContentFillsTheDialog(p), "the content fills the maximized window");
+            Assert.True(p.Eval<bool>("$get('dlg').contains(document.elementFromPoint(250, 130))"), "the maximized window is on top of the later one");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void DialogHeaderAndResizerRaiseTheirMouseEventsAndTheButtonsShowTheirHoverImage()
+        {
+            BrowserPage p = OpenSeeing("lb_dlgmouse.aspx", null, TwoDialogs,
+                "HeaderMouseOver", "HeaderMouseOut", "HeaderMouseDown", "HeaderMouseUp", "ResizerMouseOver", "ResizerMouseOut");
+            p.Drag("#dlg .igdw_HeaderCaption", 20, 10);
+            p.Hover("#dlg img[alt=Close]");
+            Assert.EndsWith("/igdw_CloseHover.gif", p.Eval<string>(p.Find("#dlg img[alt=Close]") + ".src"));
+            string handle = "#dlg img.igdw_ResizingHandle";
+            Assert.Equal("Drag to resize", p.Eval<string>(p.Find(handle) + ".title"));
+            p.Hover(handle);
+            p.MoveTo(700, 500);
+            Assert.Equal("HeaderMouseOver,HeaderMouseDown,HeaderMouseUp,HeaderMouseOut,ResizerMouseOver,ResizerMouseOut", Seen(p));
+            p.AssertNoErrors();
+        }
+
+        #endregion
+
         #region Drop-down
 
         [Fact]

@@ -180,6 +180,23 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void TabCallbackAnswersWithThePaneOfTheNewlySelectedTab()
+        {
+            PageSite.Write("layout_tabcallback.aspx", Page(TabHandlers, Tabs.Replace("<Tabs>", "<PostBackOptions EnableLoadOnDemand=\"true\" EnableAjax=\"true\" />\n<Tabs>")));
+            PageResponse first = PageSite.Get("layout_tabcallback.aspx");
+            Assert.DoesNotContain("beta content", first.Text);
+
+            string answer = PageSite.Post("layout_tabcallback.aspx", first, new Dictionary<string, string>
+            {
+                { "tab.i", "1:0" }, { "tab_clientState", "[[null,null,null],[{\"0\":[3,1]},null]]" },
+                { "__IGCallback_tab", "{\"id\":\"tab\",\"context\":{\"tabIndex\":1}}" },
+            }).Text;
+
+            Assert.StartsWith("{\"id\":\"tab\"", answer);
+            Assert.Contains("beta content", answer);
+        }
+
+        [Fact]
         public void AutoPostBackFlagsNameTheClientEventsThatPostBack()
         {
             PageSite.Write("layout_flags.aspx", Page(null,
