@@ -28,10 +28,13 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 			$addHandler(header, "mousedown", Function.createDelegate(this, this._onHeaderDown));
 			this._headerEvents(header);
 		}
+		// a disabled window (the Enabled flag of positional property 0 set off) neither moves nor
+		// changes its state by its buttons
+		this._enabled = !(this._get_value(0) & 8);
 		var buttons = { Close: this._onClose, Minimize: this._onMinimize, Maximize: this._onMaximize };
 		for (var name in buttons)
 		{
-			if (!this._parts[name])
+			if (!this._parts[name] || !this._enabled)
 				continue;
 			$addHandler(this._parts[name], "click", Function.createDelegate(this, buttons[name]));
 			$addHandler(this._parts[name], "mousedown", function (evt) { evt.stopPropagation(); });
@@ -282,7 +285,7 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 	_onHeaderDown: function (evt)
 	{
 		var state = this.get_windowState();
-		if (evt.button != 0 || !Infragistics.Web.UI.LayoutPane.flag(this._get_value(7), true) || state == 2 || this._resizer && this._resizer._edgesAt(evt))
+		if (evt.button != 0 || !this._enabled || !Infragistics.Web.UI.LayoutPane.flag(this._get_value(7), true) || state == 2 || this._resizer && this._resizer._edgesAt(evt))
 			return;
 		var me = this, style = this.get_element().style, px = Infragistics.Web.UI.LayoutPane.pixels;
 		var left = px(style.left) || this.get_element().offsetLeft, top = px(style.top) || this.get_element().offsetTop;
