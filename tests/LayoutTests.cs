@@ -334,9 +334,9 @@ namespace Fensarix.Web.Tests
 
             Assert.Contains("class=\"igdw_HeaderCaption\">Hello dialog</span>", html);
             Assert.Contains("<span>dialog body</span>", html);
-            Assert.Contains("<img alt=\"Close\"", html);
-            Assert.Contains("<img alt=\"Maximize\"", html);
-            Assert.Contains("<img alt=\"Minimize\"", html);
+            Assert.Contains("<img class=\"igdw_HeaderButton\" alt=\"Close\"", html);
+            Assert.Contains("<img class=\"igdw_HeaderButton\" alt=\"Maximize\"", html);
+            Assert.Contains("<img class=\"igdw_HeaderButton\" alt=\"Minimize\"", html);
             Assert.Contains("left:10px;top:20px;position:absolute;", html);
             Assert.Contains("$create(Infragistics.Web.UI.WebDialogWindow", html);
         }
@@ -349,7 +349,7 @@ namespace Fensarix.Web.Tests
             string html = PageSite.Get("layout_dlgstates.aspx").Text;
 
             Assert.Matches("data-ig=\"x:dlg\\.[0-9]+:obj:body\" style=\"display:none;", html);
-            Assert.Contains("<img alt=\"Restore\"", html);
+            Assert.Contains("<img class=\"igdw_HeaderButton\" alt=\"Restore\"", html);
             Assert.Matches("id=\"dlg2\" style=\"[^\"]*display:none;", html);
         }
 
@@ -384,7 +384,7 @@ namespace Fensarix.Web.Tests
                 "[[null,null,null],[{\"0\":[2,\"100px\"],\"1\":[3,\"50px\"]},null],\"1,0,110px,120px,x,x,2\"]").Text;
 
             Assert.Equal("moved:10px,20px->100px,50px;", PageSite.LogLabelText(html));
-            Assert.Contains("<img alt=\"Restore\"", html);
+            Assert.Contains("<img class=\"igdw_HeaderButton\" alt=\"Restore\"", html);
         }
 
         #endregion

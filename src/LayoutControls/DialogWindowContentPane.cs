@@ -593,11 +593,13 @@ namespace Infragistics.Web.UI.LayoutControls
 					writer.AddAttribute( DesignerRegion.DesignerRegionAttributeName, index.ToString() );
 					index++;
 				}
+				this.AddCssClassAttribute( writer, this.ButtonCssClass, this.GetButtonCss() );
 				this.MinimizeBox.Render( writer, dw.WindowState == DialogWindowState.Minimized );
 			}
 
 			if ( this.MaximizeBox.Visible )
 			{
+				this.AddCssClassAttribute( writer, this.ButtonCssClass, this.GetButtonCss() );
 				this.MaximizeBox.Render( writer, dw.WindowState == DialogWindowState.Maximized );
 			}
 
@@ -607,6 +609,7 @@ namespace Infragistics.Web.UI.LayoutControls
 				{
 					writer.AddAttribute( DesignerRegion.DesignerRegionAttributeName, index.ToString() );
 				}
+				this.AddCssClassAttribute( writer, this.ButtonCssClass, this.GetButtonCss() );
 				this.CloseBox.Render( writer );
 			}
 
