@@ -137,10 +137,16 @@ Infragistics.Web.UI.WebTab.prototype =
 		if (head && this._headerAcross)
 			height -= head.offsetHeight;
 		holder.style.height = Math.max(height, 0) + "px";
+		// on a rounded background ("cp" 5 and 6: the paddings left and right, top and bottom) the
+		// panes take the holder's size less the paddings
+		var across = parseInt(size[5], 10), down = parseInt(size[6], 10);
 		for (var i = 0; this._parts["c" + i]; i++)
 		{
-			this._parts["c" + i].style.height = "100%";
-			this._parts["c" + i].style.boxSizing = "border-box";
+			var pane = this._parts["c" + i];
+			pane.style.height = isNaN(down) ? "100%" : Math.max(height - down, 0) + "px";
+			if (!isNaN(across))
+				pane.style.width = Math.max(holder.clientWidth - across, 0) + "px";
+			pane.style.boxSizing = "border-box";
 		}
 	},
 
