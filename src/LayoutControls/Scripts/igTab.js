@@ -122,12 +122,14 @@ Infragistics.Web.UI.WebTab.prototype =
 			{
 				return Math.max(Math.min(value, parseInt(max, 10) || Infinity), parseInt(min, 10) || 0);
 			};
+			element.style.display = "inline-block";
+			element.style.width = element.style.height = "auto";
+			selected.style.height = "";
+			holder.style.width = holder.style.height = "";
 			holder.style.width = clamp(selected.scrollWidth, size[0], size[1]) + "px";
 			holder.style.height = clamp(selected.scrollHeight, size[2], size[3]) + "px";
 			selected.style.height = "100%";
 			selected.style.boxSizing = "border-box";
-			element.style.display = "inline-block";
-			element.style.width = element.style.height = "auto";
 			this._state.occasional.size = element.offsetWidth + "px," + element.offsetHeight + "px";
 			return;
 		}
