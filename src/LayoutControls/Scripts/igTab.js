@@ -222,8 +222,9 @@ Infragistics.Web.UI.WebTab.prototype =
 		this._set_value(3, index);
 		if (this._input)
 			this._input.value = index + ":" + old + this._loadedList();
+		// a pane to load (again), unless the selection posts back anyway
 		var reload = pane && (this._options[5] || this._clicked && this._options[4]);
-		var fetch = !!pane && (reload || !this._loaded[index]) && this._reload(index);
+		var fetch = !!pane && !this._getPostBackFlag("SelectedIndexChanged") && (reload || !this._loaded[index]) && this._reload(index);
 		this._overlap();
 		this._layout();
 		this._raiseClientEvent("SelectedIndexChanged", values);
@@ -307,7 +308,7 @@ Infragistics.Web.UI.WebTab.prototype =
 	},
 
 	// The states of the headers (hover, selected, active) and the classes of each, by group.
-	_groups: { hover: 6, selected: 12, active: 18, disabled: 24 },
+	_groups: { hover: 6, selected: 12, active: 18 },
 
 	// Adds or removes the classes of a state ("hover", "selected", "active") on the header of the
 	// tab at index (-1: the add-new tab), the control's and the tab's own, and shows its image.
