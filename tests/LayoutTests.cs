@@ -180,6 +180,23 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void TabCallbackAnswersWithThePaneOfTheNewlySelectedTab()
+        {
+            PageSite.Write("layout_tabcallback.aspx", Page(TabHandlers, Tabs.Replace("<Tabs>", "<PostBackOptions EnableLoadOnDemand=\"true\" EnableAjax=\"true\" />\n<Tabs>")));
+            PageResponse first = PageSite.Get("layout_tabcallback.aspx");
+            Assert.DoesNotContain("beta content", first.Text);
+
+            string answer = PageSite.Post("layout_tabcallback.aspx", first, new Dictionary<string, string>
+            {
+                { "tab.i", "1:0" }, { "tab_clientState", "[[null,null,null],[{\"0\":[3,1]},null]]" },
+                { "__IGCallback_tab", "{\"id\":\"tab\",\"context\":{\"tabIndex\":1}}" },
+            }).Text;
+
+            Assert.StartsWith("{\"id\":\"tab\"", answer);
+            Assert.Contains("beta content", answer);
+        }
+
+        [Fact]
         public void AutoPostBackFlagsNameTheClientEventsThatPostBack()
         {
             PageSite.Write("layout_flags.aspx", Page(null,
@@ -317,9 +334,9 @@ namespace Fensarix.Web.Tests
 
             Assert.Contains("class=\"igdw_HeaderCaption\">Hello dialog</span>", html);
             Assert.Contains("<span>dialog body</span>", html);
-            Assert.Contains("<img alt=\"Close\"", html);
-            Assert.Contains("<img alt=\"Maximize\"", html);
-            Assert.Contains("<img alt=\"Minimize\"", html);
+            Assert.Contains("<img class=\"igdw_HeaderButton\" alt=\"Close\"", html);
+            Assert.Contains("<img class=\"igdw_HeaderButton\" alt=\"Maximize\"", html);
+            Assert.Contains("<img class=\"igdw_HeaderButton\" alt=\"Minimize\"", html);
             Assert.Contains("left:10px;top:20px;position:absolute;", html);
             Assert.Contains("$create(Infragistics.Web.UI.WebDialogWindow", html);
         }
@@ -332,7 +349,7 @@ namespace Fensarix.Web.Tests
             string html = PageSite.Get("layout_dlgstates.aspx").Text;
 
             Assert.Matches("data-ig=\"x:dlg\\.[0-9]+:obj:body\" style=\"display:none;", html);
-            Assert.Contains("<img alt=\"Restore\"", html);
+            Assert.Contains("<img class=\"igdw_HeaderButton\" alt=\"Restore\"", html);
             Assert.Matches("id=\"dlg2\" style=\"[^\"]*display:none;", html);
         }
 
@@ -367,7 +384,7 @@ namespace Fensarix.Web.Tests
                 "[[null,null,null],[{\"0\":[2,\"100px\"],\"1\":[3,\"50px\"]},null],\"1,0,110px,120px,x,x,2\"]").Text;
 
             Assert.Equal("moved:10px,20px->100px,50px;", PageSite.LogLabelText(html));
-            Assert.Contains("<img alt=\"Restore\"", html);
+            Assert.Contains("<img class=\"igdw_HeaderButton\" alt=\"Restore\"", html);
         }
 
         #endregion
