@@ -292,6 +292,9 @@ Infragistics.Web.UI.EditingCore.prototype =
 		var rowSelector = rows.length ? rows[0].getElementsByTagName("TH")[0] : null;
 		if (selector)
 			selector.className = rowSelector ? rowSelector.className : selector.className;
+		// a grid with cells of its own ahead of the data (a hierarchical grid's grid view) makes them
+		if (grid._newRowLeadingCells)
+			grid._newRowLeadingCells(row, this);
 		var cells = grid._cells(row);
 		var headers = grid._headers();
 		for (var i = 0; i < cells.length && i < headers.length; i++)

@@ -194,6 +194,22 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 		return this._idPair(row);
 	},
 
+	// A row added in batch mode is a copy of the add row (or of the first row, with its expander):
+	// its cells ahead of the data are made empty, with the classes that the editing (core) gives
+	// them: the expansion cell ("ecc", where the band has child bands) last, the group indent cell
+	// ("gic") before it when grouped.
+	_newRowLeadingCells: function (row, core)
+	{
+		var leading = this._get_clientOnlyValue("inccio") || 0;
+		var expansion = core._get_clientOnlyValue("ecc");
+		for (var i = 0; i < leading; i++)
+		{
+			var cell = document.createElement("td");
+			cell.className = (expansion !== null && i == leading - 1 ? expansion : core._get_clientOnlyValue("gic")) || "";
+			row.replaceChild(cell, row.cells[i]);
+		}
+	},
+
 	// A column's width in the header row and in the rows of this grid view (not its islands).
 	_setColumnWidth: function (position, width)
 	{
