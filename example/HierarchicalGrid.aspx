@@ -2,7 +2,8 @@
 <%@ Import Namespace="System.Data" %>
 <script runat="server">
     // Orders and their lines, two tables related by OrderId; the primary keys give each row the
-    // path by which its lines are loaded on demand when it is expanded.
+    // path by which its lines are loaded on demand when it is expanded. The lines are edited in
+    // batch: the changes stay on the page until a postback saves them (into this request's data).
     protected void Page_Load(object sender, EventArgs e)
     {
         DataSet data = new DataSet();
@@ -41,11 +42,21 @@
         <ig:WebScriptManager ID="ScriptManager" runat="server" />
         <ig:WebHierarchicalDataGrid ID="Grid" runat="server" Width="600px" DataKeyFields="OrderId">
             <GroupingSettings EnableColumnGrouping="True" />
+            <Behaviors>
+                <ig:Selection CellClickAction="Row" RowSelectType="Single" />
+            </Behaviors>
             <Bands>
                 <ig:Band Key="Lines" DataMember="Lines" DataKeyFields="LineId">
                     <Behaviors>
                         <ig:Sorting />
                         <ig:Paging PageSize="2" />
+                        <ig:EditingCore BatchUpdating="true">
+                            <Behaviors>
+                                <ig:CellEditing />
+                                <ig:RowAdding />
+                                <ig:RowDeleting />
+                            </Behaviors>
+                        </ig:EditingCore>
                     </Behaviors>
                 </ig:Band>
             </Bands>
