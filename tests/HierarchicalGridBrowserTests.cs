@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Fensarix.Web.Tests
 {
-    /// <summary>The hierarchical grid in the browser: row and group row expanders, the group-by area, a band's columns.</summary>
+    /// <summary>The hierarchical grid in the browser: row and group row expanders, the group-by area, a band's columns, a band's batch editing.</summary>
     [Collection("Browser")]
     public class HierarchicalGridBrowserTests
     {
@@ -180,6 +180,44 @@ namespace Fensarix.Web.Tests
             Assert.StartsWith("[[[[", posted);
             Assert.DoesNotMatch("\"c\\\\?\"", posted);
             Assert.True(p.Shown("#Grid td", "Product A"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ChildBandBatchEditsAddsAndDeletesStayMarkedUntilAPostbackSavesThemAndUndoTakesOneBack()
+        {
+            _browser.Write("hgrid_b_batch.aspx", Page("<GroupingSettings EnableColumnGrouping=\"True\" /><Behaviors><ig:Selection CellClickAction=\"Row\" RowSelectType=\"Single\" /></Behaviors>" +
+                "<Bands><ig:Band Key=\"Lines\" DataMember=\"Lines\" DataKeyFields=\"LineId\"><GroupingSettings><GroupedColumns><ig:GroupedColumn ColumnKey=\"OrderId\" /></GroupedColumns></GroupingSettings>" +
+                "<Behaviors><ig:EditingCore BatchUpdating=\"true\"><Behaviors><ig:CellEditing /><ig:RowAdding /><ig:RowDeleting /></Behaviors></ig:EditingCore></Behaviors></ig:Band></Bands>"));
+            BrowserPage p = _browser.Open("hgrid_b_batch.aspx?expand=1");
+            const string island = "#H_ctl00_1_0";
+            foreach (string[] edit in new[] { new[] { "Prod 1.1", "One" }, new[] { "Prod 1.2", "Two" } })
+            {
+                p.DoubleClick(island + " td", edit[0]);
+                p.WaitFor("document.activeElement.tagName == 'INPUT'");
+                p.Type(edit[1]);
+                p.Press("Enter");
+            }
+            // the add row's cells follow its group indent cell; typed from the right, as an editor widens its column
+            foreach (string[] cell in new[] { new[] { "4", "Prod 1.4" }, new[] { "3", "1" }, new[] { "2", "14" } })
+            {
+                p.Click(island + " tr[data-ig$=':mkr:addNewRow'] td:nth-of-type(" + cell[0] + ")");
+                p.Type(cell[1]);
+            }
+            p.Press("Enter");
+            p.Click(island + " td", "Prod 1.3");
+            p.Press("Delete");
+            string rows = "Array.prototype.map.call(document.querySelectorAll('" + island + " tr[data-ig*=\":tag:\"]'), function (r) { return ";
+            string marks = rows + "r.className.replace('igg_Alt', '').trim(); }).join()";
+            Assert.Equal("igg_UpdatedRow,igg_UpdatedRow,igg_DeletedRow,igg_AddedRow", p.Eval<string>(marks));
+            Assert.Equal("ighg_GroupIndentCell", p.Eval<string>("document.querySelector('" + island + " tr.igg_AddedRow').cells[0].className"));
+
+            p.Hover(island + " td", "Two");
+            p.Click("#H_ctl00_1_0_undoBtnDiv input");
+            Assert.Equal("igg_UpdatedRow,,igg_DeletedRow,igg_AddedRow", p.Eval<string>(marks));
+            p.PostBack();
+            Assert.Equal("One,Prod 1.2,Prod 1.4", p.Eval<string>(rows + "r.cells[3].textContent.trim(); }).join()"));
+            Assert.Equal(",,", p.Eval<string>(marks));
             p.AssertNoErrors();
         }
 
