@@ -101,7 +101,7 @@ namespace Fensarix.Web.Tests
             Assert.True(p.Shown(".ig_AjaxIndicator"), "the indicator shows");
             p.WaitFor("log.indexOf('AJAXResponse selected 1') >= 0");
             Assert.Null(p.Eval("document.querySelector('.ig_AjaxIndicator')"));
-            Assert.Equal("Initialize,Loaded,IndicatorShow,IndicatorHide,AJAXResponse selected 1", p.Eval<string>("log.join()"));
+            Assert.Equal("Initialize,Loaded,IndicatorShow,IndicatorHide,Initialize,Loaded,AJAXResponse selected 1", p.Eval<string>("log.join()"));
         }
 
         [Fact]

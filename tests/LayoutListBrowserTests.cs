@@ -44,13 +44,13 @@ namespace Fensarix.Web.Tests
             "</ig:WebDialogWindow>";
 
         // the cities bound at each request, as the server filters its data source
-        private const string CityTable =
+        internal const string CityTable =
             "void Page_Load(object s, EventArgs e) { DataTable t = new DataTable(); t.Columns.Add(\"Name\"); t.Columns.Add(\"Code\");\n" +
             "  foreach (string c in new[] { \"Amsterdam\", \"Berlin\", \"Lisbon\", \"Oslo\" }) t.Rows.Add(c, c.Substring(0, 3).ToUpper());\n" +
             "  dd.DataSource = t; if (!IsPostBack) dd.DataBind(); }\n";
 
         // the cities as items of the drop-down, kept in its view state
-        private const string CityItems =
+        internal const string CityItems =
             "void Page_Load(object s, EventArgs e) { if (!IsPostBack) foreach (string c in new[] { \"Amsterdam\", \"Berlin\", \"Lisbon\", \"Oslo\" }) dd.Items.Add(new DropDownItem(c, c.Substring(0, 3).ToUpper())); }\n";
 
         private const string CityHandlers =
@@ -60,8 +60,8 @@ namespace Fensarix.Web.Tests
         // {0}: more attributes of the drop-down
         private const string Cities = "<ig:WebDropDown ID=\"dd\" runat=\"server\" Width=\"200px\" {0} OnSelectionChanged=\"Sel\" OnValueChanged=\"Val\" />";
 
-        private const string Input = "#dd input[data-ig$=':mkr:Input']";
-        private const string Button = "#dd [data-ig$=':mkr:Button']";
+        internal const string Input = "#dd input[data-ig$=':mkr:Input']";
+        internal const string Button = "#dd [data-ig$=':mkr:Button']";
 
         private BrowserPage Open(string name, string script, string body)
         {

@@ -18,15 +18,8 @@ namespace Fensarix.Web.Tests
             _browser = browser;
         }
 
-        // the cities bound at each request, as the server filters its data source
-        private const string CityTable =
-            "void Page_Load(object s, EventArgs e) { DataTable t = new DataTable(); t.Columns.Add(\"Name\"); t.Columns.Add(\"Code\");\n" +
-            "  foreach (string c in new[] { \"Amsterdam\", \"Berlin\", \"Lisbon\", \"Oslo\" }) t.Rows.Add(c, c.Substring(0, 3).ToUpper());\n" +
-            "  dd.DataSource = t; if (!IsPostBack) dd.DataBind(); }\n";
-
-        // the cities as items of the drop-down, kept in its view state
-        private const string CityItems =
-            "void Page_Load(object s, EventArgs e) { if (!IsPostBack) foreach (string c in new[] { \"Amsterdam\", \"Berlin\", \"Lisbon\", \"Oslo\" }) dd.Items.Add(new DropDownItem(c, c.Substring(0, 3).ToUpper())); }\n";
+        private const string CityTable = LayoutListBrowserTests.CityTable;
+        private const string CityItems = LayoutListBrowserTests.CityItems;
 
         // the server's events: the selection into the Log label, the items' changes (sent by callback) into the
         // Events label, which keeps its text in the view state that the callback's answer brings
@@ -52,8 +45,8 @@ namespace Fensarix.Web.Tests
             "<ig:ImageItem ImageUrl=\"~/images/sun.png\" AltText=\"Sun\" />\n<ig:ImageItem ImageUrl=\"~/images/sea.png\" AltText=\"Sea\" />\n" +
             "<ig:ImageItem ImageUrl=\"~/images/leaf.png\" AltText=\"Leaf\" />\n</Items>\n</ig:WebImageViewer>";
 
-        private const string Input = "#dd input[data-ig$=':mkr:Input']";
-        private const string Button = "#dd [data-ig$=':mkr:Button']";
+        private const string Input = LayoutListBrowserTests.Input;
+        private const string Button = LayoutListBrowserTests.Button;
         private const string Area = "#iv [data-ig$=':mkr:imageArea']";
 
         /// <summary>

@@ -179,6 +179,17 @@ $IG.ControlMain._parseClientEvents = function (list)
 	return events;
 };
 
+// Adds (on) or removes each of the space-separated classes css on element.
+$IG.ControlMain._css = function (element, css, on)
+{
+	if (!css || !element)
+		return;
+	var names = css.split(" ");
+	for (var i = 0; i < names.length; i++)
+		if (names[i])
+			element.classList.toggle(names[i], !!on);
+};
+
 // The element inside root that the renderer marked with data-ig="...:mkr:<marker>".
 $IG.ControlMain._marker = function (root, marker)
 {

@@ -149,6 +149,16 @@ Infragistics.Web.UI.ClientStateObject.prototype =
 
 Infragistics.Web.UI.ClientStateObject.registerClass("Infragistics.Web.UI.ClientStateObject");
 
+// A new item's properties as the server's LoadClientPropsTransactionList reads them: a JSON
+// object of [index, value] pairs, each index the one that indexes gives the property's name.
+Infragistics.Web.UI.ClientStateObject.itemProps = function (indexes, item)
+{
+	var props = {}, count = 0;
+	for (var name in item)
+		props[count++] = [indexes[name], item[name]];
+	return Sys.Serialization.JavaScriptSerializer.serialize(props);
+};
+
 // Keeps the controls on the page and writes their client state before every postback or callback:
 // a submit of the form, __doPostBack, or form.submit().
 Infragistics.Web.UI.ClientStateManager =

@@ -307,7 +307,7 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 				return;
 			}
 			var over = e.type == "mouseover";
-			$IG.WebMonthCalendar._css(cell, this._css.hover, over && !!date);
+			$IG.ControlMain._css(cell, this._css.hover, over && !!date);
 			this._raiseClientEvent(over ? "MouseOver" : "MouseOut", { date: this._cellDates[index], element: cell });
 		};
 	},
@@ -668,24 +668,13 @@ Infragistics.Web.UI.WebMonthCalendar.prototype =
 
 Infragistics.Web.UI.WebMonthCalendar.registerClass("Infragistics.Web.UI.WebMonthCalendar", Infragistics.Web.UI.ControlMain);
 
-// Adds (on) or removes a css class of an element.
-Infragistics.Web.UI.WebMonthCalendar._css = function (element, css, on)
-{
-	if (!css || !element)
-		return;
-	var names = css.split(" ");
-	for (var i = 0; i < names.length; i++)
-		if (names[i])
-			element.classList.toggle(names[i], !!on);
-};
-
 // The hover class (and image, images[0]) of an element while the mouse is over it, the pressed
 // class (and image, images[1]) while the mouse button is down on it.
 Infragistics.Web.UI.WebMonthCalendar._states = function (element, hover, pressed, images)
 {
 	if (!element)
 		return;
-	var css = Infragistics.Web.UI.WebMonthCalendar._css, img = images ? element.getElementsByTagName("img")[0] : null;
+	var css = Infragistics.Web.UI.ControlMain._css, img = images ? element.getElementsByTagName("img")[0] : null;
 	var normal = img ? img.getAttribute("src") : null;
 	var show = function (state)
 	{

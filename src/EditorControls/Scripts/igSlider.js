@@ -348,14 +348,14 @@ Infragistics.Web.UI.WebSlider.prototype =
 	{
 		var on = this._enabledFlags.charAt(2) == "1", over = this._over, css = this._css;
 		var element = this.get_element(), track = this._parts["4"];
-		this._setClass(element, css["2"], on && this._hover);
-		this._setClass(element, css["1"], on && this._focused);
-		this._setClass(element, css["4"], !on);
-		this._setClass(track, css["7"], on && (over == "4" || over == "5" || over == "6" || over == "13" || over == "14"));
-		this._setClass(track, css["6"], on && this._focused);
-		this._setClass(track, css["9"], !on);
-		this._setClass(this._parts["11"], this._floatHover, over == "11");
-		this._setClass(this._parts["12"], this._floatHover, over == "12");
+		$IG.ControlMain._css(element, css["2"], on && this._hover);
+		$IG.ControlMain._css(element, css["1"], on && this._focused);
+		$IG.ControlMain._css(element, css["4"], !on);
+		$IG.ControlMain._css(track, css["7"], on && (over == "4" || over == "5" || over == "6" || over == "13" || over == "14"));
+		$IG.ControlMain._css(track, css["6"], on && this._focused);
+		$IG.ControlMain._css(track, css["9"], !on);
+		$IG.ControlMain._css(this._parts["11"], this._floatHover, over == "11");
+		$IG.ControlMain._css(this._parts["12"], this._floatHover, over == "12");
 		for (var p in this._src)
 		{
 			var usable = on && (p < 2 || this._enabledFlags.charAt(p - 2) == "1");
@@ -364,16 +364,6 @@ Infragistics.Web.UI.WebSlider.prototype =
 			if (this._parts[p].getAttribute("src") != url)
 				this._parts[p].setAttribute("src", url);
 		}
-	},
-
-	_setClass: function (element, name, on)
-	{
-		if (!element || !name)
-			return;
-		if (on)
-			Sys.UI.DomElement.addCssClass(element, name);
-		else
-			Sys.UI.DomElement.removeCssClass(element, name);
 	},
 
 	// The value under the mouse, from its place along the track.

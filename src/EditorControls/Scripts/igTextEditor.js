@@ -107,14 +107,14 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		var img = button.getElementsByTagName("img")[0], normal = img ? img.getAttribute("src") : null, css = this._buttonCss;
 		var show = function (state)
 		{
-			$IG.WebTextEditor._css(button, css[0], state == 1);
-			$IG.WebTextEditor._css(button, css[1], state == 2);
+			$IG.ControlMain._css(button, css[0], state == 1);
+			$IG.ControlMain._css(button, css[1], state == 2);
 			if (img && (state == 0 || images[state - 1]))
 				img.setAttribute("src", state ? images[state - 1] : normal);
 		};
 		if (disabled)
 		{
-			$IG.WebTextEditor._css(button, css[2], true);
+			$IG.ControlMain._css(button, css[2], true);
 			show(3);
 			return;
 		}
@@ -238,7 +238,7 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		var isNull = !this._focused && this._isEmpty() && this._nullText.length > 0;
 		if (input.value != (isNull ? this._nullText : text))
 			input.value = isNull ? this._nullText : text;
-		$IG.WebTextEditor._css(input, this._nullCss, isNull);
+		$IG.ControlMain._css(input, this._nullCss, isNull);
 		if (this._toolTip)
 		{
 			var tip = this._toolTip.replace("{0}", isNull ? "" : text);
@@ -267,11 +267,11 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 	_focusClasses: function (on)
 	{
 		var element = this.get_element();
-		$IG.WebTextEditor._css(element, this._focusCss, on);
+		$IG.ControlMain._css(element, this._focusCss, on);
 		if (element != this._input)
-			$IG.WebTextEditor._css(this._input.parentNode, this._innerFocusCss, on);
+			$IG.ControlMain._css(this._input.parentNode, this._innerFocusCss, on);
 		for (var i = 0; i < 3; i++)
-			$IG.WebTextEditor._css(this._buttons[i], this._buttonCss[3], on);
+			$IG.ControlMain._css(this._buttons[i], this._buttonCss[3], on);
 	},
 
 	_select: function ()
@@ -298,8 +298,8 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 			if (related && element.contains(related))
 				return;
 			var over = e.type == "mouseover";
-			$IG.WebTextEditor._css(element, this._hoverCss, over);
-			$IG.WebTextEditor._css(inner, this._innerHoverCss, over);
+			$IG.ControlMain._css(element, this._hoverCss, over);
+			$IG.ControlMain._css(inner, this._innerHoverCss, over);
 			if (over)
 				return;
 			name = "MouseOut";
@@ -542,17 +542,6 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 };
 
 Infragistics.Web.UI.WebTextEditor.registerClass("Infragistics.Web.UI.WebTextEditor", Infragistics.Web.UI.ControlMain);
-
-// Adds (on) or removes a css class of an element.
-Infragistics.Web.UI.WebTextEditor._css = function (element, css, on)
-{
-	if (!css || !element)
-		return;
-	var names = css.split(" ");
-	for (var i = 0; i < names.length; i++)
-		if (names[i])
-			element.classList.toggle(names[i], !!on);
-};
 
 // ---- mask editor ----
 
@@ -874,7 +863,7 @@ Infragistics.Web.UI.WebNumericEditor.prototype =
 	_showText: function ()
 	{
 		Infragistics.Web.UI.WebTextEditor.prototype._showText.call(this);
-		$IG.WebTextEditor._css(this._input, this._negativeCss, this._value != null && this._value < 0);
+		$IG.ControlMain._css(this._input, this._negativeCss, this._value != null && this._value < 0);
 	},
 
 	// The number typed, kept within MinValue and MaxValue (a MinMaxLimit refusal is reported).

@@ -73,9 +73,9 @@ Infragistics.Web.UI.WebImageViewer.prototype =
 			var item = this._state.get_item(0, adr);
 			var css = item && item[1] && item[1].c ? item[1].c.fullCssClass : null;
 			if (css)
-				this._setClass(items[j], css, true);
-			this._setClass(items[j], this._itemClass(adr, "imgS", "selectedCssClass"), this._isSelected(adr));
-			this._setClass(items[j], this._itemClass(adr, "imgD", "disabledCssClass"), this._isDisabled(adr));
+				$IG.ControlMain._css(items[j], css, true);
+			$IG.ControlMain._css(items[j], this._itemClass(adr, "imgS", "selectedCssClass"), this._isSelected(adr));
+			$IG.ControlMain._css(items[j], this._itemClass(adr, "imgD", "disabledCssClass"), this._isDisabled(adr));
 		}
 		// Dragging the strip scrolls it: the open hand shows where it can be dragged.
 		if (this._area && this._dragScrolling())
@@ -149,17 +149,6 @@ Infragistics.Web.UI.WebImageViewer.prototype =
 	{
 		var own = this._state.get_itemValue(0, address, Infragistics.Web.UI.WebImageViewer.ItemProps[itemName]);
 		return own || this._get_clientOnlyValue(viewerName);
-	},
-
-	_setClass: function (element, name, on)
-	{
-		if (!element || !name)
-			return;
-		var has = (" " + element.className + " ").indexOf(" " + name + " ") >= 0;
-		if (on && !has)
-			element.className = (element.className ? element.className + " " : "") + name;
-		else if (!on && has)
-			element.className = (" " + element.className + " ").replace(" " + name + " ", " ").replace(/^\s+|\s+$/g, "");
 	},
 
 	// A URL of the server's ("~/" is the application's root, which the server writes as "res").
@@ -352,7 +341,7 @@ Infragistics.Web.UI.WebImageViewer.prototype =
 		var S = Infragistics.Web.UI.WebImageViewer.Selected;
 		var flags = this._flags(address);
 		this._state.set_itemValue(0, address, 0, on ? flags | S : flags & ~S);
-		this._setClass(anchor, this._itemClass(address, "imgS", "selectedCssClass"), on);
+		$IG.ControlMain._css(anchor, this._itemClass(address, "imgS", "selectedCssClass"), on);
 	},
 
 	// The mouse over an image: it shows its hover class and hover image, the other images the
@@ -388,8 +377,8 @@ Infragistics.Web.UI.WebImageViewer.prototype =
 		var items = this._itemElements();
 		for (var i = 0; i < items.length; i++)
 			if (items[i] != anchor)
-				this._setClass(items[i], this._get_clientOnlyValue("imgOH"), on);
-		this._setClass(anchor, this._itemClass(address, "imgH", "hoverCssClass"), on);
+				$IG.ControlMain._css(items[i], this._get_clientOnlyValue("imgOH"), on);
+		$IG.ControlMain._css(anchor, this._itemClass(address, "imgH", "hoverCssClass"), on);
 		var hoverUrl = this._state.get_itemValue(0, address, Infragistics.Web.UI.WebImageViewer.ItemProps.hoverImageUrl);
 		var img = anchor.getElementsByTagName("img")[0];
 		if (hoverUrl && img)
@@ -464,7 +453,7 @@ Infragistics.Web.UI.WebImageViewer.prototype =
 	// Adds an image at the end ({ imageUrl: ..., altText: ... }, names as in ItemProps).
 	addItem: function (item)
 	{
-		this._send({ type: "add", props: this._itemProps(item) }, "ImageItemAdded");
+		this._send({ type: "add", props: $IG.ClientStateObject.itemProps($IG.WebImageViewer.ItemProps, item) }, "ImageItemAdded");
 	},
 
 	// Adds several images at the end.
@@ -472,14 +461,14 @@ Infragistics.Web.UI.WebImageViewer.prototype =
 	{
 		var list = [];
 		for (var i = 0; i < items.length; i++)
-			list.push(Sys.Serialization.JavaScriptSerializer.deserialize(this._itemProps(items[i])));
+			list.push(Sys.Serialization.JavaScriptSerializer.deserialize($IG.ClientStateObject.itemProps($IG.WebImageViewer.ItemProps, items[i])));
 		this._send({ type: "addRange", props: Sys.Serialization.JavaScriptSerializer.serialize(list) }, "ImageItemAdded");
 	},
 
 	// Inserts an image at index.
 	insertItem: function (index, item)
 	{
-		this._send({ type: "insert", index: index, props: this._itemProps(item) }, "ImageItemInserted");
+		this._send({ type: "insert", index: index, props: $IG.ClientStateObject.itemProps($IG.WebImageViewer.ItemProps, item) }, "ImageItemInserted");
 	},
 
 	removeItem: function (index)
@@ -497,16 +486,6 @@ Infragistics.Web.UI.WebImageViewer.prototype =
 	set_orientation: function (value)
 	{
 		this._send({ type: "orientation", value: value }, null);
-	},
-
-	// An item's properties as the server's LoadClientPropsTransactionList reads them: a JSON
-	// object of [index, value] pairs.
-	_itemProps: function (item)
-	{
-		var props = {}, count = 0;
-		for (var name in item)
-			props[count++] = [Infragistics.Web.UI.WebImageViewer.ItemProps[name], item[name]];
-		return Sys.Serialization.JavaScriptSerializer.serialize(props);
 	},
 
 	// Sends a callback that changes the items; its answer ([styles, client state, markup, new

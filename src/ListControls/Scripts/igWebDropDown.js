@@ -232,17 +232,6 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		return !!name && (" " + element.className + " ").indexOf(" " + name + " ") >= 0;
 	},
 
-	_setClass: function (element, name, on)
-	{
-		if (!element || !name)
-			return;
-		var has = this._hasClass(element, name);
-		if (on && !has)
-			element.className += " " + name;
-		else if (!on && has)
-			element.className = (" " + element.className + " ").replace(" " + name + " ", " ").replace(/^\s+|\s+$/g, "");
-	},
-
 	get_dropDownOpen: function ()
 	{
 		return this._dropDown.get_visible();
@@ -364,7 +353,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		if (!li || (e.relatedTarget && li.contains(e.relatedTarget)))
 			return;
 		var address = this._address(li);
-		this._setClass(li, this._itemClass(address, "hoverCssClass", "dropDownItemHover"), true);
+		$IG.ControlMain._css(li, this._itemClass(address, "hoverCssClass", "dropDownItemHover"), true);
 		this._raiseClientEvent("ItemMouseOver", { index: this._index(address), browserEvent: e });
 	},
 
@@ -374,7 +363,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		if (!li || (e.relatedTarget && li.contains(e.relatedTarget)))
 			return;
 		var address = this._address(li);
-		this._setClass(li, this._itemClass(address, "hoverCssClass", "dropDownItemHover"), false);
+		$IG.ControlMain._css(li, this._itemClass(address, "hoverCssClass", "dropDownItemHover"), false);
 		this._raiseClientEvent("ItemMouseOut", { index: this._index(address), browserEvent: e });
 	},
 
@@ -385,8 +374,8 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		var names = { mousedown: "InputMouseDown", mouseover: "InputMouseOver", mouseout: "InputMouseOut" };
 		if (e.type != "mousedown")
 		{
-			this._setClass(this._input, this._get_clientOnlyValue("dropDownInputHoverClass"), e.type == "mouseover");
-			this._setClass(this.get_element(), this._get_clientOnlyValue("controlAreaHoverClass"), e.type == "mouseover");
+			$IG.ControlMain._css(this._input, this._get_clientOnlyValue("dropDownInputHoverClass"), e.type == "mouseover");
+			$IG.ControlMain._css(this.get_element(), this._get_clientOnlyValue("controlAreaHoverClass"), e.type == "mouseover");
 		}
 		this._raiseClientEvent(names[e.type], { browserEvent: e });
 	},
@@ -395,11 +384,11 @@ Infragistics.Web.UI.WebDropDown.prototype =
 	// the null text where the input is empty, Blur.
 	_onFocus: function (e)
 	{
-		this._setClass(this._input, this._get_clientOnlyValue("dropDownInputFocusClass"), true);
-		this._setClass(this.get_element(), this._get_clientOnlyValue("controlAreaFocusClass"), true);
+		$IG.ControlMain._css(this._input, this._get_clientOnlyValue("dropDownInputFocusClass"), true);
+		$IG.ControlMain._css(this.get_element(), this._get_clientOnlyValue("controlAreaFocusClass"), true);
 		if (this._hasClass(this._input, this._get_clientOnlyValue("nullTextCssClass")))
 		{
-			this._setClass(this._input, this._get_clientOnlyValue("nullTextCssClass"), false);
+			$IG.ControlMain._css(this._input, this._get_clientOnlyValue("nullTextCssClass"), false);
 			this._input.value = "";
 		}
 		this._raiseClientEvent("Focus", { browserEvent: e });
@@ -407,13 +396,13 @@ Infragistics.Web.UI.WebDropDown.prototype =
 
 	_onBlur: function (e)
 	{
-		this._setClass(this._input, this._get_clientOnlyValue("dropDownInputFocusClass"), false);
-		this._setClass(this.get_element(), this._get_clientOnlyValue("controlAreaFocusClass"), false);
+		$IG.ControlMain._css(this._input, this._get_clientOnlyValue("dropDownInputFocusClass"), false);
+		$IG.ControlMain._css(this.get_element(), this._get_clientOnlyValue("controlAreaFocusClass"), false);
 		var nullText = this._prop("NullText", "");
 		if (nullText && this._input.value == "")
 		{
 			this._input.value = nullText;
-			this._setClass(this._input, this._get_clientOnlyValue("nullTextCssClass"), true);
+			$IG.ControlMain._css(this._input, this._get_clientOnlyValue("nullTextCssClass"), true);
 		}
 		this._raiseClientEvent("Blur", { browserEvent: e });
 	},
@@ -493,9 +482,9 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		var values = { oldIndex: this._index(old), newIndex: this._index(address) };
 		if (this._raiseClientEvent("ActivationChanging", values).get_cancel())
 			return;
-		this._setClass(this._itemElement(old), this._itemClass(old, "activeCssClass", "dropDownItemActiveClass"), false);
+		$IG.ControlMain._css(this._itemElement(old), this._itemClass(old, "activeCssClass", "dropDownItemActiveClass"), false);
 		var li = this._itemElement(address);
-		this._setClass(li, this._itemClass(address, "activeCssClass", "dropDownItemActiveClass"), true);
+		$IG.ControlMain._css(li, this._itemClass(address, "activeCssClass", "dropDownItemActiveClass"), true);
 		if (li && li.scrollIntoView)
 			li.scrollIntoView({ block: "nearest" });
 		this._active = address;
@@ -556,7 +545,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 	_markSelected: function (address, on, transaction)
 	{
 		var li = this._itemElement(address);
-		this._setClass(li, this._itemClass(address, "selectedCssClass", "dropDownItemSelected"), on);
+		$IG.ControlMain._css(li, this._itemClass(address, "selectedCssClass", "dropDownItemSelected"), on);
 		var box = li ? li.getElementsByTagName("input")[0] : null;
 		if (box && box.type == "checkbox")
 		{
@@ -909,28 +898,18 @@ Infragistics.Web.UI.WebDropDown.prototype =
 	// Adds an item at the end of the list ({ text: ..., value: ... }, names as in ItemProps).
 	addItem: function (item)
 	{
-		this._sendItems({ type: "add", props: this._itemProps(item) }, "ItemAdded");
+		this._sendItems({ type: "add", props: $IG.ClientStateObject.itemProps($IG.WebDropDown.ItemProps, item) }, "ItemAdded");
 	},
 
 	// Inserts an item at index.
 	insertItem: function (index, item)
 	{
-		this._sendItems({ type: "insert", index: index, props: this._itemProps(item) }, "ItemInserted");
+		this._sendItems({ type: "insert", index: index, props: $IG.ClientStateObject.itemProps($IG.WebDropDown.ItemProps, item) }, "ItemInserted");
 	},
 
 	removeItem: function (index)
 	{
 		this._sendItems({ type: "remove", index: index }, "ItemRemoved", index);
-	},
-
-	// An item's properties as the server's LoadClientPropsTransactionList reads them: a JSON
-	// object of [index, value] pairs.
-	_itemProps: function (item)
-	{
-		var props = {}, count = 0;
-		for (var name in item)
-			props[count++] = [Infragistics.Web.UI.WebDropDown.ItemProps[name], item[name]];
-		return Sys.Serialization.JavaScriptSerializer.serialize(props);
 	},
 
 	// Sends a callback that changes the items; its answer renders the list again, with the new
