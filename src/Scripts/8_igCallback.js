@@ -202,6 +202,20 @@ Infragistics.Web.UI.ControlMain.prototype._onCallbackFailed = function ()
 {
 };
 
+// Disposes the client objects of the controls inside this control's element, whose markup an
+// answer replaces.
+Infragistics.Web.UI.ControlMain.prototype._disposeInner = function ()
+{
+	var element = this.get_element();
+	var components = Sys.Application.getComponents();
+	for (var c = 0; c < components.length; c++)
+	{
+		var other = components[c].get_element ? components[c].get_element() : null;
+		if (components[c] != this && other && element.contains(other))
+			components[c].dispose();
+	}
+};
+
 // What a control does with its callback's answer, where it doesn't do it itself (an asynchronous
 // postback): an answer with the control's client state and then its markup ([style rules, ...,
 // state, markup]: what the server's CallbackRender of most controls sends) puts the markup in
@@ -223,14 +237,7 @@ Infragistics.Web.UI.ControlMain.prototype._onCallbackAnswer = function (answer)
 			fresh = node;
 	if (!fresh)
 		return;
-	var element = this.get_element();
-	var components = Sys.Application.getComponents();
-	for (var c = 0; c < components.length; c++)
-	{
-		var other = components[c].get_element ? components[c].get_element() : null;
-		if (components[c] != this && other && element.contains(other))
-			components[c].dispose();
-	}
+	this._disposeInner();
 	var type = Object.getType(this), id = this._id, name = this.get_name();
 	this.dispose();
 	while (holder.firstChild)

@@ -103,13 +103,7 @@ Infragistics.Web.UI.WebHierarchicalDataGrid.prototype =
 		if (list.length < 3)
 			return;
 		var element = this.get_element();
-		var components = Sys.Application.getComponents();
-		for (var i = 0; i < components.length; i++)
-		{
-			var other = components[i].get_element ? components[i].get_element() : null;
-			if (components[i] != this && other && element.contains(other))
-				components[i].dispose();
-		}
+		this._disposeInner();
 		var holder = document.createElement("div");
 		holder.innerHTML = list[list.length - 2];
 		var fresh = holder.querySelector("#" + this._id);
