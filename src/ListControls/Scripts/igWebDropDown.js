@@ -78,8 +78,8 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		this._on(this._input, "mouseout", this._onInputMouse);
 		this._on(this._list, "click", this._onListClick);
 		this._on(this._list, "mousedown", this._onListMouseDown);
-		this._on(this._list, "mouseover", this._onListMouseOver);
-		this._on(this._list, "mouseout", this._onListMouseOut);
+		this._on(this._list, "mouseover", this._onListMouseOverOut);
+		this._on(this._list, "mouseout", this._onListMouseOverOut);
 		if (m.DropDownContents)
 		{
 			this._on(m.DropDownContents, "scroll", this._onContentsScroll);
@@ -346,25 +346,16 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		this._raiseClientEvent("ItemMouseDown", { index: this._index(this._address(li)), browserEvent: e });
 	},
 
-	// The mouse over an item: its hover class (the item's own or the control's), ItemMouseOver.
-	_onListMouseOver: function (e)
+	// The mouse over or out of an item: its hover class (the item's own or the control's) on or
+	// off, ItemMouseOver or ItemMouseOut.
+	_onListMouseOverOut: function (e)
 	{
 		var li = this._itemOf(e.target);
 		if (!li || (e.relatedTarget && li.contains(e.relatedTarget)))
 			return;
-		var address = this._address(li);
-		$IG.ControlMain._css(li, this._itemClass(address, "hoverCssClass", "dropDownItemHover"), true);
-		this._raiseClientEvent("ItemMouseOver", { index: this._index(address), browserEvent: e });
-	},
-
-	_onListMouseOut: function (e)
-	{
-		var li = this._itemOf(e.target);
-		if (!li || (e.relatedTarget && li.contains(e.relatedTarget)))
-			return;
-		var address = this._address(li);
-		$IG.ControlMain._css(li, this._itemClass(address, "hoverCssClass", "dropDownItemHover"), false);
-		this._raiseClientEvent("ItemMouseOut", { index: this._index(address), browserEvent: e });
+		var address = this._address(li), over = e.type == "mouseover";
+		$IG.ControlMain._css(li, this._itemClass(address, "hoverCssClass", "dropDownItemHover"), over);
+		this._raiseClientEvent(over ? "ItemMouseOver" : "ItemMouseOut", { index: this._index(address), browserEvent: e });
 	},
 
 	// The mouse on the input: InputMouseDown, and InputMouseOver and InputMouseOut with the
