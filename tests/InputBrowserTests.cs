@@ -291,6 +291,44 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
+        private const string Settings = " MinValueAsString=\"0\" MaxValueAsString=\"100\" SmallChangeAsString=\"10\" SnapToSmallChange=\"true\" ValueAsString=\"40\"";
+
+        [Fact]
+        public void RatingVoteFollowedByAnotherControlsCallbackAndAPostStaysOnTheServer()
+        {
+            _browser.Write("input_vote.aspx", PageSite.Page(
+                "protected void Page_PreRender(object s, EventArgs e) { Result.Text = \"rated \" + Stars.Value; }",
+                "<ig:WebRating ID=\"Stars\" runat=\"server\" ItemCount=\"5\" Precision=\"Half\" Value=\"2\" />\n" +
+                "<ig:WebSlider ID=\"Other\" runat=\"server\"" + Settings + "><AutoPostBackFlags ValueChanged=\"Async\" />" +
+                "<ClientEvents AJAXResponse=\"onAJAXResponse\" /></ig:WebSlider>\n<p><asp:Label ID=\"Result\" runat=\"server\" /></p>",
+                null, Handlers("AJAXResponse")));
+            BrowserPage p = _browser.Open("input_vote.aspx");
+            ClickAt(p, "#Stars", 3.3 / 5);
+            p.Click("#Other [data-ig$=':mkr:1']");
+            p.WaitFor("log.length == 1");
+            p.PostBack();
+            Assert.Equal("rated 3.5", Text(p, "#Result"));
+            Assert.Equal(70, Width(p, Selected));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void RatingMadeReadOnlyByItsAsyncVoteShowsTheVoteOnceTheMouseLeaves()
+        {
+            _browser.Write("input_lock.aspx", PageSite.Page(
+                "protected void Rated(object s, RatingRatedEventArgs e) { Stars.ReadOnly = true; }",
+                "<ig:WebRating ID=\"Stars\" runat=\"server\" ItemCount=\"5\" Precision=\"Half\" Value=\"2\" OnRated=\"Rated\">" +
+                "<AutoPostBackFlags Rated=\"Async\" /><ClientEvents AJAXResponse=\"onAJAXResponse\" /></ig:WebRating>",
+                new[] { "Infragistics.Web.UI.EditorControls" }, Handlers("AJAXResponse")));
+            BrowserPage p = _browser.Open("input_lock.aspx");
+            ClickAt(p, "#Stars", 3.3 / 5);
+            p.WaitFor("log.length == 1");
+            p.MoveTo(400, 300);
+            Assert.True(!p.Shown("#Stars [data-ig$=':mkr:hoveredDiv']") && p.Shown(Selected), "the selected layer shows again");
+            Assert.Equal(70, Width(p, Selected));
+            p.AssertNoErrors();
+        }
+
         [Fact]
         public void CaptchaWrongCodeShowsTheMismatchAndANewImage()
         {

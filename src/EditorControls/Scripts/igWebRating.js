@@ -93,8 +93,10 @@ Infragistics.Web.UI.WebRating.prototype =
 				String(c.wrtf || "").replace("{0}", value).replace("{1}", max);
 		}
 		var hovered = this._hovered, selected = this._selected;
-		if (!hovered || !selected || this._get_value(2) || this._get_value(7) == 0)
+		if (!hovered || !selected)
 			return;
+		// a rating made read-only (by an async vote's answer) goes back to its selected layer
+		over = over && !this._get_value(2) && this._get_value(7) != 0;
 		selected.style.visibility = over ? "hidden" : "";
 		hovered.style.display = "none";
 		if (over)
@@ -128,7 +130,8 @@ Infragistics.Web.UI.WebRating.prototype =
 		var args = this._raiseClientEvent("Rating", { oldValue: old, newValue: value });
 		if (args.get_cancel())
 			return;
-		this._value = value;
+		// the vote is posted as additional state; the value is the state posted once it reached the server
+		this._value = this._state.positional[1] = value;
 		this._state.additional = String(value) + "|true";
 		this._show();
 		this._raiseEventAndPost("Rated", { oldValue: old, newValue: value });
