@@ -329,6 +329,38 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
+        /// <summary>A slider whose track click is the default (MoveToPoint), whose TrackDoubleClick is logged, and one that takes no focus.</summary>
+        private BrowserPage OpenTwoSliders()
+        {
+            _browser.Write("input_two.aspx", PageSite.Page(null,
+                "<ig:WebSlider ID=\"A\" runat=\"server\"" + Settings + "><ClientEvents TrackDoubleClick=\"onTrackDoubleClick\" /></ig:WebSlider>\n" +
+                "<ig:WebSlider ID=\"B\" runat=\"server\"" + Settings + " Focusable=\"false\" />", null, Handlers("TrackDoubleClick")));
+            return _browser.Open("input_two.aspx");
+        }
+
+        [Fact]
+        public void DoubleClickOnATrackThatMovesTheThumbThereRaisesTrackDoubleClick()
+        {
+            BrowserPage p = OpenTwoSliders();
+            p.DoubleClick("#A [data-ig$=':mkr:4']");
+            Assert.Equal("TrackDoubleClick", p.Eval<string>("log.join(' ')"));
+            Assert.Equal("50%", p.Eval<string>(p.Find("#A [data-ig$=':mkr:2']") + ".style.left"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void KeysAfterAClickOnASliderThatTakesNoFocusMoveNeitherSlider()
+        {
+            BrowserPage p = OpenTwoSliders();
+            p.Click("#A [data-ig$=':mkr:2']");
+            ClickAt(p, "#B [data-ig$=':mkr:4']", 0.8);
+            p.Press("ArrowRight");
+            p.Press("End");
+            Assert.Equal("40%", p.Eval<string>(p.Find("#A [data-ig$=':mkr:2']") + ".style.left"));
+            Assert.Equal("80%", p.Eval<string>(p.Find("#B [data-ig$=':mkr:2']") + ".style.left"));
+            p.AssertNoErrors();
+        }
+
         [Fact]
         public void CaptchaWrongCodeShowsTheMismatchAndANewImage()
         {

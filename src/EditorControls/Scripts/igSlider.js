@@ -132,11 +132,16 @@ Infragistics.Web.UI.WebSlider.prototype =
 	{
 		if (e.button != 0 || this._enabledFlags.charAt(2) != "1")
 			return;
-		// a click on the slider focuses it (and selects no text)
+		// a click on the slider focuses it (and selects no text); one that takes no focus takes it away
 		e.preventDefault();
 		if (this._input && this._focus != "0")
 			this._input.focus();
+		else if (document.activeElement)
+			document.activeElement.blur();
 		var part = this._partOf(e.target);
+		// a double-click is on the part of its first click (which may have brought a thumb there)
+		if (e.detail < 2)
+			this._firstPart = part;
 		if (part == "2" || part == "3")
 		{
 			var thumb = part == "3" ? 1 : 0;
@@ -165,7 +170,7 @@ Infragistics.Web.UI.WebSlider.prototype =
 	{
 		if (this._enabledFlags.charAt(2) != "1")
 			return;
-		var part = this._partOf(e.target), flags = this._flags, name, action, value = null, thumb = null, values = { browserEvent: e };
+		var part = twice ? this._firstPart : this._partOf(e.target), flags = this._flags, name, action, value = null, thumb = null, values = { browserEvent: e };
 		if (part == "4" || part == "5" || part == "6" || part == "13" || part == "14")
 		{
 			name = "Track";
