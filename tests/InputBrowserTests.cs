@@ -291,6 +291,76 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
+        private const string Settings = " MinValueAsString=\"0\" MaxValueAsString=\"100\" SmallChangeAsString=\"10\" SnapToSmallChange=\"true\" ValueAsString=\"40\"";
+
+        [Fact]
+        public void RatingVoteFollowedByAnotherControlsCallbackAndAPostStaysOnTheServer()
+        {
+            _browser.Write("input_vote.aspx", PageSite.Page(
+                "protected void Page_PreRender(object s, EventArgs e) { Result.Text = \"rated \" + Stars.Value; }",
+                "<ig:WebRating ID=\"Stars\" runat=\"server\" ItemCount=\"5\" Precision=\"Half\" Value=\"2\" />\n" +
+                "<ig:WebSlider ID=\"Other\" runat=\"server\"" + Settings + "><AutoPostBackFlags ValueChanged=\"Async\" />" +
+                "<ClientEvents AJAXResponse=\"onAJAXResponse\" /></ig:WebSlider>\n<p><asp:Label ID=\"Result\" runat=\"server\" /></p>",
+                null, Handlers("AJAXResponse")));
+            BrowserPage p = _browser.Open("input_vote.aspx");
+            ClickAt(p, "#Stars", 3.3 / 5);
+            p.Click("#Other [data-ig$=':mkr:1']");
+            p.WaitFor("log.length == 1");
+            p.PostBack();
+            Assert.Equal("rated 3.5", Text(p, "#Result"));
+            Assert.Equal(70, Width(p, Selected));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void RatingMadeReadOnlyByItsAsyncVoteShowsTheVoteOnceTheMouseLeaves()
+        {
+            _browser.Write("input_lock.aspx", PageSite.Page(
+                "protected void Rated(object s, RatingRatedEventArgs e) { Stars.ReadOnly = true; }",
+                "<ig:WebRating ID=\"Stars\" runat=\"server\" ItemCount=\"5\" Precision=\"Half\" Value=\"2\" OnRated=\"Rated\">" +
+                "<AutoPostBackFlags Rated=\"Async\" /><ClientEvents AJAXResponse=\"onAJAXResponse\" /></ig:WebRating>",
+                new[] { "Infragistics.Web.UI.EditorControls" }, Handlers("AJAXResponse")));
+            BrowserPage p = _browser.Open("input_lock.aspx");
+            ClickAt(p, "#Stars", 3.3 / 5);
+            p.WaitFor("log.length == 1");
+            p.MoveTo(400, 300);
+            Assert.True(!p.Shown("#Stars [data-ig$=':mkr:hoveredDiv']") && p.Shown(Selected), "the selected layer shows again");
+            Assert.Equal(70, Width(p, Selected));
+            p.AssertNoErrors();
+        }
+
+        /// <summary>A slider whose track click is the default (MoveToPoint), whose TrackDoubleClick is logged, and one that takes no focus.</summary>
+        private BrowserPage OpenTwoSliders()
+        {
+            _browser.Write("input_two.aspx", PageSite.Page(null,
+                "<ig:WebSlider ID=\"A\" runat=\"server\"" + Settings + "><ClientEvents TrackDoubleClick=\"onTrackDoubleClick\" /></ig:WebSlider>\n" +
+                "<ig:WebSlider ID=\"B\" runat=\"server\"" + Settings + " Focusable=\"false\" />", null, Handlers("TrackDoubleClick")));
+            return _browser.Open("input_two.aspx");
+        }
+
+        [Fact]
+        public void DoubleClickOnATrackThatMovesTheThumbThereRaisesTrackDoubleClick()
+        {
+            BrowserPage p = OpenTwoSliders();
+            p.DoubleClick("#A [data-ig$=':mkr:4']");
+            Assert.Equal("TrackDoubleClick", p.Eval<string>("log.join(' ')"));
+            Assert.Equal("50%", p.Eval<string>(p.Find("#A [data-ig$=':mkr:2']") + ".style.left"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void KeysAfterAClickOnASliderThatTakesNoFocusMoveNeitherSlider()
+        {
+            BrowserPage p = OpenTwoSliders();
+            p.Click("#A [data-ig$=':mkr:2']");
+            ClickAt(p, "#B [data-ig$=':mkr:4']", 0.8);
+            p.Press("ArrowRight");
+            p.Press("End");
+            Assert.Equal("40%", p.Eval<string>(p.Find("#A [data-ig$=':mkr:2']") + ".style.left"));
+            Assert.Equal("80%", p.Eval<string>(p.Find("#B [data-ig$=':mkr:2']") + ".style.left"));
+            p.AssertNoErrors();
+        }
+
         [Fact]
         public void CaptchaWrongCodeShowsTheMismatchAndANewImage()
         {
