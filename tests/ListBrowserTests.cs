@@ -145,6 +145,36 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void DropDownItemAddedWithoutPropertiesRaisesNoItemAdded()
+        {
+            BrowserPage p = Open("lbt_ddempty.aspx", CityItems + DropDownHandlers, Cities.Replace("{0}", ""), "ItemAdded", "AJAXResponse");
+            p.Eval("$find('dd').addItem({})");
+            p.WaitFor("log.length > 0");
+            Assert.Equal("AJAXResponse", Events(p));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void DropDownCityChosenFromACachedAnswerIsTheServersSelection()
+        {
+            string request = "void Req(object s, DropDownItemsRequestedEventArgs e) { dd.Items.Clear();\n" +
+                "  foreach (string c in new[] { \"Amsterdam\", \"Berlin\", \"Lisbon\", \"Oslo\" }) if (c.StartsWith((string)e.Value)) dd.Items.Add(new DropDownItem(c)); }\n";
+            BrowserPage p = Open("lbt_ddcache.aspx", CityItems + DropDownHandlers + request,
+                Cities.Replace("{0}", "EnableAutoFiltering=\"Server\" EnableCachingOnClient=\"true\" OnItemsRequested=\"Req\""));
+            // "O" a second time is answered from the cache
+            foreach (string typed in new[] { "O", "Am", "O" })
+            {
+                p.Eval(p.Find(Input) + ".select()");
+                p.Type(typed);
+                p.WaitFor("Array.prototype.map.call(document.querySelectorAll('#dd li'), function (li) { return li.textContent.trim(); }).join() == '" + (typed == "O" ? "Oslo" : "Amsterdam") + "'");
+            }
+            p.Click("#dd li", "Oslo");
+            p.PostBack();
+            Assert.Equal("sel:Oslo;", p.Eval<string>("$get('Log').textContent"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
         public void DropDownRenderedOnTheClientShowsItsCities()
         {
             BrowserPage p = Open("lbt_ddclient.aspx", CityTable + DropDownHandlers, Cities.Replace("{0}", "TextField=\"Name\" ValueField=\"Code\" EnableClientRendering=\"true\""),

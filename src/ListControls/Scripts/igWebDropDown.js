@@ -746,7 +746,8 @@ Infragistics.Web.UI.WebDropDown.prototype =
 	},
 
 	// Asks the server for the items that match text (its ItemsRequested event or its own filter);
-	// with EnableCachingOnClient an answer is kept for its text and shown again without a callback.
+	// with EnableCachingOnClient an answer is kept for its text and put in place again without a
+	// callback, the page's view state with it, as the server rendered the items of that answer.
 	_requestItems: function (text, complete)
 	{
 		if (this._raiseClientEvent("AutoFilterStarting", { value: text }).get_cancel())
@@ -754,7 +755,10 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		this._typed = { text: text, complete: complete };
 		var cached = this._prop("EnableCachingOnClient", false) ? this._cache[text] : null;
 		if (cached)
+		{
+			Infragistics.Web.UI.CallbackManager._takeFormState(window.theForm || document.forms[0], cached);
 			this._onItemsAnswer(cached);
+		}
 		else
 		{
 			var props = Sys.Serialization.JavaScriptSerializer.serialize({ a: [Infragistics.Web.UI.WebDropDown.Props.LoadItemsText, text] });
@@ -904,7 +908,8 @@ Infragistics.Web.UI.WebDropDown.prototype =
 	},
 
 	// Sends a callback that changes the items; its answer renders the list again, with the new
-	// item's address after the pager, and the event is raised for the item.
+	// item's address after the pager, and the event is raised for the item (none where the server
+	// added none).
 	_sendItems: function (context, eventName, removed)
 	{
 		this._callback(context, function (answer)
@@ -913,7 +918,8 @@ Infragistics.Web.UI.WebDropDown.prototype =
 			var list = answer.returnList || [];
 			var added = list[this._markers.PagerArea ? 4 : 3];
 			var index = removed !== undefined ? removed : (added && added.length ? parseInt(added[0], 10) : -1);
-			this._raiseEventAndPost(eventName, { index: index });
+			if (index >= 0)
+				this._raiseEventAndPost(eventName, { index: index });
 		});
 	},
 
