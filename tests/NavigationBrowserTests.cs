@@ -314,6 +314,19 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void ClientRenderedTreeShowsACheckBoxANodeWhoseClickReachesTheServer()
+        {
+            BrowserPage p = Open("nav_b_client_check.aspx", TreeHandlers, string.Format(Tree, "InitialExpandDepth=\"1\" EnableClientRendering=\"true\" CheckBoxMode=\"BiState\"", ""));
+            Assert.Equal(6, p.Eval<int>("document.querySelectorAll('#tree li > img[data-ig$=\\':mkr:check\\']').length"));
+            p.Click("#tree li[data-ig$=':adr:0.1'] > img[data-ig$=':mkr:check']");
+            Assert.Contains("ig_checkbox_on", p.Eval<string>(Box(p, "0.1")));
+            p.PostBack();
+            Assert.Contains("A+[A1,A2v]", Log(p));
+            Assert.Contains("ig_checkbox_on", p.Eval<string>(Box(p, "0.1")));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
         public void TreeNodeLoadedOnDemandGetsItsChildrenWithoutAPostBack()
         {
             BrowserPage p = Open("nav_b_populate.aspx", TreeHandlers, string.Format(Tree, "", ""));

@@ -711,6 +711,16 @@ Infragistics.Web.UI.WebDataTree.prototype =
 				expander.className = "" + index;
 				li.appendChild(expander);
 			}
+			// the check box (CheckBoxMode, chkMode): its image of the node's check state, from the
+			// folder of the expander images
+			if (this._get_clientOnlyValue("chkMode"))
+			{
+				var box = document.createElement("img");
+				box.src = this._images[0].replace(/[^\/]*$/, "ig_checkbox_" + ["off", "on", "partial"][data.checkState || 0] + ".gif");
+				box.alt = "";
+				box.setAttribute("data-ig", "x:" + this._id + ".c:mkr:check");
+				li.appendChild(box);
+			}
 			if (data.imageUrl)
 			{
 				var icon = document.createElement("img");
