@@ -327,6 +327,22 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void TreeNodeWhosePopulateFailedLeavesTheOthersToPopulate()
+        {
+            BrowserPage p = Open("nav_b_populate_failed.aspx",
+                TreeHandlers.Replace("{ if (e.Node.Nodes.Count == 0)", "{ if (e.Node.Text == \"C\") throw new Exception(\"C fails\"); if (e.Node.Nodes.Count == 0)") +
+                "void Page_Load(object s, EventArgs e) { if (!IsPostBack) tree.Nodes.Add(new DataTreeNode { Text = \"D\", IsEmptyParent = true }); }\n",
+                string.Format(Tree, "DataLoadingMessage=\"Loading\"", ""));
+            p.Click("#tree li[data-ig$=':adr:2'] > img");
+            p.WaitFor(p.Find("#tree span", "Loading") + ".getClientRects().length == 0");
+            p.Click("#tree li[data-ig$=':adr:3'] > img");
+            p.WaitFor(p.Find("#tree a", "P2") + " != null");
+            p.PostBack();
+            Assert.Contains("C,D+[P1,P2]", Log(p));
+            Assert.Contains("500", Assert.Single(p.Errors));
+        }
+
+        [Fact]
         public void TreeNodeLoadedOnDemandGetsItsChildrenWithoutAPostBack()
         {
             BrowserPage p = Open("nav_b_populate.aspx", TreeHandlers, string.Format(Tree, "", ""));

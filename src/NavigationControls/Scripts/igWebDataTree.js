@@ -564,7 +564,7 @@ Infragistics.Web.UI.WebDataTree.prototype =
 	{
 		if (this._populating)
 			return;
-		this._populating = true;
+		this._populating = li;
 		// the data loading message (DataLoadingMessage or its template) shows under the node
 		var loading = Infragistics.Web.UI.ControlMain._marker(this.get_element(), "DataLoadingMessage");
 		if (loading)
@@ -577,14 +577,31 @@ Infragistics.Web.UI.WebDataTree.prototype =
 		var context = { type: "populate", parent: address, dataPath: this._nodeValue(address, 1) || "", displayChain: this._images.length > 3 ? this._displayChain(li) : "" };
 		this._callback(context, function (answer)
 		{
-			this._populating = false;
-			if (loading)
-			{
-				loading.style.display = "none";
-				loading.style.visibility = "hidden";
-			}
+			this._endPopulate();
 			this._onPopulated(li, address, answer.returnList || []);
 		});
+	},
+
+	// The populate callback is back: the loading message hides and another node may populate.
+	_endPopulate: function ()
+	{
+		this._populating = null;
+		var loading = Infragistics.Web.UI.ControlMain._marker(this.get_element(), "DataLoadingMessage");
+		if (loading)
+		{
+			loading.style.display = "none";
+			loading.style.visibility = "hidden";
+		}
+	},
+
+	// A failed populate callback: the node stays collapsed, and may populate again.
+	_onCallbackFailed: function ()
+	{
+		var li = this._populating;
+		if (!li)
+			return;
+		this._endPopulate();
+		this._setNodeValue(this._address(li), 9, false);
 	},
 
 	// The populate answer: the children's markup (a ul), and ['address', [positional]] for each
