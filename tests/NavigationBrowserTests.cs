@@ -158,6 +158,21 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
+        [Fact]
+        public void MenuGroupOpensOverASecondMenuBelowAndItsItemTakesTheClick()
+        {
+            const string Menu = "<ig:WebDataMenu ID=\"{0}\" runat=\"server\" OnItemClick=\"Click\"><AutoPostBackFlags ItemClick=\"On\" /><GroupSettings Orientation=\"Horizontal\" />\n<Items>{1}</Items></ig:WebDataMenu>\n";
+            BrowserPage p = Open("nav_b_menu_over.aspx",
+                "void Click(object s, DataMenuItemEventArgs e) { Note(((Control)s).ID + \" click \" + e.Item.Text); }\n",
+                string.Format(Menu, "menu", "<ig:DataMenuItem Text=\"File\"><Items><ig:DataMenuItem Text=\"Open\" /><ig:DataMenuItem Text=\"Save\" /><ig:DataMenuItem Text=\"Close\" /></Items></ig:DataMenuItem>") +
+                "<div style=\"height:40px\"></div>\n" + string.Format(Menu, "second", "<ig:DataMenuItem Text=\"Other\" /><ig:DataMenuItem Text=\"More\" />"));
+            p.Hover("#menu span", "File");
+            p.Click("#menu span", "Close");
+            p.WaitForNavigation();
+            Assert.Equal("menu click Close;", Log(p));
+            p.AssertNoErrors();
+        }
+
         #endregion
 
         #region Hover

@@ -278,10 +278,12 @@ namespace Infragistics.Web.UI.NavigationControls
 					AddClass( writer, new DataMenuRoles[] { DataMenuRoles.MenuScrollContainer, horz ? DataMenuRoles.MenuScrollContainerHorizontal : DataMenuRoles.MenuScrollContainerVertical } );
 				}
 
-				// Stacks each level above the one before it, for example level 0 gets 0 and level
-				// 2 gets 1000, and the scroll buttons go 500 above their container.
+				// Stacks each level above the one before it, for example level 1 gets 500 and level
+				// 2 gets 1000, and the scroll buttons go 500 above their container. Level 0 gets
+				// none, so that its open groups stack above the content that follows the menu.
 				zIndex += ( refItem.Level + 1 ) * 500;
-				writer.AddStyleAttribute( HtmlTextWriterStyle.ZIndex, zIndex.ToString() );
+				if ( refItem.Level > 0 )
+					writer.AddStyleAttribute( HtmlTextWriterStyle.ZIndex, zIndex.ToString() );
 			}
 
 			AddXAttribute( writer, ClientAttributeMarker, "sd" );
