@@ -158,6 +158,21 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
+        [Fact]
+        public void MenuGroupOpensOverASecondMenuBelowAndItsItemTakesTheClick()
+        {
+            const string Menu = "<ig:WebDataMenu ID=\"{0}\" runat=\"server\" OnItemClick=\"Click\"><AutoPostBackFlags ItemClick=\"On\" /><GroupSettings Orientation=\"Horizontal\" />\n<Items>{1}</Items></ig:WebDataMenu>\n";
+            BrowserPage p = Open("nav_b_menu_over.aspx",
+                "void Click(object s, DataMenuItemEventArgs e) { Note(((Control)s).ID + \" click \" + e.Item.Text); }\n",
+                string.Format(Menu, "menu", "<ig:DataMenuItem Text=\"File\"><Items><ig:DataMenuItem Text=\"Open\" /><ig:DataMenuItem Text=\"Save\" /><ig:DataMenuItem Text=\"Close\" /></Items></ig:DataMenuItem>") +
+                "<div style=\"height:40px\"></div>\n" + string.Format(Menu, "second", "<ig:DataMenuItem Text=\"Other\" /><ig:DataMenuItem Text=\"More\" />"));
+            p.Hover("#menu span", "File");
+            p.Click("#menu span", "Close");
+            p.WaitForNavigation();
+            Assert.Equal("menu click Close;", Log(p));
+            p.AssertNoErrors();
+        }
+
         #endregion
 
         #region Hover
@@ -311,6 +326,35 @@ namespace Fensarix.Web.Tests
             Assert.Contains("C+[P1,P2]", Log(p));
             Assert.True(p.Shown("#tree a", "P1"), "the populated nodes after the postback");
             p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ClientRenderedTreeShowsACheckBoxANodeWhoseClickReachesTheServer()
+        {
+            BrowserPage p = Open("nav_b_client_check.aspx", TreeHandlers, string.Format(Tree, "InitialExpandDepth=\"1\" EnableClientRendering=\"true\" CheckBoxMode=\"BiState\"", ""));
+            Assert.Equal(6, p.Eval<int>("document.querySelectorAll('#tree li > img[data-ig$=\\':mkr:check\\']').length"));
+            p.Click("#tree li[data-ig$=':adr:0.1'] > img[data-ig$=':mkr:check']");
+            Assert.Contains("ig_checkbox_on", p.Eval<string>(Box(p, "0.1")));
+            p.PostBack();
+            Assert.Contains("A+[A1,A2v]", Log(p));
+            Assert.Contains("ig_checkbox_on", p.Eval<string>(Box(p, "0.1")));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void TreeNodeWhosePopulateFailedLeavesTheOthersToPopulate()
+        {
+            BrowserPage p = Open("nav_b_populate_failed.aspx",
+                TreeHandlers.Replace("{ if (e.Node.Nodes.Count == 0)", "{ if (e.Node.Text == \"C\") throw new Exception(\"C fails\"); if (e.Node.Nodes.Count == 0)") +
+                "void Page_Load(object s, EventArgs e) { if (!IsPostBack) tree.Nodes.Add(new DataTreeNode { Text = \"D\", IsEmptyParent = true }); }\n",
+                string.Format(Tree, "DataLoadingMessage=\"Loading\"", ""));
+            p.Click("#tree li[data-ig$=':adr:2'] > img");
+            p.WaitFor(p.Find("#tree span", "Loading") + ".getClientRects().length == 0");
+            p.Click("#tree li[data-ig$=':adr:3'] > img");
+            p.WaitFor(p.Find("#tree a", "P2") + " != null");
+            p.PostBack();
+            Assert.Contains("C,D+[P1,P2]", Log(p));
+            Assert.Contains("500", Assert.Single(p.Errors));
         }
 
         [Fact]
