@@ -14,7 +14,8 @@ namespace Fensarix.Web.Tests
         }
 
         // Orders 1-3 (Acme, Bolt, Acme) with lines "Prod order.line" (Qty line * order), bound on every request;
-        // ?expand=1 expands order 1 at first. The Log literal shows the row events the server saw.
+        // ?expand=1 expands order 1 at first. The Log literal shows the row events the server saw, then the batch
+        // events (Saved) of every request so far.
         private const string Script =
             "protected void Page_Load(object s, EventArgs e) {\n" +
             "  DataSet ds = new DataSet();\n" +
@@ -28,7 +29,9 @@ namespace Fensarix.Web.Tests
             "  ds.Relations.Add(\"OrderLines\", o.Columns[\"OrderId\"], l.Columns[\"OrderId\"]);\n" +
             "  H.DataSource = ds;\n" +
             "  if (!IsPostBack && Request.QueryString[\"expand\"] != null) { H.DataBind(); H.GridView.Rows[0].Expanded = true; } }\n" +
-            "void Expanded(object s, ContainerRowEventArgs e) { Log.Text += \"[Expanded \" + e.Row.DataKey[0] + \"]\"; }\n";
+            "void Expanded(object s, ContainerRowEventArgs e) { Log.Text += \"[Expanded \" + e.Row.DataKey[0] + \"]\"; }\n" +
+            "static string saved = \"\"; void Saved(object s, EventArgs e) { saved += \"[\" + e.GetType().Name.Replace(\"EventArgs\", \"\") + \"]\"; }\n" +
+            "protected override void OnPreRender(EventArgs e) { base.OnPreRender(e); Log.Text += saved; }\n";
 
         private static string Page(string inner, string head = "")
         {
@@ -218,6 +221,40 @@ namespace Fensarix.Web.Tests
             p.PostBack();
             Assert.Equal("One,Prod 1.2,Prod 1.4", p.Eval<string>(rows + "r.cells[3].textContent.trim(); }).join()"));
             Assert.Equal(",,", p.Eval<string>(marks));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ChildBandBatchChangesThatAnotherIslandsCallbackCarriesAreSavedOnceAndNoLongerPending()
+        {
+            _browser.Write("hgrid_b_batchcallback.aspx", Page("<Behaviors><ig:Selection CellClickAction=\"Row\" RowSelectType=\"Single\" /></Behaviors>" +
+                "<Bands><ig:Band Key=\"Lines\" DataMember=\"Lines\" DataKeyFields=\"LineId\" OnRowUpdating=\"Saved\" OnRowAdding=\"Saved\" OnRowsDeleting=\"Saved\">" +
+                "<Behaviors><ig:EditingCore BatchUpdating=\"true\"><Behaviors><ig:CellEditing /><ig:RowAdding /><ig:RowDeleting /></Behaviors></ig:EditingCore></Behaviors></ig:Band></Bands>"));
+            BrowserPage p = _browser.Open("hgrid_b_batchcallback.aspx?expand=1");
+            const string island = "#H_ctl00_1_0";
+            p.DoubleClick(island + " td", "Prod 1.1");
+            p.WaitFor("document.activeElement.tagName == 'INPUT'");
+            p.Type("One");
+            p.Press("Enter");
+            foreach (string[] cell in new[] { new[] { "3", "Prod 1.4" }, new[] { "2", "1" }, new[] { "1", "14" } })
+            {
+                p.Click(island + " tr[data-ig$=':mkr:addNewRow'] td:nth-of-type(" + cell[0] + ")");
+                p.Type(cell[1]);
+            }
+            p.Press("Enter");
+            p.Click(island + " td", "Prod 1.3");
+            p.Press("Delete");
+            string rows = "Array.prototype.map.call(document.querySelectorAll('" + island + " tr[data-ig*=\":tag:\"]'), function (r) { return ";
+            Assert.Equal("igg_UpdatedRow,,igg_DeletedRow,igg_AddedRow", p.Eval<string>(rows + "r.className.replace('igg_Alt', '').trim(); }).join()"));
+
+            // order 2's callback posts the whole form: the server saves the lines' changes, which the page then shows as saved
+            p.Click("#H img[data-ig$=':mkr:expColBtn:un:1']");
+            p.WaitFor(p.Find("#H td", "Prod 2.1"));
+            Assert.Equal("One:,Prod 1.2:,Prod 1.4:", p.Eval<string>(rows + "r.cells[2].textContent + ':' + r.className.replace('igg_Alt', '').trim(); }).join()"));
+            p.Hover(island + " td", "One");
+            Assert.False(p.Shown("#H_ctl00_1_0_undoBtnDiv input"), "no undo for a saved change");
+            p.PostBack();
+            Assert.Equal("[Expanded 2][RowUpdating][RowAdding][RowDeleting]", p.Eval("$get('Log').textContent"));
             p.AssertNoErrors();
         }
 

@@ -3,8 +3,8 @@
 // their edits into its actions: "UpdateRow", "AddRow", "DeleteRow". Its client events
 // RowUpdating, RowAdding, RowsDeleting and CellValueChanging can cancel them. In batch mode
 // (BatchUpdating, "bu") the edits, added and deleted rows stay on the client, marked with the
-// classes the server gives, until the next postback sends them together; the undo button shows
-// over a changed row and undoes its changes.
+// classes the server gives, until the next postback or callback sends them together; the undo
+// button shows over a changed row and undoes its changes.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.EditingCore = function (grid, state, rendered, owner)
@@ -305,6 +305,29 @@ Infragistics.Web.UI.EditingCore.prototype =
 		body.appendChild(row);
 		body.appendChild(document.createComment(Sys.Serialization.JavaScriptSerializer.serialize([this._get_clientOnlyValue("adk") + (++this._added)])));
 		return row;
+	},
+
+	// A callback (of any control: it posts the whole form) carried the batch to the server, which
+	// saved it: the rows keep what they show but lose their marks and undo, a deleted row goes.
+	_saved: function ()
+	{
+		for (var i = 0; i < this._changed.length; i++)
+		{
+			var entry = this._changed[i];
+			for (var c = 0; c < entry.classes.length; c++)
+				Sys.UI.DomElement.removeCssClass(entry.row, entry.classes[c]);
+			if (!entry.deleted || !entry.row.parentNode)
+				continue;
+			var island = this._grid._islandOf ? this._grid._islandOf(entry.row) : null;
+			if (island)
+				island.parentNode.removeChild(island);
+			var comment = entry.row.nextSibling;
+			if (comment && comment.nodeType == 8)
+				comment.parentNode.removeChild(comment);
+			entry.row.parentNode.removeChild(entry.row);
+		}
+		this._changed = [];
+		this._showUndo(null);
 	},
 
 	// Takes back the changes of a row: its actions leave the grid's, its cells are put back as they
