@@ -322,6 +322,11 @@ namespace Fensarix.Web.Tests
             DragBeforeLabel(p, Labels, "Qty", "Product");
             p.WaitFor(Json("Qty|Product") + " == " + LabelsJs());
             Assert.StartsWith("Qty: 1 (1)|Product: Prod 1.1 (1)", GroupRows(p, "#H_ctl00_1_0"));
+            // a press at a label's left end drags it, beside the remove button of the label hovered before
+            p.Hover(Labels, "Qty");
+            Assert.True(p.Shown("img[data-ig$=':mkr:rmvGrpColBtn']"));
+            DragBeforeLabel(p, Labels, "Product", "Qty");
+            p.WaitFor(Json("Product|Qty") + " == " + LabelsJs());
             p.AssertNoErrors();
         }
 
