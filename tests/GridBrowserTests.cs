@@ -437,26 +437,44 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
-        public void HeaderCheckBoxChecksEveryRowAndTheServerSeesIt()
+        public void HeaderCheckBoxChecksEveryRowAndTheServerSeesItWhileABoundCheckBoxColumnsPinFixesIt()
         {
             _browser.Write("grid_check.aspx", PageSite.Page(
                 "static DataTable T;\n" +
                 "void Page_Load(object s, EventArgs e) {\n" +
-                "  if (T == null) { T = new DataTable(); T.Columns.Add(\"Id\", typeof(int)); T.PrimaryKey = new DataColumn[] { T.Columns[\"Id\"] }; for (int i = 1; i <= 3; i++) T.Rows.Add(i); }\n" +
+                "  if (T == null) { T = new DataTable(); T.Columns.Add(\"Id\", typeof(int)); T.Columns.Add(\"InStock\", typeof(bool)); T.PrimaryKey = new DataColumn[] { T.Columns[\"Id\"] }; for (int i = 1; i <= 3; i++) T.Rows.Add(i, i == 2); }\n" +
                 "  G.DataSource = T; }\n" +
                 "void Checked(object s, HeaderCheckBoxEventArgs e) { Log.Text = e.Field.Key + \" \" + e.Field.HeaderChecked; }",
                 PageSite.WithLogLabelAndGoButton("<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' AutoGenerateColumns='false' OnHeaderCheckBoxClicked='Checked'><Columns>" +
-                "<ig:BoundDataField DataFieldName='Id' Key='Id' /><ig:UnboundCheckBoxField Key='Check' HeaderCheckBoxMode='BiState' /></Columns></ig:WebDataGrid>"),
+                "<ig:BoundDataField DataFieldName='Id' Key='Id' /><ig:BoundCheckBoxField DataFieldName='InStock' Key='InStock' /><ig:UnboundCheckBoxField Key='Check' HeaderCheckBoxMode='BiState' /></Columns>" +
+                "<Behaviors><ig:ColumnFixing ShowFixButtons='true' /></Behaviors></ig:WebDataGrid>"),
                 new[] { "System.Data", "Infragistics.Web.UI.GridControls" }));
             BrowserPage p = _browser.Open("grid_check.aspx");
             string states = "Array.prototype.map.call(document.querySelectorAll('#G tr[data-ig*=\":tag:\"] img'), function (i) { return i.alt; }).join()";
-            Assert.Equal("Unchecked,Unchecked,Unchecked", p.Eval<string>(states));
-            p.Click("#G th img");
-            Assert.Equal("Checked,Checked,Checked", p.Eval<string>(states));
+            string isFixed = p.Find("#G th[data-ig*=':key:InStock:']") + ".className.indexOf('igg_FixedColumnHeaderCssClass') >= 0";
+            p.Click("#G th[data-ig*=':key:InStock:'] img[mkr=fixBtn]");
+            p.WaitFor(isFixed);
+            Assert.Equal("Unchecked,Unchecked,Checked,Unchecked,Unchecked,Unchecked", p.Eval<string>(states));
+            p.Click("#G th[data-ig*=':key:Check:'] img[data-ig*=':chkState:']");
+            Assert.Equal("Unchecked,Checked,Checked,Checked,Unchecked,Checked", p.Eval<string>(states));
             p.Click("#Go");
             p.WaitForNavigation();
             Assert.Equal("Check True", p.Eval<string>("$get('Log').textContent"));
-            Assert.Equal("Checked,Checked,Checked", p.Eval<string>(states));
+            Assert.Equal("Unchecked,Checked,Checked,Checked,Unchecked,Checked", p.Eval<string>(states));
+            Assert.True(p.Eval<bool>(isFixed), "InStock stays fixed");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ACheckBoxColumnsSortArrowSortsItAndTheNextPageAnswers()
+        {
+            BrowserPage p = _browser.Open("Grid.aspx");
+            p.Click("#Grid th", "InStock");
+            p.WaitFor(IdsOf() + " == '3,6,9,12,15,18,21,24,27,30'");
+            p.Click("#Grid th[data-ig*=':key:InStock:'] > img");
+            p.WaitFor(IdsOf() + " == '1,2,4,5,7,8,10,11,13,14'");
+            p.Click("#Grid .igg_PageLink", "2");
+            p.WaitFor(IdsOf() + " == '16,17,19,20,22,23,25,26,28,29'");
             p.AssertNoErrors();
         }
 

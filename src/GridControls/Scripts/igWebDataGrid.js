@@ -370,10 +370,21 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 			element.setAttribute(name, value);
 	},
 
+	// The check box image inside element: the image that the renderer marks with its state (a
+	// header's sort arrow, pin or summary button is none), or null.
+	_checkImage: function (element)
+	{
+		var imgs = element.getElementsByTagName("IMG");
+		for (var i = 0; i < imgs.length; i++)
+			if (this._markValue(imgs[i], "chkState") != null)
+				return imgs[i];
+		return null;
+	},
+
 	// The state of the check box image inside element: 0 unchecked, 1 checked, 2 partial.
 	_checkState: function (element)
 	{
-		var img = element.getElementsByTagName("IMG")[0];
+		var img = this._checkImage(element);
 		var state = img ? parseInt(this._markValue(img, "chkState"), 10) : NaN;
 		return isNaN(state) ? 0 : state;
 	},
@@ -384,7 +395,7 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 	{
 		var state = value === true ? 1 : (value === false ? 0 : 2);
 		var name = ["u", "c", "p"][state];
-		var img = element.getElementsByTagName("IMG")[0];
+		var img = this._checkImage(element);
 		if (img)
 		{
 			img.src = column.c["chk" + name + "u"] || img.src;
@@ -402,7 +413,7 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 	_headerCheckClick: function (e)
 	{
 		var header = e.target.tagName == "IMG" ? this._headerOf(e.target) : null;
-		if (!header || !header.column || !header.column.c.chk || e.target.parentNode != header.element)
+		if (!header || !header.column || !header.column.c.chk || e.target != this._checkImage(header.element) || e.target.parentNode != header.element)
 			return false;
 		var state = this._checkState(header.element);
 		var check = state != 1;
@@ -430,7 +441,7 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 	_syncHeaderCheck: function (key)
 	{
 		var header = this._header(key);
-		if (!header || !header.column || !header.element.getElementsByTagName("IMG").length)
+		if (!header || !header.column || !this._checkImage(header.element))
 			return;
 		var rows = this._rows();
 		var count = 0;
