@@ -27,7 +27,7 @@
     protected void Page_Load(object sender, EventArgs e)
     {
         Grid.DataSource = Products;
-        // the client-rendered grid takes its columns from the table's schema, its rows from GridData.ashx
+        // the client-rendered grid takes its columns from the table's schema, its rows from GridData.ashx/Products
         ClientGrid.DataSource = Products.Clone();
         if (!IsPostBack)
         {
@@ -63,7 +63,7 @@
             </Behaviors>
         </ig:WebDataGrid>
         <ig:WebDataGrid ID="ClientGrid" runat="server" Width="600px" Height="200px" DataKeyFields="Id" EnableClientRendering="true">
-            <ClientBindingDataContext ServiceUri="GridData.ashx" />
+            <ClientBindingDataContext ServiceUri="GridData.ashx" OperationName="Products" />
         </ig:WebDataGrid>
     </form>
 </body>

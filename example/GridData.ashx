@@ -5,14 +5,20 @@ using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.SessionState;
 
-// The data service of Grid.aspx's client-rendered grid: the products of the session's table, as a
-// service of ASP.NET answers them: {"d": [{"Id": 1, "Name": ...}, ...]}.
+// The data service of Grid.aspx's client-rendered grid: its operation Products (GridData.ashx/Products)
+// answers the products of the session's table, as a service of ASP.NET answers them:
+// {"d": [{"Id": 1, "Name": ...}, ...]}.
 public class GridData : IHttpHandler, IReadOnlySessionState
 {
     public bool IsReusable { get { return true; } }
 
     public void ProcessRequest(HttpContext context)
     {
+        if (context.Request.PathInfo != "/Products")
+        {
+            context.Response.StatusCode = 404;
+            return;
+        }
         DataTable table = context.Session["Products"] as DataTable;
         List<object> rows = new List<object>();
         if (table != null)

@@ -527,6 +527,31 @@ namespace Fensarix.Web.Tests
             p = _browser.Open("Grid.aspx");
             p.WaitFor(IdsOf("ClientGrid") + ".split(',').length == 30");
             Assert.Equal("Product 30", p.Eval<string>(p.Find(Cell(p, "30", 1, "ClientGrid")) + ".textContent"));
+            Assert.True(p.Eval<bool>("performance.getEntriesByType('resource').some(function (e) { return /\\/GridData\\.ashx\\/Products$/.test(e.name); })"),
+                "the rows come from the service's operation");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ClientRenderedColumnsShowTheFieldConverterOrExpressionOfTheirClientBindings()
+        {
+            _browser.Write("grid_titles.ashx", "<%@ WebHandler Language=\"C#\" Class=\"Titles\" %>\n" +
+                "public class Titles : System.Web.IHttpHandler { public bool IsReusable { get { return true; } }\n" +
+                "  public void ProcessRequest(System.Web.HttpContext c) { c.Response.Write(new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(\n" +
+                "    new { d = new[] { new { Id = 1, Title = \"First\" }, new { Id = 2, Title = \"Second\" } } })); } }");
+            _browser.Write("grid_bindings.aspx", PageSite.Page(
+                "void Page_Load(object s, EventArgs e) {\n" +
+                "  DataTable t = new DataTable(); foreach (string c in new[] { \"Id\", \"Name\", \"Upper\", \"Both\" }) t.Columns.Add(c); G.DataSource = t;\n" +
+                "  string[][] bindings = { new[] { \"\", \"\", \"\" }, new[] { \"Title\", \"\", \"\" }, new[] { \"Title\", \"upper\", \"\" }, new[] { \"\", \"\", \"Id + ': ' + Title\" } };\n" +
+                "  foreach (string[] b in bindings) G.ClientBindingSettings.Add(new ClientBinding { FieldName = b[0], ConverterFunction = b[1], ExpressionString = b[2] }); }",
+                "<script>function upper(v) { return v.toUpperCase(); }</script>" +
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' EnableClientRendering='true'><ClientBindingDataContext ServiceUri='grid_titles.ashx' /></ig:WebDataGrid>",
+                new[] { "System.Data", "Infragistics.Web.UI.Framework" }));
+            BrowserPage p = _browser.Open("grid_bindings.aspx");
+            string rows = "Array.prototype.map.call(document.querySelectorAll('#G tr[data-ig*=\":tag:\"]'), function (r) { " +
+                "return Array.prototype.map.call(r.cells, function (c) { return c.textContent; }).join(); }).join('|')";
+            p.WaitFor(rows + " != ''");
+            Assert.Equal("1,First,FIRST,1: First|2,Second,SECOND,2: Second", p.Eval<string>(rows));
             p.AssertNoErrors();
         }
 

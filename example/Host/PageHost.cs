@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 using System.Web.Hosting;
@@ -87,6 +88,7 @@ namespace Fensarix.Web.ExampleHost
         {
             private readonly string _verb;
             private readonly string _path;
+            private readonly string _filePath;
             private readonly string _rawPath;
             private readonly string _query;
             private readonly KeyValuePair<string, string>[] _headers;
@@ -102,6 +104,10 @@ namespace Fensarix.Web.ExampleHost
                 // the path as ASP.NET reads it: decoded, as a web server hands it on (the raw URL
                 // keeps what the browser sent)
                 _path = Uri.UnescapeDataString(PagePart(pathAndQuery));
+                // the file is the path up to its first segment that ends in .aspx, .ashx or .asmx;
+                // what follows is the path info (GridData.ashx/Products), as ASP.NET splits it
+                Match file = Regex.Match(_path, @"\.as[hmp]x(?=/)", RegexOptions.IgnoreCase);
+                _filePath = file.Success ? _path.Substring(0, file.Index + file.Length) : _path;
                 _rawPath = PagePart(pathAndQuery);
                 _query = QueryPart(pathAndQuery);
                 _headers = headers ?? new KeyValuePair<string, string>[0];
@@ -123,12 +129,12 @@ namespace Fensarix.Web.ExampleHost
             public override string GetHttpVerbName() { return _verb; }
             public override string GetUriPath() { return _path; }
             // The base class resolves the page path it was given in its own way (a file in a
-            // subfolder was not found): the file is the request's path under the site's folder.
-            public override string GetFilePath() { return _path; }
-            public override string GetPathInfo() { return string.Empty; }
+            // subfolder was not found): the file is the request's file path under the site's folder.
+            public override string GetFilePath() { return _filePath; }
+            public override string GetPathInfo() { return _path.Substring(_filePath.Length); }
             public override string GetFilePathTranslated()
             {
-                return Path.Combine(HttpRuntime.AppDomainAppPath, _path.TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
+                return Path.Combine(HttpRuntime.AppDomainAppPath, _filePath.TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
             }
             public override string GetQueryString() { return _query; }
             public override string GetRawUrl() { return _query.Length == 0 ? _rawPath : _rawPath + "?" + _query; }

@@ -4,7 +4,8 @@
 // template ("ertmpl"), the data (the state's fifth entry) and its ClientBindingDataContext. The
 // grid renders its rows from the template and the data, or, where the data context names a
 // service (ServiceUri and OperationName), from the data that the service answers, raising
-// DataBinding (which can cancel), RowRendering, RowRendered and DataBound.
+// DataBinding (which can cancel), RowRendering, RowRendered and DataBound; a column shows the
+// value of its client binding where it has one.
 Type.registerNamespace("Infragistics.Web.UI");
 
 // The row template as a function of $item ({grid, data, rowIndex}); ${expr} is written encoded,
@@ -139,6 +140,52 @@ Infragistics.Web.UI.GridTemplate._date = function (value)
 		return objects[start + count + 1] || null;
 	};
 
+	// The columns' client bindings (ClientBindingSettings, one a column in the columns' order,
+	// after the data context in the state): FieldName names the data's field that the column
+	// shows, ConverterFunction a function of the page that turns its value into the one shown,
+	// ExpressionString an expression that gives the value shown (it sees the data's fields by
+	// name, $item, and the value as value).
+	grid._clientBindings = function ()
+	{
+		var objects = this._state.objects;
+		var at = objects.indexOf(this._dataContext());
+		var bindings = [];
+		for (var i = 0; at >= 0 && i < (this._get_clientOnlyValue("cbc") || 0); i++)
+		{
+			var binding = objects[at + 1 + i];
+			var column = null;
+			for (var c = 0; c < this._columns.length; c++)
+				if (this._columns[c].index == i)
+					column = this._columns[c];
+			if (!binding || !column || !(binding.get_value(5) || binding.get_value(7) || binding.get_value(8)))
+				continue;
+			var expression = binding.get_value(8);
+			bindings.push({ name: column.dataField || column.key, field: binding.get_value(5) || column.dataField || column.key, converter: binding.get_value(7),
+				expression: expression ? new Function("$item", "$data", "value", "with ($data) { return (" + expression + "); }") : null });
+		}
+		return bindings;
+	};
+
+	// The data of a row as its template reads it: each bound column's field holds its binding's value.
+	grid._boundData = function (item, bindings)
+	{
+		if (!bindings.length)
+			return item.data;
+		var data = {};
+		for (var name in item.data)
+			data[name] = item.data[name];
+		for (var i = 0; i < bindings.length; i++)
+		{
+			var value = item.data[bindings[i].field];
+			if (bindings[i].converter)
+				value = window[bindings[i].converter](value);
+			if (bindings[i].expression)
+				value = bindings[i].expression.call(item, item, item.data, value);
+			data[bindings[i].name] = value;
+		}
+		return data;
+	};
+
 	// Asks the service for the data (its FetchParameters as the JSON posted) and renders it; a
 	// service of ASP.NET answers {d: data}.
 	grid._fetch = function (url, parameters)
@@ -174,10 +221,12 @@ Infragistics.Web.UI.GridTemplate._date = function (value)
 		}
 		var template = new Infragistics.Web.UI.GridTemplate(this._get_clientOnlyValue("tmpl") || "");
 		var alt = this._get_clientOnlyValue("rac");
+		var bindings = this._clientBindings();
 		var holder = document.createElement("tbody");
 		for (var i = 0; i < data.length; i++)
 		{
 			var item = { grid: this, data: data[i], rowIndex: i };
+			item.data = this._boundData(item, bindings);
 			this._raiseClientEvent("RowRendering", { dataItem: data[i], rowIndex: i });
 			holder.innerHTML = template.render(item);
 			var row = holder.getElementsByTagName("TR")[0];
