@@ -417,6 +417,27 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void TheClipboardCopiesValuesWithoutHiddenColumnsAndSummaryOptionsOffListOnlyTheColumnsSummaries()
+        {
+            BrowserPage p = OpenOwn("grid_clipboard_values.aspx", 3,
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' AutoGenerateColumns='false'><Columns><ig:BoundDataField DataFieldName='Id' Key='Id' />" +
+                "<ig:BoundDataField DataFieldName='Name' Key='Name' Hidden='true' /><ig:BoundDataField DataFieldName='Price' Key='Price' DataFormatString='{0:C}' /></Columns>" +
+                "<Behaviors><ig:RowSelectors /><ig:Selection RowSelectType='Multiple' /><ig:Clipboard CopyFormatted='false' /></Behaviors></ig:WebDataGrid>");
+            p.Eval("window.copied = null; document.addEventListener('copy', function (e) { window.copied = e.clipboardData.getData('text/plain'); })");
+            p.Click(Cell(p, "1", 0, "G"));
+            CtrlKey(p, "c", "copy");
+            p.WaitFor("window.copied != null");
+            Assert.Equal("1\t10", p.Eval<string>("window.copied"));
+
+            p = OpenCopy("grid_summary_options", "<ig:SummaryRow />",
+                "<ig:SummaryRow><ColumnSettings><ig:SummaryRowSetting ColumnKey='Price' EnableColumnSummaryOptions='false' /></ColumnSettings></ig:SummaryRow>");
+            p.Click("#Grid th[data-ig*=':key:Price:'] [data-ig$=':mkr:sumBtn']");
+            Assert.True(p.Shown("#Grid_SummaryDropDown li", "Sum") && p.Shown("#Grid_SummaryDropDown li", "Average"), "Price's summaries are listed");
+            Assert.False(p.Shown("#Grid_SummaryDropDown li", "Maximum"), "no other");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
         public void TextThatIsNoNumberInAPriceCellOrTheFilterIsNotSent()
         {
             BrowserPage p = OpenCopy("grid_numbers");

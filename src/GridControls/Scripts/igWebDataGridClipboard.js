@@ -2,7 +2,8 @@
 // Clipboard: Ctrl+C copies the texts of the selected cells (rows by lines, cells by tabs, the
 // column captions first where set); Ctrl+X copies them and empties them (EnableCut, "ctm");
 // Ctrl+V pastes into the cells from the first selected one on, through the editing behavior's
-// "UpdateRow", where the settings allow it.
+// "UpdateRow", where the settings allow it. Hidden columns are left out where IgnoreHidden ("ih")
+// is on; where CopyFormatted ("cf") is off, a cell's value is copied instead of its shown text.
 Type.registerNamespace("Infragistics.Web.UI");
 
 Infragistics.Web.UI.Clipboard = function (grid, state, rendered, owner)
@@ -36,6 +37,8 @@ Infragistics.Web.UI.Clipboard.prototype =
 			var positions = [];
 			for (var p = 0; p < headers.length; p++)
 			{
+				if (this._ignored(headers[p]))
+					continue;
 				var on = whole;
 				for (var k = 0; !on && k < cells.length; k++)
 					on = same(cells[k][0].key, pair.key) && cells[k][2] == headers[p].key;
@@ -55,6 +58,29 @@ Infragistics.Web.UI.Clipboard.prototype =
 			list.push(parseInt(u, 10));
 		list.sort(function (a, b) { return a - b; });
 		return { rows: result, positions: list };
+	},
+
+	// Whether the clipboard leaves out the column of a header: a hidden one, where IgnoreHidden is on.
+	_ignored: function (header)
+	{
+		var columns = this._grid._state.collections[0];
+		return this._get_clientOnlyValue("ih") !== false && !!header.column && columns[header.column.address][0][0] == 1;
+	},
+
+	// The text copied of a cell: the text it shows or, where CopyFormatted is off, the value that
+	// the server wrote for it (a date in the general format, as an unformatted column shows it).
+	_cellText: function (cell)
+	{
+		var value = this._get_clientOnlyValue("cf") === false ? this._grid._markValue(cell, "val") : null;
+		if (value === null || value === undefined)
+			return this._grid._cellText(cell);
+		value = Sys.Serialization.JavaScriptSerializer.deserialize(value.replace(/%3A/g, ":"));
+		if (typeof value == "string" && /^\d+~\d+~\d+~/.test(value))
+		{
+			var p = value.split("~");
+			value = new Date(p[0], p[1] - 1, p[2], p[3], p[4], p[5], p[6]).localeFormat("G");
+		}
+		return value === null ? "" : String(value);
 	},
 
 	_oncopy: function (e)
@@ -126,7 +152,7 @@ Infragistics.Web.UI.Clipboard.prototype =
 			for (var p = 0; p < selected.positions.length; p++)
 			{
 				var position = selected.positions[p];
-				texts.push(Array.indexOf(selected.rows[r].positions, position) >= 0 && cells[position] ? grid._cellText(cells[position]) : "");
+				texts.push(Array.indexOf(selected.rows[r].positions, position) >= 0 && cells[position] ? this._cellText(cells[position]) : "");
 			}
 			lines.push(texts.join("\t"));
 		}
@@ -151,14 +177,18 @@ Infragistics.Web.UI.Clipboard.prototype =
 		var top = Array.indexOf(rows, selected.rows[0].row);
 		var left = selected.rows[0].positions[0];
 		var lines = text.split(/\r?\n/);
+		var targets = [];
+		for (var h = left; h < headers.length; h++)
+			if (!this._ignored(headers[h]))
+				targets.push(headers[h]);
 		var updates = [];
 		for (var i = 0; i < lines.length && top + i < rows.length; i++)
 		{
 			var values = lines[i].split("\t");
 			var changes = [];
-			for (var j = 0; j < values.length && left + j < headers.length; j++)
+			for (var j = 0; j < values.length && j < targets.length; j++)
 			{
-				var key = headers[left + j].key;
+				var key = targets[j].key;
 				if (!editing || !editing._readOnly(key))
 					changes.push({ key: key, value: values[j] });
 			}

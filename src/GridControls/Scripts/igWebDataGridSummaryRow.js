@@ -45,7 +45,9 @@ Infragistics.Web.UI.SummaryRow.prototype =
 
 	// Whether the column takes the summary type: Count any column, Minimum and Maximum a number
 	// or date column, Average and Sum a number column; where the column's setting lists
-	// summaries ("srsv", "|"-joined, with "srss" telling which show), one of those shown.
+	// summaries ("srsv", "|"-joined, with "srss" telling which show), one of those shown; none
+	// where its setting turns EnableColumnSummaryOptions ("srsecso") off (its list shows only the
+	// summaries the column has).
 	_allowed: function (key, type)
 	{
 		var column = this._grid._columnsByKey[key];
@@ -56,6 +58,8 @@ Infragistics.Web.UI.SummaryRow.prototype =
 			return false;
 		var setting = this._state.get_item(0, key);
 		var c = setting && setting[1] && setting[1].c ? setting[1].c : null;
+		if (c && c.srsecso === false)
+			return false;
 		if (!c || !c.srcc)
 			return true;
 		var types = String(c.srsv).split("|");
