@@ -417,6 +417,27 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void TheClipboardCopiesValuesWithoutHiddenColumnsAndSummaryOptionsOffListOnlyTheColumnsSummaries()
+        {
+            BrowserPage p = OpenOwn("grid_clipboard_values.aspx", 3,
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' AutoGenerateColumns='false'><Columns><ig:BoundDataField DataFieldName='Id' Key='Id' />" +
+                "<ig:BoundDataField DataFieldName='Name' Key='Name' Hidden='true' /><ig:BoundDataField DataFieldName='Price' Key='Price' DataFormatString='{0:C}' /></Columns>" +
+                "<Behaviors><ig:RowSelectors /><ig:Selection RowSelectType='Multiple' /><ig:Clipboard CopyFormatted='false' /></Behaviors></ig:WebDataGrid>");
+            p.Eval("window.copied = null; document.addEventListener('copy', function (e) { window.copied = e.clipboardData.getData('text/plain'); })");
+            p.Click(Cell(p, "1", 0, "G"));
+            CtrlKey(p, "c", "copy");
+            p.WaitFor("window.copied != null");
+            Assert.Equal("1\t10", p.Eval<string>("window.copied"));
+
+            p = OpenCopy("grid_summary_options", "<ig:SummaryRow />",
+                "<ig:SummaryRow><ColumnSettings><ig:SummaryRowSetting ColumnKey='Price' EnableColumnSummaryOptions='false' /></ColumnSettings></ig:SummaryRow>");
+            p.Click("#Grid th[data-ig*=':key:Price:'] [data-ig$=':mkr:sumBtn']");
+            Assert.True(p.Shown("#Grid_SummaryDropDown li", "Sum") && p.Shown("#Grid_SummaryDropDown li", "Average"), "Price's summaries are listed");
+            Assert.False(p.Shown("#Grid_SummaryDropDown li", "Maximum"), "no other");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
         public void TextThatIsNoNumberInAPriceCellOrTheFilterIsNotSent()
         {
             BrowserPage p = OpenCopy("grid_numbers");
@@ -437,26 +458,44 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
-        public void HeaderCheckBoxChecksEveryRowAndTheServerSeesIt()
+        public void HeaderCheckBoxChecksEveryRowAndTheServerSeesItWhileABoundCheckBoxColumnsPinFixesIt()
         {
             _browser.Write("grid_check.aspx", PageSite.Page(
                 "static DataTable T;\n" +
                 "void Page_Load(object s, EventArgs e) {\n" +
-                "  if (T == null) { T = new DataTable(); T.Columns.Add(\"Id\", typeof(int)); T.PrimaryKey = new DataColumn[] { T.Columns[\"Id\"] }; for (int i = 1; i <= 3; i++) T.Rows.Add(i); }\n" +
+                "  if (T == null) { T = new DataTable(); T.Columns.Add(\"Id\", typeof(int)); T.Columns.Add(\"InStock\", typeof(bool)); T.PrimaryKey = new DataColumn[] { T.Columns[\"Id\"] }; for (int i = 1; i <= 3; i++) T.Rows.Add(i, i == 2); }\n" +
                 "  G.DataSource = T; }\n" +
                 "void Checked(object s, HeaderCheckBoxEventArgs e) { Log.Text = e.Field.Key + \" \" + e.Field.HeaderChecked; }",
                 PageSite.WithLogLabelAndGoButton("<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' AutoGenerateColumns='false' OnHeaderCheckBoxClicked='Checked'><Columns>" +
-                "<ig:BoundDataField DataFieldName='Id' Key='Id' /><ig:UnboundCheckBoxField Key='Check' HeaderCheckBoxMode='BiState' /></Columns></ig:WebDataGrid>"),
+                "<ig:BoundDataField DataFieldName='Id' Key='Id' /><ig:BoundCheckBoxField DataFieldName='InStock' Key='InStock' /><ig:UnboundCheckBoxField Key='Check' HeaderCheckBoxMode='BiState' /></Columns>" +
+                "<Behaviors><ig:ColumnFixing ShowFixButtons='true' /></Behaviors></ig:WebDataGrid>"),
                 new[] { "System.Data", "Infragistics.Web.UI.GridControls" }));
             BrowserPage p = _browser.Open("grid_check.aspx");
             string states = "Array.prototype.map.call(document.querySelectorAll('#G tr[data-ig*=\":tag:\"] img'), function (i) { return i.alt; }).join()";
-            Assert.Equal("Unchecked,Unchecked,Unchecked", p.Eval<string>(states));
-            p.Click("#G th img");
-            Assert.Equal("Checked,Checked,Checked", p.Eval<string>(states));
+            string isFixed = p.Find("#G th[data-ig*=':key:InStock:']") + ".className.indexOf('igg_FixedColumnHeaderCssClass') >= 0";
+            p.Click("#G th[data-ig*=':key:InStock:'] img[mkr=fixBtn]");
+            p.WaitFor(isFixed);
+            Assert.Equal("Unchecked,Unchecked,Checked,Unchecked,Unchecked,Unchecked", p.Eval<string>(states));
+            p.Click("#G th[data-ig*=':key:Check:'] img[data-ig*=':chkState:']");
+            Assert.Equal("Unchecked,Checked,Checked,Checked,Unchecked,Checked", p.Eval<string>(states));
             p.Click("#Go");
             p.WaitForNavigation();
             Assert.Equal("Check True", p.Eval<string>("$get('Log').textContent"));
-            Assert.Equal("Checked,Checked,Checked", p.Eval<string>(states));
+            Assert.Equal("Unchecked,Checked,Checked,Checked,Unchecked,Checked", p.Eval<string>(states));
+            Assert.True(p.Eval<bool>(isFixed), "InStock stays fixed");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ACheckBoxColumnsSortArrowSortsItAndTheNextPageAnswers()
+        {
+            BrowserPage p = _browser.Open("Grid.aspx");
+            p.Click("#Grid th", "InStock");
+            p.WaitFor(IdsOf() + " == '3,6,9,12,15,18,21,24,27,30'");
+            p.Click("#Grid th[data-ig*=':key:InStock:'] > img");
+            p.WaitFor(IdsOf() + " == '1,2,4,5,7,8,10,11,13,14'");
+            p.Click("#Grid .igg_PageLink", "2");
+            p.WaitFor(IdsOf() + " == '16,17,19,20,22,23,25,26,28,29'");
             p.AssertNoErrors();
         }
 
@@ -509,6 +548,31 @@ namespace Fensarix.Web.Tests
             p = _browser.Open("Grid.aspx");
             p.WaitFor(IdsOf("ClientGrid") + ".split(',').length == 30");
             Assert.Equal("Product 30", p.Eval<string>(p.Find(Cell(p, "30", 1, "ClientGrid")) + ".textContent"));
+            Assert.True(p.Eval<bool>("performance.getEntriesByType('resource').some(function (e) { return /\\/GridData\\.ashx\\/Products$/.test(e.name); })"),
+                "the rows come from the service's operation");
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ClientRenderedColumnsShowTheFieldConverterOrExpressionOfTheirClientBindings()
+        {
+            _browser.Write("grid_titles.ashx", "<%@ WebHandler Language=\"C#\" Class=\"Titles\" %>\n" +
+                "public class Titles : System.Web.IHttpHandler { public bool IsReusable { get { return true; } }\n" +
+                "  public void ProcessRequest(System.Web.HttpContext c) { c.Response.Write(new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(\n" +
+                "    new { d = new[] { new { Id = 1, Title = \"First\" }, new { Id = 2, Title = \"Second\" } } })); } }");
+            _browser.Write("grid_bindings.aspx", PageSite.Page(
+                "void Page_Load(object s, EventArgs e) {\n" +
+                "  DataTable t = new DataTable(); foreach (string c in new[] { \"Id\", \"Name\", \"Upper\", \"Both\" }) t.Columns.Add(c); G.DataSource = t;\n" +
+                "  string[][] bindings = { new[] { \"\", \"\", \"\" }, new[] { \"Title\", \"\", \"\" }, new[] { \"Title\", \"upper\", \"\" }, new[] { \"\", \"\", \"Id + ': ' + Title\" } };\n" +
+                "  foreach (string[] b in bindings) G.ClientBindingSettings.Add(new ClientBinding { FieldName = b[0], ConverterFunction = b[1], ExpressionString = b[2] }); }",
+                "<script>function upper(v) { return v.toUpperCase(); }</script>" +
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' EnableClientRendering='true'><ClientBindingDataContext ServiceUri='grid_titles.ashx' /></ig:WebDataGrid>",
+                new[] { "System.Data", "Infragistics.Web.UI.Framework" }));
+            BrowserPage p = _browser.Open("grid_bindings.aspx");
+            string rows = "Array.prototype.map.call(document.querySelectorAll('#G tr[data-ig*=\":tag:\"]'), function (r) { " +
+                "return Array.prototype.map.call(r.cells, function (c) { return c.textContent; }).join(); }).join('|')";
+            p.WaitFor(rows + " != ''");
+            Assert.Equal("1,First,FIRST,1: First|2,Second,SECOND,2: Second", p.Eval<string>(rows));
             p.AssertNoErrors();
         }
 
