@@ -453,6 +453,19 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
+        [Fact]
+        public void SplitterPaneOf30PercentDraggedKeepsItsSizeOverTwoPostbacks()
+        {
+            BrowserPage p = OpenSeeing("lb_spldrag.aspx", null, PercentSplitter);
+            string left = "#spl [data-ig$=':mkr:p0']";
+            double width = System.Math.Round(Box(p, left, "width"));
+            p.DragFrom(Box(p, "#spl [data-ig$=':mkr:b1']", "left") + 2, Box(p, left, "bottom") - 10, 40, 0);
+            p.PostBack();
+            p.PostBack();
+            Assert.Equal(width + 40, Box(p, left, "width"));
+            p.AssertNoErrors();
+        }
+
         #endregion
 
         #region Drop-down

@@ -216,7 +216,8 @@ Infragistics.Web.UI.WebSplitter.prototype =
 		if (this._raiseClientEvent("SplitterBarPositionChanging", values).get_cancel())
 			return;
 		var panes = [this._parts["p" + first], this._parts["p" + second]];
-		var start = [this._extent(panes[0]), this._extent(panes[1])];
+		// sizes in whole pixels, as the server parses them
+		var start = [Math.round(this._extent(panes[0])), Math.round(this._extent(panes[1]))];
 		var limits = [this._limits(first), this._limits(second)];
 		// the bar moves by delta where both panes stay within their limits
 		var clamp = function (delta)
@@ -235,7 +236,7 @@ Infragistics.Web.UI.WebSplitter.prototype =
 		mark(true, false);
 		Infragistics.Web.UI.LayoutPane.drag(evt, function (dx, dy)
 		{
-			var delta = me._vertical ? dx : dy, step = clamp(delta);
+			var delta = me._vertical ? dx : dy, step = Math.round(clamp(delta));
 			// SplitterBarMoving at each step; a handler may cancel the step
 			if (me._raiseClientEvent("SplitterBarMoving", { firstPaneIndex: first, secondPaneIndex: second, delta: step }).get_cancel())
 				return;
