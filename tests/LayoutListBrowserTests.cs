@@ -466,6 +466,32 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
+        [Fact]
+        public void TabChangeRefusedByValidationLeavesTheNextPostbackToAButtonWithoutValidation()
+        {
+            BrowserPage p = Open("lb_tabvalid.aspx", TabHandlers + "\nvoid Skip(object s, EventArgs e) { Log.Text += \"skip;\"; }", string.Format(Tabs, "").Replace("<span>alpha content</span>",
+                "<asp:TextBox ID=\"Name\" runat=\"server\" /><asp:RequiredFieldValidator ID=\"Req\" runat=\"server\" ControlToValidate=\"Name\" Text=\"needed\" />") +
+                "<asp:Button ID=\"NoCheck\" runat=\"server\" Text=\"No check\" CausesValidation=\"false\" OnClick=\"Skip\" />");
+            p.Click("#tab .igtab_THText", "Beta");
+            Assert.Equal(0, p.Eval<int>("$find('tab').get_selectedIndex()"));
+            p.Click("#NoCheck");
+            p.WaitForNavigation();
+            Assert.Equal("skip;", Log(p));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void AutoSizePaneFitsAMaxWidthTabAndItsSizeReachesTheServer()
+        {
+            BrowserPage p = Open("lb_tabauto.aspx", "void Page_PreRender(object s, EventArgs e) { if (IsPostBack) Log.Text = tab.Width.ToString(); }",
+                "<ig:WebTab ID=\"tab\" runat=\"server\"><ContentPane AutoSize=\"true\" MaxWidth=\"300\" /><Tabs>\n" +
+                "<ig:ContentTabItem runat=\"server\" Text=\"Alpha\"><Template><div style=\"width:500px\">wide</div></Template></ig:ContentTabItem></Tabs></ig:WebTab>");
+            Assert.Equal(Box(p, "#tab", "right"), Box(p, "#tab [data-ig$=':mkr:cph']", "right"));
+            p.PostBack();
+            Assert.Equal("300px", Log(p));
+            p.AssertNoErrors();
+        }
+
         #endregion
 
         #region Drop-down

@@ -126,11 +126,13 @@ Infragistics.Web.UI.WebTab.prototype =
 			element.style.width = element.style.height = "auto";
 			selected.style.height = "";
 			holder.style.width = holder.style.height = "";
-			holder.style.width = clamp(selected.scrollWidth, size[0], size[1]) + "px";
+			// the min and max widths bound the tab, the holder's borders with it
+			var edges = holder.offsetWidth - holder.clientWidth;
+			holder.style.width = clamp(selected.scrollWidth + edges, size[0], size[1]) - edges + "px";
 			holder.style.height = clamp(selected.scrollHeight, size[2], size[3]) + "px";
 			selected.style.height = "100%";
 			selected.style.boxSizing = "border-box";
-			this._state.occasional.size = element.offsetWidth + "px," + element.offsetHeight + "px";
+			this._set_value("size", element.offsetWidth + "px," + element.offsetHeight + "px");
 			return;
 		}
 		if (!holder || !/px$/.test(element.style.height) || !element.clientHeight)
@@ -203,7 +205,14 @@ Infragistics.Web.UI.WebTab.prototype =
 	// With EnableValidation the page's validators must pass before another tab is selected.
 	_validates: function ()
 	{
-		return !(Infragistics.Web.UI.LayoutPane.flag(this._get_value(5), true) && typeof Page_ClientValidate == "function" && !Page_ClientValidate());
+		if (!Infragistics.Web.UI.LayoutPane.flag(this._get_value(5), true) || typeof Page_ClientValidate != "function")
+			return true;
+		var valid = Page_ClientValidate();
+		// this was no submit: the refusal that the validation script keeps for the next submit
+		// (Page_BlockSubmit; validation_result in Mono's script) is dropped
+		window.Page_BlockSubmit = false;
+		window.validation_result = true;
+		return valid;
 	},
 
 	// Selects the tab at index: SelectedIndexChanging (a handler may cancel), the header and the
