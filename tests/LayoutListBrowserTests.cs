@@ -492,6 +492,35 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
+        [Fact]
+        public void DialogMaximizedThenMinimizedComesBackMaximizedAfterAPostback()
+        {
+            BrowserPage p = Open("lb_dlglast.aspx", DialogHandlers, string.Format(Dialog, "", ""));
+            p.Click("#dlg img[alt=Maximize]");
+            p.Click("#dlg img[alt=Minimize]");
+            p.PostBack();
+            Assert.Equal("state:Normal->Minimized;", Log(p));
+            p.Click("#dlg img[alt=Restore]");
+            Assert.Equal(p.Eval<double>("document.documentElement.clientWidth"), Box(p, "#dlg", "width"));
+            Assert.Equal("Minimize,Restore,Close", p.Eval<string>("Array.prototype.map.call(document.querySelectorAll('#dlg img[alt]'), function (i) { return i.alt; }).join()"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ModalDialogKeepsTabAndShiftTabInsideWhileAnotherWindowHoldsAFrame()
+        {
+            BrowserPage p = Open("lb_dlgtab.aspx", DialogHandlers, "<ig:WebDialogWindow ID=\"other\" runat=\"server\" Width=\"200px\" Height=\"100px\" Left=\"400px\" Top=\"60px\">" +
+                "<ContentPane ContentUrl=\"gamma.htm\" /></ig:WebDialogWindow>\n" +
+                string.Format(Dialog, "Modal=\"true\"", "").Replace("<span>dialog body</span>", "<input id=\"one\" /><input id=\"two\" />"));
+            p.Eval("$get('one').focus()");
+            p.Press("Tab", Modifiers.Shift);
+            Assert.Equal("one", p.Eval<string>("document.activeElement.id"));
+            p.Eval("$get('two').focus()");
+            p.Press("Tab");
+            Assert.Equal("one", p.Eval<string>("document.activeElement.id"));
+            p.AssertNoErrors();
+        }
+
         #endregion
 
         #region Drop-down

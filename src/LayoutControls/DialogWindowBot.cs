@@ -486,8 +486,10 @@ namespace Infragistics.Web.UI.LayoutControls
 			if ( values.Length < 7 )
 				return;
 
-			// Load WindowState
+			// Load WindowState; the last state stays the one that the client posted with the change
+			object last = this.GetValue( 11, (object)DialogWindowState.Normal );
 			DialogWindowState ws = this._dialogWindow.WindowState = (DialogWindowState)int.Parse( values[ 0 ] );
+			this.SetValue( 11, last );
 
 			// Load Top and Left since we will fire these events during transaction list handling if necessary
 			if ( values.Length > 6 )

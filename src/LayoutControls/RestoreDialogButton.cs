@@ -103,6 +103,8 @@ namespace Infragistics.Web.UI.LayoutControls
         protected override void SaveClientOnlyProperties()
         {
             base.SaveClientOnlyProperties();
+            // the plain alt text, whatever state the button was rendered in
+            WriteClientOnlyProperty(AltTextID, GetRenderAltText(false));
             WriteClientOnlyProperty(RestoreAltTextID, GetRenderAltText(true));
             // The restore images fall back to the default names from SetupRestoreDefaultImages.
             // Those names are null until that method has been called.

@@ -83,7 +83,11 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 			element.parentNode.insertBefore(cover, element);
 			// without "mh" the tab key stays among the controls of a modal window
 			if (!this._get_clientOnlyValue("mh"))
+			{
 				document.addEventListener("focus", Function.createDelegate(this, this._onPageFocus), true);
+				// focus that moves into a frame raises no focus event in the page, only its blur
+				window.addEventListener("blur", Function.createDelegate(this, function () { this._onPageFocus({ target: document.activeElement }); }));
+			}
 		}
 		this._zIndex = element.style.zIndex;
 		// MaintainLocationOnScroll: the window keeps its place in the view while the page scrolls
@@ -174,9 +178,10 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 		var values = { newWindowState: state, oldWindowState: old };
 		if (this._raiseClientEvent("WindowStateChanging", values).get_cancel())
 			return;
-		// the server takes the state from the additional state, not from a transaction
+		// the server takes the state from the additional state, not from a transaction; the last
+		// state (LastState) by a transaction
 		this._state.positional[1] = state;
-		this._state.positional[11] = old;
+		this._set_value(11, old);
 		this._applyState();
 		if (old == 3 && this._get_value(6) == 1)
 			this._center();
