@@ -514,10 +514,13 @@ namespace Fensarix.Web.Tests
                 string.Format(Dialog, "Modal=\"true\"", "").Replace("<span>dialog body</span>", "<input id=\"one\" /><input id=\"two\" />"));
             p.Eval("$get('one').focus()");
             p.Press("Tab", Modifiers.Shift);
-            Assert.Equal("one", p.Eval<string>("document.activeElement.id"));
+            p.WaitFor("document.activeElement.id == 'one'");
+            p.Type("a");
             p.Eval("$get('two').focus()");
             p.Press("Tab");
-            Assert.Equal("one", p.Eval<string>("document.activeElement.id"));
+            p.WaitFor("document.activeElement.id == 'one'");
+            p.Type("b");
+            Assert.Equal("ab", p.Eval<string>("$get('one').value"));
             p.AssertNoErrors();
         }
 

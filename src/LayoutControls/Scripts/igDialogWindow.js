@@ -85,8 +85,12 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 			if (!this._get_clientOnlyValue("mh"))
 			{
 				document.addEventListener("focus", Function.createDelegate(this, this._onPageFocus), true);
-				// focus that moves into a frame raises no focus event in the page, only its blur
-				window.addEventListener("blur", Function.createDelegate(this, function () { this._onPageFocus({ target: document.activeElement }); }));
+				// focus that moves into a frame raises no focus event in the page, only its blur;
+				// the frame is focused once the blur is over
+				window.addEventListener("blur", Function.createDelegate(this, function ()
+				{
+					window.setTimeout(Function.createDelegate(this, function () { this._onPageFocus({ target: document.activeElement }); }), 0);
+				}));
 			}
 		}
 		this._zIndex = element.style.zIndex;
