@@ -453,6 +453,77 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
+        [Fact]
+        public void SplitterPaneOf30PercentDraggedKeepsItsSizeOverTwoPostbacks()
+        {
+            BrowserPage p = OpenSeeing("lb_spldrag.aspx", null, PercentSplitter);
+            string left = "#spl [data-ig$=':mkr:p0']";
+            double width = System.Math.Round(Box(p, left, "width"));
+            p.DragFrom(Box(p, "#spl [data-ig$=':mkr:b1']", "left") + 2, Box(p, left, "bottom") - 10, 40, 0);
+            p.PostBack();
+            p.PostBack();
+            Assert.Equal(width + 40, Box(p, left, "width"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void TabChangeRefusedByValidationLeavesTheNextPostbackToAButtonWithoutValidation()
+        {
+            BrowserPage p = Open("lb_tabvalid.aspx", TabHandlers + "\nvoid Skip(object s, EventArgs e) { Log.Text += \"skip;\"; }", string.Format(Tabs, "").Replace("<span>alpha content</span>",
+                "<asp:TextBox ID=\"Name\" runat=\"server\" /><asp:RequiredFieldValidator ID=\"Req\" runat=\"server\" ControlToValidate=\"Name\" Text=\"needed\" />") +
+                "<asp:Button ID=\"NoCheck\" runat=\"server\" Text=\"No check\" CausesValidation=\"false\" OnClick=\"Skip\" />");
+            p.Click("#tab .igtab_THText", "Beta");
+            Assert.Equal(0, p.Eval<int>("$find('tab').get_selectedIndex()"));
+            p.Click("#NoCheck");
+            p.WaitForNavigation();
+            Assert.Equal("skip;", Log(p));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void AutoSizePaneFitsAMaxWidthTabAndItsSizeReachesTheServer()
+        {
+            BrowserPage p = Open("lb_tabauto.aspx", "void Page_PreRender(object s, EventArgs e) { if (IsPostBack) Log.Text = tab.Width.ToString(); }",
+                "<ig:WebTab ID=\"tab\" runat=\"server\"><ContentPane AutoSize=\"true\" MaxWidth=\"300\" /><Tabs>\n" +
+                "<ig:ContentTabItem runat=\"server\" Text=\"Alpha\"><Template><div style=\"width:500px\">wide</div></Template></ig:ContentTabItem></Tabs></ig:WebTab>");
+            Assert.Equal(Box(p, "#tab", "right"), Box(p, "#tab [data-ig$=':mkr:cph']", "right"));
+            p.PostBack();
+            Assert.Equal("300px", Log(p));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void DialogMaximizedThenMinimizedComesBackMaximizedAfterAPostback()
+        {
+            BrowserPage p = Open("lb_dlglast.aspx", DialogHandlers, string.Format(Dialog, "", ""));
+            p.Click("#dlg img[alt=Maximize]");
+            p.Click("#dlg img[alt=Minimize]");
+            p.PostBack();
+            Assert.Equal("state:Normal->Minimized;", Log(p));
+            p.Click("#dlg img[alt=Restore]");
+            Assert.Equal(p.Eval<double>("document.documentElement.clientWidth"), Box(p, "#dlg", "width"));
+            Assert.Equal("Minimize,Restore,Close", p.Eval<string>("Array.prototype.map.call(document.querySelectorAll('#dlg img[alt]'), function (i) { return i.alt; }).join()"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ModalDialogKeepsTabAndShiftTabInsideWhileAnotherWindowHoldsAFrame()
+        {
+            BrowserPage p = Open("lb_dlgtab.aspx", DialogHandlers, "<ig:WebDialogWindow ID=\"other\" runat=\"server\" Width=\"200px\" Height=\"100px\" Left=\"400px\" Top=\"60px\">" +
+                "<ContentPane ContentUrl=\"gamma.htm\" /></ig:WebDialogWindow>\n" +
+                string.Format(Dialog, "Modal=\"true\"", "").Replace("<span>dialog body</span>", "<input id=\"one\" /><input id=\"two\" />"));
+            p.Eval("$get('one').focus()");
+            p.Press("Tab", Modifiers.Shift);
+            p.WaitFor("document.activeElement.id == 'one'");
+            p.Type("a");
+            p.Eval("$get('two').focus()");
+            p.Press("Tab");
+            p.WaitFor("document.activeElement.id == 'one'");
+            p.Type("b");
+            Assert.Equal("ab", p.Eval<string>("$get('one').value"));
+            p.AssertNoErrors();
+        }
+
         #endregion
 
         #region Drop-down
