@@ -296,15 +296,25 @@ namespace Infragistics.Web.UI.EditorControls
 
 		// The ClientEvents property of WebDatePicker stays typed TextEditorClientEvents (a property
 		// of the derived type beside it would be ambiguous to the page parser), so the parser hands
-		// the events that a derived class adds, named in markup, to these by name.
+		// the events that a derived class adds, named in markup, to these by name, in any letter
+		// case, as the parser takes the names of properties.
 		string IAttributeAccessor.GetAttribute(string key)
 		{
-			return GetProperty(GetClientEventNameList().IndexOf(key));
+			return GetProperty(IndexOfName(key));
 		}
 
 		void IAttributeAccessor.SetAttribute(string key, string value)
 		{
-			SetProperty(GetClientEventNameList().IndexOf(key), value);
+			SetProperty(IndexOfName(key), value);
+		}
+
+		private int IndexOfName(string key)
+		{
+			System.Collections.ArrayList names = GetClientEventNameList();
+			for (int i = 0; i < names.Count; i++)
+				if (string.Equals((string)names[i], key, StringComparison.OrdinalIgnoreCase))
+					return i;
+			return -1;
 		}
 	}
 }
