@@ -193,7 +193,7 @@ namespace Fensarix.Web.Tests
         // Handlers that log the name of each client event that reaches them, and a page of editors and calendars whose
         // client events name them.
         private const string Handlers = "<script>var log = []; ['KeyUp', 'MouseDown', 'MouseUp', 'MouseMove', 'MouseOut', 'InvalidValue', " +
-            "'CalendarOpening', 'DayDown', 'DayOver', 'DayOut', 'RenderDay'].forEach(function (n) { window[n] = function () { log.push(n); }; });</script>";
+            "'CalendarOpening', 'ValueChanged', 'DayDown', 'DayOver', 'DayOut', 'RenderDay'].forEach(function (n) { window[n] = function () { log.push(n); }; });</script>";
 
         private const string KeysPage =
             "protected void Page_Load(object s, EventArgs e) {\n" +
@@ -205,7 +205,7 @@ namespace Fensarix.Web.Tests
             "<ClientEvents KeyUp=\"KeyUp\" MouseDown=\"MouseDown\" MouseUp=\"MouseUp\" MouseMove=\"MouseMove\" MouseOut=\"MouseOut\" /></ig:WebTextEditor>\n" +
             "<ig:WebNumericEditor ID=\"num\" runat=\"server\" MinValue=\"0\" MaxValue=\"100\" Value=\"1\">" +
             "<Buttons SpinButtonsDisplay=\"OnRight\" /><ClientEvents InvalidValueEntered=\"InvalidValue\" /></ig:WebNumericEditor>\n" +
-            "<ig:WebDatePicker ID=\"dp\" runat=\"server\" DropDownCalendarID=\"dpcal\"><ClientEvents CalendarOpening=\"CalendarOpening\" /></ig:WebDatePicker>\n" +
+            "<ig:WebDatePicker ID=\"dp\" runat=\"server\" DropDownCalendarID=\"dpcal\"><ClientEvents calendarOpening=\"CalendarOpening\" /></ig:WebDatePicker>\n" +
             "<ig:WebMonthCalendar ID=\"dpcal\" runat=\"server\" />\n" +
             "<ig:WebMonthCalendar ID=\"cal\" runat=\"server\" EnableYearGroupDropDown=\"true\">" +
             "<HotKeys OpenListOfMonths=\"F2\" OpenListOfYears=\"Shift+F2\" OpenListOfYearGroups=\"Alt+F2\" ShowToday=\"Ctrl+End\" />" +
@@ -258,7 +258,7 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
-        public void DatePickerOpensItsCalendarOnCtrlDownAndCallsCalendarOpeningNamedInMarkup()
+        public void DatePickerOpensItsCalendarOnCtrlDownAndCallsCalendarOpeningNamedInMarkupInAnyCase()
         {
             BrowserPage p = OpenKeysPage();
             p.Click("#dp input");
@@ -334,6 +334,43 @@ namespace Fensarix.Web.Tests
             p.Press("Home", Modifiers.Ctrl);
             Send(p);
             Assert.EndsWith(today.ToString("yyyy-MM-dd"), p.Eval<string>("$get('Out').textContent"));
+            p.AssertNoErrors();
+        }
+
+        private const string DatesPage =
+            "protected void Page_Load(object s, EventArgs e) {\n" +
+            "  if (!IsPostBack) kept.Date = one.Date = new DateTime(2027, 1, 31);\n" +
+            "  Out.Text = kept.Date.ToString(\"yyyy-MM-dd HH:mm\") + \" \" + one.Date.ToString(\"yyyy-MM-dd\");\n}";
+
+        private const string DatesBody =
+            "<ig:WebDateTimeEditor ID=\"empty\" runat=\"server\" /><ig:WebDateTimeEditor ID=\"bare\" runat=\"server\" ShowPatternOnFocus=\"false\" />\n" +
+            "<ig:WebDateTimeEditor ID=\"kept\" runat=\"server\" EditModeFormat=\"MM/dd/yyyy HH:mm\" MinimumNumberOfValidFields=\"5\" UseLastGoodDate=\"true\">" +
+            "<ClientEvents ValueChanged=\"ValueChanged\" /></ig:WebDateTimeEditor>\n" +
+            "<ig:WebDateTimeEditor ID=\"one\" runat=\"server\" SpinOnlyOneField=\"true\" />\n" +
+            "<asp:Button ID=\"Send\" runat=\"server\" Text=\"Send\" /><asp:Label ID=\"Out\" runat=\"server\" />";
+
+        [Fact]
+        public void DateEditorShowsItsPatternKeepsItsDateForTooFewFieldsAndSpinsOneField()
+        {
+            _browser.Write("editors_dates.aspx", PageSite.Page(DatesPage, DatesBody, null, Handlers));
+            BrowserPage p = _browser.Open("editors_dates.aspx");
+            p.Click("#empty");
+            Assert.Equal("__/__/____", p.Eval<string>("$get('empty').value"));
+            p.Click("#bare");
+            Assert.Equal("|", p.Eval<string>("$get('empty').value + '|' + $get('bare').value"));
+            p.Click("#kept");
+            p.Type("03/04/2028");
+            p.Click("#one");
+            Assert.Equal("01/31/2027 00:00", p.Eval<string>("$get('kept').value"));
+            Assert.Equal("", p.Eval<string>("log.join()"));
+            p.Eval("$get('one').setSelectionRange(4, 4)");
+            p.Press("ArrowUp");
+            Assert.Equal("01/01/2027", p.Eval<string>("$get('one').value"));
+            p.Eval("$get('one').setSelectionRange(0, 0)");
+            p.Press("ArrowDown");
+            Assert.Equal("12/01/2027", p.Eval<string>("$get('one').value"));
+            Send(p);
+            Assert.Equal("2027-01-31 00:00 2027-12-01", p.Eval<string>("$get('Out').textContent"));
             p.AssertNoErrors();
         }
 

@@ -27,8 +27,10 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		this._maxLength = parseInt(prop[3], 10) || 0;
 		this._spinDelta = parseFloat(prop[4]) || 1;
 		this._spinOnArrows = prop[5] == "1";
+		this._spinOneField = prop[6] == "1";
 		this._hideEnterKey = prop[7] == "1";
 		this._selectionOnFocus = parseInt(prop[8], 10);
+		this._altPlusDigits = prop[9] == "1";
 		this._readOnly = prop[11] == "1";
 		this._spinWrap = prop[12] == "1";
 		// SpeedUpRate (sent with 3 added) and SpinDelay: a spin button held repeats its spin
@@ -330,6 +332,9 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 	{
 		this._clicked = false;
 		var key = e.keyCode;
+		// EnableAltPlusDigits off: the character that Alt and the keypad's digits type is refused
+		if (!this._altPlusDigits && key != 18)
+			this._altDigits = e.altKey && key >= 96 && key <= 105;
 		if (this._raiseClientEvent("KeyDown", { keyCode: key }).get_cancel())
 		{
 			e.preventDefault();
@@ -383,6 +388,12 @@ Infragistics.Web.UI.WebTextEditor.prototype =
 		var raw = e.rawEvent, ch = raw.key;
 		if (!ch || ch.length != 1 || raw.ctrlKey || raw.metaKey || this._readOnly)
 			return;
+		if (this._altDigits)
+		{
+			this._altDigits = false;
+			e.preventDefault();
+			return;
+		}
 		if (this._raiseClientEvent("KeyPress", { keyCode: ch.charCodeAt(0) }).get_cancel() || !this._acceptChar(ch))
 			e.preventDefault();
 	},
@@ -985,8 +996,13 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 		this._maxDate = $IG.WebDateTimeEditor._date(dates[2]);
 		this._editMask = this._decodeMask(p[1] || "");
 		var flags = p[2] || "";
+		this._prompt = flags.charAt(0);
+		this._dataMode = parseInt(flags.charAt(3), 10) || 0;
+		// MinimumNumberOfValidFields, 0 sent as 9
+		this._minFields = parseInt(flags.charAt(4), 10) % 9 || 0;
 		this._useLastGood = (parseInt(flags.charAt(5), 10) & 1) == 1;
 		this._reduceDay = (parseInt(flags.charAt(5), 10) & 2) == 2;
+		this._showPattern = (parseInt(flags.charAt(5), 10) & 4) == 0;
 		this._calendarFlags = parseInt(flags.charAt(6), 10) || 0;
 		this._displayMask = this._decodeMask(p[3] || "");
 		this._century = typeof p[4] == "number" ? p[4] : 29;
@@ -1018,11 +1034,20 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 		return mask;
 	},
 
-	// The text of a date by the edit or display mask (WebDateTimeEditor.GetTxt).
+	// The text of a date by the edit or display mask (WebDateTimeEditor.GetTxt); no date shows
+	// in edit mode as the pattern, a prompt for each letter of a field, where ShowPatternOnFocus says so.
 	_format: function (date, edit)
 	{
 		if (!date)
-			return "";
+		{
+			var pattern = "";
+			for (var f = 0; edit && this._showPattern && f < this._editMask.length; f++)
+			{
+				var field = this._editMask[f], letters = field > 21 ? field - 21 : +"0124123412121212121234".charAt(field);
+				pattern += typeof field == "string" ? field : new Array(letters + 1).join(this._prompt);
+			}
+			return pattern;
+		}
 		var mask = edit ? this._editMask : this._displayMask, text = "";
 		var pad = function (n, width) { n = String(n); while (n.length < width) n = "0" + n; return n; };
 		for (var i = 0; i < mask.length; i++)
@@ -1126,12 +1151,31 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 			hour += 12;
 		if (pm == 0 && hour == 12)
 			hour = 0;
+		// MinimumNumberOfValidFields (at most the mask's fields): a text with fewer keeps the last
+		// good date where UseLastGoodDate says so, else gives today; a field left out of a text
+		// with enough takes that date's
+		var today = new Date(), good = this._useLastGood && this._value ? this._value : new Date(today.getFullYear(), today.getMonth(), today.getDate());
+		var read = [year, month, day, hour, minute, second], valid = 0, fields = 0;
+		var have = [good.getFullYear(), good.getMonth() + 1, good.getDate(), good.getHours(), good.getMinutes(), good.getSeconds()];
+		for (var r = 0; r < read.length; r++)
+		{
+			fields += read[r] == -2 ? 0 : 1;
+			valid += read[r] >= 0 ? 1 : 0;
+			read[r] = read[r] == -1 ? have[r] : read[r];
+		}
+		if (valid < Math.min(this._minFields, fields))
+			return this._useLastGood ? this._value : this._limit(good, text);
+		year = read[0];
+		month = read[1];
+		day = read[2];
+		hour = read[3];
+		minute = read[4];
+		second = read[5];
 		if (year == -1 || year > 9998 || month == -1 || month == 0 || month > 12 || day == -1 || day == 0 || day > 31)
 		{
 			this._invalid = { text: text, type: 0 };
 			return this._useLastGood ? this._value : null;
 		}
-		var today = new Date();
 		if (year == -2)
 			year = today.getFullYear();
 		if (month == -2)
@@ -1166,10 +1210,50 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 		return limit;
 	},
 
+	// A spin steps the day; SpinOnlyOneField steps the field at the caret (the last one, or the
+	// day, without focus or with all the text selected) alone, within its range.
 	_spinValue: function (date, dir)
 	{
-		var next = date ? new Date(date.getTime()) : new Date(new Date().setHours(0, 0, 0, 0));
-		next.setDate(next.getDate() + dir * this._spinDelta);
+		var next = date ? new Date(date.getTime()) : new Date(new Date().setHours(0, 0, 0, 0)), delta = dir * this._spinDelta;
+		if (!this._spinOneField)
+		{
+			next.setDate(next.getDate() + delta);
+			return this._limit(next, "");
+		}
+		var mask = this._editMask, text = this._input.value, at = this._input.selectionStart, pos = 0;
+		var whole = at == 0 && this._input.selectionEnd == text.length;
+		for (var i = 0; this._focused && !whole && i < mask.length; i++)
+		{
+			if (typeof mask[i] == "string")
+			{
+				pos++;
+				continue;
+			}
+			var stop = typeof mask[i + 1] == "string" ? text.indexOf(mask[i + 1], pos) : -1;
+			pos = stop < 0 ? text.length : stop;
+			this._spinCode = mask[i];
+			if (at <= pos)
+				break;
+		}
+		var code = this._spinCode || 9, y = next.getFullYear(), m = next.getMonth(), d = next.getDate(), h = next.getHours();
+		var wrap = function (v, n) { return ((v % n) + n) % n; };
+		if (code < 4)
+			y += delta;
+		else if (code < 8)
+			m = wrap(m + delta, 12);
+		else if (code < 10 || code == 20 || code == 21)
+			d = wrap(d - 1 + delta, new Date(y, m + 1, 0).getDate()) + 1;
+		else if (code < 12)
+			next.setHours(h - h % 12 + wrap(h % 12 + delta, 12));
+		else if (code < 16)
+			next.setHours(wrap(h + (code < 14 ? 1 : 12) * delta, 24));
+		else if (code < 18)
+			next.setMinutes(wrap(next.getMinutes() + delta, 60));
+		else if (code < 20)
+			next.setSeconds(wrap(next.getSeconds() + delta, 60));
+		else
+			next.setMilliseconds(wrap(next.getMilliseconds() + delta, 1000));
+		next.setFullYear(y, m, Math.min(d, new Date(y, m + 1, 0).getDate()));
 		return this._limit(next, "");
 	},
 
@@ -1193,6 +1277,21 @@ Infragistics.Web.UI.WebDateTimeEditor.prototype =
 		if (this._invalid && this._invalid.date)
 			text += ":" + $IG.WebDateTimeEditor._fields(this._invalid.date, 1, ",") + "," + this._invalid.type;
 		return text;
+	},
+
+	// DataMode EditModeText (1) or Text (2): the value is the date's edit or display text, as the
+	// server's Value gives it, and a text set is read as a typed one.
+	get_value: function ()
+	{
+		if (!this._dataMode)
+			return this._value;
+		return this._value ? this._format(this._value, this._dataMode == 1) : (this._dataMode == 1 ? "" : this._nullText);
+	},
+
+	set_value: function (value)
+	{
+		this._invalid = null;
+		Infragistics.Web.UI.WebTextEditor.prototype.set_value.call(this, typeof value == "string" ? this._parse(value) : value);
 	},
 
 	get_date: function ()
