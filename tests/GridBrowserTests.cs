@@ -577,6 +577,21 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void AClientBindingOverThePagesOwnDataShowsAFieldThatNoColumnShows()
+        {
+            _browser.Write("grid_own_binding.aspx", PageSite.Page(
+                "void Page_Load(object s, EventArgs e) {\n" +
+                "  DataTable t = new DataTable(); foreach (string c in new[] { \"Id\", \"Name\", \"Title\" }) t.Columns.Add(c); t.Rows.Add(1, \"Item 1\", \"Title 1\"); G.DataSource = t;\n" +
+                "  G.ClientBindingSettings.Add(new ClientBinding()); G.ClientBindingSettings.Add(new ClientBinding { FieldName = \"Title\" }); }",
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' EnableClientRendering='true' AutoGenerateColumns='false'><Columns>" +
+                "<ig:BoundDataField DataFieldName='Id' Key='Id' /><ig:BoundDataField DataFieldName='Name' Key='Name' /></Columns></ig:WebDataGrid>",
+                new[] { "System.Data", "Infragistics.Web.UI.Framework" }));
+            BrowserPage p = _browser.Open("grid_own_binding.aspx");
+            Assert.Equal("Title 1", p.Eval<string>(p.Find(Cell(p, "1", 1, "G")) + ".textContent"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
         public void MouseKeyAndRowSelectorGesturesRaiseTheirClientEvents()
         {
             string[] grid = { "ContextMenu", "Click", "DoubleClick", "KeyDown", "KeyPress", "KeyUp", "MouseDown", "MouseMove", "MouseOut", "MouseOver", "MouseUp" };

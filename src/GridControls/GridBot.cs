@@ -267,14 +267,22 @@ namespace Infragistics.Web.UI.GridControls
                 }
             }
             
-            // Data key fields are added even when no column binds them, so the client data always
-            // carries the keys; a name already present is not repeated.
+            // Data key fields and the fields that the client bindings name are added even when no
+            // column binds them, so the client data always carries the keys and what the bindings
+            // read; a name already present is not repeated.
             string[] keys = Grid.DataKeyFields.Split( new char[] { ',' } );
             foreach (string key in keys)
             {
                 if ( ! dataFields.Contains( key ) )
                 {
                     dataFields.Add( key );
+                }
+            }
+            foreach (ClientBinding cb in Grid.ClientBindingSettings)
+            {
+                if ( ! dataFields.Contains( cb.FieldName ) )
+                {
+                    dataFields.Add( cb.FieldName );
                 }
             }
 
