@@ -524,6 +524,24 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
+        [Fact]
+        public void ModalDialogOfAFrameKeepsTabAndShiftTabInsideItsFrame()
+        {
+            _browser.Write("lb_field.htm", "<html><body><input id=\"field\" /></body></html>");
+            BrowserPage p = Open("lb_dlgframetab.aspx", DialogHandlers, "<ig:WebDialogWindow ID=\"other\" runat=\"server\" Width=\"200px\" Height=\"100px\" Left=\"400px\" Top=\"60px\">" +
+                "<ContentPane ContentUrl=\"lb_field.htm\" /></ig:WebDialogWindow>\n" +
+                string.Format(Dialog, "Modal=\"true\"", "").Replace("><Template><span>dialog body</span></Template></ContentPane>", " ContentUrl=\"gamma.htm\" />"));
+            foreach (Modifiers keys in new[] { Modifiers.None, Modifiers.Shift })
+            {
+                p.Eval("document.querySelector('#dlg iframe').contentWindow.focus()");
+                p.Press("Tab", keys);
+                p.WaitFor("document.querySelector('#dlg iframe').contentDocument.hasFocus()");
+                p.Type("x");
+            }
+            Assert.Equal("", p.Eval<string>("document.querySelector('#other iframe').contentDocument.getElementById('field').value"));
+            p.AssertNoErrors();
+        }
+
         #endregion
 
         #region Drop-down

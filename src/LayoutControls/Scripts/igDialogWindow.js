@@ -91,6 +91,23 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 				{
 					window.setTimeout(Function.createDelegate(this, function () { this._onPageFocus({ target: document.activeElement }); }), 0);
 				}));
+				// so does focus that leaves the window's own frame (watched at each page of the
+				// page's origin that it loads) for another frame, while the page still names the
+				// own frame as its active element
+				var frame = element.getElementsByTagName("iframe")[0], frameBlur = Function.createDelegate(this, function ()
+				{
+					window.setTimeout(Function.createDelegate(this, function ()
+					{
+						if (!frame.contentDocument.hasFocus())
+							this._onPageFocus({ target: document.activeElement == frame ? document.body : document.activeElement });
+					}), 0);
+				});
+				var watch = function () { if (frame.contentDocument) frame.contentWindow.addEventListener("blur", frameBlur); };
+				if (frame)
+				{
+					watch();
+					frame.addEventListener("load", watch);
+				}
 			}
 		}
 		this._zIndex = element.style.zIndex;
@@ -148,15 +165,17 @@ Infragistics.Web.UI.WebDialogWindow.prototype =
 	},
 
 	// A modal window keeps the focus: a control of the page outside it that takes the focus hands
-	// it to the window's first control.
+	// it to the window's first control or its frame.
 	_onPageFocus: function (evt)
 	{
 		var element = this.get_element();
 		if (this.get_windowState() == 3 || element.contains(evt.target) || evt.target == window || evt.target == document)
 			return;
-		var first = element.querySelector("input:not([type=hidden]), select, textarea, button, a[href], [tabindex]");
+		var first = element.querySelector("input:not([type=hidden]), select, textarea, button, a[href], [tabindex], iframe");
+		// a frame takes the focus by its window: focus() does nothing where the page still names it
+		// as its active element
 		if (first)
-			first.focus();
+			(first.contentWindow || first).focus();
 	},
 
 	_clearTransactions: function ()
