@@ -3,7 +3,8 @@
 <script runat="server">
     // Orders and their lines, two tables related by OrderId; the primary keys give each row the
     // path by which its lines are loaded on demand when it is expanded. The lines are edited in
-    // batch: the changes stay on the page until a postback saves them (into this request's data).
+    // batch: the changes stay on the page until the next postback or callback (expanding another
+    // order) saves them, into that request's data only: the data is made anew for each request.
     protected void Page_Load(object sender, EventArgs e)
     {
         DataSet data = new DataSet();

@@ -13,12 +13,12 @@ namespace Fensarix.Web.Tests
             _browser = browser;
         }
 
-        // Orders 1-3 (Acme, Bolt, Acme) with lines "Prod order.line" (Qty line * order), bound on every request;
+        // Orders 1-3 (Acme, Bolt, Acme) with lines "Prod order.line" (Qty line * order), made once: the edits saved stay;
         // ?expand=1 expands order 1 at first. The Log literal shows the row events the server saw, then the batch
         // events (Saved) of every request so far.
         private const string Script =
-            "protected void Page_Load(object s, EventArgs e) {\n" +
-            "  DataSet ds = new DataSet();\n" +
+            "static DataSet ds; protected void Page_Load(object s, EventArgs e) {\n" +
+            "  if (ds == null) { ds = new DataSet();\n" +
             "  DataTable o = ds.Tables.Add(\"Orders\");\n" +
             "  o.Columns.Add(\"OrderId\", typeof(int)); o.Columns.Add(\"Customer\", typeof(string));\n" +
             "  o.PrimaryKey = new[] { o.Columns[\"OrderId\"] };\n" +
@@ -26,7 +26,7 @@ namespace Fensarix.Web.Tests
             "  l.Columns.Add(\"LineId\", typeof(int)); l.Columns.Add(\"OrderId\", typeof(int)); l.Columns.Add(\"Product\", typeof(string)); l.Columns.Add(\"Qty\", typeof(int));\n" +
             "  l.PrimaryKey = new[] { l.Columns[\"LineId\"] };\n" +
             "  for (int i = 1; i <= 3; i++) { o.Rows.Add(i, i == 2 ? \"Bolt\" : \"Acme\"); for (int j = 1; j <= 3; j++) l.Rows.Add(i * 10 + j, i, \"Prod \" + i + \".\" + j, j * i); }\n" +
-            "  ds.Relations.Add(\"OrderLines\", o.Columns[\"OrderId\"], l.Columns[\"OrderId\"]);\n" +
+            "  ds.Relations.Add(\"OrderLines\", o.Columns[\"OrderId\"], l.Columns[\"OrderId\"]); }\n" +
             "  H.DataSource = ds;\n" +
             "  if (!IsPostBack && Request.QueryString[\"expand\"] != null) { H.DataBind(); H.GridView.Rows[0].Expanded = true; } }\n" +
             "void Expanded(object s, ContainerRowEventArgs e) { Log.Text += \"[Expanded \" + e.Row.DataKey[0] + \"]\"; }\n" +
@@ -225,7 +225,7 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
-        public void ChildBandBatchChangesThatAnotherIslandsCallbackCarriesAreSavedOnceAndNoLongerPending()
+        public void ChildBandBatchChangesThatAnotherIslandsCallbackCarriesAreSavedOnceAndNoLongerPendingAndTheAddedRowIsThenEdited()
         {
             _browser.Write("hgrid_b_batchcallback.aspx", Page("<Behaviors><ig:Selection CellClickAction=\"Row\" RowSelectType=\"Single\" /></Behaviors>" +
                 "<Bands><ig:Band Key=\"Lines\" DataMember=\"Lines\" DataKeyFields=\"LineId\" OnRowUpdating=\"Saved\" OnRowAdding=\"Saved\" OnRowsDeleting=\"Saved\">" +
@@ -253,8 +253,17 @@ namespace Fensarix.Web.Tests
             Assert.Equal("One:,Prod 1.2:,Prod 1.4:", p.Eval<string>(rows + "r.cells[2].textContent + ':' + r.className.replace('igg_Alt', '').trim(); }).join()"));
             p.Hover(island + " td", "One");
             Assert.False(p.Shown("#H_ctl00_1_0_undoBtnDiv input"), "no undo for a saved change");
+            // the saved added row is found by its key, as a row that the server rendered
+            foreach (string[] edit in new[] { new[] { "Prod 1.4", "Zed" }, new[] { "Prod 1.2", "Two" } })
+            {
+                p.DoubleClick(island + " td", edit[0]);
+                p.WaitFor("document.activeElement.tagName == 'INPUT'");
+                p.Type(edit[1]);
+                p.Press("Enter");
+            }
             p.PostBack();
-            Assert.Equal("[Expanded 2][RowUpdating][RowAdding][RowDeleting]", p.Eval("$get('Log').textContent"));
+            Assert.Equal("[Expanded 2][RowUpdating][RowAdding][RowDeleting][RowUpdating][RowUpdating]", p.Eval("$get('Log').textContent"));
+            Assert.Equal("One,Two,Zed", p.Eval<string>(rows + "r.cells[2].textContent; }).join()"));
             p.AssertNoErrors();
         }
 

@@ -316,6 +316,16 @@ Infragistics.Web.UI.EditingCore.prototype =
 			var entry = this._changed[i];
 			for (var c = 0; c < entry.classes.length; c++)
 				Sys.UI.DomElement.removeCssClass(entry.row, entry.classes[c]);
+			// a row added carries its real key from now on: the added values of the data key fields
+			if (entry.add)
+			{
+				var fields = this._get_clientOnlyValue("dkf").split(","), key = [];
+				for (var f = 0; f < fields.length; f++)
+					for (var v = 0; v < entry.add.value.length; v++)
+						if (entry.add.value[v].DataKeyField == fields[f].trim())
+							key.push(entry.add.value[v].Value);
+				entry.row.nextSibling.data = Sys.Serialization.JavaScriptSerializer.serialize(key);
+			}
 			if (!entry.deleted || !entry.row.parentNode)
 				continue;
 			var island = this._grid._islandOf ? this._grid._islandOf(entry.row) : null;
