@@ -35,30 +35,20 @@ namespace Fensarix.Web.ExampleHost
                     if (request.HasEntityBody)
                         request.InputStream.CopyTo(body);
 
-                    PageResponse answer;
-                    try
-                    {
-                        answer = host.Process(request.HttpMethod, request.RawUrl, headers.ToArray(), body.ToArray());
-                    }
-                    catch (Exception ex) when (ex is AppDomainUnloadedException || ex is System.Threading.ThreadAbortException)
+                    PageResponse answer = Process(host, request.HttpMethod, request.RawUrl, headers.ToArray(), body.ToArray());
+                    if (answer == null)
                     {
                         // ASP.NET restarted the application (as after many page recompiles):
-                        // create it again, as a web server does, and answer the request there. A
-                        // call that was running in the application's domain as it unloaded is
-                        // aborted: this thread goes on serving.
-                        if (ex is System.Threading.ThreadAbortException)
-                            System.Threading.Thread.ResetAbort();
+                        // create it again, as a web server does, and answer the request there.
                         Console.WriteLine("The application was unloaded; creating it again.");
                         host = PageHost.Create(site);
-                        answer = host.Process(request.HttpMethod, request.RawUrl, headers.ToArray(), body.ToArray());
+                        answer = Process(host, request.HttpMethod, request.RawUrl, headers.ToArray(), body.ToArray());
                     }
                     Answer(context, answer);
                 }
                 catch (Exception ex)
                 {
                     Console.Error.WriteLine(ex);
-                    if (ex is System.Threading.ThreadAbortException)
-                        System.Threading.Thread.ResetAbort();
                     try
                     {
                         context.Response.StatusCode = 500;
@@ -77,6 +67,25 @@ namespace Fensarix.Web.ExampleHost
                     Console.Error.WriteLine(ex.Message);
                 }
             }
+        }
+
+        // Runs the call in the application's domain on a thread of its own, which the domain's
+        // unload may abort and end: this thread never enters that domain, so goes on serving.
+        // Null when the application was unloaded during the call.
+        private static PageResponse Process(PageHost host, string verb, string url, KeyValuePair<string, string>[] headers, byte[] body)
+        {
+            PageResponse answer = null;
+            Exception error = null;
+            System.Threading.Thread call = new System.Threading.Thread(() =>
+            {
+                try { answer = host.Process(verb, url, headers, body); }
+                catch (Exception ex) { if (!(ex is AppDomainUnloadedException || ex is System.Threading.ThreadAbortException)) error = ex; }
+            });
+            call.Start();
+            call.Join();
+            if (error != null)
+                throw error;
+            return answer;
         }
 
         private static void Answer(HttpListenerContext context, PageResponse answer)
