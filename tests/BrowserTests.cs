@@ -51,6 +51,19 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void TextTypedOutsideAsciiComesBackAsTyped()
+        {
+            // the page names its charset, so the browser posts in the encoding that the server reads
+            BrowserPage p = _browser.Open("Editors.aspx");
+            p.Click("#Name");
+            p.Type("Zürich €5");
+            p.Click("input", "Send");
+            p.WaitForNavigation();
+            Assert.StartsWith("Zürich €5, ", p.Eval<string>("$get('Result').textContent"));
+            Assert.Equal("Zürich €5", p.Eval<string>("$get('Name').value"));
+        }
+
+        [Fact]
         public void SiteServesAPercentEncodedPathAndEveryCookieThatAPageSets()
         {
             _browser.Write("with space.txt", "spaced");

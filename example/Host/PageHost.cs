@@ -178,6 +178,10 @@ namespace Fensarix.Web.ExampleHost
 
             public override void SendKnownResponseHeader(int index, string value)
             {
+                // Mono's HttpResponse names no charset unless a page touched Response.Charset: a
+                // text answer is given the encoding that the response was written in.
+                if (index == HeaderContentType && value.StartsWith("text/") && value.IndexOf("charset=", StringComparison.OrdinalIgnoreCase) < 0)
+                    value += "; charset=" + HttpContext.Current.Response.ContentEncoding.WebName;
                 Response.Headers.Add(new KeyValuePair<string, string>(GetKnownResponseHeaderName(index), value));
             }
 
