@@ -154,23 +154,48 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
+        // the server's filter: the cities that start with the typed text, in the drop-down that asks
+        private const string CityRequest = "void Req(object s, DropDownItemsRequestedEventArgs e) { WebDropDown d = (WebDropDown)s; d.Items.Clear();\n" +
+            "  foreach (string c in new[] { \"Amsterdam\", \"Berlin\", \"Lisbon\", \"Oslo\" }) if (c.StartsWith((string)e.Value)) d.Items.Add(new DropDownItem(c)); }\n";
+
+        private const string Caching = "EnableAutoFiltering=\"Server\" EnableCachingOnClient=\"true\" OnItemsRequested=\"Req\"";
+
+        // types into the drop-down's input and waits for the cities that the list then holds
+        private static void Filter(BrowserPage p, string dropDown, string typed, string shown)
+        {
+            p.Eval(p.Find(Input.Replace("#dd", dropDown)) + ".select()");
+            p.Type(typed);
+            Browser.Until(5, shown, () => Texts(p, dropDown + " li") == shown);
+        }
+
         [Fact]
         public void DropDownCityChosenFromACachedAnswerIsTheServersSelection()
         {
-            string request = "void Req(object s, DropDownItemsRequestedEventArgs e) { dd.Items.Clear();\n" +
-                "  foreach (string c in new[] { \"Amsterdam\", \"Berlin\", \"Lisbon\", \"Oslo\" }) if (c.StartsWith((string)e.Value)) dd.Items.Add(new DropDownItem(c)); }\n";
-            BrowserPage p = Open("lbt_ddcache.aspx", CityItems + DropDownHandlers + request,
-                Cities.Replace("{0}", "EnableAutoFiltering=\"Server\" EnableCachingOnClient=\"true\" OnItemsRequested=\"Req\""));
+            BrowserPage p = Open("lbt_ddcache.aspx", CityItems + DropDownHandlers + CityRequest, Cities.Replace("{0}", Caching));
             // "O" a second time is answered from the cache
             foreach (string typed in new[] { "O", "Am", "O" })
-            {
-                p.Eval(p.Find(Input) + ".select()");
-                p.Type(typed);
-                p.WaitFor("Array.prototype.map.call(document.querySelectorAll('#dd li'), function (li) { return li.textContent.trim(); }).join() == '" + (typed == "O" ? "Oslo" : "Amsterdam") + "'");
-            }
+                Filter(p, "#dd", typed, typed == "O" ? "Oslo" : "Amsterdam");
             p.Click("#dd li", "Oslo");
             p.PostBack();
             Assert.Equal("sel:Oslo;", p.Eval<string>("$get('Log').textContent"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void DropDownCachedAnswerAfterAnotherDropDownsCallbackKeepsItsChoice()
+        {
+            BrowserPage p = Open("lbt_ddcachetwo.aspx", CityItems + DropDownHandlers + CityRequest +
+                "void Page_PreRender(object s, EventArgs e) { Log.Text += \"to:\" + string.Join(\",\", to.SelectedItems.ConvertAll(i => i.Text).ToArray()); }\n",
+                Cities.Replace("{0}", Caching) + "<ig:WebDropDown ID=\"to\" runat=\"server\" " + Caching + " />");
+            Filter(p, "#dd", "O", "Oslo");
+            Filter(p, "#dd", "Am", "Amsterdam");
+            Filter(p, "#to", "Be", "Berlin");
+            p.Click("#to li", "Berlin");
+            // the answer kept for "O" holds the view state from before the callback of "to": the server is asked again
+            Filter(p, "#dd", "O", "Oslo");
+            p.Click("#dd li", "Oslo");
+            p.PostBack();
+            Assert.Equal("sel:Oslo;to:Berlin", p.Eval<string>("$get('Log').textContent"));
             p.AssertNoErrors();
         }
 

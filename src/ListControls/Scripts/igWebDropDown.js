@@ -747,16 +747,20 @@ Infragistics.Web.UI.WebDropDown.prototype =
 
 	// Asks the server for the items that match text (its ItemsRequested event or its own filter);
 	// with EnableCachingOnClient an answer is kept for its text and put in place again without a
-	// callback, the page's view state with it, as the server rendered the items of that answer.
+	// callback, the page's view state with it, as the server rendered the items of that answer;
+	// the kept answers are dropped once another callback has changed the view state since.
 	_requestItems: function (text, complete)
 	{
 		if (this._raiseClientEvent("AutoFilterStarting", { value: text }).get_cancel())
 			return;
 		this._typed = { text: text, complete: complete };
+		var form = window.theForm || document.forms[0];
+		if ((form.elements.__VIEWSTATE || {}).value != this._viewState)
+			this._cache = {};
 		var cached = this._prop("EnableCachingOnClient", false) ? this._cache[text] : null;
 		if (cached)
 		{
-			Infragistics.Web.UI.CallbackManager._takeFormState(window.theForm || document.forms[0], cached);
+			Infragistics.Web.UI.CallbackManager._takeFormState(form, cached);
 			this._onItemsAnswer(cached);
 		}
 		else
@@ -803,6 +807,7 @@ Infragistics.Web.UI.WebDropDown.prototype =
 		var typed = this._typed;
 		if (typed && this._prop("EnableCachingOnClient", false))
 			this._cache[typed.text] = answer;
+		this._viewState = ((window.theForm || document.forms[0]).elements.__VIEWSTATE || {}).value;
 		this.openDropDown();
 		this._raiseClientEvent("ItemsRequested", {});
 		if (typed)
