@@ -42,6 +42,18 @@ namespace Fensarix.Web.Tests
         }
 
         // The texts of the group rows under the element (a grid or an island), joined by "|".
+        // Edits the island's cells: each cell shown with a text (double-clicked) takes the text after it.
+        private static void Edit(BrowserPage p, string island, params string[] fromTo)
+        {
+            for (int i = 0; i < fromTo.Length; i += 2)
+            {
+                p.DoubleClick(island + " td", fromTo[i]);
+                p.WaitFor("document.activeElement.tagName == 'INPUT'");
+                p.Type(fromTo[i + 1]);
+                p.Press("Enter");
+            }
+        }
+
         private static string GroupRows(BrowserPage p, string within)
         {
             return p.Eval<string>("Array.prototype.map.call(document.querySelectorAll(" + Json(within + " tr[data-ig*=':mkr:grpRow:']") + "), " +
@@ -194,13 +206,7 @@ namespace Fensarix.Web.Tests
                 "<Behaviors><ig:EditingCore BatchUpdating=\"true\"><Behaviors><ig:CellEditing /><ig:RowAdding /><ig:RowDeleting /></Behaviors></ig:EditingCore></Behaviors></ig:Band></Bands>"));
             BrowserPage p = _browser.Open("hgrid_b_batch.aspx?expand=1");
             const string island = "#H_ctl00_1_0";
-            foreach (string[] edit in new[] { new[] { "Prod 1.1", "One" }, new[] { "Prod 1.2", "Two" } })
-            {
-                p.DoubleClick(island + " td", edit[0]);
-                p.WaitFor("document.activeElement.tagName == 'INPUT'");
-                p.Type(edit[1]);
-                p.Press("Enter");
-            }
+            Edit(p, island, "Prod 1.1", "One", "Prod 1.2", "Two");
             // the add row's cells follow its group indent cell; typed from the right, as an editor widens its column
             foreach (string[] cell in new[] { new[] { "4", "Prod 1.4" }, new[] { "3", "1" }, new[] { "2", "14" } })
             {
@@ -232,10 +238,7 @@ namespace Fensarix.Web.Tests
                 "<Behaviors><ig:EditingCore BatchUpdating=\"true\"><Behaviors><ig:CellEditing /><ig:RowAdding /><ig:RowDeleting /></Behaviors></ig:EditingCore></Behaviors></ig:Band></Bands>"));
             BrowserPage p = _browser.Open("hgrid_b_batchcallback.aspx?expand=1");
             const string island = "#H_ctl00_1_0";
-            p.DoubleClick(island + " td", "Prod 1.1");
-            p.WaitFor("document.activeElement.tagName == 'INPUT'");
-            p.Type("One");
-            p.Press("Enter");
+            Edit(p, island, "Prod 1.1", "One");
             foreach (string[] cell in new[] { new[] { "3", "Prod 1.4" }, new[] { "2", "1" }, new[] { "1", "14" } })
             {
                 p.Click(island + " tr[data-ig$=':mkr:addNewRow'] td:nth-of-type(" + cell[0] + ")");
@@ -254,13 +257,7 @@ namespace Fensarix.Web.Tests
             p.Hover(island + " td", "One");
             Assert.False(p.Shown("#H_ctl00_1_0_undoBtnDiv input"), "no undo for a saved change");
             // the saved added row is found by its key, as a row that the server rendered
-            foreach (string[] edit in new[] { new[] { "Prod 1.4", "Zed" }, new[] { "Prod 1.2", "Two" } })
-            {
-                p.DoubleClick(island + " td", edit[0]);
-                p.WaitFor("document.activeElement.tagName == 'INPUT'");
-                p.Type(edit[1]);
-                p.Press("Enter");
-            }
+            Edit(p, island, "Prod 1.4", "Zed", "Prod 1.2", "Two");
             p.PostBack();
             Assert.Equal("[Expanded 2][RowUpdating][RowAdding][RowDeleting][RowUpdating][RowUpdating]", p.Eval("$get('Log').textContent"));
             Assert.Equal("One,Two,Zed", p.Eval<string>(rows + "r.cells[2].textContent; }).join()"));
