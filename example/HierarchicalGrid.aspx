@@ -4,28 +4,34 @@
     // Orders and their lines, two tables related by OrderId; the primary keys give each row the
     // path by which its lines are loaded on demand when it is expanded. The lines are edited in
     // batch: the changes stay on the page until the next postback or callback (expanding another
-    // order) saves them, into that request's data only: the data is made anew for each request.
+    // order) saves them. The data is kept in the session, made once, so what was saved is there at
+    // the next request.
     protected void Page_Load(object sender, EventArgs e)
     {
-        DataSet data = new DataSet();
-        DataTable orders = data.Tables.Add("Orders");
-        orders.Columns.Add("OrderId", typeof(int));
-        orders.Columns.Add("Customer", typeof(string));
-        orders.PrimaryKey = new DataColumn[] { orders.Columns["OrderId"] };
-        DataTable lines = data.Tables.Add("Lines");
-        lines.Columns.Add("LineId", typeof(int));
-        lines.Columns.Add("OrderId", typeof(int));
-        lines.Columns.Add("Product", typeof(string));
-        lines.Columns.Add("Quantity", typeof(int));
-        lines.PrimaryKey = new DataColumn[] { lines.Columns["LineId"] };
-        string[] customers = { "Acme", "Bolt", "Acme", "Crane" };
-        for (int i = 1; i <= customers.Length; i++)
+        DataSet data = Session["Orders"] as DataSet;
+        if (data == null)
         {
-            orders.Rows.Add(i, customers[i - 1]);
-            for (int j = 1; j <= 3; j++)
-                lines.Rows.Add(i * 10 + j, i, "Product " + (char)('A' + j - 1), i + j);
+            data = new DataSet();
+            DataTable orders = data.Tables.Add("Orders");
+            orders.Columns.Add("OrderId", typeof(int));
+            orders.Columns.Add("Customer", typeof(string));
+            orders.PrimaryKey = new DataColumn[] { orders.Columns["OrderId"] };
+            DataTable lines = data.Tables.Add("Lines");
+            lines.Columns.Add("LineId", typeof(int));
+            lines.Columns.Add("OrderId", typeof(int));
+            lines.Columns.Add("Product", typeof(string));
+            lines.Columns.Add("Quantity", typeof(int));
+            lines.PrimaryKey = new DataColumn[] { lines.Columns["LineId"] };
+            string[] customers = { "Acme", "Bolt", "Acme", "Crane" };
+            for (int i = 1; i <= customers.Length; i++)
+            {
+                orders.Rows.Add(i, customers[i - 1]);
+                for (int j = 1; j <= 3; j++)
+                    lines.Rows.Add(i * 10 + j, i, "Product " + (char)('A' + j - 1), i + j);
+            }
+            data.Relations.Add("OrderLines", orders.Columns["OrderId"], lines.Columns["OrderId"]);
+            Session["Orders"] = data;
         }
-        data.Relations.Add("OrderLines", orders.Columns["OrderId"], lines.Columns["OrderId"]);
 
         Grid.DataSource = data;
         if (!IsPostBack)

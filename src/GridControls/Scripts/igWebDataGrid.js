@@ -550,6 +550,10 @@ Infragistics.Web.UI.WebDataGrid.prototype =
 	{
 		Infragistics.Web.UI.WebDataGrid.callBaseMethod(this, "_clearTransactions");
 		this._actions = [];
+		// every callback posts the whole form: it carried this grid's batch changes too
+		var core = this._behavior("EditingCore");
+		if (core)
+			core._saved();
 	},
 
 	// A failed callback: the behaviors undo what they set while it was out.

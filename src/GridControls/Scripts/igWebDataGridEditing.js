@@ -309,11 +309,21 @@ Infragistics.Web.UI.EditingCore.prototype =
 
 	// A callback (of any control: it posts the whole form) carried the batch to the server, which
 	// saved it: the rows keep what they show but lose their marks and undo, a deleted row goes.
+	// Paged, the server holds the rows added after the page's own: an added row past the page's
+	// size, or on a page before the last, goes as a deleted row does.
 	_saved: function ()
 	{
+		var paging = this._grid._behavior("Paging"), room = Infinity;
+		if (paging)
+			room = paging._get_clientOnlyValue("pi") < paging._get_clientOnlyValue("pc") - 1 ? -Infinity : paging._get_clientOnlyValue("ps") - this._grid._rows().length;
+		for (var d = 0; d < this._changed.length; d++)
+			if (this._changed[d].add || this._changed[d].deleted)
+				room++;
 		for (var i = 0; i < this._changed.length; i++)
 		{
 			var entry = this._changed[i];
+			if (entry.add && room-- <= 0)
+				entry.deleted = true;
 			for (var c = 0; c < entry.classes.length; c++)
 				Sys.UI.DomElement.removeCssClass(entry.row, entry.classes[c]);
 			// a row added carries its real key from now on: the added values of the data key fields

@@ -260,15 +260,6 @@ Infragistics.Web.UI.ContainerGrid.prototype =
 			main._postBack();
 	},
 
-	// Every callback posts the whole form: it carried this grid view's batch changes too.
-	_clearTransactions: function ()
-	{
-		Infragistics.Web.UI.ContainerGrid.callBaseMethod(this, "_clearTransactions");
-		var core = this._behavior("EditingCore");
-		if (core)
-			core._saved();
-	},
-
 	dispose: function ()
 	{
 		if (this._onClick)
