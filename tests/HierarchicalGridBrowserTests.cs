@@ -265,6 +265,42 @@ namespace Fensarix.Web.Tests
         }
 
         [Fact]
+        public void ExampleBandLineAddedToAFullPageIsSavedByAnotherOrdersCallbackShownOnTheNextPageAndEditedThere()
+        {
+            BrowserPage p = _browser.Open("HierarchicalGrid.aspx");
+            const string island = "#Grid_ctl00_1_0";
+            string rows = "Array.prototype.map.call(document.querySelectorAll('" + island + " tr[data-ig*=\":tag:\"]'), function (r) { return ";
+            foreach (string[] cell in new[] { new[] { "1", "19" }, new[] { "2", "1" }, new[] { "3", "Product Z" }, new[] { "4", "9" } })
+            {
+                p.Click(island + " tr[data-ig$=':mkr:addNewRow'] td:nth-of-type(" + cell[0] + ")");
+                p.Type(cell[1]);
+            }
+            p.Press("Enter");
+            Assert.True(p.Shown(island + " tr.igg_AddedRow td", "Product Z"));
+
+            // order 2's callback saves the line, which the server holds on order 1's page 2: page 1 is full
+            p.Click("#Grid img[data-ig$=':mkr:expColBtn:un:1']");
+            p.WaitFor(p.Find("#Grid_ctl00_2_0 td", "Product A"));
+            Assert.Equal("11,12", p.Eval<string>(rows + "r.cells[0].textContent.trim(); }).join()"));
+
+            // the band's paging callback shows the line as the server holds it, saved, so it is edited as any other
+            p.Click(island + " span.igg_PageLink", "2");
+            p.WaitFor(p.Find(island + " td", "13"));
+            Assert.Equal("13:,19:", p.Eval<string>(rows + "r.cells[0].textContent.trim() + ':' + r.className.replace('igg_Alt', '').trim(); }).join()"));
+            Edit(p, island, "Product Z", "Zed");
+            p.Click("#Grid img[data-ig$=':mkr:expColBtn:un:2']");
+            p.WaitFor(p.Find("#Grid_ctl00_3_0 td", "Product A"));
+            p.AssertNoErrors();
+
+            // order 3's callback saved the edit: the page keeps its data in the session
+            p = _browser.Open("HierarchicalGrid.aspx");
+            p.Click(island + " span.igg_PageLink", "2");
+            p.WaitFor(p.Find(island + " td", "13"));
+            Assert.Equal("13:Product C,19:Zed", p.Eval<string>(rows + "r.cells[0].textContent.trim() + ':' + r.cells[2].textContent.trim(); }).join()"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
         public void GroupRowExpanderCollapsesAndExpandsItsRows()
         {
             _browser.Write("hgrid_b_grouprow.aspx", Page("<GroupingSettings EnableColumnGrouping=\"True\"><GroupedColumns><ig:GroupedColumn ColumnKey=\"Customer\" /></GroupedColumns></GroupingSettings>"));
