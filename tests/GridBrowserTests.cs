@@ -534,6 +534,102 @@ namespace Fensarix.Web.Tests
             p.AssertNoErrors();
         }
 
+        // A page of a batch-editing grid G (items 1-6, made once, so the saves stay; paged where given) and a second grid G2
+        // (9 rows, paged by 3) whose page links call back; the Log span shows G's row events of every request so far and G's table.
+        private BrowserPage OpenBatchAndCallbackGrid(string name, string paging = "")
+        {
+            _browser.Write(name, PageSite.Page(
+                "static DataTable T; static string events = \"\";\n" +
+                "void Page_Load(object s, EventArgs e) {\n" +
+                "  if (T == null) { T = new DataTable(); T.Columns.Add(\"Id\", typeof(int)); T.Columns.Add(\"Name\", typeof(string));\n" +
+                "    T.PrimaryKey = new DataColumn[] { T.Columns[\"Id\"] }; for (int i = 1; i <= 6; i++) T.Rows.Add(i, \"Item \" + i); }\n" +
+                "  G.DataSource = T; DataTable t2 = new DataTable(); t2.Columns.Add(\"Id\", typeof(int)); for (int i = 1; i <= 9; i++) t2.Rows.Add(i); G2.DataSource = t2; }\n" +
+                "void Updated(object s, EventArgs e) { events += \"[RowUpdated]\"; } void Added(object s, EventArgs e) { events += \"[RowAdded]\"; }\n" +
+                "void Deleted(object s, EventArgs e) { events += \"[RowDeleted]\"; }\n" +
+                "protected override void OnPreRender(EventArgs e) { base.OnPreRender(e); Log.Text = events + \" \";\n" +
+                "  foreach (DataRow r in T.Rows) Log.Text += r[\"Id\"] + \":\" + r[\"Name\"] + \",\"; }",
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' Width='300px' DataKeyFields='Id' AutoGenerateColumns='false' OnRowUpdated='Updated' OnRowAdded='Added' OnRowDeleted='Deleted'>" +
+                "<Columns><ig:BoundDataField DataFieldName='Id' Key='Id' Width='60px' /><ig:BoundDataField DataFieldName='Name' Key='Name' Width='150px' /></Columns><Behaviors>" + paging +
+                "<ig:Selection CellClickAction='Row' RowSelectType='Single' /><ig:EditingCore BatchUpdating='true'><Behaviors><ig:CellEditing /><ig:RowAdding /><ig:RowDeleting /></Behaviors></ig:EditingCore>" +
+                "</Behaviors></ig:WebDataGrid>\n" +
+                "<ig:WebDataGrid ID='G2' runat='server' Height='200px' Width='200px' DataKeyFields='Id'><Behaviors><ig:Paging PageSize='3' /></Behaviors></ig:WebDataGrid>\n" +
+                "<span id='Log'><asp:Literal ID='Log' runat='server' EnableViewState='false' /></span><asp:Button ID='Go' runat='server' Text='Go' />",
+                new[] { "System.Data", "Infragistics.Web.UI.GridControls" }));
+            return _browser.Open(name);
+        }
+
+        // The classes of G's data rows without igg_Alt, joined by commas.
+        private const string GMarks = "Array.prototype.map.call(document.querySelectorAll('#G tr[data-ig*=\":tag:\"]'), function (r) { return r.className.replace('igg_Alt', '').trim(); }).join()";
+
+        // Types the Id and the Name into G's add row and adds it with Enter. Tab ends the Id's edit first: the add row is taller
+        // with an editor open, so a click on its Name cell would close the editor and move the row from under the mouse.
+        private static void AddRow(BrowserPage p, string id, string name)
+        {
+            p.Click("#G tr[data-ig$=':mkr:addNewRow'] td:nth-of-type(1)");
+            p.Type(id);
+            p.Press("Tab");
+            p.Click("#G tr[data-ig$=':mkr:addNewRow'] td:nth-of-type(2)");
+            p.Type(name);
+            p.Press("Enter");
+        }
+
+        private static void EditName(BrowserPage p, string id, string name)
+        {
+            p.DoubleClick(Cell(p, id, 1, "G"));
+            p.WaitFor("document.activeElement.tagName == 'INPUT'");
+            p.Type(name);
+            p.Press("Enter");
+        }
+
+        [Fact]
+        public void BatchChangesThatAnotherGridsCallbackCarriesAreSavedOnceAndTheAddedRowIsThenEdited()
+        {
+            BrowserPage p = OpenBatchAndCallbackGrid("grid_batch_callback.aspx");
+            EditName(p, "2", "Two");
+            AddRow(p, "7", "Seven");
+            p.Click(Cell(p, "5", 1, "G"));
+            p.Press("Delete");
+            Assert.Equal(",igg_UpdatedRow,,,igg_DeletedRow,,igg_AddedRow", p.Eval<string>(GMarks));
+
+            // G2's callback posts the whole form: the server saves G's batch, which G then shows as saved
+            p.Click("#G2 .igg_PageLink", "2");
+            p.WaitFor(IdsOf("G2") + " == '4,5,6'");
+            Assert.Equal("1,2,3,4,6,7", p.Eval<string>(IdsOf("G")));
+            Assert.Equal(",,,,,", p.Eval<string>(GMarks));
+            p.Hover(Cell(p, "2", 1, "G"));
+            Assert.False(p.Shown("#G_undoBtnDiv input"), "no undo for a saved change");
+            // the saved added row is found by its key
+            EditName(p, "7", "Sevenish");
+            p.Click("#Go");
+            p.WaitForNavigation();
+            Assert.Equal("[RowUpdated][RowAdded][RowDeleted][RowUpdated] 1:Item 1,2:Two,3:Item 3,4:Item 4,6:Item 6,7:Sevenish,", p.Eval<string>("$get('Log').textContent"));
+            p.AssertNoErrors();
+        }
+
+        [Fact]
+        public void APagedGridsSavedAddedRowPastThePagesSizeLeavesThePageForTheNext()
+        {
+            BrowserPage p = OpenBatchAndCallbackGrid("grid_batch_paged.aspx", "<ig:Paging PageSize='3' />");
+            p.Click("#G .igg_PageLink", "2");
+            p.WaitFor(IdsOf("G") + " == '4,5,6'");
+            p.Click(Cell(p, "5", 1, "G"));
+            p.Press("Delete");
+            AddRow(p, "7", "Seven");
+            AddRow(p, "8", "Eight");
+            p.Click("#G2 .igg_PageLink", "2");
+            p.WaitFor(IdsOf("G2") + " == '4,5,6'");
+            // the server pages 4, 6, 7 on page 2 and 8 on page 3
+            Assert.Equal("4,6,7", p.Eval<string>(IdsOf("G")));
+            Assert.Equal(",,", p.Eval<string>(GMarks));
+            EditName(p, "7", "Seventh");
+            p.Click("#Go");
+            p.WaitForNavigation();
+            Assert.EndsWith("6:Item 6,7:Seventh,8:Eight,", p.Eval<string>("$get('Log').textContent"));
+            p.Click("#G .igg_PageLink", "3");
+            p.WaitFor(IdsOf("G") + " == '8'");
+            p.AssertNoErrors();
+        }
+
         [Fact]
         public void ClientRenderedGridShowsTheRowsOfItsDataOrOfItsService()
         {
