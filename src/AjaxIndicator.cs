@@ -938,9 +938,9 @@ namespace Infragistics.Web.UI {    /// <summary>
                 sb.Append('"').Append(imageUrl).Append('"');
 
             sb.Append(',');
-            // Slot 1 is the text. It is written verbatim, unescaped, and may contain HTML.
+            // Slot 1 is the text. It is escaped for the quoted string and may contain HTML.
             if (text.Length > 0)
-                sb.Append('"').Append(text).Append('"');
+                sb.Append('"').Append(text.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n")).Append('"');
 
             sb.Append(',');
             if (this.Location != RelativeLocation.NotSet)
