@@ -965,9 +965,10 @@ public void RemoveDataViewSubTree( string targetDataViewID, string parentDataVie
 	// the method is called with target equal to parent, as a self-referencing relation produces,
 	// the second condition stops further recursion. Without it, a self-relation would recurse
 	// forever.
-	for ( i = 0; i < this._dataRelations.Count; i++ )
+	List<DataRelation> childRelations = this._dataRelations.FindByParentDataViewID( targetDataViewID );
+	for ( i = 0; i < childRelations.Count; i++ )
 	{
-		relation = this._dataRelations[i];
+		relation = childRelations[i];
 		if ( relation.ParentDataViewID == targetDataViewID && relation.ParentDataViewID != parentDataViewID )
 		{
 			this.RemoveDataViewSubTree( relation.ChildDataViewID, relation.ParentDataViewID );
