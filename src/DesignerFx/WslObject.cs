@@ -106,7 +106,7 @@ namespace Infragistics.Web.UI.DesignerFx
 					doc.XmlResolver = null;
 					doc.Load( fs );
 
-					XmlNode wslNode = doc.FirstChild;
+					XmlNode wslNode = doc.DocumentElement;
 
 					// retrieve library name
 					if ( doc.DocumentElement.Attributes[ "Name" ] != null )
