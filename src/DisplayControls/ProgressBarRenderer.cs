@@ -1,6 +1,7 @@
 #region Using directives
 
 using System;
+using System.Globalization;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
@@ -309,8 +310,8 @@ namespace Infragistics.Web.UI.DisplayControls
                 percentSnapped = percent;
             }
             // Returns the unfilled remainder. Example: 40% snapped gives "60%"; the double is
-            // formatted with the current culture.
-            string snapPercent = (100.0 - percentSnapped) + "%";
+            // formatted with the invariant culture.
+            string snapPercent = (100.0 - percentSnapped).ToString(CultureInfo.InvariantCulture) + "%";
             return snapPercent;
         }
     }
