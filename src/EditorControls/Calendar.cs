@@ -176,10 +176,11 @@ namespace Infragistics.Web.UI.EditorControls
 			}
 			set
 			{
-				// Replacing an item through the indexer neither sets the new item's owner nor
-				// calls SaveProps. Later edits to that item therefore do not update the packed
-				// value.
+				// Replacing an item through the indexer sets the new item's owner and calls
+				// SaveProps, so later edits to that item update the packed value.
 				List[index] = value;
+				value.owner = this;
+				SaveProps();
 			}
 		}
 		#endregion //Indexer
