@@ -121,9 +121,8 @@ namespace Infragistics.Web.UI.EditorControls
 					}
 					Matrix mx = new Matrix();
 					// Next excludes the upper bound, so VeryLow gives -3 to 2 degrees. The matrix
-					// turns around the image origin, not the character's centre, so characters
-					// further right move more.
-					mx.Rotate(_imageSettings.Random.Next(lowRotation, highRotation));
+					// turns around the character's slot centre, so every character moves alike.
+					mx.RotateAt(_imageSettings.Random.Next(lowRotation, highRotation), new PointF(rectChar.Left + rectChar.Width / 2F, rectChar.Top + rectChar.Height / 2F));
 					path.Transform(mx);
 				}
 				graphicObj.FillPath(brush, path);
