@@ -118,6 +118,11 @@ namespace Infragistics.Web.UI.EditorControls
                         {
                             //ignored
                         }
+                        finally
+                        {
+                            if (img != null)
+                                img.Dispose();
+                        }
 					}
 				}
 			}
