@@ -414,7 +414,7 @@ namespace Infragistics.Web.UI.EditorControls {
             if(!this._isCustom) {
                 // In reverse fill, addresses count down, so the address follows the item position
                 // from the far end rather than the span order.
-                int step = this._isReverse ? this._webRating.ItemCount - 1 : 0;
+                int step = this._isReverse ? this._webRating.ItemCountResolved - 1 : 0;
                 int delta = this._isReverse ? -1 : 1;
                 for(int i = 0; i < this._webRating.ItemCountResolved; i++) {
                     
