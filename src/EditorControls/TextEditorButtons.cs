@@ -887,9 +887,9 @@ namespace Infragistics.Web.UI.EditorControls
 		{
 			get
 			{
-				// A spin button holding data makes the object non-empty before any other check.
-				// The custom button is not part of this test.
-				if (this.ShouldSerializeUpperSpinButton() || this.ShouldSerializeLowerSpinButton()) return false;
+				// A spin button or the custom button holding data makes the object non-empty
+				// before any other check.
+				if (this.ShouldSerializeUpperSpinButton() || this.ShouldSerializeLowerSpinButton() || this.ShouldSerializeCustomButton()) return false;
 
 				// When no data can be held, the object reports empty without reading the
 				// properties.
