@@ -998,6 +998,11 @@ namespace Infragistics.Web.UI.EditorControls
 				if (this.FormSubmissionTimeoutGuid == string.Empty)
 					return;
 				
+				if (this.Page.GetType().Name != "IGPage" && this.Page.Session[this.FormSubmissionTimeoutGuid] == null)
+				{
+					this.IsValid = false;
+					return;
+				}
 				long formSubmissionGuidTime = (this.Page.GetType().Name != "IGPage") ? (Int64)this.Page.Session[this.FormSubmissionTimeoutGuid] : 0;
 				long nowTime = DateTime.Now.Ticks;
 				long difference = nowTime - formSubmissionGuidTime;
