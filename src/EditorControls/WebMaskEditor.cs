@@ -1023,6 +1023,7 @@ namespace Infragistics.Web.UI.EditorControls
                     {
                         this.mask.Append((char)(flag = tc));
                     }
+                    strI++;
                 }
                 this.txt.Append((char)flag);
             }
