@@ -293,7 +293,7 @@ namespace Infragistics.Web.UI.Framework.AppStyling
 				{
 					ScriptManager sm = ScriptManager.GetCurrent( page );
 
-					if ( sm.IsInAsyncPostBack || page.Header == null )
+					if ( ( sm != null && sm.IsInAsyncPostBack ) || page.Header == null )
 					{
 						// The Guid key keeps each registration distinct, so ScriptManager does not
 						// merge repeated blocks. Line breaks are removed because the style text is
