@@ -169,10 +169,9 @@ namespace Infragistics.Web.UI.Framework
 						compression = COMPRESSION_GZIP;
 					}
 
-					// For JSON requests the filter is still installed, but no Content-Encoding
-					// header is written and the flag stays unset, so a later event may wrap the
-					// filter again.
-					if (!request.ContentType.StartsWith(CONTENT_TYPE_JSON) && !string.IsNullOrEmpty(compression))
+					// Whenever a filter is installed the Content-Encoding header is written and the
+					// flag is set, so a later event does not wrap the filter again.
+					if (!string.IsNullOrEmpty(compression))
 					{
 						response.AddHeader(CONTENT_ENCODING, compression);
 						app.Context.Trace.Write(string.Format("[{0}] Compression used: {1}", MODULE_NAME, compression));
