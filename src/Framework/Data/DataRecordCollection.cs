@@ -538,7 +538,7 @@ namespace Infragistics.Web.UI.Framework.Data {
                     InnerList.Add(record);
                     ((IStateManager)record).LoadViewState(o);
                 }
-                SetOriginalEnumerator(InnerList.GetEnumerator());
+                SetOriginalEnumerator(new InnerListEnumerator(InnerList));
             }
             if (st[2] != null)
             {
@@ -586,5 +586,29 @@ namespace Infragistics.Web.UI.Framework.Data {
             
         }
         #endregion
+
+        // Walks the restored records by position, so records added or removed later are still walked.
+        private class InnerListEnumerator : IEnumerator
+        {
+            private readonly List<DataRecord> list;
+            private int index = -1;
+            public InnerListEnumerator(List<DataRecord> list)
+            {
+                this.list = list;
+            }
+            public object Current
+            {
+                get { return list[index]; }
+            }
+            public bool MoveNext()
+            {
+                if (index < list.Count) index++;
+                return index < list.Count;
+            }
+            public void Reset()
+            {
+                index = -1;
+            }
+        }
     }
 }
