@@ -80,10 +80,16 @@ namespace Infragistics.Web.UI.Framework.Data
 			{
 				throw new RowNotInTableException(string.Format("Table {0} doesn't contain a row with the specified PrimaryKey value", this._tableName));
 			}
-			// The row index is used with a new unsorted, unfiltered DataView, where view order
-			// matches Rows order; the node built this way has no parent.
-			int index = table.Rows.IndexOf(row);
-			this._item = new DataView(table)[index];
+			// The row's view entry is looked up in a new unsorted, unfiltered DataView; the node
+			// built this way has no parent.
+			foreach (DataRowView rowView in new DataView(table))
+			{
+				if (rowView.Row == row)
+				{
+					this._item = rowView;
+					break;
+				}
+			}
 		}
 
 		#endregion // Constructor
