@@ -447,14 +447,18 @@ namespace Infragistics.Web.UI.Framework.Data
             // same "~$~" data key that GetValue uses.
             if (props == null || props.Find(fieldName, false) == null)
             {
-                // This key leaves out the DataSourceIndex fallback that GetValue uses, so for
-                // records without a data key both sides use the empty key only when the index is
-                // -1.
+                // This key includes the same DataSourceIndex fallback that GetValue uses, so both
+                // sides build the same key for records without a data key.
                 string key = "";
                 int i = record.DataKey != null ? record.DataKey.Length : 0;
                 for (int k = 0; k < i; k++)
                 {
                     key += "~$~" + record.DataKey[k];
+                }
+                //if ascx paging: 
+                if (i == 0 && record.DataSourceIndex != -1)
+                {
+                    key += "~$~" + record.DataSourceIndex;
                 }
 
                 // Writing the same field twice replaces the earlier value.
