@@ -373,7 +373,7 @@ namespace Infragistics.Web.UI.Framework.Data
 				// scanning the data source.
 				this.dataSourceObjectView = this.CreateDataSourceObjectView(this, this.DataMember, this.DataKeyFields, false);
 				((IStateManager)this.dataSourceObjectView).LoadViewState(arrayList[1]);
-				if (!string.IsNullOrEmpty(this.Owner.DataSourceID))
+				if (this.Owner != null && !string.IsNullOrEmpty(this.Owner.DataSourceID))
 				{
 					this.SetDataSource(((FlatDataBoundControl)this.Owner).GetDataSourceControl());
 
