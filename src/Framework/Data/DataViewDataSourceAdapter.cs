@@ -239,6 +239,7 @@ namespace Infragistics.Web.UI.Framework.Data
                     }
                     catch (Exception ex)
                     {
+                        row2Edit.CancelEdit();
                         if (!callback(res, ex))
                             throw ex;
                     }
@@ -276,11 +277,12 @@ namespace Infragistics.Web.UI.Framework.Data
                 return;
             }
 
+            DataRowView row = null;
             try
             {
-                // AddNew adds the row only when EndEdit is called, so an error before that does
-                // not leave a half-filled row behind.
-                DataRowView row = this.Source.AddNew();
+                // AddNew adds the row only when EndEdit is called; on an error the pending row
+                // is cancelled, so no half-filled row is left behind.
+                row = this.Source.AddNew();
                 foreach (DictionaryEntry de in values)
                 {
                     if (de.Value == null)
@@ -295,6 +297,8 @@ namespace Infragistics.Web.UI.Framework.Data
             }
             catch (Exception ex)
             {
+                if (row != null)
+                    row.CancelEdit();
                 if (!callback(0, ex))
                     throw ex;
                 return;
