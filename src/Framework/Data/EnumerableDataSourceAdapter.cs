@@ -109,9 +109,9 @@ namespace Infragistics.Web.UI.Framework.Data
                         PropertyDescriptor oP = ((PropertyDescriptorCollection)this.Schema.OriginalSchema)[key];
                         object value = oP != null ? oP.GetValue(item) : null;
 
-                        // A null or absent property value counts as a match, so only non-null
-                        // values can rule an item out.
-                        if (value == null || value.Equals(keys[key]))
+                        // Only a property present in the schema whose value equals the key value
+                        // counts as a match.
+                        if (oP != null && object.Equals(value, keys[key]))
                             continue;
 
                         found = false;
@@ -461,10 +461,11 @@ namespace Infragistics.Web.UI.Framework.Data
 			base.Insert(values, callback);
 			
 			// After an insert, the records are re-pointed at a fresh source enumerator so the new
-			// item becomes visible. In that case the cached count is left untouched.
+			// item becomes visible. In that case the cached count is marked stale.
 			if (Source != null && Records != null)
             {
                 Records.SetOriginalEnumerator(Source.GetEnumerator());
+                _recordCount = -1;
                 return;
             }
             if (Records != null)
