@@ -62,6 +62,10 @@ namespace Infragistics.Web.UI.Framework.Data
 			if (!rowFilter.Contains("'") || !rowFilter.Contains(splitter))
 			{
 				split = rowFilter.Split(new string[] { splitter }, StringSplitOptions.RemoveEmptyEntries);
+				for (int t = 0; t < split.Length; t++)
+				{
+					split[t] = split[t].Trim();
+				}
 			}
 			else
 			{
