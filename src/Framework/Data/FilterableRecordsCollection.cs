@@ -193,10 +193,15 @@ namespace Infragistics.Web.UI.Framework.Data
 					while (currentSkip > 0 && keys.MoveNext())
 					{
 						// A record is built only when something consumes it; otherwise Current is
-						// not updated and the skipped rows are not counted.
+						// not updated and the skipped row is only counted.
 						if (OwnerAdapter.FilterRecord != null ||
 							OwnerAdapter.EnableDataSummarization || HasSummaries || OwnerAdapter.RequireFilterableCollection)
 							this.Current = new DataRecord(this, keys.Current);
+						else
+						{
+							currentSkip--;
+							continue;
+						}
 						
 						if (this.Current != null)
 						{
