@@ -53,8 +53,13 @@ namespace Infragistics.Web.UI.Framework.Data
             if (Source == null) 
                 return; 
             // The default view is cast to XmlDataSourceView, so any other hierarchical source
-            // gives null and the Select call throws.
-            XmlDataSourceView view = ((IDataSource)(_source)).GetView(String.Empty) as XmlDataSourceView;
+            // gives null and no schema is read from it.
+            IDataSource dataSource = _source as IDataSource;
+            if (dataSource == null)
+                return;
+            XmlDataSourceView view = dataSource.GetView(String.Empty) as XmlDataSourceView;
+            if (view == null)
+                return;
             this.InitSchemaFromEnumerable(view.Select(DataSourceSelectArguments.Empty));
         }
         /// <summary>
