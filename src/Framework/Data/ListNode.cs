@@ -137,9 +137,10 @@ namespace Infragistics.Web.UI.Framework.Data
             {
                 if (ListHierarchicalEnumerable.IsCollection(pi.PropertyType))
                 {
-                    // Null property values are added as they are.
+                    // Null property values are skipped.
                     IEnumerable e = pi.GetValue(_item, null) as IEnumerable;
-                    children.Add(e);
+                    if (e != null)
+                        children.Add(e);
                 }
             }
 
