@@ -128,8 +128,8 @@ namespace Infragistics.Web.UI.Framework.Data
             // row, such as summaries or client filtering.
             if (this.CustomBinding || (this.DataSourceView.CanPage && !this.EnableDataSummarization && !this.RequireFilterableCollection))
             {
-                // An existing collection of any type is kept as it is, so later requests reuse it.
-                if (this.Records != null && this.Records != null) 
+                // An existing plain collection is kept as it is, so later requests reuse it.
+                if (this.Records != null && this.Records.GetType() == typeof(DataRecordCollection)) 
                     return;
                 SetRecords(new DataRecordCollection(this));
                 return;
@@ -184,9 +184,8 @@ namespace Infragistics.Web.UI.Framework.Data
                 }
             }
             base.InitSchema(arguments);
-            // The paging values are restored only when summaries are on; with filtering alone the
-            // widened arguments stay in place.
-            if (this.DataSourceView.CanPage && this.EnableDataSummarization)
+            // The paging values are restored whenever they were widened above.
+            if (this.DataSourceView.CanPage && (this.EnableDataSummarization || this.RequireFilterableCollection))
             {
                 CopySelectArguments(arguments, originalArgs);
             }
