@@ -53,17 +53,17 @@ namespace Infragistics.Web.UI.Framework.Data
             if (!String.IsNullOrEmpty(sortExpression))
                 q = DynamicQueryable.OrderBy(q, sortExpression);
 
-            // Paging is applied only when a positive page size is given; otherwise every row is
-            // returned.
-            if (arguments.MaximumRows > 0 && arguments.StartRowIndex >= 0)
+            // Paging is applied only when a positive page size is given and the record collection
+            // does not page the rows itself; otherwise every row is returned.
+            CreateRecords(arguments);
+            if (arguments.MaximumRows > 0 && arguments.StartRowIndex >= 0 && !(this.Records is SortableRecordsCollection) && !(this.Records is FilterableRecordsCollection))
             {
                 // Sorting is applied before Skip and Take, so a page is cut from the sorted order.
                 q = DynamicQueryable.Skip(q, arguments.StartRowIndex);
                 q = DynamicQueryable.Take(q, arguments.MaximumRows); 
             }
 
-            // The page is built from the query; the record collection is created only after it.
-            CreateRecords(arguments);
+            // The page is built from the query; the record collection is created before it.
             this.Records.SelectArguments = arguments;
             this.Records.SetOriginalEnumerator(q.GetEnumerator());
         }
