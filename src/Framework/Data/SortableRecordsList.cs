@@ -220,7 +220,7 @@ namespace Infragistics.Web.UI.Framework.Data
 		{
 			// Membership is judged by DataKey alone, so a record without a key is never reported
 			// as contained.
-			return this._hastable.Contains(item.DataKey);
+			return item.DataKey != null && this._hastable.Contains(item.DataKey);
 		}
 
 		public void CopyTo(DataRecord[] array, int arrayIndex)
