@@ -258,7 +258,7 @@ namespace Infragistics.Web.UI.Framework
 					return	this.ImageUrl.Length == 0 && 
 							this.HoverImageUrl.Length == 0 && 
 							DEFAULTALTTEXT.Equals(this.AltText) &&
-							this.ResolveVisibleDefault() &&
+							this.Visible == this.ResolveVisibleDefault() &&
 							this.ToolTip.Length == 0;
 
 				}
