@@ -23,6 +23,7 @@ namespace Infragistics.Web.UI.Framework.Persistence {
 		private static List<Type> _propertyTypesToIgnore = GetPropertyTypesToIgnore();
 		private static Hashtable _propertyNamesToIgnore = GetPropertyNamesToIgnore();
 		private static PersistenceManager s_persistenceManager = null;
+		private static readonly object s_syncRoot = new object();
 
 		#region Members
 
@@ -123,10 +124,12 @@ namespace Infragistics.Web.UI.Framework.Persistence {
 		#region GetInstance
 
 		public static PersistenceManager GetInstance() {
-			if (s_persistenceManager == null) {
-				s_persistenceManager = new PersistenceManager();
+			lock (s_syncRoot) {
+				if (s_persistenceManager == null) {
+					s_persistenceManager = new PersistenceManager();
+				}
+				return s_persistenceManager;
 			}
-			return s_persistenceManager;
 		}
 
 		#endregion //GetInstance
@@ -165,11 +168,13 @@ namespace Infragistics.Web.UI.Framework.Persistence {
 				return;
 			}
 
-			foreach (ControlData controlData in persistenceData.Controls) {
-				if (!string.IsNullOrEmpty(controlData.ControlId)) {
-					Control control = FindControlRecursive(page.Form, controlData.ControlId);
-					if (control != null) {
-						LoadControl(control, controlData);
+			lock (s_syncRoot) {
+				foreach (ControlData controlData in persistenceData.Controls) {
+					if (!string.IsNullOrEmpty(controlData.ControlId)) {
+						Control control = FindControlRecursive(page.Form, controlData.ControlId);
+						if (control != null) {
+							LoadControl(control, controlData);
+						}
 					}
 				}
 			}
@@ -386,14 +391,16 @@ namespace Infragistics.Web.UI.Framework.Persistence {
 			if (page == null || page.Form == null) {
 				return null;
 			}
-			persistenceStack.Clear();
-
 			PersistenceData data = new PersistenceData();
 
-			foreach (Control control in page.Form.Controls) {
-				ControlData controlData = SaveControl(control, control.ID);
-				if (controlData != null) { 
-					data.Controls.Add(controlData);
+			lock (s_syncRoot) {
+				persistenceStack.Clear();
+
+				foreach (Control control in page.Form.Controls) {
+					ControlData controlData = SaveControl(control, control.ID);
+					if (controlData != null) { 
+						data.Controls.Add(controlData);
+					}
 				}
 			}
 			return data;
@@ -882,6 +889,24 @@ namespace Infragistics.Web.UI.Framework.Persistence {
 
         private const int DefaultMemoryStreamCapacity = 5000;
 
+		private static readonly Dictionary<string, XmlSerializer> s_serializerCache = new Dictionary<string, XmlSerializer>();
+
+		private static XmlSerializer GetCachedSerializer(Type type, Type[] extraTypes) {
+			StringBuilder key = new StringBuilder(type.AssemblyQualifiedName);
+			foreach (Type extraType in extraTypes) {
+				key.Append('|').Append(extraType.AssemblyQualifiedName);
+			}
+			string cacheKey = key.ToString();
+			lock (s_serializerCache) {
+				XmlSerializer serializer;
+				if (!s_serializerCache.TryGetValue(cacheKey, out serializer)) {
+					serializer = new XmlSerializer(type, extraTypes);
+					s_serializerCache.Add(cacheKey, serializer);
+				}
+				return serializer;
+			}
+		}
+
 		#region RegisterTypes
 
 		public abstract void RegisterTypes(Dictionary<int, Type> typesDictionary);
@@ -987,7 +1012,7 @@ namespace Infragistics.Web.UI.Framework.Persistence {
 			Type[] extraTypes = prototype.GetExtraTypes();
 
 			StringReader stringReader = new StringReader(persistenceDataXml.Xml);
-			XmlSerializer serializer = new XmlSerializer(typeof(T), extraTypes);
+			XmlSerializer serializer = GetCachedSerializer(typeof(T), extraTypes);
 			return serializer.Deserialize(stringReader) as T;
 
 		}
@@ -1004,7 +1029,7 @@ namespace Infragistics.Web.UI.Framework.Persistence {
 			PersistenceDataXml persistenceDataXml = new PersistenceDataXml();
 
 			Type[] extraTypes = this.GetExtraTypes();
-			XmlSerializer serializer = new XmlSerializer(this.GetType(), extraTypes);			
+			XmlSerializer serializer = GetCachedSerializer(this.GetType(), extraTypes);			
 			StringBuilder sb = new StringBuilder();
 			StringWriter sw = new StringWriter(sb, CultureInfo.InvariantCulture);
 			serializer.Serialize(sw, this);
