@@ -313,7 +313,7 @@ namespace Infragistics.Web.UI.Framework
 			if (renderType == RoundedCornersType.Full)
 			{
 				fill = GetRenderImage(RoundedCornersImageID.Center);
-				RenderFull(writer, corners, leftRightEdges, topBottomEdges, fill, EdgesSize);
+				RenderFull(writer, corners, topBottomEdges, leftRightEdges, fill, EdgesSize);
 				return;
 			}
 			// Bars use only one edge image: the left/right one for vertical bars, the top/bottom
