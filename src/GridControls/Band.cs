@@ -1207,7 +1207,7 @@ namespace Infragistics.Web.UI.GridControls
 				// We need to initialize the banded empty row load behavior 
 				// here since we don't want to force it if its not used
 				if (this._enableEmptyRowIslands == null)
-					this._owner.ResolveEnableEmptyRowIslands(this);
+					this.Owner.ResolveEnableEmptyRowIslands(this);
 
 				// A null value that is still unresolved after the call yields false.
 				return this._enableEmptyRowIslands == true && this._enableEmptyRowIslands.HasValue;
@@ -1225,7 +1225,7 @@ namespace Infragistics.Web.UI.GridControls
 				// We need to initialize the banded empty row load behavior 
 				// here since we don't want to force it if its not used
 				if (this._enableChildlessRowsPopulation == null)
-					this._owner.ResolveEnableEmptyRowIslands(this);
+					this.Owner.ResolveEnableEmptyRowIslands(this);
 
 				return (this._enableChildlessRowsPopulation == true) && this._enableChildlessRowsPopulation.HasValue;
 			}
