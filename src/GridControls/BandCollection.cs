@@ -38,9 +38,9 @@ namespace Infragistics.Web.UI.GridControls
                     // Buttons are rebuilt for every band whenever the main control changes.
                     band.ReInitializeBehaviorButtons();
 
-                    // Nested bands inherit the control only if they have none yet, so an existing
-                    // assignment is never overwritten.
-                    if (band.HasBands && band.Bands.ControlMain == null)
+                    // Nested bands always inherit the current control, replacing any earlier
+                    // assignment.
+                    if (band.HasBands)
                         band.Bands.ControlMain = value;
                 }
             }
