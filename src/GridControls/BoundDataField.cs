@@ -204,11 +204,12 @@ namespace Infragistics.Web.UI.GridControls
                 {
                     Infragistics.Web.UI.Framework.Data.DataFieldCollection schema = this.Grid.GetDataView().DataAdapter.Schema;
 
-                    // The schema reference is read before InitSchema runs, so a schema built here
-                    // is not used until a later call.
+                    // When no schema exists yet, InitSchema builds one and the reference is read
+                    // again so the new schema is used.
                     if (schema == null)
                     {
                         this.Grid.GetDataView().DataAdapter.InitSchema(new DataSourceSelectArguments());
+                        schema = this.Grid.GetDataView().DataAdapter.Schema;
                     }
                     
                     if (schema != null)
