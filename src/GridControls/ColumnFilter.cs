@@ -311,7 +311,7 @@ namespace Infragistics.Web.UI.GridControls
                 }
 
                 // If the fields are still empty, the lookup falls back to the grid's columns.
-                ControlDataField dataField = this.Grid.Fields.Count > 0 ? this.Grid.Fields.FromKey(this.ColumnKey) : this.Grid.FindColumn(this.ColumnKey);
+                ControlDataField dataField = this.Grid == null ? null : (this.Grid.Fields.Count > 0 ? this.Grid.Fields.FromKey(this.ColumnKey) : this.Grid.FindColumn(this.ColumnKey));
 				// The column key is the fallback name when no bound field gives a DataFieldName.
 				String strColumnName = this.ColumnKey;
 
@@ -349,7 +349,7 @@ namespace Infragistics.Web.UI.GridControls
 						return this.Condition.GetFilterRuleStringEntity(strColumnName);
 					}
 
-                    return this.Condition.GetFilterRuleString(strColumnName,this.Grid.Behaviors.Filtering.FilterType == FilteringType.ExcelStyleFilter);
+                    return this.Condition.GetFilterRuleString(strColumnName,this.Grid != null && this.Grid.Behaviors.Filtering.FilterType == FilteringType.ExcelStyleFilter);
 				}
 			}
 				// Returns an empty string when there is no condition.
