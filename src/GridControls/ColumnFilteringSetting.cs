@@ -276,8 +276,8 @@ namespace Infragistics.Web.UI.GridControls
 			{
 				this.WriteClientOnlyProperty("aftImg", this.Grid.RunBot.StyleBot.ResolveImageUrl(this.AfterFilterAppliedImageUrl));
 				this.WriteClientOnlyProperty("befImg", this.Grid.RunBot.StyleBot.ResolveImageUrl(this.BeforeFilterAppliedImageUrl));
-				// The alt text is passed through the same URL resolver as the images.
-				this.WriteClientOnlyProperty("befAlt", this.Grid.RunBot.StyleBot.ResolveImageUrl(this.BeforeFilterAppliedAltText));
+				// The alt text is written as plain text, not resolved as a URL.
+				this.WriteClientOnlyProperty("befAlt", this.BeforeFilterAppliedAltText);
 			}
 
 			base.SaveClientProperties();
