@@ -116,9 +116,15 @@ namespace Infragistics.Web.UI.GridControls
 		/// <param name="item">The element to insert in the collection.</param>
 		public void Insert(int index, ColumnFilter item)
 		{
-            // After the old filter is removed, the given index refers to the shortened list.
+            // The given index refers to the list before the old filter is removed, so it is shifted
+            // down when the old filter sits before it.
             if (this._ensureUniqueKey)
+            {
+                ColumnFilter existing = GetFilter(item.ColumnKey);
+                if (existing != null && IndexOf(existing) < index)
+                    index--;
                 DeleteColumnFilterIfExists(item);
+            }
 			// Unlike Add, Insert does not mark the collection dirty.
 			base.InternalInsert(index, item);
 		}
