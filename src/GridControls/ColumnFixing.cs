@@ -2103,6 +2103,11 @@ namespace Infragistics.Web.UI.GridControls
 			}
 			o.WriteEndElement();
 			
+			if (type == "Header")
+			{
+				this.Grid.BehaviorEvents.OnBeforeHeaderRowXslRender(o);
+			}
+
 			// Header rows in a header layout also carry their row level, so the client can align
 			// the levels across regions.
 			List<String> markers = new List<String>( new String[]{"mkr", "columnHeaderRow"});
