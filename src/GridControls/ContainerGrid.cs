@@ -671,7 +671,7 @@ namespace Infragistics.Web.UI.GridControls
 		private void BehaviorEvents_ContainerGridRecordExpandedChanged( object sender, ContainerRowEventArgs e )
 		{
 			ContainerGridRecord record = e.Row;
-			ContainerGridRecord nextRow = ( record.Index < ( this.Rows.Count - 2 ) ) ? this.Rows[record.Index + 1] : null;
+			ContainerGridRecord nextRow = ( record.Index < ( this.Rows.Count - 1 ) ) ? this.Rows[record.Index + 1] : null;
 			if ( record != null && this.Band != null )
 			{
 				GroupingSettings groupingSettings = this.Band.GroupingSettings;
