@@ -321,6 +321,7 @@ namespace Infragistics.Web.UI.GridControls
             // record, view state and item values are all cleared so that nothing from the last
             // index carries over.
             this._index = -1;
+            this._idPair = null;
             
             this._dataRecord = null;
             this.ViewState.Clear();
