@@ -101,10 +101,14 @@ namespace Infragistics.Web.UI.GridControls
 		/// </summary>
 		private object exportValue;
 		/// <summary>
-		/// Stays null until ExportValue is assigned a different reference; HasExportValueChanged
-		/// reads only this field.
+		/// Stays null until ExportValue is assigned a different reference.
 		/// </summary>
 		private object oldExportValue;
+		/// <summary>
+		/// Set once ExportValue is assigned a different reference; HasExportValueChanged reads
+		/// only this field.
+		/// </summary>
+		private bool exportValueChanged;
 		#endregion //Fields	
    
         #region Methods
@@ -166,6 +170,7 @@ namespace Infragistics.Web.UI.GridControls
                     // e.g. 5 then 7 then 9, this holds 7, not the value the exporter supplied.
                     this.oldExportValue = this.exportValue;
 				    this.exportValue = value;
+				    this.exportValueChanged = true;
                 }
 			}
 		}
@@ -183,10 +188,9 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			get 
 			{
-                // True only once a set has replaced a non-null value. If the exporter supplied
-                // null, assigning a value leaves this false. Setting the value back to the
-                // original still reports true, because the replaced value is then non-null.
-                return this.oldExportValue != null; 
+                // True once a set has assigned a different reference, including when the exporter
+                // supplied null. Setting the value back to the original still reports true.
+                return this.exportValueChanged; 
 			}
 		}
 		#endregion //HasExportValueChanged
@@ -613,9 +617,9 @@ namespace Infragistics.Web.UI.GridControls
         /// </summary>
         private object _exportValue;
         /// <summary>
-        /// Stays null until a different reference is assigned to ExportValue.
+        /// Set once a different reference is assigned to ExportValue.
         /// </summary>
-        private object _oldExportValue;
+        private bool _exportValueChanged;
 
 		#endregion //Fields
 
@@ -660,9 +664,8 @@ namespace Infragistics.Web.UI.GridControls
                 // different boxes count as a change.
                 if (_exportValue != value)
                 {
-                    // Holds only the value replaced by the latest assignment.
-                    _oldExportValue = _exportValue;
                     _exportValue = value;
+                    _exportValueChanged = true;
                 }
             }
         }
@@ -678,9 +681,9 @@ namespace Infragistics.Web.UI.GridControls
         {
             get
             {
-                // False when the starting value was null, even if a handler then assigned a value;
-                // true once any non-null value has been replaced.
-                return _oldExportValue != null;
+                // True once a different value has been assigned, also when the starting value
+                // was null.
+                return _exportValueChanged;
             }
         }
         #endregion //HasExportValueChanged
@@ -761,9 +764,9 @@ namespace Infragistics.Web.UI.GridControls
         /// </summary>
         private object _exportValue;
         /// <summary>
-        /// Null until ExportValue is assigned a different reference.
+        /// Set once ExportValue is assigned a different reference.
         /// </summary>
-        private object _oldExportValue;
+        private bool _exportValueChanged;
         private Infragistics.Documents.Reports.Report.Grid.IGridCell cellElement;
 		
 		#endregion //Fields
@@ -813,9 +816,8 @@ namespace Infragistics.Web.UI.GridControls
 				// as a change.
 				if (_exportValue != value)
 				{
-					// Holds only the value replaced by the latest assignment.
-					_oldExportValue = _exportValue;
 					_exportValue = value;
+					_exportValueChanged = true;
 				}
 			}
 		}
@@ -830,8 +832,9 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			get 
 			{ 
-				// False if the supplied caption value was null, whatever was assigned after it.
-				return _oldExportValue != null; 
+				// True once a different value has been assigned, also when the supplied caption
+				// value was null.
+				return _exportValueChanged; 
 			}
 		}
 		#endregion //HasExportValueChanged
@@ -913,9 +916,9 @@ namespace Infragistics.Web.UI.GridControls
         /// </summary>
         private object _exportValue;
         /// <summary>
-        /// Null until ExportValue is assigned a different reference.
+        /// Set once ExportValue is assigned a different reference.
         /// </summary>
-        private object _oldExportValue;
+        private bool _exportValueChanged;
 
 		#endregion //Fields
 
@@ -960,9 +963,8 @@ namespace Infragistics.Web.UI.GridControls
                 // change.
                 if (_exportValue != value)
                 {
-                    // Holds only the value replaced by the latest assignment.
-                    _oldExportValue = _exportValue;
                     _exportValue = value;
+                    _exportValueChanged = true;
                 }
             }
         }
@@ -978,9 +980,9 @@ namespace Infragistics.Web.UI.GridControls
         {
             get
             {
-                // False when the starting summary value was null, even after a handler assigns
-                // one.
-                return _oldExportValue != null;
+                // True once a different value has been assigned, also when the starting summary
+                // value was null.
+                return _exportValueChanged;
             }
         }
         #endregion //HasExportValueChanged
