@@ -2221,11 +2221,13 @@ namespace Infragistics.Web.UI.GridControls
             if (this._gridDataBinding != null)
             {
                 Grid.BehaviorEvents.DataBinding -= this._gridDataBinding;
+                this._gridDataBinding = null;
             }
 
             if (this._gridDataBound != null)
             {
                 Grid.BehaviorEvents.DataBound -= this._gridDataBound;
+                this._gridDataBound = null;
             }
 
             if (this._clearDataSource != null)
@@ -2381,7 +2383,7 @@ namespace Infragistics.Web.UI.GridControls
                                 double? doubleVal = null;
                                 if (filterData["val"] != null)
                                 {
-                                    doubleVal = double.Parse(filterData["val"].ToString(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture.NumberFormat);
+                                    doubleVal = double.Parse(filterData["val"].ToString(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
                                 }
                                 DeleteNumericColumnFilter(columnKey, doubleVal);
                                 break;
