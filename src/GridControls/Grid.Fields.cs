@@ -409,8 +409,9 @@ namespace Infragistics.Web.UI.GridControls
         {
             IXPathDataNavigableChild firstChild = null;
 
-            // Unlike the caption collection, this does not rewind first. It depends on
-            // GetEnumerator having already reset the enumerator, or on Reset having cleared it.
+            // Rewinds the shared enumerator first, so the first visible field is returned
+            // whatever position earlier navigation left it at.
+            this.VisEnumrtr.Reset();
             if (this.Count > 0 && this.VisEnumrtr.MoveNext())
             {
                 firstChild = this.VisEnumrtr.Current as IXPathDataNavigableChild;
