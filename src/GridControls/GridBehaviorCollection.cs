@@ -192,7 +192,7 @@ namespace Infragistics.Web.UI.GridControls
 			Type parentType = item.GetObjectParentType();
 			if (parentType != null)
 			{
-				if (!this.Owner.GetType().IsAssignableFrom(parentType))
+				if (!parentType.IsAssignableFrom(this.Owner.GetType()))
 				{
 					throw new Exception(string.Format("The behavior of type {0} being added requires that it has a parent behavior of type {1}.  However, the parent type detected is {2}", 
 						item.GetType().FullName, 
