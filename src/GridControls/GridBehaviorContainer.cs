@@ -177,7 +177,7 @@ namespace Infragistics.Web.UI.GridControls
 				{
 					if (container.Behaviors[i].Enabled)
 					{
-						(container.Behaviors[i] as IClientState).LoadClientState(objects[loaded] as object[]);
+						(container.Behaviors[i] as IClientState).LoadClientState(objects[objectTotal + loaded] as object[]);
 						loaded++;
 					}
 				}
