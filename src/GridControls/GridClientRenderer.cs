@@ -71,12 +71,13 @@ namespace Infragistics.Web.UI.GridControls
             if (grid.HasDataSource && grid.Fields.Count == 0 )
             {
                 // Builds schema fields from the declared columns when a data source is set but no
-                // fields exist yet, so the client row template has fields to bind to. Every column
-                // is cast to BoundDataField, so any other column type here throws
-                // InvalidCastException.
+                // fields exist yet, so the client row template has fields to bind to. Columns
+                // that are not BoundDataField are skipped.
                 for (int i = 0; i < grid.Columns.Count; i++)
                 {
-                    BoundDataField boundField = (BoundDataField)grid.Columns[i];
+                    BoundDataField boundField = grid.Columns[i] as BoundDataField;
+                    if (boundField == null)
+                        continue;
                     // The CLR type is resolved by prefixing "System." to DataType, e.g. "Int32"
                     // becomes typeof(System.Int32). A name outside the System namespace resolves
                     // to null.
