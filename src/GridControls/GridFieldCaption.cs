@@ -183,6 +183,8 @@ namespace Infragistics.Web.UI.GridControls
             }
             set
             {
+                string currentCssClass = this.CssClass;
+
                 // The header class on the owner field is written before the equality check, so it
                 // is updated even when the caption value is unchanged.
                 if (IsHeaderCaption) {
@@ -191,7 +193,7 @@ namespace Infragistics.Web.UI.GridControls
                 
                 // This is compared against the resolved getter value, so setting the inherited
                 // fallback class does not store it locally.
-                if (value == this.CssClass){return;}
+                if (value == currentCssClass){return;}
 
                 SetValue(CSSCLASS, value);
 
