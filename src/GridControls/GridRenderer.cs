@@ -1167,6 +1167,12 @@ namespace Infragistics.Web.UI.GridControls
                 topIntersectionHtml = "";
             }
 
+            if (!Grid.HeightOfControl.IsEmpty && !_designMode)
+            {
+                o.WriteRaw(string.Format("<td {0} style=\"margin:0px;padding:0px;display:none;vertical-align:top;\">{1}</td>",
+                    RunBot.GetXAttributeString(ClientAttributeMarker, "vsb"), topIntersectionHtml));
+            }
+
             // This closes the row opened in FieldCaptionsStart.
             o.WriteRaw(string.Format("</tr>"));
         }
