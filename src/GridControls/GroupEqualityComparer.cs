@@ -55,9 +55,9 @@ namespace Infragistics.Web.UI.GridControls
             if (obj == null)
                 return 0;
 
-            // Hashing uses the object's own GetHashCode and not the grouping rule, so values that
-            // Equals groups together may hash differently.
-            return obj.GetHashCode();
+            // Hashing uses the group name, so values that share a group hash alike.
+            string name = GroupName((T)obj);
+            return name == null ? 0 : name.GetHashCode();
         }
     }
 }
