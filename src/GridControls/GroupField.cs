@@ -401,6 +401,7 @@ namespace Infragistics.Web.UI.GridControls
             // Clears the cached flag before every render so it is recomputed from the current
             // visibility of the children.
             this.ViewState[HIDDENBYCHILDREN] = null;
+            _colSpan = -1;
         }
         #endregion
 
@@ -541,8 +542,8 @@ namespace Infragistics.Web.UI.GridControls
 
         #region ColSapn and ExtraAttribue related methods
         /// <summary>
-        /// -1 means not computed; once cached the value is never recomputed, while HiddenByChildren
-        /// is reset on every PreRender.
+        /// -1 means not computed; the cached value is reset on every PreRender, as HiddenByChildren
+        /// is.
         /// </summary>
         int _colSpan = -1;
         internal int ColSapn
