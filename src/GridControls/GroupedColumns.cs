@@ -223,7 +223,7 @@ namespace Infragistics.Web.UI.GridControls
 				{
 					grid = band as WebHierarchicalDataGrid;
 				}
-				else
+				else if (band != null)
 				{
 					grid = ((Band)band).Owner;
 				}
