@@ -120,6 +120,7 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			Reset();
 			if ( _mappedIndices != null ) _mappedIndices.Clear();
+			this.createItemArray();
 
 		}
 
@@ -205,7 +206,7 @@ namespace Infragistics.Web.UI.GridControls
 						return null;
 					}
 					int index = this.MappedIndices[ this._currentIndex ];
-					if ( index >= this._itemsArrayList.Count )
+					if ( index < 0 || index >= this._itemsArrayList.Count )
 					{
 						return null;
 					}
