@@ -266,7 +266,7 @@ namespace Infragistics.Web.UI.GridControls
 			if (args.Cancel)
 				return;
 
-			this.ConfigureFlatSection(grid, report, section);
+			section = this.ConfigureFlatSection(grid, report, section);
 
             this.OnExported(new DocumentExportedEventArgs(report));
 
@@ -312,7 +312,7 @@ namespace Infragistics.Web.UI.GridControls
 			if (args.Cancel)
 				return;
 
-			this.ConfigureHierarchicalSection(grid, report, section);
+			section = this.ConfigureHierarchicalSection(grid, report, section);
 
 			this.OnExported(new DocumentExportedEventArgs(report));
 
@@ -387,7 +387,7 @@ namespace Infragistics.Web.UI.GridControls
 
 				//Then create a memory stream and write to it the document for all the Format modes.
 				MemoryStream msDocument = new MemoryStream();
-				section.Parent.Publish( msDocument, this.GetReportFileFormat( this.Format ) );
+				( section != null ? section.Parent : report ).Publish( msDocument, this.GetReportFileFormat( this.Format ) );
 				this.DownloadDocument( msDocument.ToArray() );
 
 			}
