@@ -177,10 +177,10 @@ namespace Infragistics.Web.UI.GridControls
 		#region Methods
 
 		/// <summary>
-		/// The maps are filled only on first use, with no locking. Static lookups made before any
-		/// collection has been constructed find a null map.
+		/// The maps are filled only on first use, with no locking. Static lookups fill them too when
+		/// no collection has been constructed yet.
 		/// </summary>
-		private void InitStaticFields()
+		private static void InitStaticFields()
 		{
 			if ( _supportedControlMap == null )
 			{
@@ -211,6 +211,7 @@ namespace Infragistics.Web.UI.GridControls
 		/// </summary>
 		public static string JavaScriptGetter( string controlTypeName )
 		{
+			InitStaticFields();
 			if ( 
 				_excludedControlMap[controlTypeName] == null &&
 				_supportedControlMap[controlTypeName] != null
@@ -235,6 +236,7 @@ namespace Infragistics.Web.UI.GridControls
 		/// </summary>
 		public static string JavaScriptSetter( string controlTypeName )
 		{
+			InitStaticFields();
 			if ( 
 				_excludedControlMap[controlTypeName] == null &&
 				_supportedControlMap[controlTypeName] != null
