@@ -241,10 +241,9 @@ namespace Infragistics.Web.UI.GridControls
 		/// <param name="columnKey">The database column to apply this rule.</param>		
 		public override string GetFilterRuleStringLQ(string columnKey)
 		{
-			// DoesNotEqual is missing from this list, unlike the SQL form. For DoesNotEqual, the
-			// LINQ path clears Value and falls through to the default empty result.
+			// Only the fixed-date rules keep Value, matching the SQL form.
 			if (this.Rule != DateTimeFilterRules.All && this.Rule != DateTimeFilterRules.After 
-				&& this.Rule != DateTimeFilterRules.Before && this.Rule != DateTimeFilterRules.Equals)
+				&& this.Rule != DateTimeFilterRules.Before && this.Rule != DateTimeFilterRules.Equals && this.Rule != DateTimeFilterRules.DoesNotEqual)
 			{
 				this.Value = DateTime.MinValue;
 			}
@@ -267,6 +266,10 @@ namespace Infragistics.Web.UI.GridControls
 					if (this.Value == DateTime.MinValue)
 						return "";
 					return columnKey + " == " + this.LinqEncodeDate(this.Value);
+				case DateTimeFilterRules.DoesNotEqual:
+					if (this.Value == DateTime.MinValue)
+						return "";
+					return columnKey + " != " + this.LinqEncodeDate(this.Value);
 				case DateTimeFilterRules.Today:
 					return "(" + columnKey + " >= " + this.LinqEncodeDate(DateTime.Today) + ") && (" + columnKey + " <= " + this.LinqEncodeDate(DateTime.Today.AddHours(23).AddMinutes(59).AddSeconds(59).AddMilliseconds(59)) + ")";
 				case DateTimeFilterRules.Tomorrow:
