@@ -1325,8 +1325,9 @@ namespace Infragistics.Web.UI.GridControls
 
 				this.Grid.GetDataView().DataAdapter.AddSummaryField(columnKey);
 
-				// column is dereferenced here even when FromKey returned null, so a summary key
-				// with no matching field fails at this point.
+				// A summary key with no matching field has no type to resolve, so it is skipped.
+				if (column == null)
+					continue;
 				string columnType = resolver.ResolveTypeId(column.Type);
 
 				#endregion //Data view
@@ -2048,12 +2049,12 @@ namespace Infragistics.Web.UI.GridControls
 				&& this.Grid != null 
 				&& !this.Grid.IsDesignMode
                 && this.Grid.Fields != null
-                && this.Grid.Fields.Count > 0)
+                && this.Grid.Fields.Count > 0
+                && (this.Grid.CustomBinding || this.FirstEnabledColSumInfo() != null))
                 
 			{
 				// The record count is taken from the first column whose summary row is enabled.
-				// This assumes at least one exists, because FirstEnabledColSumInfo returns null
-				// otherwise.
+				// Without custom binding, it is written only when such a column exists.
 				WriteClientOnlyProperty("srrecnum", this.Grid.CustomBinding
 					? this.Grid.Rows.Count
 					: this.Grid.GetDataView().DataAdapter.Records.GetCount(this.GetFieldName(this.Grid.Fields.FromKey(this.FirstEnabledColSumInfo().ColumnKey) as GridField)));
@@ -2070,7 +2071,7 @@ namespace Infragistics.Web.UI.GridControls
 			foreach (ColumnSummaryInfo info in this.ColumnSummaries)
 			{
 				SummaryRowSetting setting = this.ColumnSettings[info.ColumnKey];
-				if(setting == null || setting.Enabled)
+				if((setting == null || setting.Enabled) && this.Grid.Fields.FromKey(info.ColumnKey) != null)
 					return info;
 			}
 
@@ -2424,10 +2425,10 @@ namespace Infragistics.Web.UI.GridControls
 					System.ComponentModel.EventHandlerList list = (band as Band).BehaviorEvents;
 					if (list[Band.EventCalculateCustomSummaryID] != null)
 						this.Grid.GridEvents.AddHandler(WebDataGrid.EventCalculateCustomSummaryID, list[Band.EventCalculateCustomSummaryID]);
-					// The band's CalculateSummary handlers are added under the custom-summary
+					// The band's CalculateSummary handlers are added under the summary
 					// event ID.
 					if (list[Band.EventCalculateSummaryID] != null)
-						this.Grid.GridEvents.AddHandler(WebDataGrid.EventCalculateCustomSummaryID, list[Band.EventCalculateSummaryID]);
+						this.Grid.GridEvents.AddHandler(WebDataGrid.EventCalculateSummaryID, list[Band.EventCalculateSummaryID]);
 					if (list[Band.EventSummaryCalculatedID] != null)
 						this.Grid.GridEvents.AddHandler(WebDataGrid.EventSummaryCalculatedID, list[Band.EventSummaryCalculatedID]);
 				}
@@ -2436,10 +2437,10 @@ namespace Infragistics.Web.UI.GridControls
 					System.ComponentModel.EventHandlerList list = (band as WebHierarchicalDataGrid).GridView.GridEvents;
 					if (list[WebDataGrid.EventCalculateCustomSummaryID] != null)
 						this.Grid.GridEvents.AddHandler(WebDataGrid.EventCalculateCustomSummaryID, list[WebDataGrid.EventCalculateCustomSummaryID]);
-					// The grid's CalculateSummary handlers are added under the custom-summary
+					// The grid's CalculateSummary handlers are added under the summary
 					// event ID.
 					if (list[WebDataGrid.EventCalculateSummaryID] != null)
-						this.Grid.GridEvents.AddHandler(WebDataGrid.EventCalculateCustomSummaryID, list[WebDataGrid.EventCalculateSummaryID]);
+						this.Grid.GridEvents.AddHandler(WebDataGrid.EventCalculateSummaryID, list[WebDataGrid.EventCalculateSummaryID]);
 					if (list[WebDataGrid.EventSummaryCalculatedID] != null)
 						this.Grid.GridEvents.AddHandler(WebDataGrid.EventSummaryCalculatedID, list[WebDataGrid.EventSummaryCalculatedID]);
 				}
