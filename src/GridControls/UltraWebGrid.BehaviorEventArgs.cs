@@ -242,6 +242,7 @@ namespace Infragistics.Web.UI.GridControls
         /// <param name="cssClass">Css class</param>
         /// <param name="expansionColumnCss">Css class of expansion column</param>
         public RenderingRowSelectorXslEventArgs(XmlTextWriter writer, string cssClass, string expansionColumnCss)
+            : base(writer)
         {
             _writer = writer;
             _cssClass = cssClass;
