@@ -1142,10 +1142,11 @@ namespace Infragistics.Web.UI.GridControls
 						column2.CheckedCount = 0;
 						column2.PartialCount = 0;
 					}
-					// Without a filter the total row count comes from the adapter; with one it is
-					// the filtered collection's total count, so the header check box compares
-					// against the rows actually shown.
-					if (GetDataView().DataAdapter.FilterRecord == null)
+					// Without a filter, or when the records are not a filterable collection, the
+					// total row count comes from the adapter; otherwise it is the filtered
+					// collection's total count, so the header check box compares against the
+					// rows actually shown.
+					if (GetDataView().DataAdapter.FilterRecord == null || !(GetDataView().DataAdapter.Records is FilterableRecordsCollection))
 					{
 						column2.TotalRows = GetDataView().DataAdapter.GetRecordCount();
 					}
