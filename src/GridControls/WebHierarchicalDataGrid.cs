@@ -1574,6 +1574,7 @@ namespace Infragistics.Web.UI.GridControls
             {
                 IEmptyRowIslands emptyRowsBehavior = null;
                 bool enableEmptyRowIslands = false;
+                bool childlessRowsPopulation = childlessPopulation;
                 bool inherit = false;
 
                 // A child band with no behaviors collection takes the parent's value and passes it
@@ -1589,18 +1590,18 @@ namespace Infragistics.Web.UI.GridControls
                     if (emptyRowsBehavior != null)
                     {
                         enableEmptyRowIslands = emptyRowsBehavior.EnablesEmptyRowIslands;
-                        childlessPopulation = emptyRowsBehavior.EnableChildlessRowsPopulation;
+                        childlessRowsPopulation = emptyRowsBehavior.EnableChildlessRowsPopulation;
                         IInheritableBehavior inheritable = emptyRowsBehavior as IInheritableBehavior;
                         inherit = inheritable != null && inheritable.EnableInheritance;
                     }
                 }
 
                 childBand.EnableEmptyRowIslands = enableEmptyRowIslands;
-                childBand.EnableChildlessRowsPopulation = childlessPopulation;
+                childBand.EnableChildlessRowsPopulation = childlessRowsPopulation;
 
                 if (childBand.HasBands && inherit)
                 {
-                    SetBandsEmptyRowIslands(childBand.Bands, enableEmptyRowIslands, childlessPopulation);
+                    SetBandsEmptyRowIslands(childBand.Bands, enableEmptyRowIslands, childlessRowsPopulation);
                 }
             }
         }
@@ -2392,7 +2393,7 @@ namespace Infragistics.Web.UI.GridControls
         protected override void LoadViewState(object savedState)
         {
             // Slots must match SaveViewState: 0 base, 1 columns, 2 behaviors, 3 bands, 4 container
-            // grid, 5 post-back flags, 6 data source flag. Slot 5 is not read here.
+            // grid, 5 post-back flags, 6 data source flag.
             ArrayList state = (ArrayList)savedState;
             base.LoadViewState(state[0]);
 
@@ -2414,6 +2415,10 @@ namespace Infragistics.Web.UI.GridControls
             if (state[4] != null)
             {
                 ((IStateManager)GridView).LoadViewState(state[4]);
+            }
+            if (state[5] != null)
+            {
+                ((IStateManager)AutoPostBackFlags).LoadViewState(state[5]);
             }
 
             if (state[6] != null)
@@ -2524,14 +2529,14 @@ namespace Infragistics.Web.UI.GridControls
             ((IClientState)RunBot).WriteClientState(clientState);
             callbackObject.ReturnList.Add(clientState.ToString());
 
+            // Hidden column classes are registered before the markup is rendered and before the
+            // style block is read, so both include them.
+            GenerateHiddenCssClasses(this);
+
             StringWriter stringWriter = new StringWriter();
             HtmlTextWriter writer = new HtmlTextWriter(stringWriter);
             RunBot.HandleRenderContents(writer, Renderer);
             callbackObject.ReturnList.Add(stringWriter.ToString());
-
-            // Hidden column classes are registered after the markup is rendered and before the
-            // style block is read, so the block includes them.
-            GenerateHiddenCssClasses(this);
             callbackObject.ReturnList.Add(BaseGrid.JavaScriptSerializer.Serialize(AppSettings.AppStylingManager.CssRegistry.GetStyleBlock(this.Page, false)));
         }
 
