@@ -567,7 +567,7 @@ namespace Infragistics.Web.UI.GridControls
 			var sizeUnit5 = font.SizeUnit;
 			if (sizeUnit5.Type == UnitType.Mm)
 			{
-				return size * 10;
+				return size / 10;
 			}
 			var sizeUnit6 = font.SizeUnit;
 			if (sizeUnit6.Type == UnitType.Percentage)
@@ -662,18 +662,15 @@ namespace Infragistics.Web.UI.GridControls
 			var sizeUnit = font.SizeUnit;
 			if (sizeUnit.Type == UnitType.Cm)
 			{
-				// The size is divided by 10, not multiplied, before MillimetersToPoints, unlike
-				// ToPoints.
-				var points = Converter.MillimetersToPoints(size / 10);
+				// 1 cm is 10 mm before converting to points, as in ToPoints.
+				var points = Converter.MillimetersToPoints(size * 10);
 				return Converter.PointsToTwips(points);
 			}
 			var sizeUnit2 = font.SizeUnit;
 			if (sizeUnit2.Type == UnitType.Em)
 			{
-				// The em size times 12 is passed on as millimetres, not points, before the twip
-				// conversion.
-				var millimeters = size * 12;
-				var points = Converter.MillimetersToPoints(millimeters);
+				// Em is taken as 12 points before the twip conversion.
+				var points = size * 12;
 				return Converter.PointsToTwips(points);
 			}
 			var sizeUnit3 = font.SizeUnit;
@@ -1316,9 +1313,9 @@ namespace Infragistics.Web.UI.GridControls
 				grid.EnsureDataBoundInternal();
 			}
 			Table table = new Table(Document);
-			// The preferred width is 100 here, while the hierarchical path sets 1 for the same
+			// The preferred width is 1, the same value the hierarchical path sets for this
 			// property.
-			table.Properties.PreferredWidthAsPercentage = 100;
+			table.Properties.PreferredWidthAsPercentage = 1;
 			Document.ContentBlocks.Add(table);
 
 			int columnCount = GetColumnCount(grid.Fields, showRowSelector);
