@@ -403,7 +403,7 @@ namespace Infragistics.Documents.Reports
                         {
                             // The order number is the count of classes when the name is added, so
                             // it follows the order of first declaration.
-                            Triplet tri = new Triplet(new Pair(styleClassNames.Count, CaseModified), attributes, new Pair(comments, atBlock));
+                            Triplet tri = new Triplet(new Pair(styleClassNames.Count, CaseModified), new ArrayList(attributes), new Pair(comments, atBlock));
 
                             styleClassNames[className] = tri;
                         }
