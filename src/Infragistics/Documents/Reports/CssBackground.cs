@@ -136,7 +136,7 @@ namespace Infragistics.Documents.Reports
 					{
 						if ( s.IndexOf("url") > -1 )
 						{
-							this.image = s.ToLower().Replace("url(","").Replace(")","").Replace(";","");
+							this.image = v.Replace(" ","").ToLower().Replace("url(","").Replace(")","").Replace(";","");
 
 							while ( this.image.StartsWith(" ") )
 								this.image = this.image.Remove(0,1);
@@ -167,9 +167,11 @@ namespace Infragistics.Documents.Reports
 										}
 										catch
 										{
-											// The fallback uses the whole shorthand value and not
-											// just this part.
-											color = System.Drawing.Color.FromName(val);
+											// The fallback uses this part only, and only when it
+											// is a known colour name.
+											System.Drawing.Color named = System.Drawing.Color.FromName(s);
+											if ( named.IsKnownColor )
+												color = named;
 										}
 									}
 								}
@@ -197,7 +199,7 @@ namespace Infragistics.Documents.Reports
 				 image.Length	   > 0 )
 			{
 				string im = image.Equals( "none", StringComparison.InvariantCultureIgnoreCase ) ? image : " url(" + image + ")";
-				sb.Append("\tbackground:" + System.Drawing.ColorTranslator.ToHtml ( color ) + im + "; " + this.repeat.ToString().Replace("_","-") + " " + attachment.ToString() + " ");
+				sb.Append("\tbackground:" + System.Drawing.ColorTranslator.ToHtml ( color ) + im + " " + this.repeat.ToString().Replace("_","-") + " " + attachment.ToString() + " ");
 
 				foreach ( object o in positions )
 				{
