@@ -214,9 +214,9 @@ namespace Infragistics.Documents.Reports
         {
             foreach (string styleSheet in styleList)
             {
-                // Only the exact "http:" prefix counts as a URL; anything else, including
-                // "https:", is first tried as a file.
-                if (!styleSheet.StartsWith("http:"))
+                // Only the "http:" and "https:" prefixes count as a URL; anything else is first
+                // tried as a file.
+                if (!styleSheet.StartsWith("http:") && !styleSheet.StartsWith("https:"))
                 {
                     this.AddStylesFromFile( styleSheet );
                 }
@@ -289,7 +289,7 @@ namespace Infragistics.Documents.Reports
 
                 Stream stream = null;
                 
-                if( !cssStyleSheetName.StartsWith( "http://" ) )
+                if( !cssStyleSheetName.StartsWith( "http://" ) && !cssStyleSheetName.StartsWith( "https://" ) )
                 {
                     if( !cssStyleSheetName.StartsWith( "/" ) )
                     {
@@ -392,7 +392,8 @@ namespace Infragistics.Documents.Reports
                             if( !string.IsNullOrEmpty(path) )
                             {
                                 string mappedPath = path;
-                                if( !path.StartsWith( "http" ) && HttpContext.Current != null )
+                                if( !path.StartsWith( "http" ) && HttpContext.Current != null &&
+                                    ( !Path.IsPathRooted( path ) || path.StartsWith( "/" ) ) )
                                     mappedPath = HttpContext.Current.Server.MapPath( path );
 
                                 if( !this.stylesheetPath.Contains( mappedPath ) )
