@@ -50,9 +50,9 @@ namespace Infragistics.Documents.Reports
 
         public Font GetFont(CssFont cssFont, TextDecoration textDecoration)
         {
-            // The cache key is only the CssFont hash, so two fonts with equal hashes but different
-            // text decoration share whichever font was cached first.
-            int key = cssFont.GetHashCode();
+            // The cache key combines the CssFont hash with the text decoration, so the same font
+            // with a different decoration is cached separately.
+            int key = unchecked(cssFont.GetHashCode() * 31 + textDecoration.GetHashCode());
 
             if(this.fonts.ContainsKey(key))
 				return this.fonts[key];
@@ -119,11 +119,22 @@ namespace Infragistics.Documents.Reports
 
 			for(int i = 0; i < this.fontCollection.Families.Length; i++)
 			{
-				// The family index is used as the file index, which assumes each file adds exactly
-				// one family and families keep file order.
+				// The family is present in the directory; the file that provides it is found by
+				// loading each file on its own, since one family may span several files.
 				if(this.fontCollection.Families[i].Name == fontName)
 				{
-					return files[i].FullName;
+					foreach(FileInfo thisFile in files)
+					{
+						using(PrivateFontCollection fileCollection = new PrivateFontCollection())
+						{
+							fileCollection.AddFontFile(thisFile.FullName);
+							foreach(System.Drawing.FontFamily family in fileCollection.Families)
+							{
+								if(family.Name == fontName)
+									return thisFile.FullName;
+							}
+						}
+					}
 				}
 			}
 			
