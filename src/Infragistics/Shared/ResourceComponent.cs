@@ -371,7 +371,8 @@ namespace Infragistics.Shared
 		/// <seealso cref="SR"/>
 		protected override string GetLocalizedString( string value )
 		{
-            return SR.GetString(value);
+            string text = SR.GetString(value);
+            return text.Length > 0 ? text : null;
         }
 	}
 	#endregion //LocalizedCategoryAttribute
@@ -531,7 +532,9 @@ namespace Infragistics.Shared
                 if (!this.loaded)
                 {
                     this.loaded = true;
-                    base.DescriptionValue = SR.GetString(base.Description);
+                    string text = SR.GetString(base.Description);
+                    if (text.Length > 0)
+                        base.DescriptionValue = text;
                 }
                 
 				return base.Description;
