@@ -28,7 +28,7 @@ namespace Infragistics.Web.UI.ListControls
 			// The base exposes Duration at slot 0 and EquationType at slot 1; subclasses add slots
 			// after these.
 			get
-			{ return 1; }
+			{ return 2; }
 		}
 
 		#endregion //DirtyCheck
