@@ -67,12 +67,12 @@ namespace Infragistics.Web.UI.ListControls
 			base.BindValue( webObject, value );
 			DropDownItem item = ( DropDownItem ) webObject;
 
-			// A null field value throws here, because ToString is called without a null check.
-			if ( _textDescriptor != null ) item.Text = _textDescriptor.GetValue( value ).ToString();
+			// A null field value becomes an empty string.
+			if ( _textDescriptor != null ) item.Text = Convert.ToString( _textDescriptor.GetValue( value ) );
             // When only the text field resolves, the value copies the text. When neither resolves,
             // the whole data item's ToString becomes the text and the value is left as it is.
             if ( _valueDescriptor != null ) 
-                item.Value = _valueDescriptor.GetValue( value ).ToString();
+                item.Value = Convert.ToString( _valueDescriptor.GetValue( value ) );
             else if ( _valueDescriptor == null && _textDescriptor != null )
                 item.Value = item.Text;
 			else if ( _textDescriptor == null )
