@@ -41,8 +41,10 @@ namespace Infragistics.Web.UI.ListControls
         /// <param name="item">Item to insert</param>
         public void Insert(int index, ImageItem item)
 		{
-			// Insert and Remove do not mark the collection dirty, unlike Add.
+			// Insert and Remove mark the collection dirty, like Add.
 			this.InternalInsert(index, item);
+            if (((System.Web.UI.IStateManager)this).IsTrackingViewState)
+                SetDirty();
 		}
 
         /// <summary>
@@ -59,6 +61,8 @@ namespace Infragistics.Web.UI.ListControls
 		public void Remove(ImageItem item)
 		{
 			this.InternalRemove(item);
+            if (((System.Web.UI.IStateManager)this).IsTrackingViewState)
+                SetDirty();
 		}
 
         /// <summary>
