@@ -308,9 +308,9 @@ namespace Infragistics.Web.UI.ListControls
             get
             {
                 int selectedIndex = this.SelectedItemIndex;
-                // With no selected index, this returns the value cached by the setter. This lets a
-                // value set before binding survive until DataBind looks it up again.
-                if (selectedIndex >= 0)
+                // With no selected index, or one beyond the items, this returns the value cached by
+                // the setter. This lets a value set before binding survive until DataBind looks it up again.
+                if (selectedIndex >= 0 && selectedIndex < this.Items.Count)
                 {
                     return this.Items[selectedIndex].Value;
                 }
@@ -2116,8 +2116,8 @@ namespace Infragistics.Web.UI.ListControls
                 if (filterValue == null)
                 {
                     // As a last resort the current text is used, after undoing the client's URI
-                    // escaping. Uri.UnescapeDataString throws if CurrentValue is null.
-                    filterValue = Uri.UnescapeDataString(this.CurrentValue);
+                    // escaping. A null CurrentValue is treated as empty text.
+                    filterValue = Uri.UnescapeDataString(this.CurrentValue ?? string.Empty);
                 }
                 DropDownItemsRequestedEventArgs e = new DropDownItemsRequestedEventArgs(filterValue);
                 RunBot.EventList.Add(new Pair("itemsRequested", e));
