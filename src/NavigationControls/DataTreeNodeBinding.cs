@@ -128,9 +128,9 @@ namespace Infragistics.Web.UI.NavigationControls
 			{
 				// mark this node to be a parent but don't build any children 
 				// since we are not going to expand them.
-				// Specify IsEmptyParent as false to make each node appear as though it's loaded on demand.
+				// Specify IsEmptyParent as true to make each node appear as though it's loaded on demand.
 				// 
-				node.IsEmptyParent = false;
+				node.IsEmptyParent = true;
 				return false;
 			}
 
