@@ -252,7 +252,7 @@ namespace Infragistics.Web.UI.NavigationControls
 				// Only URLs starting with "~/" after trimming are mapped to the application root;
 				// others are returned unchanged, untrimmed.
 				if ( null != this.NavigateUrl && this.NavigateUrl.Trim( ).IndexOf( "~/" ) == 0 )
-					return System.Web.VirtualPathUtility.ToAbsolute( this.NavigateUrl );
+					return System.Web.VirtualPathUtility.ToAbsolute( this.NavigateUrl.Trim( ) );
 				else
 					return this.NavigateUrl;
 			}
