@@ -340,6 +340,8 @@ namespace Infragistics.Web.UI.NavigationControls
 
 			List<string> checkboxImages = new List<string>();
 
+			_renderCheckBoxes = (_dataTree.CheckBoxMode != CheckBoxMode.Off);
+
 			if(_renderCheckBoxes)
 			{
 				checkboxImages.Add("ig_checkbox_off.gif");
