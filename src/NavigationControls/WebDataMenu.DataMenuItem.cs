@@ -375,7 +375,8 @@ namespace Infragistics.Web.UI.NavigationControls
       item.NavigateUrl = NavigateUrl;
       // Copying Selected goes through its setter, so a selected source item makes the copy the
       // menu's selected item.
-      item.Selected = Selected;
+      if (Selected)
+        item.Selected = Selected;
       item.Target = Target;
       item.TemplateId = TemplateId;
       item.Text = Text;
