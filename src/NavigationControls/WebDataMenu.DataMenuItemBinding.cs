@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Web.UI;
 using Infragistics.Web.UI.Framework.Data;
@@ -72,7 +73,7 @@ namespace Infragistics.Web.UI.NavigationControls
       DataMenuItem item = (DataMenuItem)webObject;
 
       if (_imageUrlDescriptor != null)
-        item.ImageUrl = _imageUrlDescriptor.GetValue(value).ToString();    
+        item.ImageUrl = Convert.ToString(_imageUrlDescriptor.GetValue(value));    
 
       // The image is set before the base binding runs, so a value the base binding writes to
       // ImageUrl takes precedence.
