@@ -128,8 +128,16 @@ namespace Infragistics.Web.UI.NavigationControls
         /// </summary>        
         public void Insert(int index, DataMenuItem item)
         {
-            // Unlike Add, this does not set the menu, selection or references on the item.
+            // Like Add, this sets the menu and references on the item, and a selected item
+            // becomes the menu's selected item.
+            item.NavControl = DataMenu;
+            if (item.Selected)
+              item.Selected = true;
+
             base.InternalInsert(index, item);
+
+            if (((IStateManager)this).IsTrackingViewState)
+              this.InitializeReferences(item);
         }
 
         #endregion Specialized Add methods
