@@ -409,7 +409,7 @@ namespace Infragistics.Web.UI.NavigationControls
             // Create an array of objects to store the base and group states.
             // This array will eventually be the return value of the SaveViewState
             //  overridden method.
-            if (baseState != null)
+            if (baseState != null || groupState != null)
                 return new object[] { baseState, groupState };
             else
                 return null;
