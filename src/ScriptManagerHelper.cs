@@ -15,6 +15,7 @@ namespace Infragistics.Web.UI
     internal static class ScriptManagerHelper
     {
         private static List<string> referencesList;
+        private static readonly object referencesListLock = new object();
 
         /// <summary>
         /// Design mode is also reported when there is no current HttpContext, so rendering outside
@@ -42,6 +43,8 @@ namespace Infragistics.Web.UI
         {
             get
             {
+                lock (referencesListLock)
+                {
                 if (referencesList == null)
                     referencesList = new List<string>();
 
@@ -72,6 +75,7 @@ namespace Infragistics.Web.UI
                     RegisterCaptchaScripts();
                 }
                 return referencesList;
+                }
             }
         }
         #endregion //Properties
