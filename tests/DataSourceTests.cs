@@ -274,5 +274,24 @@ protected void Page_PreRenderComplete(object s, EventArgs e) { Tree(tree.Nodes);
             r = PageSite.PostOk("data_fail.aspx?bad=1", first, delete);
             Assert.Equal("Deleting;Deleted:InvalidOperationException;store=1 Ann,2 Bob;", PageSite.LogOf(r));
         }
+
+        [Fact]
+        public void RemovingASubTreeRemovesEveryChildViewAndItsRelation()
+        {
+            Write("data_subtree.aspx", @"
+protected void Page_Load(object s, EventArgs e) {
+  whds.RemoveDataViewSubTree(""Cats"", """");
+  foreach (Infragistics.Web.UI.DataSourceControls.DataView v in whds.DataViews) Note(v.ID);
+  foreach (Infragistics.Web.UI.DataSourceControls.DataRelation r in whds.DataRelations) Note(r.ParentDataViewID + "">"" + r.ChildDataViewID);
+  Note(""end"");
+}",
+                "<ig:WebHierarchicalDataSource ID=\"whds\" runat=\"server\">\n" +
+                "<DataViews><ig:DataView ID=\"Cats\" /><ig:DataView ID=\"Prods\" /><ig:DataView ID=\"Tags\" /><ig:DataView ID=\"Other\" /></DataViews>\n" +
+                "<DataRelations><ig:DataRelation ParentDataViewID=\"Cats\" ParentColumns=\"Id\" ChildDataViewID=\"Prods\" ChildColumns=\"CatId\" />\n" +
+                "<ig:DataRelation ParentDataViewID=\"Cats\" ParentColumns=\"Id\" ChildDataViewID=\"Tags\" ChildColumns=\"CatId\" /></DataRelations>\n" +
+                "</ig:WebHierarchicalDataSource>");
+
+            Assert.Equal("Other;end;", PageSite.LogOf(PageSite.GetOk("data_subtree.aspx")));
+        }
     }
 }
