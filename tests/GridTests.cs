@@ -664,5 +664,17 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
             Assert.Equal(500, r.Status);
             Assert.True(System.Web.HttpUtility.HtmlDecode(r.Text).Contains(exception), PageSite.Error(r));
         }
+
+        [Fact]
+        public void AFilteredQueryShowsTheMatchingRowsOfTheRequestedPage()
+        {
+            PageResponse first = Get("grid_query_paged.aspx",
+                "void Page_Load(object s, EventArgs e) { G.DataSource = System.Linq.Queryable.AsQueryable(ItemList(12));\n" +
+                "  if (!IsPostBack) { G.Behaviors.Paging.PageIndex = 1; ColumnFilter f = new ColumnFilter(G); f.ColumnKey = \"Active\"; f.Condition = new RuleBoolNode(BooleanFilterRules.True); G.Behaviors.Filtering.ColumnFilters.Add(f); }\n" +
+                "  G.DataBind(); }",
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id'><Behaviors><ig:Paging PageSize='4' /><ig:Filtering /></Behaviors></ig:WebDataGrid>");
+
+            Assert.Equal("10,12", Ids(first.Text));
+        }
     }
 }
