@@ -676,5 +676,20 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
 
             Assert.Equal("10,12", Ids(first.Text));
         }
+
+        [Fact]
+        public void ASourcePagedByItsDataSourceControlShowsTheRequestedPageUnderExcelStyleFiltering()
+        {
+            PageResponse first = Get("grid_ods_paged.aspx",
+                "public class Store {\n" +
+                "  public List<Item> Select(int startRowIndex, int maximumRows) { List<Item> l = ItemList(12); return maximumRows > 0 ? l.GetRange(startRowIndex, Math.Min(maximumRows, l.Count - startRowIndex)) : l; }\n" +
+                "  public int Count() { return 12; } }\n" +
+                "void Page_Load(object s, EventArgs e) { if (!IsPostBack) G.Behaviors.Paging.PageIndex = 1; }",
+                "<asp:ObjectDataSource ID='ODS' runat='server' TypeName='ASP.grid_ods_paged_aspx+Store' SelectMethod='Select' SelectCountMethod='Count' EnablePaging='true' />" +
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' DataSourceID='ODS'><Behaviors>" +
+                "<ig:Paging PageSize='4' /><ig:Filtering FilterType='ExcelStyleFilter' /></Behaviors></ig:WebDataGrid>");
+
+            Assert.Equal("5,6,7,8", Ids(first.Text));
+        }
     }
 }
