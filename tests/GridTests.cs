@@ -691,5 +691,21 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
 
             Assert.Equal("5,6,7,8", Ids(first.Text));
         }
+
+        [Fact]
+        public void AnUpdateThatFailsOnOneValueLeavesTheWholeRowAsItWas()
+        {
+            PageResponse first = Get("grid_update_fail.aspx",
+                "static DataTable T;\n" +
+                "void Page_Load(object s, EventArgs e) { if (!IsPostBack) { T = Items(5); T.Columns[\"Price\"].ReadOnly = true; } G.DataSource = T;\n" +
+                "  G.RowUpdated += (o, a) => a.ExceptionHandled = true; }\n" +
+                "void Page_PreRender(object s, EventArgs e) { Note(T.Rows[2][\"Name\"] + \" \" + T.Rows[2][\"Price\"]); }",
+                EditingGrid);
+
+            PageResponse r = Post("grid_update_fail.aspx", first, Actions(Action("EditingCore", "UpdateRow", UpdateName3,
+                "[{'colIdPair':{'key':['Name'],'index':1},'value':'X'},{'colIdPair':{'key':['Price'],'index':2},'value':1.5}]")));
+
+            Assert.Equal("Item 3 31.5;", LogOf(r));
+        }
     }
 }
