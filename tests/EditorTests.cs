@@ -247,6 +247,18 @@ namespace Fensarix.Web.Tests
             Assert.Contains("<td class=\"igmc_Day igmc_SelectedDay\">14</td>", html);
         }
 
+        [Fact]
+        public void MonthCalendarRendersACustomDayReplacedThroughTheIndexer()
+        {
+            PageSite.Write("edit_customday.aspx", Page(
+                "protected void Page_Load(object s, EventArgs e) { if (!IsPostBack) { CalendarCustomDay day = new CalendarCustomDay(); day.Year = 2024; day.Month = 3; day.Day = 8; day.CssClass = \"women\"; cal.CustomDays[0] = day; } }",
+                "\"\"",
+                "<ig:WebMonthCalendar ID=\"cal\" runat=\"server\">\n" +
+                "  <CustomDays><ig:CalendarCustomDay Year=\"2024\" Month=\"2\" Day=\"20\" CssClass=\"holiday\" /></CustomDays>\n</ig:WebMonthCalendar>"));
+
+            Assert.Contains("\"cd\":\"2024,3,8,,women,,\"", PageSite.Get("edit_customday.aspx").Text);
+        }
+
         #endregion Rules
     }
 }
