@@ -296,6 +296,22 @@ namespace Fensarix.Web.Tests
             Assert.Empty(none.Body ?? new byte[0]);
         }
 
+        [Fact]
+        public void CaptchaInFormSubmissionTimeoutModeRefusesAPostBackWhoseSessionExpired()
+        {
+            PageSite.Write("input_timeout.aspx", Page(
+                "protected void Go(object s, EventArgs e) { Log += \"GO valid=\" + Page.IsValid + \";\"; }",
+                "\"\"",
+                "<ig:WebCaptcha ID=\"cap\" runat=\"server\" ProtectionMode=\"FormSubmissionTimeout\" />\n" +
+                "<asp:Button ID=\"go\" runat=\"server\" Text=\"Go\" OnClick=\"Go\" />"));
+            var first = PageSite.Get("input_timeout.aspx");
+
+            // posted without the session cookie, as after the session expired
+            var html = PageSite.Post("input_timeout.aspx", first, new Dictionary<string, string> { { "go", "Go" } });
+            Assert.True(html.Status == 200, PageSite.Error(html));
+            Assert.Contains("GO valid=False;", PageSite.LogComment(html.Text));
+        }
+
         #endregion Rules
     }
 }
