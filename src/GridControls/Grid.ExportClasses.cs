@@ -137,7 +137,7 @@ namespace Infragistics.Web.UI.GridControls
 
         // This is required so that we know when something in the value has been changed
         // and the cell needs to be set accordingly
-        private object oldExportValue;
+        private bool exportValueChanged;
 
         public WordCellExportingEventArgs(TableCell tableCell, GridRecordItem gridCell,
             object exportValue, bool isHeader, bool isFooter, bool isSummary)
@@ -157,21 +157,18 @@ namespace Infragistics.Web.UI.GridControls
                 // but stored in a new box still counts as a change.
                 if (this.exportValue != value)
                 {
-                    // Only the value before the most recent change is kept; a second change
-                    // overwrites the first old value.
-                    this.oldExportValue = this.exportValue;
                     this.exportValue = value;
+                    this.exportValueChanged = true;
                 }
             }
         }
 
         /// <summary>
-        /// True once ExportValue has been changed from a non-null starting value. If the starting
-        /// value was null, the old value stays null, so a change from null is not reported here.
+        /// True once ExportValue has been changed, also from a null starting value.
         /// </summary>
         protected internal bool HasExportValueChanged
         {
-            get { return this.oldExportValue != null; }
+            get { return this.exportValueChanged; }
         }
     }
     #endregion
@@ -200,7 +197,7 @@ namespace Infragistics.Web.UI.GridControls
 
         // This is required so that we know when something in the value has been changed
         // and the cell needs to be set accordingly
-        private object _oldExportValue;
+        private bool _exportValueChanged;
 
         /// <summary>
         /// Works like the cell exporting arguments: ExportValue starts as the value the exporter
@@ -222,19 +219,18 @@ namespace Infragistics.Web.UI.GridControls
             {
                 if (this._exportValue != value)
                 {
-                    _oldExportValue = this._exportValue;
                     this._exportValue = value;
+                    _exportValueChanged = true;
                 }
             }
         }
 
         /// <summary>
-        /// As with cells, a change from a null starting value leaves this false, because only a
-        /// non-null old value counts as a change.
+        /// As with cells, a change from a null starting value counts as a change too.
         /// </summary>
         protected internal bool HasExportValueChanged
         {
-            get { return _oldExportValue != null; }
+            get { return _exportValueChanged; }
         }
     }
     #endregion
@@ -264,7 +260,7 @@ namespace Infragistics.Web.UI.GridControls
 
         // This is required so that we know when something in the value has been changed
         // and the cell needs to be set accordingly
-        private object _oldExportValue;
+        private bool _exportValueChanged;
 
         /// <summary>
         /// This class keeps its own copy of the cell and exposes it through a Cell property that
@@ -292,16 +288,15 @@ namespace Infragistics.Web.UI.GridControls
             {
                 if (this._exportValue != value)
                 {
-                    _oldExportValue = this._exportValue;
                     this._exportValue = value;
+                    _exportValueChanged = true;
                 }
             }
         }
 
         protected internal bool HasExportValueChanged
         {
-            // Only reports a change when the value before the change was non-null.
-            get { return _oldExportValue != null; }
+            get { return _exportValueChanged; }
         }
 
         public TableCell Cell
@@ -332,7 +327,7 @@ namespace Infragistics.Web.UI.GridControls
         private object _exportValue;
         // This is required so that we know when something in the value has been changed
         // and the cell needs to be set accordingly
-        private object _oldExportValue;
+        private bool _exportValueChanged;
 
         /// <summary>
         /// ExportValue starts as the value the exporter was going to write into the cell.
@@ -352,8 +347,8 @@ namespace Infragistics.Web.UI.GridControls
             {
                 if (this._exportValue != value)
                 {
-                    _oldExportValue = this._exportValue;
                     this._exportValue = value;
+                    _exportValueChanged = true;
                 }
             }
         }
@@ -361,8 +356,8 @@ namespace Infragistics.Web.UI.GridControls
         protected internal bool HasExportValueChanged
         {
             // A change from null, or repeated changes that end back at the starting value, are
-            // judged only by whether the last old value is non-null.
-            get { return _oldExportValue != null; }
+            // reported as a change.
+            get { return _exportValueChanged; }
         }
     }
     #endregion
