@@ -770,9 +770,8 @@ namespace Infragistics.Web.UI.GridControls
 		private void BehaviorEvents_ContainerGridRecordExpandedChanged(object sender, ContainerRowEventArgs e)
 		{
 			ContainerGridRecord currRecord = e.Row;
-			// The next record is taken only when the current index is below Count - 2, so the last
-			// two rows get no next record.
-			ContainerGridRecord nextRecord = (currRecord.Index < (Grid.Rows.Count - 2)) ? ((Grid.Rows[currRecord.Index + 1] as ContainerGridRecord)) : null;
+			// The next record is taken only when the current row is not the last one.
+			ContainerGridRecord nextRecord = (currRecord.Index < (Grid.Rows.Count - 1)) ? ((Grid.Rows[currRecord.Index + 1] as ContainerGridRecord)) : null;
 			if (currRecord != null)
 			{
 				foreach (SortedColumnInfo info in SortedColumns)
