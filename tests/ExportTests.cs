@@ -227,5 +227,31 @@ namespace Fensarix.Web.Tests
                 Assert.True(text.IndexOf("Apple 5") >= 0 && text.IndexOf("Apple 5") < text.IndexOf("Pear 1"), text);
             }
         }
+
+        [Fact]
+        public void ValueSetByAHandlerIsExportedForACellWhoseValueIsNull()
+        {
+            const string script =
+                "public class Part { public int Id { get; set; } public string Name { get; set; } public string Note { get; set; } }\n" +
+                "void Page_Load(object s, EventArgs e) {\n" +
+                "  G.DataSource = new[] { new Part { Id = 1, Name = \"Bolt\", Note = \"Steel\" }, new Part { Id = 2 } }; G.DataBind(); }\n" +
+                "void Go_Click(object s, EventArgs e) { if (Request.Form[\"pdf\"] == \"1\") D.Export(G); else W.Export(G); }\n" +
+                "void D_Cell(object s, DocumentCellExportingEventArgs e) { if (e.GridCell != null && e.GridCell.Column.Key == \"Name\" && e.GridCell.Value == null) e.ExportValue = \"NoName\"; }\n" +
+                "void D_Item(object s, DocumentGridRecordItemExportingEventArgs e) { if (e.GridCell.Column.Key == \"Note\" && e.GridCell.Value == null) e.ExportValue = \"NoNote\"; }\n" +
+                "void W_Cell(object s, WordCellExportingEventArgs e) { if (e.GridCell != null && e.GridCell.Column.Key == \"Name\" && e.GridCell.Value == null) e.ExportValue = \"NoName\"; }";
+            const string body =
+                "<ig:WebDataGrid ID=\"G\" runat=\"server\" Width=\"400px\" Height=\"300px\" DataKeyFields=\"Id\" />\n" +
+                "<ig:WebDocumentExporter ID=\"D\" runat=\"server\" EnableStylesExport=\"false\" OnCellExporting=\"D_Cell\" OnGridRecordItemExporting=\"D_Item\" />\n" +
+                "<ig:WebWordExporter ID=\"W\" runat=\"server\" OnCellExporting=\"W_Cell\" />";
+
+            using (PdfDocument pdf = PdfDocument.Open(Export("export_null.aspx", "", script, body, new Dictionary<string, string> { { "pdf", "1" } }).Body))
+            {
+                string text = pdf.GetPage(1).Text;
+                Assert.Contains("Steel", text);
+                Assert.Contains("NoName", text);
+                Assert.Contains("NoNote", text);
+            }
+            Assert.Contains("Steel|2|NoName", DocxText(Export("export_null.aspx", "", script, body).Body));
+        }
     }
 }
