@@ -325,5 +325,26 @@ namespace Fensarix.Web.Tests
         }
 
         #endregion
+
+        #region Merged cells
+
+        // Orders 1 and 3 (Acme) merge their Customer cells above order 2 (Bolt); order 3, the row
+        // before the last, is expanded in code.
+        [Theory]
+        [InlineData("group", "H.GroupingSettings.GroupedColumns.Add(new GroupedColumn(\"Customer\"));", "<GroupingSettings EnableColumnGrouping=\"True\" EnableCellMerging=\"True\" />")]
+        [InlineData("sort", "H.GridView.Behaviors.Sorting.SortedColumns.Add(\"Customer\", Infragistics.Web.UI.SortDirection.Ascending);", "<Behaviors><ig:Sorting EnableCellMerging=\"True\" /></Behaviors>")]
+        public void ExpandingTheRowBeforeTheLastMarksTheMergedCellOfTheLastRowToo(string name, string merge, string inner)
+        {
+            PageSite.Write("hgrid_merge_" + name + ".aspx", GridPage(
+                "protected void Page_Load(object s, EventArgs e) { H.DataSource = Orders();\n" +
+                "  if (!IsPostBack) { " + merge + " H.DataBind(); H.GridView.Rows[1].Expanded = true; } }\n", inner));
+            string html = PageSite.Get("hgrid_merge_" + name + ".aspx").Text;
+
+            Assert.Contains("<td>Prod 3.1</td>", html);
+            Assert.Matches("MergedCellBottom [^\"]*MergedCellExpanded\">Acme</td>", html);
+            Assert.Matches("MergedCellTop [^\"]*MergedCellExpanded\">Bolt</td>", html);
+        }
+
+        #endregion
     }
 }
