@@ -707,5 +707,22 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
 
             Assert.Equal("Item 3 31.5;", LogOf(r));
         }
+
+        [Theory]
+        [InlineData("Gone", "Price", "", "Sum = 105")]
+        [InlineData("Price", "Gone", "", "Sum = 105")]
+        [InlineData("Price", "", "<ColumnSettings><ig:SummaryRowSetting ColumnKey='Price' Enabled='false' /></ColumnSettings>", "")]
+        public void ASummaryOfAMissingColumnOrASummaryRowSwitchedOffStillRendersTheGrid(string first, string second, string settings, string shown)
+        {
+            string name = "grid_summary_" + first + second + settings.Length + ".aspx";
+            string html = Get(name,
+                "void Add(string key, SummaryType type) { if (key == \"\") return; ColumnSummaryInfo info = new ColumnSummaryInfo(); info.ColumnKey = key;\n" +
+                "  info.Summaries.Add(type); G.Behaviors.SummaryRow.ColumnSummaries.Add(info); }\n" +
+                "void Page_Load(object s, EventArgs e) { G.DataSource = Items(4); Add(\"" + first + "\", SummaryType.Sum); Add(\"" + second + "\", SummaryType.Sum); G.DataBind(); }",
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id'><Behaviors><ig:SummaryRow>" + settings + "</ig:SummaryRow></Behaviors></ig:WebDataGrid>").Text;
+
+            Assert.Equal("1,2,3,4", Ids(html));
+            Assert.Equal(shown, string.Join("|", Regex.Matches(html, "<th class=\"igg_Summary\"[^>]*>([^<-]+)</th>").Cast<Match>().Select(m => m.Groups[1].Value)));
+        }
     }
 }
