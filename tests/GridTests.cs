@@ -724,5 +724,18 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
             Assert.Equal("1,2,3,4", Ids(html));
             Assert.Equal(shown, string.Join("|", Regex.Matches(html, "<th class=\"igg_Summary\"[^>]*>([^<-]+)</th>").Cast<Match>().Select(m => m.Groups[1].Value)));
         }
+
+        [Fact]
+        public void AHeaderClassSetInCodeAfterTheBindingShowsOnTheHeader()
+        {
+            string html = Get("grid_header_class.aspx",
+                "void Page_Load(object s, EventArgs e) { G.DataSource = Items(2); G.DataBind(); G.Columns[\"Name\"].Header.CssClass = \"nameHeader\"; }",
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' AutoGenerateColumns='false'><Columns>" +
+                "<ig:BoundDataField DataFieldName='Id' Key='Id'><Header Text='Id' /></ig:BoundDataField>" +
+                "<ig:BoundDataField DataFieldName='Name' Key='Name'><Header Text='Name' /></ig:BoundDataField></Columns></ig:WebDataGrid>").Text;
+
+            Assert.Contains("class=\"igg_HeaderCaption nameHeader\" style=\"\" title=\"\">Name</th>", html);
+            Assert.Contains("class=\"igg_HeaderCaption\" style=\"\" title=\"\">Id</th>", html);
+        }
     }
 }
