@@ -737,5 +737,17 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
             Assert.Contains("class=\"igg_HeaderCaption nameHeader\" style=\"\" title=\"\">Name</th>", html);
             Assert.Contains("class=\"igg_HeaderCaption\" style=\"\" title=\"\">Id</th>", html);
         }
+
+        [Fact]
+        public void AGridWithAHeightGivesItsHeaderAndFooterRowsTheScrollbarIntersectionCell()
+        {
+            string html = Get("grid_intersection.aspx",
+                "void Page_Load(object s, EventArgs e) { G.DataSource = Items(3); G.DataBind(); }",
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' ShowFooter='true' />").Text;
+
+            foreach (string area in new[] { "Header", "Footer" })
+                Assert.Single(Regex.Matches(html, "</table></div></td><td data-ig=\"x:G\\.\\d+:mkr:vsb\" style=\"[^\"]*display:none;[^\"]*\">" +
+                    "<table [^>]*><tr><td class=\"igg_" + area + "ScrollbarIntersection igg_ScrollbarIntersection\">&nbsp;</td></tr></table></td></tr>").Cast<Match>());
+        }
     }
 }
