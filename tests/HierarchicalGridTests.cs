@@ -346,5 +346,17 @@ namespace Fensarix.Web.Tests
         }
 
         #endregion
+
+        [Fact]
+        public void AutoPostBackFlagsSetInCodeKeepTheirValueOnPostBack()
+        {
+            PageSite.Write("hgrid_flags.aspx", GridPage(Bind +
+                "protected void Page_PreRender(object s, EventArgs e) { if (!IsPostBack) H.AutoPostBackFlags.HeaderCheckBoxChecked = true; else Note(\"Flag \" + H.AutoPostBackFlags.HeaderCheckBoxChecked); }\n"));
+            PageResponse first = PageSite.Get("hgrid_flags.aspx");
+
+            string html = PageSite.Post("hgrid_flags.aspx", first, new Dictionary<string, string>()).Text;
+
+            Assert.Contains("[Flag True]", html);
+        }
     }
 }
