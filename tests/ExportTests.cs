@@ -253,5 +253,40 @@ namespace Fensarix.Web.Tests
             }
             Assert.Contains("Steel|2|NoName", DocxText(Export("export_null.aspx", "", script, body).Body));
         }
+
+        /// <summary>The font sizes (w:sz, in half-points) of the runs whose text is the given one.</summary>
+        private static List<string> DocxFontSizes(byte[] docx, string text)
+        {
+            using (ZipArchive zip = new ZipArchive(new MemoryStream(docx)))
+            using (StreamReader reader = new StreamReader(zip.GetEntry("word/document.xml").Open()))
+            {
+                string xml = reader.ReadToEnd();
+                return Regex.Matches(xml, "<w:r>(?:(?!</w:r>).)*?<w:sz w:val=\"(\\d+)\" />(?:(?!</w:r>).)*?<w:t(?: [^>]*)?>" + Regex.Escape(text) + "</w:t>")
+                    .Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            }
+        }
+
+        [Fact]
+        public void WordFontSizesInMillimetresCentimetresAndEmKeepTheirSizeInEveryDocumentUnit()
+        {
+            const string script =
+                "void Page_Load(object s, EventArgs e) { G.DataSource = Items(\"Item\"); G.DataBind(); G.ItemCssClass = Request.Form[\"css\"] ?? \"\"; }\n" +
+                "void Go_Click(object s, EventArgs e) {\n" +
+                "  var d = new Infragistics.Documents.Word.Document();\n" +
+                "  d.Unit = (Infragistics.Documents.Word.UnitOfMeasurement)Enum.Parse(typeof(Infragistics.Documents.Word.UnitOfMeasurement), Request.Form[\"unit\"]);\n" +
+                "  W.Export(G, d);\n}";
+            const string style = "<style type=\"text/css\">.mm { font-size: 5mm; } .cm { font-size: 0.5cm; } .em { font-size: 1.5em; }</style>";
+            const string body =
+                "<ig:WebDataGrid ID=\"G\" runat=\"server\" Width=\"400px\" Height=\"300px\" DataKeyFields=\"Id\" />\n" +
+                "<ig:WebWordExporter ID=\"W\" runat=\"server\" />";
+
+            // 5 mm is about 14 points, 28 half-points; 1.5em is 18 points, 36 half-points.
+            foreach (string[] c in new[] { new[] { "mm", "Cm", "28" }, new[] { "cm", "Twip", "28" }, new[] { "em", "Twip", "36" } })
+            {
+                PageResponse r = Export("export_fontunits.aspx", style, script, body, new Dictionary<string, string> { { "css", c[0] }, { "unit", c[1] } });
+                Assert.Equal(200, r.Status);
+                Assert.Equal(new[] { c[2] }, DocxFontSizes(r.Body, "Item 3").Distinct());
+            }
+        }
     }
 }
