@@ -288,5 +288,28 @@ namespace Fensarix.Web.Tests
                 Assert.Equal(new[] { c[2] }, DocxFontSizes(r.Body, "Item 3").Distinct());
             }
         }
+
+        [Fact]
+        public void PdfExportWithoutASectionAddsOneToTheReport()
+        {
+            const string script =
+                "void Page_Load(object s, EventArgs e) { A.DataSource = Items(\"Apple\"); A.DataBind(); B.DataSource = Items(\"Pear\"); B.DataBind(); }\n" +
+                "void Go_Click(object s, EventArgs e) {\n" +
+                "  var report = new Infragistics.Documents.Reports.Report.Report();\n" +
+                "  if (Request.Form[\"many\"] == \"1\") D.Export(report, (Infragistics.Documents.Reports.Report.Section.ISection)null, A, B); else D.Export(A, report, null);\n}";
+            const string body =
+                "<ig:WebDataGrid ID=\"A\" runat=\"server\" Width=\"400px\" Height=\"300px\" DataKeyFields=\"Id\" />\n" +
+                "<ig:WebDataGrid ID=\"B\" runat=\"server\" Width=\"400px\" Height=\"300px\" DataKeyFields=\"Id\" />\n" +
+                "<ig:WebDocumentExporter ID=\"D\" runat=\"server\" />";
+
+            using (PdfDocument pdf = PdfDocument.Open(Export("export_nosection.aspx", "", script, body).Body))
+                Assert.Contains("Apple 5", string.Concat(pdf.GetPages().Select(p => p.Text)));
+
+            using (PdfDocument pdf = PdfDocument.Open(Export("export_nosection.aspx", "", script, body, new Dictionary<string, string> { { "many", "1" } }).Body))
+            {
+                string text = string.Concat(pdf.GetPages().Select(p => p.Text));
+                Assert.True(text.IndexOf("Apple 5") >= 0 && text.IndexOf("Apple 5") < text.IndexOf("Pear 1"), text);
+            }
+        }
     }
 }
