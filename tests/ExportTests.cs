@@ -311,5 +311,18 @@ namespace Fensarix.Web.Tests
                 Assert.True(text.IndexOf("Apple 5") >= 0 && text.IndexOf("Apple 5") < text.IndexOf("Pear 1"), text);
             }
         }
+
+        [Fact]
+        public void PdfStyleOfAGroupedSelectorIsNotChangedByALaterRuleForAnotherOfItsSelectors()
+        {
+            PageResponse r = Export("export_grouped.aspx", "<style type=\"text/css\">.redItem, .blueItem { font-family: Arial; color: #FF0000; } .blueItem { color: #0000FF; }</style>",
+                "void Page_Load(object s, EventArgs e) { G.DataSource = Items(\"Item\"); G.DataBind(); }\n" +
+                "void Go_Click(object s, EventArgs e) { D.Export(G); }",
+                "<ig:WebDataGrid ID=\"G\" runat=\"server\" Width=\"400px\" Height=\"300px\" DataKeyFields=\"Id\" ItemCssClass=\"redItem\" />\n" +
+                "<ig:WebDocumentExporter ID=\"D\" runat=\"server\" />");
+
+            using (PdfDocument pdf = PdfDocument.Open(r.Body))
+                Assert.Equal((1.0, 0.0, 0.0), pdf.GetPage(1).GetWords().First(w => w.Text == "Item").Letters[0].Color.ToRGBValues());
+        }
     }
 }
