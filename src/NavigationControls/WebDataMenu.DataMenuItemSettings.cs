@@ -170,7 +170,7 @@ namespace Infragistics.Web.UI.NavigationControls
                 // is returned as is.
                 if (this.NavigateUrl != null && this.NavigateUrl.Trim().IndexOf("~/") == 0)
                 {
-                    return System.Web.VirtualPathUtility.ToAbsolute( this.NavigateUrl );
+                    return System.Web.VirtualPathUtility.ToAbsolute( this.NavigateUrl.Trim( ) );
                 }
                 return this.NavigateUrl;
             }
