@@ -151,6 +151,8 @@ namespace Infragistics.Web.UI.NavigationControls
 		public void Insert(int index, DataTreeNode item)
 		{
 			this.InternalInsert(index, item);
+			if ( ((IStateManager)this).IsTrackingViewState )
+				this.InitializeReferences( item );
 		}
 
 		/// <summary>
