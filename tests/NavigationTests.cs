@@ -575,6 +575,26 @@ namespace Fensarix.Web.Tests
             Assert.Equal("group expanded Notes;bar Mail,Notes+;", PageSite.LogOf(Post("nav_bar_single.aspx", page, Field("bar_tree_clientState", Changes("[\"1\",9,true]")))));
         }
 
+        [Fact]
+        public void MaxDataBindDepthOffersTheDeeperRecordsOnDemand()
+        {
+            Write("nav_tree_maxdepth_demand.aspx",
+                "void Populate(object s, DataTreeNodeEventArgs e) { Note(\"populate \" + A(e.Node)); }\n",
+                Xml + "<ig:WebDataTree ID=\"tree\" runat=\"server\" DataSourceID=\"xml\" MaxDataBindDepth=\"1\" OnNodePopulate=\"Populate\">" +
+                "<DataBindings><ig:DataTreeNodeBinding TextField=\"text\" /></DataBindings></ig:WebDataTree>");
+            PageResponse page = Get("nav_tree_maxdepth_demand.aspx");
+
+            // Sport, at the depth limit, has children to load on demand; News has none.
+            Match sport = Regex.Match(page.Text, "'0\\.1':\\[\\[\\d+,\"([^\"]+)\",,1,\"Sport\"");
+            Assert.True(sport.Success, page.Text);
+            Assert.Matches("'0\\.0':\\[\\[\\d+,,,,\"News\"", page.Text);
+            PageResponse r = Post("nav_tree_maxdepth_demand.aspx", page, Field("__IGCallback_tree",
+                "{\"id\":\"tree\",\"context\":{\"type\":\"populate\",\"parent\":\"0.1\",\"dataPath\":\"" + sport.Groups[1].Value + "\",\"displayChain\":\"\"}}"));
+
+            Assert.StartsWith("populate 0.1", CallbackLog(r));
+            Assert.Matches("adr:0\\.1\\.0\"[^>]*>.*?>Tennis</a>", ReturnList(r));
+        }
+
         #endregion
     }
 }
