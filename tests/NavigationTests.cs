@@ -595,6 +595,22 @@ namespace Fensarix.Web.Tests
             Assert.Matches("adr:0\\.1\\.0\"[^>]*>.*?>Tennis</a>", ReturnList(r));
         }
 
+        [Fact]
+        public void MenuItemInsertedSelectedTakesTheSelectionAndOneInsertedUnselectedLeavesIt()
+        {
+            Write("nav_menu_insert_sel.aspx", MenuHandlers +
+                "string S() { return menu.SelectedItem == null ? \"-\" : menu.SelectedItem.Text; }\n" +
+                "void Page_Load(object s, EventArgs e) { Note(\"before \" + S()); DataMenuItem n = new DataMenuItem(); n.Text = \"New\"; menu.Items.Insert(1, n); Note(\"new \" + S());\n" +
+                "  DataMenuItem m = new DataMenuItem(); m.Text = \"Sel\"; m.Selected = true; menu.Items.Insert(1, m); }\n" +
+                "void Page_PreRender(object s, EventArgs e) { Note(\"menu \" + S()); }\n",
+                string.Format(Menu, "").Replace("<ig:DataMenuItem Text=\"Open\" />", "<ig:DataMenuItem Text=\"Open\" Selected=\"true\" />"));
+            PageResponse r = Get("nav_menu_insert_sel.aspx");
+
+            Assert.Equal("before Open;new Open;menu Sel;", PageSite.LogOf(r));
+            Assert.Single(Regex.Matches(r.Text, "adr:[0-9.]+\" class=\"[^\"]*Selected"));
+            Assert.Matches("adr:1\" class=\"igdm_MenuItemVerticalRoot igdm_MenuItemVerticalRootSelected\"[^>]*><a [^>]*><span [^>]*>Sel</span>", r.Text);
+        }
+
         #endregion
     }
 }
