@@ -611,6 +611,18 @@ namespace Fensarix.Web.Tests
             Assert.Matches("adr:1\" class=\"igdm_MenuItemVerticalRoot igdm_MenuItemVerticalRootSelected\"[^>]*><a [^>]*><span [^>]*>Sel</span>", r.Text);
         }
 
+        [Fact]
+        public void MenuBindsRecordsWhoseImageUrlIsNull()
+        {
+            Write("nav_menu_bound_img.aspx", MenuHandlers +
+                "void Page_Load(object s, EventArgs e) { if (!IsPostBack) { menu.DataSource = new[] { new { Text = \"Home\", Img = \"home.png\" }, new { Text = \"About\", Img = (string)null } }; menu.DataBind(); } }\n",
+                "<ig:WebDataMenu ID=\"menu\" runat=\"server\" OnItemBound=\"Bound\"><DataBindings><ig:DataMenuItemBinding TextField=\"Text\" ImageUrlField=\"Img\" /></DataBindings></ig:WebDataMenu>");
+            PageResponse r = Get("nav_menu_bound_img.aspx");
+
+            Assert.Equal("bound 0=Home;bound 1=About;", PageSite.LogOf(r));
+            Assert.Contains("home.png", r.Text);
+        }
+
         #endregion
     }
 }
