@@ -623,6 +623,18 @@ namespace Fensarix.Web.Tests
             Assert.Contains("home.png", r.Text);
         }
 
+        [Fact]
+        public void TreeNodeInsertedWithChildrenKeepsThemAcrossAPostBack()
+        {
+            Write("nav_tree_insert.aspx", TreeHandlers +
+                "void Page_Load(object s, EventArgs e) { if (!IsPostBack) { DataTreeNode n = new DataTreeNode(); n.Text = \"N\"; n.Nodes.Add(\"Kid\"); tree.Nodes.Insert(1, n); } }\n",
+                string.Format(Tree, ""));
+            PageResponse page = Get("nav_tree_insert.aspx");
+            Assert.Equal("tree A[A1,A2],N[Kid],B[B1],C;", PageSite.LogOf(page));
+
+            Assert.Equal("tree A[A1,A2],N[Kid],B[B1],C;", PageSite.LogOf(Post("nav_tree_insert.aspx", page, new Dictionary<string, string>())));
+        }
+
         #endregion
     }
 }
