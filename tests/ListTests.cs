@@ -238,6 +238,17 @@ namespace Fensarix.Web.Tests
             Assert.Contains("\"ValueChanged::2\"", html);
         }
 
+        [Fact]
+        public void DropDownBindsRecordsWhoseTextOrValueIsNull()
+        {
+            PageSite.Write("list_ddnull.aspx", Page(DropDownHandlers +
+                "void Page_Load(object s, EventArgs e) { if (!IsPostBack) { dd.DataSource = new[] { new { Name = \"Apple\", Code = (string)null }, new { Name = (string)null, Code = \"B\" } }; dd.DataBind(); } }\n",
+                string.Format(DropDown, "")));
+            string html = First("list_ddnull.aspx").Text;
+
+            Assert.Equal("Apple,", ItemTexts(html));
+        }
+
         #endregion
 
         #region WebImageViewer
