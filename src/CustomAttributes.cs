@@ -24,8 +24,9 @@ namespace Infragistics.Web.UI
 		/// <param name="value">The value for which the localized string is to be retrieved.</param>
 		protected override string GetLocalizedString(string value) 
 		{
-			// The category text is a resource name; a missing resource gives an empty category.
-			return SR.GetString(value);
+			// The category text is a resource name; a missing resource keeps the name.
+			string text = SR.GetString(value);
+			return text.Length > 0 ? text : null;
 		}
 	
 		/// <summary>
@@ -65,7 +66,9 @@ namespace Infragistics.Web.UI
 					loaded = true;
 					// Replaces the resource name with the localized text, which base.Description
 					// then returns.
-					DescriptionValue = SR.GetString(base.Description);
+					string text = SR.GetString(base.Description);
+					if (text.Length > 0)
+						DescriptionValue = text;
 				}
 				return base.Description;
 			}
