@@ -64,5 +64,17 @@ namespace Fensarix.Web.Tests
             Assert.Null(Prop(r, "g2", "_pi"));
             Assert.Equal("[]", Prop(r, "g2", "pi"));
         }
+
+        [Fact]
+        public void TextWithQuotedHtmlAttributesStaysOneStringOfTheClientArray()
+        {
+            PageResponse r = Get("data_ai_html.aspx",
+                "protected void Page_Load(object s, EventArgs e) { g.AjaxIndicator.Text = \"<span class=\\\"busy\\\">Loading</span>\"; }",
+                "<ig:WebDataGrid ID=\"g\" runat=\"server\" />");
+
+            Match pi = Regex.Match(r.Text, "\"pi\":\"((?:[^\"\\\\]|\\\\.)*)\"");
+            string array = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<string>("\"" + pi.Groups[1].Value + "\"");
+            Assert.Equal("[,\"<span class=\\\"busy\\\">Loading</span>\",,,,,,,,,,3,,3,\"Async post\"]", array);
+        }
     }
 }
