@@ -227,5 +227,102 @@ namespace Fensarix.Web.Tests
                 Assert.True(text.IndexOf("Apple 5") >= 0 && text.IndexOf("Apple 5") < text.IndexOf("Pear 1"), text);
             }
         }
+
+        [Fact]
+        public void ValueSetByAHandlerIsExportedForACellWhoseValueIsNull()
+        {
+            const string script =
+                "public class Part { public int Id { get; set; } public string Name { get; set; } public string Note { get; set; } }\n" +
+                "void Page_Load(object s, EventArgs e) {\n" +
+                "  G.DataSource = new[] { new Part { Id = 1, Name = \"Bolt\", Note = \"Steel\" }, new Part { Id = 2 } }; G.DataBind(); }\n" +
+                "void Go_Click(object s, EventArgs e) { if (Request.Form[\"pdf\"] == \"1\") D.Export(G); else W.Export(G); }\n" +
+                "void D_Cell(object s, DocumentCellExportingEventArgs e) { if (e.GridCell != null && e.GridCell.Column.Key == \"Name\" && e.GridCell.Value == null) e.ExportValue = \"NoName\"; }\n" +
+                "void D_Item(object s, DocumentGridRecordItemExportingEventArgs e) { if (e.GridCell.Column.Key == \"Note\" && e.GridCell.Value == null) e.ExportValue = \"NoNote\"; }\n" +
+                "void W_Cell(object s, WordCellExportingEventArgs e) { if (e.GridCell != null && e.GridCell.Column.Key == \"Name\" && e.GridCell.Value == null) e.ExportValue = \"NoName\"; }";
+            const string body =
+                "<ig:WebDataGrid ID=\"G\" runat=\"server\" Width=\"400px\" Height=\"300px\" DataKeyFields=\"Id\" />\n" +
+                "<ig:WebDocumentExporter ID=\"D\" runat=\"server\" EnableStylesExport=\"false\" OnCellExporting=\"D_Cell\" OnGridRecordItemExporting=\"D_Item\" />\n" +
+                "<ig:WebWordExporter ID=\"W\" runat=\"server\" OnCellExporting=\"W_Cell\" />";
+
+            using (PdfDocument pdf = PdfDocument.Open(Export("export_null.aspx", "", script, body, new Dictionary<string, string> { { "pdf", "1" } }).Body))
+            {
+                string text = pdf.GetPage(1).Text;
+                Assert.Contains("Steel", text);
+                Assert.Contains("NoName", text);
+                Assert.Contains("NoNote", text);
+            }
+            Assert.Contains("Steel|2|NoName", DocxText(Export("export_null.aspx", "", script, body).Body));
+        }
+
+        /// <summary>The font sizes (w:sz, in half-points) of the runs whose text is the given one.</summary>
+        private static List<string> DocxFontSizes(byte[] docx, string text)
+        {
+            using (ZipArchive zip = new ZipArchive(new MemoryStream(docx)))
+            using (StreamReader reader = new StreamReader(zip.GetEntry("word/document.xml").Open()))
+            {
+                string xml = reader.ReadToEnd();
+                return Regex.Matches(xml, "<w:r>(?:(?!</w:r>).)*?<w:sz w:val=\"(\\d+)\" />(?:(?!</w:r>).)*?<w:t(?: [^>]*)?>" + Regex.Escape(text) + "</w:t>")
+                    .Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            }
+        }
+
+        [Fact]
+        public void WordFontSizesInMillimetresCentimetresAndEmKeepTheirSizeInEveryDocumentUnit()
+        {
+            const string script =
+                "void Page_Load(object s, EventArgs e) { G.DataSource = Items(\"Item\"); G.DataBind(); G.ItemCssClass = Request.Form[\"css\"] ?? \"\"; }\n" +
+                "void Go_Click(object s, EventArgs e) {\n" +
+                "  var d = new Infragistics.Documents.Word.Document();\n" +
+                "  d.Unit = (Infragistics.Documents.Word.UnitOfMeasurement)Enum.Parse(typeof(Infragistics.Documents.Word.UnitOfMeasurement), Request.Form[\"unit\"]);\n" +
+                "  W.Export(G, d);\n}";
+            const string style = "<style type=\"text/css\">.mm { font-size: 5mm; } .cm { font-size: 0.5cm; } .em { font-size: 1.5em; }</style>";
+            const string body =
+                "<ig:WebDataGrid ID=\"G\" runat=\"server\" Width=\"400px\" Height=\"300px\" DataKeyFields=\"Id\" />\n" +
+                "<ig:WebWordExporter ID=\"W\" runat=\"server\" />";
+
+            // 5 mm is about 14 points, 28 half-points; 1.5em is 18 points, 36 half-points.
+            foreach (string[] c in new[] { new[] { "mm", "Cm", "28" }, new[] { "cm", "Twip", "28" }, new[] { "em", "Twip", "36" } })
+            {
+                PageResponse r = Export("export_fontunits.aspx", style, script, body, new Dictionary<string, string> { { "css", c[0] }, { "unit", c[1] } });
+                Assert.Equal(200, r.Status);
+                Assert.Equal(new[] { c[2] }, DocxFontSizes(r.Body, "Item 3").Distinct());
+            }
+        }
+
+        [Fact]
+        public void PdfExportWithoutASectionAddsOneToTheReport()
+        {
+            const string script =
+                "void Page_Load(object s, EventArgs e) { A.DataSource = Items(\"Apple\"); A.DataBind(); B.DataSource = Items(\"Pear\"); B.DataBind(); }\n" +
+                "void Go_Click(object s, EventArgs e) {\n" +
+                "  var report = new Infragistics.Documents.Reports.Report.Report();\n" +
+                "  if (Request.Form[\"many\"] == \"1\") D.Export(report, (Infragistics.Documents.Reports.Report.Section.ISection)null, A, B); else D.Export(A, report, null);\n}";
+            const string body =
+                "<ig:WebDataGrid ID=\"A\" runat=\"server\" Width=\"400px\" Height=\"300px\" DataKeyFields=\"Id\" />\n" +
+                "<ig:WebDataGrid ID=\"B\" runat=\"server\" Width=\"400px\" Height=\"300px\" DataKeyFields=\"Id\" />\n" +
+                "<ig:WebDocumentExporter ID=\"D\" runat=\"server\" />";
+
+            using (PdfDocument pdf = PdfDocument.Open(Export("export_nosection.aspx", "", script, body).Body))
+                Assert.Contains("Apple 5", string.Concat(pdf.GetPages().Select(p => p.Text)));
+
+            using (PdfDocument pdf = PdfDocument.Open(Export("export_nosection.aspx", "", script, body, new Dictionary<string, string> { { "many", "1" } }).Body))
+            {
+                string text = string.Concat(pdf.GetPages().Select(p => p.Text));
+                Assert.True(text.IndexOf("Apple 5") >= 0 && text.IndexOf("Apple 5") < text.IndexOf("Pear 1"), text);
+            }
+        }
+
+        [Fact]
+        public void PdfStyleOfAGroupedSelectorIsNotChangedByALaterRuleForAnotherOfItsSelectors()
+        {
+            PageResponse r = Export("export_grouped.aspx", "<style type=\"text/css\">.redItem, .blueItem { font-family: Arial; color: #FF0000; } .blueItem { color: #0000FF; }</style>",
+                "void Page_Load(object s, EventArgs e) { G.DataSource = Items(\"Item\"); G.DataBind(); }\n" +
+                "void Go_Click(object s, EventArgs e) { D.Export(G); }",
+                "<ig:WebDataGrid ID=\"G\" runat=\"server\" Width=\"400px\" Height=\"300px\" DataKeyFields=\"Id\" ItemCssClass=\"redItem\" />\n" +
+                "<ig:WebDocumentExporter ID=\"D\" runat=\"server\" />");
+
+            using (PdfDocument pdf = PdfDocument.Open(r.Body))
+                Assert.Equal((1.0, 0.0, 0.0), pdf.GetPage(1).GetWords().First(w => w.Text == "Item").Letters[0].Color.ToRGBValues());
+        }
     }
 }

@@ -664,5 +664,90 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
             Assert.Equal(500, r.Status);
             Assert.True(System.Web.HttpUtility.HtmlDecode(r.Text).Contains(exception), PageSite.Error(r));
         }
+
+        [Fact]
+        public void AFilteredQueryShowsTheMatchingRowsOfTheRequestedPage()
+        {
+            PageResponse first = Get("grid_query_paged.aspx",
+                "void Page_Load(object s, EventArgs e) { G.DataSource = System.Linq.Queryable.AsQueryable(ItemList(12));\n" +
+                "  if (!IsPostBack) { G.Behaviors.Paging.PageIndex = 1; ColumnFilter f = new ColumnFilter(G); f.ColumnKey = \"Active\"; f.Condition = new RuleBoolNode(BooleanFilterRules.True); G.Behaviors.Filtering.ColumnFilters.Add(f); }\n" +
+                "  G.DataBind(); }",
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id'><Behaviors><ig:Paging PageSize='4' /><ig:Filtering /></Behaviors></ig:WebDataGrid>");
+
+            Assert.Equal("10,12", Ids(first.Text));
+        }
+
+        [Fact]
+        public void ASourcePagedByItsDataSourceControlShowsTheRequestedPageUnderExcelStyleFiltering()
+        {
+            PageResponse first = Get("grid_ods_paged.aspx",
+                "public class Store {\n" +
+                "  public List<Item> Select(int startRowIndex, int maximumRows) { List<Item> l = ItemList(12); return maximumRows > 0 ? l.GetRange(startRowIndex, Math.Min(maximumRows, l.Count - startRowIndex)) : l; }\n" +
+                "  public int Count() { return 12; } }\n" +
+                "void Page_Load(object s, EventArgs e) { if (!IsPostBack) G.Behaviors.Paging.PageIndex = 1; }",
+                "<asp:ObjectDataSource ID='ODS' runat='server' TypeName='ASP.grid_ods_paged_aspx+Store' SelectMethod='Select' SelectCountMethod='Count' EnablePaging='true' />" +
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' DataSourceID='ODS'><Behaviors>" +
+                "<ig:Paging PageSize='4' /><ig:Filtering FilterType='ExcelStyleFilter' /></Behaviors></ig:WebDataGrid>");
+
+            Assert.Equal("5,6,7,8", Ids(first.Text));
+        }
+
+        [Fact]
+        public void AnUpdateThatFailsOnOneValueLeavesTheWholeRowAsItWas()
+        {
+            PageResponse first = Get("grid_update_fail.aspx",
+                "static DataTable T;\n" +
+                "void Page_Load(object s, EventArgs e) { if (!IsPostBack) { T = Items(5); T.Columns[\"Price\"].ReadOnly = true; } G.DataSource = T;\n" +
+                "  G.RowUpdated += (o, a) => a.ExceptionHandled = true; }\n" +
+                "void Page_PreRender(object s, EventArgs e) { Note(T.Rows[2][\"Name\"] + \" \" + T.Rows[2][\"Price\"]); }",
+                EditingGrid);
+
+            PageResponse r = Post("grid_update_fail.aspx", first, Actions(Action("EditingCore", "UpdateRow", UpdateName3,
+                "[{'colIdPair':{'key':['Name'],'index':1},'value':'X'},{'colIdPair':{'key':['Price'],'index':2},'value':1.5}]")));
+
+            Assert.Equal("Item 3 31.5;", LogOf(r));
+        }
+
+        [Theory]
+        [InlineData("Gone", "Price", "", "Sum = 105")]
+        [InlineData("Price", "Gone", "", "Sum = 105")]
+        [InlineData("Price", "", "<ColumnSettings><ig:SummaryRowSetting ColumnKey='Price' Enabled='false' /></ColumnSettings>", "")]
+        public void ASummaryOfAMissingColumnOrASummaryRowSwitchedOffStillRendersTheGrid(string first, string second, string settings, string shown)
+        {
+            string name = "grid_summary_" + first + second + settings.Length + ".aspx";
+            string html = Get(name,
+                "void Add(string key, SummaryType type) { if (key == \"\") return; ColumnSummaryInfo info = new ColumnSummaryInfo(); info.ColumnKey = key;\n" +
+                "  info.Summaries.Add(type); G.Behaviors.SummaryRow.ColumnSummaries.Add(info); }\n" +
+                "void Page_Load(object s, EventArgs e) { G.DataSource = Items(4); Add(\"" + first + "\", SummaryType.Sum); Add(\"" + second + "\", SummaryType.Sum); G.DataBind(); }",
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id'><Behaviors><ig:SummaryRow>" + settings + "</ig:SummaryRow></Behaviors></ig:WebDataGrid>").Text;
+
+            Assert.Equal("1,2,3,4", Ids(html));
+            Assert.Equal(shown, string.Join("|", Regex.Matches(html, "<th class=\"igg_Summary\"[^>]*>([^<-]+)</th>").Cast<Match>().Select(m => m.Groups[1].Value)));
+        }
+
+        [Fact]
+        public void AHeaderClassSetInCodeAfterTheBindingShowsOnTheHeader()
+        {
+            string html = Get("grid_header_class.aspx",
+                "void Page_Load(object s, EventArgs e) { G.DataSource = Items(2); G.DataBind(); G.Columns[\"Name\"].Header.CssClass = \"nameHeader\"; }",
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' AutoGenerateColumns='false'><Columns>" +
+                "<ig:BoundDataField DataFieldName='Id' Key='Id'><Header Text='Id' /></ig:BoundDataField>" +
+                "<ig:BoundDataField DataFieldName='Name' Key='Name'><Header Text='Name' /></ig:BoundDataField></Columns></ig:WebDataGrid>").Text;
+
+            Assert.Contains("class=\"igg_HeaderCaption nameHeader\" style=\"\" title=\"\">Name</th>", html);
+            Assert.Contains("class=\"igg_HeaderCaption\" style=\"\" title=\"\">Id</th>", html);
+        }
+
+        [Fact]
+        public void AGridWithAHeightGivesItsHeaderAndFooterRowsTheScrollbarIntersectionCell()
+        {
+            string html = Get("grid_intersection.aspx",
+                "void Page_Load(object s, EventArgs e) { G.DataSource = Items(3); G.DataBind(); }",
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' ShowFooter='true' />").Text;
+
+            foreach (string area in new[] { "Header", "Footer" })
+                Assert.Single(Regex.Matches(html, "</table></div></td><td data-ig=\"x:G\\.\\d+:mkr:vsb\" style=\"[^\"]*display:none;[^\"]*\">" +
+                    "<table [^>]*><tr><td class=\"igg_" + area + "ScrollbarIntersection igg_ScrollbarIntersection\">&nbsp;</td></tr></table></td></tr>").Cast<Match>());
+        }
     }
 }

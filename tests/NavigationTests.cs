@@ -575,6 +575,66 @@ namespace Fensarix.Web.Tests
             Assert.Equal("group expanded Notes;bar Mail,Notes+;", PageSite.LogOf(Post("nav_bar_single.aspx", page, Field("bar_tree_clientState", Changes("[\"1\",9,true]")))));
         }
 
+        [Fact]
+        public void MaxDataBindDepthOffersTheDeeperRecordsOnDemand()
+        {
+            Write("nav_tree_maxdepth_demand.aspx",
+                "void Populate(object s, DataTreeNodeEventArgs e) { Note(\"populate \" + A(e.Node)); }\n",
+                Xml + "<ig:WebDataTree ID=\"tree\" runat=\"server\" DataSourceID=\"xml\" MaxDataBindDepth=\"1\" OnNodePopulate=\"Populate\">" +
+                "<DataBindings><ig:DataTreeNodeBinding TextField=\"text\" /></DataBindings></ig:WebDataTree>");
+            PageResponse page = Get("nav_tree_maxdepth_demand.aspx");
+
+            // Sport, at the depth limit, has children to load on demand; News has none.
+            Match sport = Regex.Match(page.Text, "'0\\.1':\\[\\[\\d+,\"([^\"]+)\",,1,\"Sport\"");
+            Assert.True(sport.Success, page.Text);
+            Assert.Matches("'0\\.0':\\[\\[\\d+,,,,\"News\"", page.Text);
+            PageResponse r = Post("nav_tree_maxdepth_demand.aspx", page, Field("__IGCallback_tree",
+                "{\"id\":\"tree\",\"context\":{\"type\":\"populate\",\"parent\":\"0.1\",\"dataPath\":\"" + sport.Groups[1].Value + "\",\"displayChain\":\"\"}}"));
+
+            Assert.StartsWith("populate 0.1", CallbackLog(r));
+            Assert.Matches("adr:0\\.1\\.0\"[^>]*>.*?>Tennis</a>", ReturnList(r));
+        }
+
+        [Fact]
+        public void MenuItemInsertedSelectedTakesTheSelectionAndOneInsertedUnselectedLeavesIt()
+        {
+            Write("nav_menu_insert_sel.aspx", MenuHandlers +
+                "string S() { return menu.SelectedItem == null ? \"-\" : menu.SelectedItem.Text; }\n" +
+                "void Page_Load(object s, EventArgs e) { Note(\"before \" + S()); DataMenuItem n = new DataMenuItem(); n.Text = \"New\"; menu.Items.Insert(1, n); Note(\"new \" + S());\n" +
+                "  DataMenuItem m = new DataMenuItem(); m.Text = \"Sel\"; m.Selected = true; menu.Items.Insert(1, m); }\n" +
+                "void Page_PreRender(object s, EventArgs e) { Note(\"menu \" + S()); }\n",
+                string.Format(Menu, "").Replace("<ig:DataMenuItem Text=\"Open\" />", "<ig:DataMenuItem Text=\"Open\" Selected=\"true\" />"));
+            PageResponse r = Get("nav_menu_insert_sel.aspx");
+
+            Assert.Equal("before Open;new Open;menu Sel;", PageSite.LogOf(r));
+            Assert.Single(Regex.Matches(r.Text, "adr:[0-9.]+\" class=\"[^\"]*Selected"));
+            Assert.Matches("adr:1\" class=\"igdm_MenuItemVerticalRoot igdm_MenuItemVerticalRootSelected\"[^>]*><a [^>]*><span [^>]*>Sel</span>", r.Text);
+        }
+
+        [Fact]
+        public void MenuBindsRecordsWhoseImageUrlIsNull()
+        {
+            Write("nav_menu_bound_img.aspx", MenuHandlers +
+                "void Page_Load(object s, EventArgs e) { if (!IsPostBack) { menu.DataSource = new[] { new { Text = \"Home\", Img = \"home.png\" }, new { Text = \"About\", Img = (string)null } }; menu.DataBind(); } }\n",
+                "<ig:WebDataMenu ID=\"menu\" runat=\"server\" OnItemBound=\"Bound\"><DataBindings><ig:DataMenuItemBinding TextField=\"Text\" ImageUrlField=\"Img\" /></DataBindings></ig:WebDataMenu>");
+            PageResponse r = Get("nav_menu_bound_img.aspx");
+
+            Assert.Equal("bound 0=Home;bound 1=About;", PageSite.LogOf(r));
+            Assert.Contains("home.png", r.Text);
+        }
+
+        [Fact]
+        public void TreeNodeInsertedWithChildrenKeepsThemAcrossAPostBack()
+        {
+            Write("nav_tree_insert.aspx", TreeHandlers +
+                "void Page_Load(object s, EventArgs e) { if (!IsPostBack) { DataTreeNode n = new DataTreeNode(); n.Text = \"N\"; n.Nodes.Add(\"Kid\"); tree.Nodes.Insert(1, n); } }\n",
+                string.Format(Tree, ""));
+            PageResponse page = Get("nav_tree_insert.aspx");
+            Assert.Equal("tree A[A1,A2],N[Kid],B[B1],C;", PageSite.LogOf(page));
+
+            Assert.Equal("tree A[A1,A2],N[Kid],B[B1],C;", PageSite.LogOf(Post("nav_tree_insert.aspx", page, new Dictionary<string, string>())));
+        }
+
         #endregion
     }
 }
