@@ -121,7 +121,7 @@ namespace Infragistics.Web.UI.EditorControls
                 inputText = editor.ToElementValue(text);
 
                 // Reflect negative values at design time
-                if (editor._editType >= 4 && editor.Value != null && editor.Value.ToString().Length > 1 && editor.Value.ToString()[0] == '-')
+                if (editor._editType >= WebTextEditor.NumericEdit && editor.Value != null && editor.Value.ToString().Length > 1 && editor.Value.ToString()[0] == '-')
                 {
                     String negativeCss = ((WebNumericEditor)editor).NegativeCssClass;
                     if (negativeCss.Length > 0)
@@ -167,7 +167,7 @@ namespace Infragistics.Web.UI.EditorControls
                     // Don't want to use a name attribute during design-time.
                     writer.AddAttribute(HtmlTextWriterAttribute.Name, editor.ClientID);
 
-                    if (editor._editType > 1)//year, month, day, hr, min, sec, ampm
+                    if (editor._editType > WebTextEditor.MaskedEdit)//year, month, day, hr, min, sec, ampm
                         writer.AddStyleAttribute("ime-mode", "disabled");
                 }
 
@@ -291,7 +291,7 @@ namespace Infragistics.Web.UI.EditorControls
             // The variable is reused for the max length. It is emitted only for edit types 0 and
             // 1, so formatted editors do not limit by raw length.
             tabindex = _editor.MaxLength;// max length
-            if (tabindex > 0 && _editor._editType < 2)
+            if (tabindex > 0 && _editor._editType < WebTextEditor.DateTimeEdit)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Maxlength, tabindex.ToString(CultureInfo.InvariantCulture));
             }
@@ -390,7 +390,7 @@ namespace Infragistics.Web.UI.EditorControls
 
                 writer.AddAttribute(HtmlTextWriterAttribute.ReadOnly, "readonly");
 
-                if (editor._editType > 1)//year, month, day, hr, min, sec, ampm
+                if (editor._editType > WebTextEditor.MaskedEdit)//year, month, day, hr, min, sec, ampm
                     writer.AddStyleAttribute("ime-mode", "disabled");
 
                 // The marker attribute lets client script find the input among the table cells.
@@ -795,7 +795,7 @@ namespace Infragistics.Web.UI.EditorControls
             else if (type == 1)
                 alt = "LS_TextEditor_LowerSpinButton_AltText";
             else
-                alt = _editor._editType == 3 ? "LS_DatePicker_CustomButton_AltText" : "LS_TextEditor_CustomButton_AltText";
+                alt = _editor._editType == WebTextEditor.DatePickerEdit ? "LS_DatePicker_CustomButton_AltText" : "LS_TextEditor_CustomButton_AltText";
 
             alt = SR.GetString(alt);
 
@@ -807,7 +807,7 @@ namespace Infragistics.Web.UI.EditorControls
                 else if (type == 1)
                     alt = "Decrement";
                 else
-                    alt = _editor._editType == 3 ? "Drop Down" : "Custom";
+                    alt = _editor._editType == WebTextEditor.DatePickerEdit ? "Drop Down" : "Custom";
             }
 
             return alt;

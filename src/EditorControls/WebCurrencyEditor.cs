@@ -28,7 +28,7 @@ namespace Infragistics.Web.UI.EditorControls
 		public WebCurrencyEditor()
 			: base()
 		{
-			_editType = 5;
+			_editType = WebTextEditor.Currency;
 		}
 		
 		/// <summary>

@@ -31,7 +31,7 @@ namespace Infragistics.Web.UI.EditorControls
         /// </summary>
         public WebDateTimeEditor()
         {
-			this._editType = 2;
+			this._editType = WebTextEditor.DateTimeEdit;
         }
 
         #region - EditModeFormat Property
@@ -1134,7 +1134,7 @@ namespace Infragistics.Web.UI.EditorControls
             // empty placeholder here.
             if (hasAMPM0 == 0 && hasAMPM1 == 0 && hasMonths == 0 && hasDOWs == 0)
             {
-	            if(_editType == 3)
+	            if(_editType == WebTextEditor.DatePickerEdit)
 					str.Append(",\"\"");
 				
 				return;

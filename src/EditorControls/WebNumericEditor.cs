@@ -101,7 +101,7 @@ namespace Infragistics.Web.UI.EditorControls
 		{
 			// Edit type 4 takes the number-format branches, while 5 and 6 select currency and
 			// percent in SetTxt and RenderProps.
-			base._editType = 4;
+			base._editType = WebTextEditor.NumericEdit;
 		}
 
 		[LocalizedCategory("LC_Behavior"), LocalizedDescription("LD_NumericEditor_NegativeCssClass"), NotifyParentProperty(true), DefaultValue("")]
@@ -1590,7 +1590,7 @@ namespace Infragistics.Web.UI.EditorControls
 			char minus = this.GetMinus();
 			char chr = dot;
 			NumberFormatInfo numberFormat = this.NumberFormat;
-			if (base._editType == 5)
+			if (base._editType == WebTextEditor.Currency)
 			{
 				string currencySymbol = numberFormat.CurrencySymbol;
 				int length = (currencySymbol == null ? 0 : currencySymbol.Length);
@@ -1603,7 +1603,7 @@ namespace Infragistics.Web.UI.EditorControls
 					}
 				}
 			}
-			if (base._editType == 6)
+			if (base._editType == WebTextEditor.Percent)
 			{
 				string percentSymbol = numberFormat.PercentSymbol;
 				int length1 = (percentSymbol == null ? 0 : percentSymbol.Length);
@@ -1619,9 +1619,9 @@ namespace Infragistics.Web.UI.EditorControls
 			if (this.DataMode == NumericDataMode.Double)
 			{
 				string numberDecimalSeparator = numberFormat.NumberDecimalSeparator;
-				if (base._editType > 4)
+				if (base._editType > WebTextEditor.NumericEdit)
 				{
-					numberDecimalSeparator = (base._editType == 5 ? numberFormat.CurrencyDecimalSeparator : numberFormat.PercentDecimalSeparator);
+					numberDecimalSeparator = (base._editType == WebTextEditor.Currency ? numberFormat.CurrencyDecimalSeparator : numberFormat.PercentDecimalSeparator);
 				}
 				// A single-character culture separator is not accepted here. Only a
 				// multi-character one adds its first character as a second accepted decimal point.
@@ -2332,9 +2332,9 @@ namespace Infragistics.Web.UI.EditorControls
 				currentCulture1 = numberFormat;
 			}
 			string negativeSign = numberFormat.NegativeSign;
-			if (this._editType != 5)
+			if (this._editType != WebTextEditor.Currency)
 			{
-				if (this._editType != 6)
+				if (this._editType != WebTextEditor.Percent)
 				{
 					numberDecimalSeparator = numberFormat.NumberDecimalSeparator;
 					currentCulture = currentCulture1.NumberDecimalSeparator;
@@ -2585,7 +2585,7 @@ namespace Infragistics.Web.UI.EditorControls
 			}
 			NumericDataMode dataMode1 = this.DataMode;
 			// In the plain numeric editor, data modes ordered after Text get no decimal digits.
-			if (dataMode1 > NumericDataMode.Text && this._editType == 4)
+			if (dataMode1 > NumericDataMode.Text && this._editType == WebTextEditor.NumericEdit)
 			{
 				numberDecimalDigits = 0;
 			}

@@ -770,7 +770,7 @@ namespace Infragistics.Web.UI.EditorControls
 				// Text is returned unchanged at design time, when a raw read was requested, for
 				// any non-zero _editType, or when there is no line feed. In every other case,
 				// multi-line text is normalized for the client.
-				if ( this.DesignMode || noNewLines || this._editType != 0 || persistantText.IndexOf( '\n' ) < 0 )
+				if ( this.DesignMode || noNewLines || this._editType != WebTextEditor.TextEdit || persistantText.IndexOf( '\n' ) < 0 )
 				{
 					return persistantText;
 				}
@@ -796,7 +796,7 @@ namespace Infragistics.Web.UI.EditorControls
 				{
 					value = string.Empty;
 				}
-				else if ( this._editType > 0
+				else if ( this._editType > WebTextEditor.TextEdit
 					|| this.TextMode != TextBoxMode.MultiLine )
 				{
 					// Single-line text and any non-zero _editType cannot hold breaks or tabs. CRs
@@ -864,7 +864,7 @@ namespace Infragistics.Web.UI.EditorControls
 				{
 					value = string.Empty;
 				}
-				else if ( this._editType >= 4 && this._editType <= 6 )
+				else if ( this._editType >= WebTextEditor.NumericEdit && this._editType <= WebTextEditor.Percent )
 				{
 					value = value.ToUpper( CultureInfo.InvariantCulture );
 				}
@@ -1589,7 +1589,7 @@ namespace Infragistics.Web.UI.EditorControls
 			// Ampersands and double quotes are entity-encoded only for a multi-line editor with
 			// _editType 0. The ampersand is replaced first so the new "&quot;" is not encoded
 			// again.
-			if ( this._editType == 0
+			if ( this._editType == WebTextEditor.TextEdit
 				&& this.TextMode == TextBoxMode.MultiLine )
 			{
 				s = s.Replace( "&", "&amp;" ).Replace( "\"", "&quot;" );
@@ -1608,7 +1608,7 @@ namespace Infragistics.Web.UI.EditorControls
 			get
 			{
 				// Spell checking is off for password mode and for any non-zero _editType.
-				if ( this.TextMode == TextBoxMode.Password || this._editType > 0 )
+				if ( this.TextMode == TextBoxMode.Password || this._editType > WebTextEditor.TextEdit )
 				{
 					return false;
 				}
