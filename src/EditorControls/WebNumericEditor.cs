@@ -76,19 +76,19 @@ namespace Infragistics.Web.UI.EditorControls
 			get
 			{
 				object obj = this.ViewState["F1"];
-				double num1 = (obj is double ? (double)obj : double.NaN);
-				if (double.IsNaN(num1))
+				double nullValue = (obj is double ? (double)obj : double.NaN);
+				if (double.IsNaN(nullValue))
 				{
 					if (this.Nullable)
 					{
-						return num1;
+						return nullValue;
 					}
 					if (this.DataMode > NumericDataMode.Decimal)
 					{
 						return 0;
 					}
 				}
-				return num1;
+				return nullValue;
 			}
 			set
 			{
@@ -682,12 +682,12 @@ namespace Infragistics.Web.UI.EditorControls
 				}
 				if (obj is float)
 				{
-					float single1 = (float)obj;
-					if (single1 == 0f || float.IsNaN(single1))
+					float flt = (float)obj;
+					if (flt == 0f || float.IsNaN(flt))
 					{
-						return single1;
+						return flt;
 					}
-					return single1 / (float)displayFactor;
+					return flt / (float)displayFactor;
 				}
 				if (obj is decimal)
 				{
@@ -1578,7 +1578,7 @@ namespace Infragistics.Web.UI.EditorControls
 		/// </summary>
 		protected virtual string SetTxt(string value)
 		{
-			int num;
+			int index;
 			// Empty input or NullText stores "", which reads back as null or as the null value.
 			if (value == null || value.Length == 0 || value.Equals(this.NullText))
 			{
@@ -1588,7 +1588,7 @@ namespace Infragistics.Web.UI.EditorControls
 			value = value.ToUpper(CultureInfo.InvariantCulture);
 			char dot = this.GetDot();
 			char minus = this.GetMinus();
-			char chr = dot;
+			char altDot = dot;
 			NumberFormatInfo numberFormat = this.NumberFormat;
 			if (base._editType == WebTextEditor.Currency)
 			{
@@ -1596,23 +1596,23 @@ namespace Infragistics.Web.UI.EditorControls
 				int length = (currencySymbol == null ? 0 : currencySymbol.Length);
 				if (length > 0)
 				{
-					num = value.IndexOf(currencySymbol);
-					if (num >= 0)
+					index = value.IndexOf(currencySymbol);
+					if (index >= 0)
 					{
-						value = value.Remove(num, length);
+						value = value.Remove(index, length);
 					}
 				}
 			}
 			if (base._editType == WebTextEditor.Percent)
 			{
 				string percentSymbol = numberFormat.PercentSymbol;
-				int length1 = (percentSymbol == null ? 0 : percentSymbol.Length);
-				if (length1 > 0)
+				int length = (percentSymbol == null ? 0 : percentSymbol.Length);
+				if (length > 0)
 				{
-					num = value.IndexOf(percentSymbol);
-					if (num >= 0)
+					index = value.IndexOf(percentSymbol);
+					if (index >= 0)
 					{
-						value = value.Remove(num, length1);
+						value = value.Remove(index, length);
 					}
 				}
 			}
@@ -1627,77 +1627,77 @@ namespace Infragistics.Web.UI.EditorControls
 				// multi-character one adds its first character as a second accepted decimal point.
 				if (numberDecimalSeparator != null && numberDecimalSeparator.Length > 1)
 				{
-					chr = numberDecimalSeparator[0];
+					altDot = numberDecimalSeparator[0];
 				}
 			}
-			int num1 = value.IndexOf('E');
+			int exponentIndex = value.IndexOf('E');
 			// An exponent counts only when 'E' is neither the first nor the last character.
-			bool flag = (num1 <= 0 ? false : num1 + 1 < value.Length);
-			if (flag)
+			bool hasExponent = (exponentIndex <= 0 ? false : exponentIndex + 1 < value.Length);
+			if (hasExponent)
 			{
-				num = num1;
-				char chr1 = value[num - 1];
-				flag = (chr1 >= '0' && chr1 <= '9' || chr1 == dot ? true : chr1 == chr);
-				if (flag)
+				index = exponentIndex;
+				char c = value[index - 1];
+				hasExponent = (c >= '0' && c <= '9' || c == dot ? true : c == altDot);
+				if (hasExponent)
 				{
-					num++;
-					chr1 = value[num];
-					flag = (chr1 >= '0' && chr1 <= '9' || chr1 == '+' ? true : chr1 == minus);
+					index++;
+					c = value[index];
+					hasExponent = (c >= '0' && c <= '9' || c == '+' ? true : c == minus);
 					// After the exponent sign, the text is cut at the first non-digit, so "1E5X9"
 					// becomes "1E5".
-					while (flag && num + 1 < value.Length)
+					while (hasExponent && index + 1 < value.Length)
 					{
-						num++;
-						chr1 = value[num];
-						if (chr1 < '0' || chr1 > '9')
+						index++;
+						c = value[index];
+						if (c < '0' || c > '9')
 						{
-							value = value.Substring(0, num);
+							value = value.Substring(0, index);
 						}
 					}
 				}
 			}
-			bool flag1 = (value.IndexOf('(') < 0 ? false : value.IndexOf(')') >= 0);
-			if (!flag1)
+			bool negative = (value.IndexOf('(') < 0 ? false : value.IndexOf(')') >= 0);
+			if (!negative)
 			{
-				num = value.IndexOf(minus);
+				index = value.IndexOf(minus);
 				// A minus directly after 'E' is the exponent's sign, not the number's. "1E-5"
 				// stays positive, while "-1E-5" is negative.
-				if (num >= 0 && (!flag || num - 1 < 0 || value[num - 1] != 'E'))
+				if (index >= 0 && (!hasExponent || index - 1 < 0 || value[index - 1] != 'E'))
 				{
-					flag1 = true;
+					negative = true;
 				}
 			}
 			StringBuilder stringBuilder = new StringBuilder();
-			bool flag2 = false;
-			num = 0;
-			while (num < value.Length)
+			bool dotSeen = false;
+			index = 0;
+			while (index < value.Length)
 			{
-				char chr2 = value[num];
+				char ch = value[index];
 				// Only the first decimal point is kept and later ones are dropped, so "1.2.3"
 				// becomes "1.23".
-				if (!flag2 && chr2 == chr)
+				if (!dotSeen && ch == altDot)
 				{
-					stringBuilder.Append(chr2);
-					flag2 = true;
+					stringBuilder.Append(ch);
+					dotSeen = true;
 				}
-				else if (chr2 >= '0' && chr2 <= '9')
+				else if (ch >= '0' && ch <= '9')
 				{
-					stringBuilder.Append(chr2);
+					stringBuilder.Append(ch);
 				}
-				else if (flag && (num == num1 || num == num1 + 1 && (chr2 == minus || chr2 == '+')))
+				else if (hasExponent && (index == exponentIndex || index == exponentIndex + 1 && (ch == minus || ch == '+')))
 				{
-					stringBuilder.Append(chr2);
+					stringBuilder.Append(ch);
 				}
-				num++;
+				index++;
 			}
 			// Bit 2 of numericFactorState is set only by the Value setter, in design mode for
 			// non-Double data modes. When it is set, the digits are scaled by DisplayFactor before
 			// the sign is added.
 			if (this.numericFactorState > 1)
 			{
-				this.AdjustTextForFactor(stringBuilder, dot, chr, flag);
+				this.AdjustTextForFactor(stringBuilder, dot, altDot, hasExponent);
 			}
-			if (flag1)
+			if (negative)
 			{
 				stringBuilder.Insert(0, minus);
 			}
@@ -1712,55 +1712,55 @@ namespace Infragistics.Web.UI.EditorControls
 		/// </summary>
 		private void AdjustTextForFactor(StringBuilder str, char dot1, char dot2, bool ePower)
 		{
-			int num1 = this.DisplayFactor;
+			int factor = this.DisplayFactor;
 			int length = str.Length;
-			if (num1 < 10 || length < 1)
+			if (factor < 10 || length < 1)
 			{
 				return;
 			}
-			int num2 = 0;
-			while (num1 > 1)
+			int powerOfTen = 0;
+			while (factor > 1)
 			{
-				num1 = num1 / 10;
-				num2++;
+				factor = factor / 10;
+				powerOfTen++;
 			}
-			// With no exponent, num starts at length so the search loop is skipped.
-			int num = (ePower ? 0 : length);
-			while (++num < length)
+			// With no exponent, index starts at length so the search loop is skipped.
+			int index = (ePower ? 0 : length);
+			while (++index < length)
 			{
-				if (str[num] == 'E')
+				if (str[index] == 'E')
 				{
 					break;
 				}
 			}
-			if (num < length)
+			if (index < length)
 			{
-				int num3 = int.Parse(str.ToString(num + 1, length - num - 1), CultureInfo.InvariantCulture);
-				str.Length = num + 1;
-				str.Append((num3 + num2).ToString(CultureInfo.InvariantCulture));
+				int exponent = int.Parse(str.ToString(index + 1, length - index - 1), CultureInfo.InvariantCulture);
+				str.Length = index + 1;
+				str.Append((exponent + powerOfTen).ToString(CultureInfo.InvariantCulture));
 				return;
 			}
-			int num4 = 0;
-			num = -1;
-			while (++num < length)
+			int zerosAdded = 0;
+			index = -1;
+			while (++index < length)
 			{
-				if (str[num] == dot1 || str[num] == dot2)
+				if (str[index] == dot1 || str[index] == dot2)
 				{
 					break;
 				}
 			}
-			if (num < length)
+			if (index < length)
 			{
-				dot1 = str[num];
-				str.Remove(num, 1);
+				dot1 = str[index];
+				str.Remove(index, 1);
 			}
-			while (num4++ < num2)
+			while (zerosAdded++ < powerOfTen)
 			{
 				str.Append('0');
 			}
-			if (num < length - 1)
+			if (index < length - 1)
 			{
-				str.Insert(num + num2, dot1);
+				str.Insert(index + powerOfTen, dot1);
 			}
 		}
 
@@ -1809,58 +1809,58 @@ namespace Infragistics.Web.UI.EditorControls
 				numberGroupSizes = new int[] { 3 };
 			}
 			int? maxDecimalPlaces = this.MaxDecimalPlaces;
-			int num1 = (maxDecimalPlaces.HasValue ? maxDecimalPlaces.GetValueOrDefault() : -1);
-			if (num1 >= 0)
+			int decimalPlaces = (maxDecimalPlaces.HasValue ? maxDecimalPlaces.GetValueOrDefault() : -1);
+			if (decimalPlaces >= 0)
 			{
-				numberDecimalDigits = num1;
+				numberDecimalDigits = decimalPlaces;
 			}
-			StringBuilder stringBuilder1 = this.NumberToString(val, numberDecimalDigits, numberDecimalSeparator);
-			if (stringBuilder1 == null)
+			StringBuilder digits = this.NumberToString(val, numberDecimalDigits, numberDecimalSeparator);
+			if (digits == null)
 			{
 				return string.Empty;
 			}
 			// NumberToStringNoLimit set endOfInteger to the integer length including a leading
 			// minus. The minus is removed here, so the count drops by one.
-			int num = this.endOfInteger;
-			bool flag = (stringBuilder1.Length <= 0 ? false : stringBuilder1[0] == this.GetMinus() || stringBuilder1[0] == '-');
-			if (flag)
+			int position = this.endOfInteger;
+			bool isNegative = (digits.Length <= 0 ? false : digits[0] == this.GetMinus() || digits[0] == '-');
+			if (isNegative)
 			{
-				stringBuilder1.Remove(0, 1);
-				num--;
+				digits.Remove(0, 1);
+				position--;
 			}
-			int num2 = numberGroupSizes[0];
-			int num3 = 0;
-			int num4 = num2;
-			if (num2 > 0)
+			int groupSize = numberGroupSizes[0];
+			int groupIndex = 0;
+			int digitsLeftInGroup = groupSize;
+			if (groupSize > 0)
 			{
 				// Separators are inserted from the right end of the integer part. Each group size
 				// is used in turn and the last one repeats. For example, "1234567" becomes
 				// "12,34,567" with {3,2} and "1,234,567" with {3}.
-				while (--num > 0)
+				while (--position > 0)
 				{
-					if (--num4 == 0)
+					if (--digitsLeftInGroup == 0)
 					{
-						stringBuilder1.Insert(num, numberGroupSeparator);
-						if (++num3 < numberGroupSizes.Length)
+						digits.Insert(position, numberGroupSeparator);
+						if (++groupIndex < numberGroupSizes.Length)
 						{
-							if (numberGroupSizes[num3] <= 0)
+							if (numberGroupSizes[groupIndex] <= 0)
 							{
-								num3 = 1000;
+								groupIndex = 1000;
 							}
 							else
 							{
-								num2 = numberGroupSizes[num3];
+								groupSize = numberGroupSizes[groupIndex];
 							}
 						}
-						num4 = num2;
-						if (num4 < 1)
+						digitsLeftInGroup = groupSize;
+						if (digitsLeftInGroup < 1)
 						{
 							break;
 						}
 					}
 				}
 			}
-			if (flag)
+			if (isNegative)
 			{
 				// Follows NumberNegativePattern: 0 uses parentheses, 2 a leading sign and space, 3
 				// a trailing sign, 4 a trailing space and sign, and anything else a leading sign.
@@ -1868,32 +1868,32 @@ namespace Infragistics.Web.UI.EditorControls
 				{
 					case 0:
 					{
-						stringBuilder1.Append(')').Insert(0, '(');
+						digits.Append(')').Insert(0, '(');
 						break;
 					}
 					case 2:
 					{
-						stringBuilder1.Insert(0, ' ').Insert(0, numberFormat.NegativeSign);
+						digits.Insert(0, ' ').Insert(0, numberFormat.NegativeSign);
 						break;
 					}
 					case 3:
 					{
-						stringBuilder1.Append(numberFormat.NegativeSign);
+						digits.Append(numberFormat.NegativeSign);
 						break;
 					}
 					case 4:
 					{
-						stringBuilder1.Append(' ').Append(numberFormat.NegativeSign);
+						digits.Append(' ').Append(numberFormat.NegativeSign);
 						break;
 					}
 					default:
 					{
-						stringBuilder1.Insert(0, numberFormat.NegativeSign);
+						digits.Insert(0, numberFormat.NegativeSign);
 						break;
 					}
 				}
 			}
-			return stringBuilder1.ToString();
+			return digits.ToString();
 		}
 
 		/// <summary>
@@ -1964,12 +1964,12 @@ namespace Infragistics.Web.UI.EditorControls
 				return null;
 			}
 			int? minDecimalPlaces = this.MinDecimalPlaces;
-			int value = (minDecimalPlaces.HasValue ? minDecimalPlaces.GetValueOrDefault() : -1);
+			int minDecimals = (minDecimalPlaces.HasValue ? minDecimalPlaces.GetValueOrDefault() : -1);
 			// A larger MinDecimalPlaces raises decPlaces, so rounding never removes digits the
 			// padding below would need.
-			if (value > decPlaces)
+			if (minDecimals > decPlaces)
 			{
-				decPlaces = value;
+				decPlaces = minDecimals;
 			}
 			if (dataMode == NumericDataMode.Double)
 			{
@@ -2034,12 +2034,12 @@ namespace Infragistics.Web.UI.EditorControls
 						{
 							decimal d = new decimal(0);
 							double dbl = double.NaN;
-							bool flag = false;
-							if (flag = val is float)
+							bool isFloatingPoint = false;
+							if (isFloatingPoint = val is float)
 							{
 								dbl = (float)val;
 							}
-							else if (flag = val is double)
+							else if (isFloatingPoint = val is double)
 							{
 								dbl = (double)val;
 							}
@@ -2055,7 +2055,7 @@ namespace Infragistics.Web.UI.EditorControls
 									break;
 								}
 							}
-							if (flag)
+							if (isFloatingPoint)
 							{
 								if (double.IsNaN(dbl))
 								{
@@ -2114,75 +2114,75 @@ namespace Infragistics.Web.UI.EditorControls
 				str = str.Replace(dot, this.GetDot().ToString(CultureInfo.InvariantCulture));
 			}
 			str = str.ToUpper(CultureInfo.InvariantCulture);
-			int num = str.IndexOf('E');
-			bool flag1 = false;
-			if (num > 0)
+			int exponentIndex = str.IndexOf('E');
+			bool negative = false;
+			if (exponentIndex > 0)
 			{
 				// A leading sign is stripped only from exponent text and restored at the end.
 				// Plain text keeps its minus, which is then counted in endOfInteger.
-				flag1 = str[0] == '-';
-				if (str[0] == '+' || flag1)
+				negative = str[0] == '-';
+				if (str[0] == '+' || negative)
 				{
 					str = str.Substring(1);
-					num--;
+					exponentIndex--;
 				}
 			}
-			int num1 = str.IndexOf(this.GetDot());
+			int dotIndex = str.IndexOf(this.GetDot());
 			StringBuilder text = new StringBuilder(str);
 			int length = text.Length;
-			if (num > 0)
+			if (exponentIndex > 0)
 			{
-				int num2 = Convert.ToInt32(str.Substring(num + 1), CultureInfo.InvariantCulture);
+				int exponent = Convert.ToInt32(str.Substring(exponentIndex + 1), CultureInfo.InvariantCulture);
 				// Positive exponents remove the point and cut or zero-pad the digits to the new
 				// integer length. For example, "1.5E+20" becomes "15" followed by 19 zeros.
-				if (num2 > 1)
+				if (exponent > 1)
 				{
-					if (num1 >= 0)
+					if (dotIndex >= 0)
 					{
-						text.Remove(num1, 1);
-						num--;
+						text.Remove(dotIndex, 1);
+						exponentIndex--;
 						length--;
 					}
 					else
 					{
-						num1 = num;
+						dotIndex = exponentIndex;
 					}
-					text.Length = num;
-					if (num1 + num2 < num)
+					text.Length = exponentIndex;
+					if (dotIndex + exponent < exponentIndex)
 					{
-						text.Length = num1 + num2;
+						text.Length = dotIndex + exponent;
 					}
 					else
 					{
-						while (num1 + num2 > num++)
+						while (dotIndex + exponent > exponentIndex++)
 						{
 							text.Append('0');
 						}
 					}
-					num1 = -1;
+					dotIndex = -1;
 				}
-				else if (num2 < 0)
+				else if (exponent < 0)
 				{
 					// Negative exponents move the point left one place per step, adding leading
 					// zeros, so "1E-05" becomes "0.00001".
-					text.Length = num;
-					if (num1 == 0)
+					text.Length = exponentIndex;
+					if (dotIndex == 0)
 					{
 						text.Insert(0, '0');
 					}
-					else if (num1 < 0)
+					else if (dotIndex < 0)
 					{
-						num1 = text.Length;
+						dotIndex = text.Length;
 						text.Append(this.GetDot());
 					}
-					while (num2++ < 0)
+					while (exponent++ < 0)
 					{
-						num1--;
-						if (num1 > 0)
+						dotIndex--;
+						if (dotIndex > 0)
 						{
-							text.Remove(num1 + 1, 1).Insert(num1, this.GetDot());
+							text.Remove(dotIndex + 1, 1).Insert(dotIndex, this.GetDot());
 						}
-						else if (num1 == 0 && text[0] != '0')
+						else if (dotIndex == 0 && text[0] != '0')
 						{
 							text.Remove(1, 1).Insert(0, this.GetDot()).Insert(0, '0');
 						}
@@ -2191,40 +2191,40 @@ namespace Infragistics.Web.UI.EditorControls
 							text.Insert(2, '0');
 						}
 					}
-					num1 = 1;
+					dotIndex = 1;
 				}
 			}
 			length = text.Length;
-			if (num1 >= 0)
+			if (dotIndex >= 0)
 			{
 				// The integer data modes, ordered after Decimal, and decPlaces below 1, lose the
 				// fraction and the point. Otherwise extra fraction digits are cut, not rounded again.
 				if (dataMode > NumericDataMode.Decimal || decPlaces < 1)
 				{
-					text.Length = num1;
+					text.Length = dotIndex;
 				}
-				else if (length > num1 + decPlaces)
+				else if (length > dotIndex + decPlaces)
 				{
-					text.Length = num1 + decPlaces + 1;
+					text.Length = dotIndex + decPlaces + 1;
 				}
-				if (num1 < text.Length)
+				if (dotIndex < text.Length)
 				{
-					text.Remove(num1, 1).Insert(num1, dot);
+					text.Remove(dotIndex, 1).Insert(dotIndex, dot);
 				}
-				length = num1;
+				length = dotIndex;
 			}
-			// value holds MinDecimalPlaces, or -1 when it is null, which means pad to decPlaces.
+			// minDecimals holds MinDecimalPlaces, or -1 when it is null, which means pad to decPlaces.
 			// With MinDecimalPlaces 2, "12.5" becomes "12.50" and "12" becomes "12.00". A value
 			// whose point was removed above gets it back, followed by zeros.
-			if (value != 0)
+			if (minDecimals != 0)
 			{
-				if (value < 0)
+				if (minDecimals < 0)
 				{
-					value = decPlaces;
+					minDecimals = decPlaces;
 				}
-				if ((num1 >= 0 || value <= 0) && text.Length != num1)
+				if ((dotIndex >= 0 || minDecimals <= 0) && text.Length != dotIndex)
 				{
-					while (text.Length < num1 + value + 1)
+					while (text.Length < dotIndex + minDecimals + 1)
 					{
 						text.Append('0');
 					}
@@ -2232,13 +2232,13 @@ namespace Infragistics.Web.UI.EditorControls
 				else
 				{
 					text.Append(dot);
-					while (value-- > 0)
+					while (minDecimals-- > 0)
 					{
 						text.Append('0');
 					}
 				}
 			}
-			if (flag1)
+			if (negative)
 			{
 				text.Insert(0, '-');
 				length++;
@@ -2310,26 +2310,26 @@ namespace Infragistics.Web.UI.EditorControls
 		{
 			// In these patterns "n" is the number and "$" the currency or percent symbol. Each '-'
 			// is replaced by the culture's negative sign below.
-			string str1 = "n";
-			string str2 = "-n";
+			string positivePattern = "n";
+			string negativePattern = "-n";
 			string numberDecimalSeparator = null;
-			string currentCulture = null;
-			string currencyGroupSeparator = null;
-			string str3 = string.Empty;
+			string threadDecimalSeparator = null;
+			string groupSeparator = null;
+			string symbol = string.Empty;
 			int[] numberGroupSizes = null;
 			int numberDecimalDigits = 2;
 			NumberFormatInfo numberFormat = this.NumberFormat;
 			// Both the Culture's decimal separator and the thread culture's are sent; the second
 			// falls back to the first.
-			NumberFormatInfo currentCulture1 = numberFormat;
+			NumberFormatInfo threadFormat = numberFormat;
 			Thread currentThread = Thread.CurrentThread;
 			if (currentThread != null && currentThread.CurrentCulture != null)
 			{
-				currentCulture1 = Thread.CurrentThread.CurrentCulture.NumberFormat;
+				threadFormat = Thread.CurrentThread.CurrentCulture.NumberFormat;
 			}
-			if (currentCulture1 == null)
+			if (threadFormat == null)
 			{
-				currentCulture1 = numberFormat;
+				threadFormat = numberFormat;
 			}
 			string negativeSign = numberFormat.NegativeSign;
 			if (this._editType != WebTextEditor.Currency)
@@ -2337,40 +2337,40 @@ namespace Infragistics.Web.UI.EditorControls
 				if (this._editType != WebTextEditor.Percent)
 				{
 					numberDecimalSeparator = numberFormat.NumberDecimalSeparator;
-					currentCulture = currentCulture1.NumberDecimalSeparator;
+					threadDecimalSeparator = threadFormat.NumberDecimalSeparator;
 					if (numberDecimalSeparator != null)
 					{
 						switch (numberFormat.NumberNegativePattern)
 						{
 							case 0:
 							{
-								str2 = "(n)";
+								negativePattern = "(n)";
 								break;
 							}
 							case 1:
 							{
-								str2 = "-n";
+								negativePattern = "-n";
 								break;
 							}
 							case 2:
 							{
-								str2 = "- n";
+								negativePattern = "- n";
 								break;
 							}
 							case 3:
 							{
-								str2 = "n-";
+								negativePattern = "n-";
 								break;
 							}
 							case 4:
 							{
-								str2 = "n -";
+								negativePattern = "n -";
 								break;
 							}
 						}
 					}
 					numberDecimalDigits = numberFormat.NumberDecimalDigits;
-					currencyGroupSeparator = numberFormat.NumberGroupSeparator;
+					groupSeparator = numberFormat.NumberGroupSeparator;
 					numberGroupSizes = numberFormat.NumberGroupSizes;
 				}
 				else
@@ -2380,17 +2380,17 @@ namespace Infragistics.Web.UI.EditorControls
 					{
 						case 1:
 						{
-							str1 = "n$";
+							positivePattern = "n$";
 							break;
 						}
 						case 2:
 						{
-							str1 = "$n";
+							positivePattern = "$n";
 							break;
 						}
 						default:
 						{
-							str1 = "n $";
+							positivePattern = "n $";
 							break;
 						}
 					}
@@ -2398,60 +2398,60 @@ namespace Infragistics.Web.UI.EditorControls
 					{
 						case 0:
 						{
-							str2 = "-n $";
+							negativePattern = "-n $";
 							break;
 						}
 						case 1:
 						{
-							str2 = "-n$";
+							negativePattern = "-n$";
 							break;
 						}
 						case 2:
 						{
-							str2 = "-$n";
+							negativePattern = "-$n";
 							break;
 						}
 						default:
 						{
-							str2 = "-n $";
+							negativePattern = "-n $";
 							break;
 						}
 					}
 					numberDecimalDigits = numberFormat.PercentDecimalDigits;
 					numberDecimalSeparator = numberFormat.PercentDecimalSeparator;
-					currentCulture = currentCulture1.PercentDecimalSeparator;
-					currencyGroupSeparator = numberFormat.PercentGroupSeparator;
+					threadDecimalSeparator = threadFormat.PercentDecimalSeparator;
+					groupSeparator = numberFormat.PercentGroupSeparator;
 					numberGroupSizes = numberFormat.PercentGroupSizes;
-					str3 = percentSymbol;
+					symbol = percentSymbol;
 					if (percentSymbol == null)
 					{
-						str3 = "%";
+						symbol = "%";
 					}
 				}
 			}
 			else
 			{
-				string currencySymbol1 = numberFormat.CurrencySymbol;
+				string currencySymbol = numberFormat.CurrencySymbol;
 				switch (numberFormat.CurrencyPositivePattern)
 				{
 					case 0:
 					{
-						str1 = "$n";
+						positivePattern = "$n";
 						break;
 					}
 					case 1:
 					{
-						str1 = "n$";
+						positivePattern = "n$";
 						break;
 					}
 					case 2:
 					{
-						str1 = "$ n";
+						positivePattern = "$ n";
 						break;
 					}
 					case 3:
 					{
-						str1 = "n $";
+						positivePattern = "n $";
 						break;
 					}
 				}
@@ -2459,94 +2459,94 @@ namespace Infragistics.Web.UI.EditorControls
 				{
 					case 0:
 					{
-						str2 = "($n)";
+						negativePattern = "($n)";
 						break;
 					}
 					case 1:
 					{
-						str2 = "-$n";
+						negativePattern = "-$n";
 						break;
 					}
 					case 2:
 					{
-						str2 = "$-n";
+						negativePattern = "$-n";
 						break;
 					}
 					case 3:
 					{
-						str2 = "$n-";
+						negativePattern = "$n-";
 						break;
 					}
 					case 4:
 					{
-						str2 = "(n$)";
+						negativePattern = "(n$)";
 						break;
 					}
 					case 5:
 					{
-						str2 = "-n$";
+						negativePattern = "-n$";
 						break;
 					}
 					case 6:
 					{
-						str2 = "n-$";
+						negativePattern = "n-$";
 						break;
 					}
 					case 7:
 					{
-						str2 = "n$-";
+						negativePattern = "n$-";
 						break;
 					}
 					case 8:
 					{
-						str2 = "-n $";
+						negativePattern = "-n $";
 						break;
 					}
 					case 9:
 					{
-						str2 = "-$ n";
+						negativePattern = "-$ n";
 						break;
 					}
 					case 10:
 					{
-						str2 = "n $-";
+						negativePattern = "n $-";
 						break;
 					}
 					case 11:
 					{
-						str2 = "$ n-";
+						negativePattern = "$ n-";
 						break;
 					}
 					case 12:
 					{
-						str2 = "$ -n";
+						negativePattern = "$ -n";
 						break;
 					}
 					case 13:
 					{
-						str2 = "n- $";
+						negativePattern = "n- $";
 						break;
 					}
 					case 14:
 					{
-						str2 = "($ n)";
+						negativePattern = "($ n)";
 						break;
 					}
 					case 15:
 					{
-						str2 = "(n $)";
+						negativePattern = "(n $)";
 						break;
 					}
 				}
 				numberDecimalDigits = numberFormat.CurrencyDecimalDigits;
 				numberDecimalSeparator = numberFormat.CurrencyDecimalSeparator;
-				currentCulture = currentCulture1.CurrencyDecimalSeparator;
-				currencyGroupSeparator = numberFormat.CurrencyGroupSeparator;
+				threadDecimalSeparator = threadFormat.CurrencyDecimalSeparator;
+				groupSeparator = numberFormat.CurrencyGroupSeparator;
 				numberGroupSizes = numberFormat.CurrencyGroupSizes;
-				str3 = currencySymbol1;
-				if (currencySymbol1 == null)
+				symbol = currencySymbol;
+				if (currencySymbol == null)
 				{
-					str3 = "$";
+					symbol = "$";
 				}
 			}
 			if (numberDecimalSeparator == null || numberDecimalSeparator.Length == 0)
@@ -2554,70 +2554,70 @@ namespace Infragistics.Web.UI.EditorControls
 				numberDecimalSeparator = ".";
 				numberDecimalDigits = 2;
 			}
-			if (currentCulture == null || currentCulture.Length == 0)
+			if (threadDecimalSeparator == null || threadDecimalSeparator.Length == 0)
 			{
-				currentCulture = numberDecimalSeparator;
+				threadDecimalSeparator = numberDecimalSeparator;
 			}
 			// The hidden-div wrapper gets no grouping (a single size of 0) and a plain leading
 			// '-'.
 			if (this.UseHiddenDivWrapper)
 			{
-				int[] numArray = new int[1];
-				numberGroupSizes = numArray;
+				int[] noGrouping = new int[1];
+				numberGroupSizes = noGrouping;
 				negativeSign = "-";
-				str2 = "-n";
+				negativePattern = "-n";
 			}
 			if (negativeSign == null)
 			{
 				negativeSign = "-";
 			}
-			else if (str2.IndexOf('-') >= 0)
+			else if (negativePattern.IndexOf('-') >= 0)
 			{
-				str2 = str2.Replace("-", negativeSign);
+				negativePattern = negativePattern.Replace("-", negativeSign);
 			}
-			if (currencyGroupSeparator == null)
+			if (groupSeparator == null)
 			{
-				currencyGroupSeparator = ",";
+				groupSeparator = ",";
 			}
 			if (numberGroupSizes == null || numberGroupSizes.Length == 0)
 			{
 				numberGroupSizes = new int[] { 3 };
 			}
-			NumericDataMode dataMode1 = this.DataMode;
+			NumericDataMode dataMode = this.DataMode;
 			// In the plain numeric editor, data modes ordered after Text get no decimal digits.
-			if (dataMode1 > NumericDataMode.Text && this._editType == WebTextEditor.NumericEdit)
+			if (dataMode > NumericDataMode.Text && this._editType == WebTextEditor.NumericEdit)
 			{
 				numberDecimalDigits = 0;
 			}
 			str.Append('\"').Append(this.ToClientString(this.GetString())).Append("\",\"");
-			str.Append(this.ToClientString(numberDecimalSeparator)).Append(this.ToClientString(currentCulture)).Append("\",\"");
-			str.Append(this.ToClientString(currencyGroupSeparator)).Append("\",\"");
+			str.Append(this.ToClientString(numberDecimalSeparator)).Append(this.ToClientString(threadDecimalSeparator)).Append("\",\"");
+			str.Append(this.ToClientString(groupSeparator)).Append("\",\"");
 			str.Append(this.ToClientString(negativeSign)).Append("\",\"");
-			str.Append(this.ToClientString(str3)).Append("\",\"");
-			str.Append(str1).Append("\",\"");
-			str.Append(str2).Append("\",");
-			str.Append((int)dataMode1).Append(',');
+			str.Append(this.ToClientString(symbol)).Append("\",\"");
+			str.Append(positivePattern).Append("\",\"");
+			str.Append(negativePattern).Append("\",");
+			str.Append((int)dataMode).Append(',');
 			int? minDecimalPlaces = this.MinDecimalPlaces;
-			int maxDecimalPlaces = (minDecimalPlaces.HasValue ? minDecimalPlaces.GetValueOrDefault() : -1);
-			int? nullable = this.MaxDecimalPlaces;
-			int maxDecimalPlaces1 = (nullable.HasValue ? nullable.GetValueOrDefault() : -1);
+			int minDecimals = (minDecimalPlaces.HasValue ? minDecimalPlaces.GetValueOrDefault() : -1);
+			int? maxDecimalPlaces = this.MaxDecimalPlaces;
+			int maxDecimals = (maxDecimalPlaces.HasValue ? maxDecimalPlaces.GetValueOrDefault() : -1);
 			// A MaxDecimalPlaces below MinDecimalPlaces is raised to it. Unset values (-1) fall
 			// back to the culture's digits.
-			if (maxDecimalPlaces1 < maxDecimalPlaces && maxDecimalPlaces1 >= 0)
+			if (maxDecimals < minDecimals && maxDecimals >= 0)
 			{
-				maxDecimalPlaces1 = maxDecimalPlaces;
+				maxDecimals = minDecimals;
 			}
-			if (maxDecimalPlaces > numberDecimalDigits)
+			if (minDecimals > numberDecimalDigits)
 			{
-				numberDecimalDigits = maxDecimalPlaces;
+				numberDecimalDigits = minDecimals;
 			}
-			str.Append((maxDecimalPlaces1 >= 0 ? maxDecimalPlaces1 : numberDecimalDigits)).Append(',');
-			str.Append((maxDecimalPlaces >= 0 ? maxDecimalPlaces : numberDecimalDigits)).Append(',');
+			str.Append((maxDecimals >= 0 ? maxDecimals : numberDecimalDigits)).Append(',');
+			str.Append((minDecimals >= 0 ? minDecimals : numberDecimalDigits)).Append(',');
 			str.Append(this.DisplayFactor.ToString(CultureInfo.InvariantCulture)).Append(',');
 			double minValue = this.MinValue;
 			if (double.IsNaN(minValue))
 			{
-				switch (dataMode1)
+				switch (dataMode)
 				{
 					case NumericDataMode.Float:
 					{
@@ -2666,20 +2666,20 @@ namespace Infragistics.Web.UI.EditorControls
 			{
 				maxLength = 17;
 			}
-			long num = (long)0;
+			long allNines = (long)0;
 			if (maxLength > 0)
 			{
 				if (maxLength > 1)
 				{
-					num = (long)9;
+					allNines = (long)9;
 				}
 				for (int i = 2; i < maxLength; i++)
 				{
-					num = num * (long)10 + (long)9;
+					allNines = allNines * (long)10 + (long)9;
 				}
-				if (double.IsNaN(minValue) || minValue < -num)
+				if (double.IsNaN(minValue) || minValue < -allNines)
 				{
-					minValue = -num;
+					minValue = -allNines;
 				}
 			}
 			if (!double.IsNaN(minValue))
@@ -2695,7 +2695,7 @@ namespace Infragistics.Web.UI.EditorControls
 			double maxValue = this.MaxValue;
 			if (double.IsNaN(maxValue))
 			{
-				switch (dataMode1)
+				switch (dataMode)
 				{
 					case NumericDataMode.Float:
 					{
@@ -2753,15 +2753,15 @@ namespace Infragistics.Web.UI.EditorControls
 			{
 				if (maxLength == 1)
 				{
-					num = (long)9;
+					allNines = (long)9;
 				}
 				else
 				{
-					num = num * (long)10 + (long)9;
+					allNines = allNines * (long)10 + (long)9;
 				}
-				if (double.IsNaN(maxValue) || maxValue > num)
+				if (double.IsNaN(maxValue) || maxValue > allNines)
 				{
-					maxValue = num;
+					maxValue = allNines;
 				}
 			}
 			if (!double.IsNaN(maxValue))
