@@ -129,7 +129,7 @@ namespace Infragistics.Web.UI {    /// <summary>
                     val = (string)_owner.GetValue( AltTextID, (string)null );
 
                 if ( val is string )
-                    return (string)val;
+                    return val;
 
                 string tmp = _altText;
                 if ( tmp == null )
@@ -148,7 +148,7 @@ namespace Infragistics.Web.UI {    /// <summary>
 
                 string curr = null;
                 if ( val is string )
-                    curr = (string)val;
+                    curr = val;
 
                 if ( curr == null )
                 {
@@ -900,12 +900,12 @@ namespace Infragistics.Web.UI {    /// <summary>
                     tmp = imageUrl.Length == 0 ? igWebSettings[WebConfigImageUrl] as string : null;
 
                     if (tmp != null && tmp.Length > 0)
-                        imageUrl = (string)tmp;
+                        imageUrl = tmp;
 
                     tmp = text.Length == 0 ? igWebSettings[WebConfigText] as string : null;
 
                     if (tmp != null && tmp.Length > 0)
-                        text = (string)tmp;
+                        text = tmp;
 
                 }
 

@@ -117,20 +117,20 @@ namespace Infragistics.Web.UI.EditorControls
             BinaryWriter writer = new BinaryWriter(ms);
       
             writer.Write(new char[] { 'R', 'I', 'F', 'F' });
-            writer.Write((int)length);
+            writer.Write(length);
             writer.Write(new char[] { 'W', 'A', 'V', 'E' });
             writer.Write(new char[] { 'f', 'm', 't', ' ' });
             // This is a PCM fmt chunk: 16 bytes long, format 1. The byte rate is 8000 × 1 × 16 / 8
             // = 16000 and the block align is 2.
-            writer.Write((int)16);
+            writer.Write(16);
             writer.Write((short)1);
             writer.Write(CHANNELS);
             writer.Write(RATE);
-            writer.Write((int)(RATE * CHANNELS * BITS_PER_SAMPLE / 8));
+            writer.Write(RATE * CHANNELS * BITS_PER_SAMPLE / 8);
             writer.Write((short)(CHANNELS * BITS_PER_SAMPLE / 8));
             writer.Write(BITS_PER_SAMPLE);
             writer.Write(new char[] { 'd', 'a', 't', 'a' });
-            writer.Write((int)dataLength);
+            writer.Write(dataLength);
         }
         #endregion
     }

@@ -122,7 +122,7 @@ namespace Infragistics.Web.UI.EditorControls
 			// Integer division by 3 folds the label location into groups of three, so locations 0
 			// to 2 give 0 and 3 to 5 give 1; locations of 3 and above also get the floating hover
 			// class below.
-			sb.Append(((int)this._slider.ValueLabel.Location / (int)3).ToString(CultureInfo.InvariantCulture));
+			sb.Append(((int)this._slider.ValueLabel.Location / 3).ToString(CultureInfo.InvariantCulture));
 			sb.Append(((int)this._slider.Orientation).ToString(CultureInfo.InvariantCulture));
 			sb.Append('|').Append(this._slider.Get_Value1Percent.ToString(CultureInfo.InvariantCulture));
 

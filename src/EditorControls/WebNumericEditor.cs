@@ -1221,7 +1221,7 @@ namespace Infragistics.Web.UI.EditorControls
 					// This handles text too large for a double. A leading minus gives
 					// double.MinValue, a minus past the second character gives 0, and anything
 					// else, including a minus at index 1, gives double.MaxValue.
-					num = (text.IndexOf('-') > 1 ? (double)0 : (text.IndexOf('-') == 0 ? double.MinValue : double.MaxValue));
+					num = (text.IndexOf('-') > 1 ? 0 : (text.IndexOf('-') == 0 ? double.MinValue : double.MaxValue));
 				}
 			}
 			if (!allowNull && double.IsNaN(num))
@@ -2268,10 +2268,7 @@ namespace Infragistics.Web.UI.EditorControls
 					return this.dotChar = chr;
 				}
 			}
-			char chr1 = '.';
-			char chr2 = chr1;
-			this.dotChar = chr1;
-			return chr2;
+			return this.dotChar = '.';
 		}
 
 		internal char GetMinus()
@@ -2289,10 +2286,7 @@ namespace Infragistics.Web.UI.EditorControls
 					return this.minusChar = chr;
 				}
 			}
-			char chr1 = '-';
-			char chr2 = chr1;
-			this.minusChar = chr1;
-			return chr2;
+			return this.minusChar = '-';
 		}
 
 		private string GetString()
@@ -2562,8 +2556,7 @@ namespace Infragistics.Web.UI.EditorControls
 			// '-'.
 			if (this.UseHiddenDivWrapper)
 			{
-				int[] noGrouping = new int[1];
-				numberGroupSizes = noGrouping;
+				numberGroupSizes = new int[1];
 				negativeSign = "-";
 				negativePattern = "-n";
 			}
@@ -2621,7 +2614,7 @@ namespace Infragistics.Web.UI.EditorControls
 				{
 					case NumericDataMode.Float:
 					{
-						minValue = (double)float.MinValue;
+						minValue = float.MinValue;
 						break;
 					}
 					case NumericDataMode.Decimal:
@@ -2631,17 +2624,17 @@ namespace Infragistics.Web.UI.EditorControls
 					}
 					case NumericDataMode.Long:
 					{
-						minValue = (double)long.MinValue;
+						minValue = long.MinValue;
 						break;
 					}
 					case NumericDataMode.Int:
 					{
-						minValue = (double)int.MinValue;
+						minValue = int.MinValue;
 						break;
 					}
 					case NumericDataMode.Short:
 					{
-						minValue = (double)-32768;
+						minValue = -32768;
 						break;
 					}
 					case NumericDataMode.Ulong:
@@ -2654,7 +2647,7 @@ namespace Infragistics.Web.UI.EditorControls
 					}
 					case NumericDataMode.Sbyte:
 					{
-						minValue = (double)-128;
+						minValue = -128;
 						break;
 					}
 				}
@@ -2666,16 +2659,16 @@ namespace Infragistics.Web.UI.EditorControls
 			{
 				maxLength = 17;
 			}
-			long allNines = (long)0;
+			long allNines = 0;
 			if (maxLength > 0)
 			{
 				if (maxLength > 1)
 				{
-					allNines = (long)9;
+					allNines = 9;
 				}
 				for (int i = 2; i < maxLength; i++)
 				{
-					allNines = allNines * (long)10 + (long)9;
+					allNines = allNines * 10 + 9;
 				}
 				if (double.IsNaN(minValue) || minValue < -allNines)
 				{
@@ -2685,7 +2678,7 @@ namespace Infragistics.Web.UI.EditorControls
 			if (!double.IsNaN(minValue))
 			{
 				// Limits are sent multiplied by DisplayFactor, in the units of the stored text.
-				str.Append("1,").Append((minValue * (double)this.DisplayFactor).ToString(CultureInfo.InvariantCulture));
+				str.Append("1,").Append((minValue * this.DisplayFactor).ToString(CultureInfo.InvariantCulture));
 			}
 			else
 			{
@@ -2699,7 +2692,7 @@ namespace Infragistics.Web.UI.EditorControls
 				{
 					case NumericDataMode.Float:
 					{
-						maxValue = (double)float.MaxValue;
+						maxValue = float.MaxValue;
 						break;
 					}
 					case NumericDataMode.Decimal:
@@ -2709,27 +2702,27 @@ namespace Infragistics.Web.UI.EditorControls
 					}
 					case NumericDataMode.Long:
 					{
-						maxValue = (double)long.MaxValue;
+						maxValue = long.MaxValue;
 						break;
 					}
 					case NumericDataMode.Ulong:
 					{
-						maxValue = (double)ulong.MaxValue;
+						maxValue = ulong.MaxValue;
 						break;
 					}
 					case NumericDataMode.Int:
 					{
-						maxValue = (double)int.MaxValue;
+						maxValue = int.MaxValue;
 						break;
 					}
 					case NumericDataMode.Uint:
 					{
-						maxValue = (double)uint.MaxValue;
+						maxValue = uint.MaxValue;
 						break;
 					}
 					case NumericDataMode.Short:
 					{
-						maxValue = (double)32767;
+						maxValue = 32767;
 						break;
 					}
 					case NumericDataMode.Ushort:
@@ -2744,7 +2737,7 @@ namespace Infragistics.Web.UI.EditorControls
 					}
 					case NumericDataMode.Byte:
 					{
-						maxValue = (double)255;
+						maxValue = 255;
 						break;
 					}
 				}
@@ -2753,11 +2746,11 @@ namespace Infragistics.Web.UI.EditorControls
 			{
 				if (maxLength == 1)
 				{
-					allNines = (long)9;
+					allNines = 9;
 				}
 				else
 				{
-					allNines = allNines * (long)10 + (long)9;
+					allNines = allNines * 10 + 9;
 				}
 				if (double.IsNaN(maxValue) || maxValue > allNines)
 				{
@@ -2766,7 +2759,7 @@ namespace Infragistics.Web.UI.EditorControls
 			}
 			if (!double.IsNaN(maxValue))
 			{
-				str.Append("1,").Append((maxValue * (double)this.DisplayFactor).ToString(CultureInfo.InvariantCulture));
+				str.Append("1,").Append((maxValue * this.DisplayFactor).ToString(CultureInfo.InvariantCulture));
 			}
 			else
 			{

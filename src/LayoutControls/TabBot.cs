@@ -287,7 +287,7 @@ namespace Infragistics.Web.UI.LayoutControls
             // Multi-row modes need the tab text to run along the tab strip. If vertical text sits
             // on top or bottom tabs, or horizontal text sits on left or right tabs, the mode falls
             // back to SingleRow.
-            if ((int)displayVal >= (int)TabDisplayMode.MultiRow)
+            if (displayVal >= (int)TabDisplayMode.MultiRow)
             {
                 if (((orientation == (int)Orientation.Vertical) && (locationVal < (int)TabLocation.LeftTop)) ||
                     ((orientation == (int)Orientation.Horizontal) && (locationVal >= (int)TabLocation.LeftTop)))
@@ -306,8 +306,8 @@ namespace Infragistics.Web.UI.LayoutControls
             // This is true when the text runs across the strip, which is the same pairing that
             // forces SingleRow above. Only then are the mirror classes filled in. Their '|' slots are
             // always written, so the field positions stay fixed.
-            bool multiLine = (((int)locationVal < (int)TabLocation.LeftTop) && ((int)orientation == (int)Orientation.Vertical)) ||
-                ((locationVal >= (int)TabLocation.LeftTop) && ((int)orientation == (int)Orientation.Horizontal));
+            bool multiLine = ((locationVal < (int)TabLocation.LeftTop) && (orientation == (int)Orientation.Vertical)) ||
+                ((locationVal >= (int)TabLocation.LeftTop) && (orientation == (int)Orientation.Horizontal));
 
             save = new StringBuilder();
 

@@ -286,7 +286,7 @@ namespace Infragistics.Web.UI.NavigationControls
                     DataMenuItemEventArgs args = new DataMenuItemEventArgs(item as DataMenuItem);
                     // The property index is stored as the event key. RaisePostDataChangedEvent
                     // switches on the same value.
-                    EventList.Add(new System.Web.UI.Pair((int)propIndex, args));
+                    EventList.Add(new System.Web.UI.Pair(propIndex, args));
                     return true;
                 }
             }

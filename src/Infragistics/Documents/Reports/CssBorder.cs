@@ -473,7 +473,7 @@ namespace Infragistics.Documents.Reports
 
                     // Throws if prop2 does not name a property of CssBorder, because the indexer
                     // returns null and GetValue is then called on it.
-                    object borderProps = TypeDescriptor.GetProperties((object)this )[ prop2 ].GetValue( this );
+                    object borderProps = TypeDescriptor.GetProperties(this )[ prop2 ].GetValue( this );
                     PropertyDescriptor propDescriptor = TypeDescriptor.GetProperties(borderProps)[prop3];
 
 					if( propDescriptor != null )
@@ -492,7 +492,7 @@ namespace Infragistics.Documents.Reports
 				}
 				else
 				{			
-                    PropertyDescriptor propDescriptor = TypeDescriptor.GetProperties((object)this)[prop2];
+                    PropertyDescriptor propDescriptor = TypeDescriptor.GetProperties(this)[prop2];
 					if( propDescriptor != null )
 					{
                         // "border-top: 1px solid red" and similar: each space-separated token is
@@ -521,10 +521,10 @@ namespace Infragistics.Documents.Reports
 						else
 						{
                             // Set the important flag if it exists
-                            PropertyDescriptor propImportant = TypeDescriptor.GetProperties((object)this)[prop2 + "Important"];
+                            PropertyDescriptor propImportant = TypeDescriptor.GetProperties(this)[prop2 + "Important"];
                             if (propImportant != null)
                             {
-                                propImportant.SetValue((object)this, attribute.Important);
+                                propImportant.SetValue(this, attribute.Important);
                             }
 
 							// shortcut properties
@@ -558,7 +558,7 @@ namespace Infragistics.Documents.Reports
 
 								if( v.Length > 0 )
 								{
-                                    PropertyDescriptor propDesc = TypeDescriptor.GetProperties((object)this)[borders[i]];
+                                    PropertyDescriptor propDesc = TypeDescriptor.GetProperties(this)[borders[i]];
                                     if (propDesc != null)
                                     {
                                         object borderProps = propDesc.GetValue(this);
@@ -584,7 +584,7 @@ namespace Infragistics.Documents.Reports
 							// which also clears every side's own value.
 							if( i <= 1 )
 							{
-                                propDescriptor = TypeDescriptor.GetProperties((object)this)[prop2];
+                                propDescriptor = TypeDescriptor.GetProperties(this)[prop2];
                                 if (propDescriptor != null)
 								{
 									object obj = propDescriptor.GetValue( this );
@@ -615,7 +615,7 @@ namespace Infragistics.Documents.Reports
 					{
 						foreach( string border in borders )
 						{
-                            PropertyDescriptor descriptor = TypeDescriptor.GetProperties((object)this)[border];
+                            PropertyDescriptor descriptor = TypeDescriptor.GetProperties(this)[border];
 							object obj = descriptor.GetValue( this );
 							SetBorderDetail( v, (CssBorderDetail)obj );
 						}
