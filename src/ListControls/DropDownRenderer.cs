@@ -227,21 +227,21 @@ namespace Infragistics.Web.UI.ListControls
 			this._webDropDown = this.Control as WebDropDown;
 			// Renders every item from the start of the current page to the end of the collection;
 			// with CurrentPage 2 and PageSize 10 this starts at index 20.
-			int num = this._webDropDown.CurrentPage * this._webDropDown.PageSize;
-			for (int i = num; i < this._webDropDown.Items.Count; i++)
+			int start = this._webDropDown.CurrentPage * this._webDropDown.PageSize;
+			for (int i = start; i < this._webDropDown.Items.Count; i++)
 			{
 				this.RenderItem(this._webDropDown.Items[i], writer);
 			}
 		}		public virtual void RenderItems(System.Web.UI.HtmlTextWriter writer, bool autoFilter)
 		{
 			this._webDropDown = this.Control as WebDropDown;
-			int num = this._webDropDown.AutoFilterResultSize;
-			int num2 = 0;
+			int resultSize = this._webDropDown.AutoFilterResultSize;
+			int rendered = 0;
 			foreach (DropDownItem current in this._webDropDown.Items)
 			{
 				// The cap applies only when AutoFilterResultSize is positive and autoFilter is
 				// true; with a size of 0 or autoFilter false every item is rendered.
-				if (num2 >= num && num > 0)
+				if (rendered >= resultSize && resultSize > 0)
 				{
 					if (autoFilter)
 					{
@@ -249,7 +249,7 @@ namespace Infragistics.Web.UI.ListControls
 					}
 				}
 				this.RenderItem(current, writer);
-				num2++;
+				rendered++;
 			}
 		}		public virtual void RenderNextPageItems(System.Web.UI.HtmlTextWriter writer)
 		{
@@ -258,13 +258,13 @@ namespace Infragistics.Web.UI.ListControls
 			int currentPage = this._webDropDown.CurrentPage;
 			// First and last index of the current page; with CurrentPage 3 and PageSize 5 this
 			// renders indices 15 through 19, stopping early if the collection is shorter.
-			int num = currentPage * pageSize;
-			int num2 = num + pageSize - 1;
-			for (int i = num; i < this._webDropDown.Items.Count; i++)
+			int first = currentPage * pageSize;
+			int last = first + pageSize - 1;
+			for (int i = first; i < this._webDropDown.Items.Count; i++)
 			{
 				// A negative start index from a negative page stops the loop before any item is
 				// rendered.
-				if (i > num2 || i < 0)
+				if (i > last || i < 0)
 				{
 					break;
 				}
@@ -421,18 +421,18 @@ namespace Infragistics.Web.UI.ListControls
 				if (this._webDropDown.EnableMarkingMatchedText && this._webDropDown.EnableAutoFiltering == AutoFiltering.Off)
 				{
 					string currentValue = this._webDropDown.CurrentValue;
-					string text2 = item.Text;
-					if (currentValue != null && text2.ToLower().StartsWith(currentValue.ToLower()))
+					string itemText = item.Text;
+					if (currentValue != null && itemText.ToLower().StartsWith(currentValue.ToLower()))
 					{
 						// Wraps the matched prefix in an em element; with value "ap" and text
 						// "Apple" this writes the encoded "Ap" in em, followed by "ple". Both
 						// parts are HTML-encoded, and the em tags are the only raw markup.
-						text2 = "<em>" + HttpUtility.HtmlEncode(text2.Substring(0, currentValue.Length)) + "</em>" + HttpUtility.HtmlEncode(text2.Substring(currentValue.Length));
-						writer.Write(text2);
+						itemText = "<em>" + HttpUtility.HtmlEncode(itemText.Substring(0, currentValue.Length)) + "</em>" + HttpUtility.HtmlEncode(itemText.Substring(currentValue.Length));
+						writer.Write(itemText);
 					}
 					else
 					{
-						writer.Write(HttpUtility.HtmlEncode(text2));
+						writer.Write(HttpUtility.HtmlEncode(itemText));
 					}
 				}
 				else
@@ -530,25 +530,25 @@ namespace Infragistics.Web.UI.ListControls
 			writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.Span);
 			int quickPages = this._webDropDown.PagerSettings.QuickPages;
 			int currentPage = this._webDropDown.CurrentPage;
-			int num = 0;
+			int pageCount = 0;
 			// With no PageCount, the page total falls back to the stored LastPageIndex plus one.
 			if (this._webDropDown.PageCount == 0)
 			{
-				num = (this._webDropDown.LastPageIndex + 1);
+				pageCount = (this._webDropDown.LastPageIndex + 1);
 			}
 			else
 			{
-				num = this._webDropDown.PageCount;
+				pageCount = this._webDropDown.PageCount;
 			}
 			// Window of page numbers around the current page; with QuickPages 2, CurrentPage 5 and
 			// 10 pages, pages 3 through 7 (shown as 4 to 8) are listed, with "..." links on both
 			// sides.
-			int num2 = (quickPages > 0 && quickPages < currentPage) ? (currentPage - quickPages) : 0;
+			int firstQuickPage = (quickPages > 0 && quickPages < currentPage) ? (currentPage - quickPages) : 0;
 			// The window end is clamped to the last page index when the window would reach or pass
 			// it, or when QuickPages is not positive.
-			int num3 = (quickPages > 0 && currentPage + quickPages < num - 1) ? (currentPage + quickPages) : (num - 1);
+			int lastQuickPage = (quickPages > 0 && currentPage + quickPages < pageCount - 1) ? (currentPage + quickPages) : (pageCount - 1);
 			// The leading "..." appears only when the window does not start at page 0.
-			if (num2 > 0)
+			if (firstQuickPage > 0)
 			{
 				this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerQPPrevLinkMarker);
 				this.AddClass(writer, DropDownRoles.PageLink);
@@ -556,11 +556,11 @@ namespace Infragistics.Web.UI.ListControls
 				writer.Write("...");
 				writer.RenderEndTag();
 			}
-			int num4 = num2;
-			while (num4 <= num3)
+			int page = firstQuickPage;
+			while (page <= lastQuickPage)
 			{
 				this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerNumberMarker);
-				if (num4 == this._webDropDown.CurrentPage)
+				if (page == this._webDropDown.CurrentPage)
 				{
 					this.AddClass(writer, DropDownRoles.PageCurrent);
 				}
@@ -569,12 +569,12 @@ namespace Infragistics.Web.UI.ListControls
 					this.AddClass(writer, DropDownRoles.PageLink);
 				}
 				writer.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.A);
-				writer.Write((num4 + 1).ToString());
+				writer.Write((page + 1).ToString());
 				writer.RenderEndTag();
-				num4++;
+				page++;
 			}
 			// The trailing "..." appears only when pages exist past the window end.
-			if (num3 < num - 1)
+			if (lastQuickPage < pageCount - 1)
 			{
 				this.RunBot.AddXAttribute(writer, RendererBase.ClientAttributeMarker, DropDownRenderer.PagerQPNextLinkMarker);
 				this.AddClass(writer, DropDownRoles.PageLink);
@@ -584,9 +584,9 @@ namespace Infragistics.Web.UI.ListControls
 			}
 			// LastPageIndex is updated only for a positive page total, so a stored value survives
 			// an empty pager.
-			if (num > 0)
+			if (pageCount > 0)
 			{
-				this._webDropDown.LastPageIndex = num - 1;
+				this._webDropDown.LastPageIndex = pageCount - 1;
 			}
 			writer.RenderEndTag();
 		}		private void RenderNumericFirstLastPager(System.Web.UI.HtmlTextWriter writer)
