@@ -151,8 +151,8 @@ namespace Infragistics.Web.UI.EditorControls {
             else {
                 if (calendar.ChangeMonthToDateClicked) num += 8;
             }
-            int num2 = (int)calendar.SelectionType;
-            if (num2 > 0) num += num2 * 32;
+            int selectionType = (int)calendar.SelectionType;
+            if (selectionType > 0) num += selectionType * 32;
             if (calendar.setFocus)
                 num += 128;
             if (calendar.ReadOnly) num += 256;
@@ -174,10 +174,10 @@ namespace Infragistics.Web.UI.EditorControls {
             str.Append(Sep1);
             num = 0;
             if (calendar.EnableWeekNumbers) {
-                CalendarWeekRule rule1 = calendar.WeekRule;
-                if (rule1 == CalendarWeekRule.FirstDay)
+                CalendarWeekRule weekRule = calendar.WeekRule;
+                if (weekRule == CalendarWeekRule.FirstDay)
                     num = 1;
-                else if (rule1 == CalendarWeekRule.FirstFourDayWeek)
+                else if (weekRule == CalendarWeekRule.FirstFourDayWeek)
                     num = 4;
                 else num = 7;
             }

@@ -601,26 +601,26 @@ namespace Infragistics.Web.UI.EditorControls
             // display style of their own.
             bool _render = !multiline;
 
-            ArrayList order = new ArrayList();
-            ArrayList order1 = new ArrayList();
+            ArrayList innerStyles = new ArrayList();
+            ArrayList outerStyles = new ArrayList();
             CssStyleCollection styles = editor.Attributes.CssStyle;
 
             if (styles != null && styles.Count != 0)
             {
-                bool b1;
+                bool isOuterStyle;
                 string prop, val;
                 // Style pairs are split into two lists: layout styles (position, size, offsets,
                 // z-index, margins) go on the outer div, and the rest go on the inner element.
                 // Both keys and values are lowercased.
                 foreach (string key in styles.Keys)
                 {
-                    b1 = false;
+                    isOuterStyle = false;
                     prop = key.ToLower(CultureInfo.InvariantCulture);
                     val = styles[key].ToLower(CultureInfo.InvariantCulture);
 
                     if (prop.Equals("position"))
                     {
-                        b1 = true;
+                        isOuterStyle = true;
 
                         if (val.Equals("absolute"))
                         {
@@ -629,31 +629,31 @@ namespace Infragistics.Web.UI.EditorControls
                         }
                     }
                     else if (prop.Equals("width"))
-                        b1 = hasWidth = true;
+                        isOuterStyle = hasWidth = true;
                     else if (prop.Equals("height"))
-                        b1 = hasHeight = true;
+                        isOuterStyle = hasHeight = true;
                     else if (prop.Equals("display"))
                         _render = false;
 
 
-                    if (!b1)
+                    if (!isOuterStyle)
                     {
                         if (prop.Equals("left") || prop.Equals("right") || prop.Equals("top") || prop.Equals("bottom") ||
                             prop.Equals("height") || prop.Equals("z-index") || prop.IndexOf("margin") >= 0)
                         {
-                            b1 = true;
+                            isOuterStyle = true;
                         }
                     }
 
-                    if (b1)
+                    if (isOuterStyle)
                     {
-                        order1.Add(prop);
-                        order1.Add(val);
+                        outerStyles.Add(prop);
+                        outerStyles.Add(val);
                     }
                     else
                     {
-                        order.Add(prop);
-                        order.Add(val);
+                        innerStyles.Add(prop);
+                        innerStyles.Add(val);
                     }
                 }
             }
@@ -672,9 +672,9 @@ namespace Infragistics.Web.UI.EditorControls
                 writer.AddStyleAttribute("display", "inline-block");
             }
 
-            for (int i = 0; i + 1 < order1.Count; i += 2)
+            for (int i = 0; i + 1 < outerStyles.Count; i += 2)
             {
-                writer.AddStyleAttribute((string)order1[i], (string)order1[i + 1]);
+                writer.AddStyleAttribute((string)outerStyles[i], (string)outerStyles[i + 1]);
             }
 
             if (!hasWidth)
@@ -699,9 +699,9 @@ namespace Infragistics.Web.UI.EditorControls
 
             writer.RenderBeginTag(HtmlTextWriterTag.Div);
 
-            for (int i = 0; i + 1 < order.Count; i += 2)
+            for (int i = 0; i + 1 < innerStyles.Count; i += 2)
             {
-                writer.AddStyleAttribute((string)order[i], (string)order[i + 1]);
+                writer.AddStyleAttribute((string)innerStyles[i], (string)innerStyles[i + 1]);
             }
 
             // The inner element fills the wrapper; height is filled only when the wrapper got one.

@@ -2024,23 +2024,23 @@ namespace Infragistics.Web.UI.EditorControls
             // with -1 for a missing or bad entry, and an optional eighth InvalidValueType. Details
             // shorter than five characters are ignored.
             int i = value.IndexOf(':');
-            string str2 = null;
+            string details = null;
 
             // Get data and invalid details information
             if (i >= 0)
             {
-                str2 = value.Substring(i + 1);
+                details = value.Substring(i + 1);
                 value = value.Substring(0, i);
             }
 
             this.Fields = value;
 
             // if details info received from client
-            if (str2 == null || str2.Length < 5)
+            if (details == null || details.Length < 5)
                 return; 
 
             // persist forward from javascript
-            string[] intParts = str2.Split(',');
+            string[] intParts = details.Split(',');
             int[] intrals = new int[7];
             for (i = 0; i < 7; i++)
             {

@@ -2033,11 +2033,11 @@ namespace Infragistics.Web.UI.Framework
                     foreach (KeyValuePair<string, object> kvp in transactionPropList)
                     {
                         // Each entry value must be an object array, or this cast throws.
-                        object[] o2 = (object[])kvp.Value;
+                        object[] entry = (object[])kvp.Value;
 
-                        if (o2[0] is int && (int)o2[0] == propId)
+                        if (entry[0] is int && (int)entry[0] == propId)
                         {
-                            o = o2[1];
+                            o = entry[1];
                             break;
                         }
                     }

@@ -67,10 +67,10 @@ namespace Infragistics.Web.UI.GridControls
                 string[] paths = dataPath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
                 IEnumerable enData = this._data as IEnumerable;
 
-                object obj2 = this.FindObject(enData, paths, 0);
-                if (obj2 != null)
+                object found = this.FindObject(enData, paths, 0);
+                if (found != null)
                 {
-                    return obj2;
+                    return found;
                 }              
             }
 

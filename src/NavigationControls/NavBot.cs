@@ -99,7 +99,7 @@ namespace Infragistics.Web.UI.NavigationControls
                     // Changes whose item cannot be resolved are ignored.
                     if (item != null)
                     {
-                        object obj2 = array[2];
+                        object value = array[2];
                         // An int selects a positional property and a string selects an occasional
                         // property. Any other type is ignored.
                         if (array[1] is int)
@@ -108,21 +108,21 @@ namespace Infragistics.Web.UI.NavigationControls
                             // For the "Postback" key, the auto-postback overload is tried first.
                             // If it declines, the normal overload is still consulted, so both may
                             // run for one change.
-                            if (pair.Key != null && pair.Key == "Postback" && this.FormatCollectionEvent(item, propIndex, obj2, true))
+                            if (pair.Key != null && pair.Key == "Postback" && this.FormatCollectionEvent(item, propIndex, value, true))
                             {
-                                ((IClientState)item).LoadPositionalProperty(propIndex, obj2);
+                                ((IClientState)item).LoadPositionalProperty(propIndex, value);
                             }
-                            else if (this.FormatCollectionEvent(item, propIndex, obj2, false))
+                            else if (this.FormatCollectionEvent(item, propIndex, value, false))
                             {
-                                ((IClientState)item).LoadPositionalProperty(propIndex, obj2);
+                                ((IClientState)item).LoadPositionalProperty(propIndex, value);
                             }
                         }
                         else if (array[1] is string)
                         {
                             string str = (string)array[1];
-                            if (this.FormatCollectionEvent(item, str, obj2))
+                            if (this.FormatCollectionEvent(item, str, value))
                             {
-                                ((IClientState)item).LoadOccasionalProperty(str, obj2);
+                                ((IClientState)item).LoadOccasionalProperty(str, value);
                             }
                         }
                     }

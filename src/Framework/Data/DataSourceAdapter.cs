@@ -733,22 +733,22 @@ namespace Infragistics.Web.UI.Framework.Data
                 // the order of the record's key fields.
                 object[] keyValues = new object[keys.Count];
                 int i = 0;
-                foreach (DictionaryEntry obj2 in keys)
+                foreach (DictionaryEntry entry in keys)
                 {
-                    keyValues[i++] = obj2.Value;
+                    keyValues[i++] = entry.Value;
                 }
 
                 DataRecord record = this.Records.FromKeyInner(keyValues);
                 if (record != null)
                 {
-                    foreach (DictionaryEntry obj2 in values)
+                    foreach (DictionaryEntry entry in values)
                     {
                         // Values are compared by reference, so a boxed value equal to the old one
                         // still counts as changed. Only fields that also appear in oldValues are
                         // written.
-                        if (oldValues.Contains(obj2.Key) && oldValues[obj2.Key] != obj2.Value)
+                        if (oldValues.Contains(entry.Key) && oldValues[entry.Key] != entry.Value)
                         {
-                            record.SetValue(obj2.Key.ToString(), obj2.Value);
+                            record.SetValue(entry.Key.ToString(), entry.Value);
                         }
                     }
                 }
@@ -767,9 +767,9 @@ namespace Infragistics.Web.UI.Framework.Data
             {
                 object[] keyValues = new object[keys.Count];
                 int i = 0;
-                foreach (DictionaryEntry obj2 in keys)
+                foreach (DictionaryEntry entry in keys)
                 {
-                    keyValues[i++] = obj2.Value;
+                    keyValues[i++] = entry.Value;
                 }
 
                 this.Records.RemoveInner(keyValues);
@@ -792,9 +792,9 @@ namespace Infragistics.Web.UI.Framework.Data
             if (this.Records != null && this.Records.InnerList != null)
             {
                 DataRecord record = this.Records.AddNewInner();
-                foreach (DictionaryEntry obj2 in values)
+                foreach (DictionaryEntry entry in values)
                 {
-                    record.SetValue(obj2.Key.ToString(), obj2.Value);
+                    record.SetValue(entry.Key.ToString(), entry.Value);
                 }
                 this.Records.SetOriginalEnumerator(this.Records.InnerList.GetEnumerator());
 
@@ -1001,13 +1001,13 @@ namespace Infragistics.Web.UI.Framework.Data
             }
             if (list[2] != null)
             {
-                int[] numArray = (int[])list[2];
-                DataField[] fieldArray = new DataField[numArray.Length];
+                int[] keyIndexes = (int[])list[2];
+                DataField[] fieldArray = new DataField[keyIndexes.Length];
                 for (int i = 0; i < fieldArray.Length; i++)
                 {
                     // Key fields are stored as schema indexes, so the schema must be restored
                     // before them, which is the previous step.
-                    fieldArray[i] = this.Schema[numArray[i]];
+                    fieldArray[i] = this.Schema[keyIndexes[i]];
                 }
                 this.PrimaryKey = fieldArray;
             }
@@ -1047,14 +1047,14 @@ namespace Infragistics.Web.UI.Framework.Data
             list.Add((this.Schema == null) ? null : ((IStateManager)this.Schema).SaveViewState());
             if (this.PrimaryKey != null && this.PrimaryKey.Length > 0)
             {
-                int[] numArray = new int[this.PrimaryKey.Length];
+                int[] keyIndexes = new int[this.PrimaryKey.Length];
                 for (int i = 0; i < this.PrimaryKey.Length; i++)
                 {
                     // Each key field is saved as its position in the schema, and LoadViewState
                     // turns the positions back into fields.
-                    numArray[i] = this.Schema.IndexOf(this.PrimaryKey[i]);
+                    keyIndexes[i] = this.Schema.IndexOf(this.PrimaryKey[i]);
                 }
-                list.Add(numArray);
+                list.Add(keyIndexes);
             }
             else
             {

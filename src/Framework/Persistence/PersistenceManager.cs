@@ -111,8 +111,8 @@ namespace Infragistics.Web.UI.Framework.Persistence {
 		#region IsIgnoredControlType
 
 		protected virtual bool IsIgnoredControlType(Type type) {
-			foreach (Type type2 in _controlTypesToIgnore) {
-				if (type2.IsAssignableFrom(type)) {
+			foreach (Type ignoredType in _controlTypesToIgnore) {
+				if (ignoredType.IsAssignableFrom(type)) {
 					return true;
 				}
 			}

@@ -61,9 +61,9 @@ namespace Infragistics.Shared
 			
 			if (SR.loader == null) 
 			{  
-				Type type1 = typeof(SR);
+				Type srType = typeof(SR);
 
-				Monitor.Enter(type1); 
+				Monitor.Enter(srType); 
 
 				try
 				{ 
@@ -74,7 +74,7 @@ namespace Infragistics.Shared
 				} 
 				finally 
 				{ 
-					Monitor.Exit(type1); 
+					Monitor.Exit(srType); 
 				} 
 			} 
 			return SR.loader; 
@@ -162,10 +162,10 @@ namespace Infragistics.Shared
 		{
 			foreach(ResourceManager manager in this.resources)
 			{
-				string text1 = manager.GetString(name, culture);
+				string text = manager.GetString(name, culture);
 
-				if (text1 != null)
-					return text1;
+				if (text != null)
+					return text;
 			}
 
 			return null;

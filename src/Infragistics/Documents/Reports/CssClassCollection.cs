@@ -124,12 +124,12 @@ namespace Infragistics.Documents.Reports
 
             foreach( string s in selector )
             {
-                string s2 = "." + s.ToLower();
-                if( this.ContainsKey( s2 ) )
+                string className = "." + s.ToLower();
+                if( this.ContainsKey( className ) )
                 {
                     // Throws if the same class name appears twice in selector, because the Index
                     // would be added again.
-                    styleClasses.Add( this[ s2 ].Index, s2 );
+                    styleClasses.Add( this[ className ].Index, className );
                 }
             }
 

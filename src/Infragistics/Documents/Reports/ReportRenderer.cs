@@ -990,8 +990,8 @@ Infragistics.Documents.Reports.Graphics.Image expandImg, collapseImg;
 			}
 			// Behaviors is dereferenced without a null check, though hasSelector above allows for
 			// it being null.
-			SummaryRow row2 = container.Behaviors.GetBehavior<SummaryRow>();
-			if (row2 != null && row2.Enabled)
+			SummaryRow summaryRow = container.Behaviors.GetBehavior<SummaryRow>();
+			if (summaryRow != null && summaryRow.Enabled)
 			{
 				ExportSummaries(container, hasSelector, hasGroups);
 			}

@@ -290,20 +290,20 @@ namespace Infragistics.Documents.Reports
 		/// </summary>
 		private object ResolveValueFromType(object o, string val)
 		{
-			object o1 = null;
+			object result = null;
 			if (o is Enum)
 			{
 				// CSS keywords use '-' where the enum names use '_', so "x-large" parses as
 				// X_Large. The parse is case-insensitive.
-				o1 = Enum.Parse(o.GetType(), val.Replace("-", "_"), true);
+				result = Enum.Parse(o.GetType(), val.Replace("-", "_"), true);
 			}
 			else if (o is Unit)
 			{
-				o1 = Unit.Parse(val);
+				result = Unit.Parse(val);
 			}
 			else if (o is int)
 			{
-				o1 = int.Parse(val);
+				result = int.Parse(val);
 			}
 			else if (o is ArrayList)
 			{
@@ -311,13 +311,13 @@ namespace Infragistics.Documents.Reports
 				ArrayList list = new ArrayList();
 				foreach (string temp in tempVal)
 				{
-					string temp1 = temp;
-					while (temp1.StartsWith(" ")) temp1 = temp1.Remove(0, 1);
-					list.Add(temp1);
+					string item = temp;
+					while (item.StartsWith(" ")) item = item.Remove(0, 1);
+					list.Add(item);
 				}
-				o1 = list;
+				result = list;
 			}
-			return o1;
+			return result;
 		}
 
 		private static void InitFontSizeMap()
