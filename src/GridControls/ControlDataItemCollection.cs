@@ -16,7 +16,7 @@ namespace Infragistics.Web.UI.GridControls
         private ArrayList _items;
         private IXPathDataNavigable _xml;
 		private bool _isTrackingViewState;
-		private VisibleItemsEnumerator _visEnumrtr;
+		private VisibleItemsEnumerator _visibleEnumerator;
 		/// <summary>
         /// Instantiates item collection.
         /// </summary>
@@ -215,7 +215,7 @@ namespace Infragistics.Web.UI.GridControls
             this._xml = null;
 			// The cached visible enumerator is dropped as well, so the next walk reads the current
 			// field visibility and order.
-			this._visEnumrtr = null;
+			this._visibleEnumerator = null;
             // restore (reset) all items in the collection
             if (this._items != null)
                 this._items.Clear();
@@ -348,23 +348,23 @@ namespace Infragistics.Web.UI.GridControls
 			IXPathDataNavigableChild dataObj = null;
 			if (this.Count > 0)
 			{
-				if (this._visEnumrtr == null)
+				if (this._visibleEnumerator == null)
 				{
 					// One enumerator is shared by the first, next and previous sibling lookups, so
 					// each call moves the others' position.
-					_visEnumrtr = ((IVisibleItemsEnumerable)this.Grid.Fields).GetEnumerator();
+					_visibleEnumerator = ((IVisibleItemsEnumerable)this.Grid.Fields).GetEnumerator();
 				}
 				else
 				{
-					_visEnumrtr.Reset();
+					_visibleEnumerator.Reset();
 				}
 
 				// first move to the first visible item
 				// Added a check for MoveNext since the enumerator may be empty of there are
 				// no columns in the grid. If this is the case Current will be null so no
 				// need to convert this to an IXPathDataNavigableChild.
-				if (_visEnumrtr.MoveNext())
-					dataObj = _visEnumrtr.Current as IXPathDataNavigableChild;
+				if (_visibleEnumerator.MoveNext())
+					dataObj = _visibleEnumerator.Current as IXPathDataNavigableChild;
 
 				// new if the first visible item has been found 
 				// retrieve a physical item appropriate
@@ -382,65 +382,65 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			IXPathDataNavigableChild dataObj = null;
 
-			if (this._visEnumrtr == null)
+			if (this._visibleEnumerator == null)
 			{
-				_visEnumrtr = ((IVisibleItemsEnumerable)this.Grid.Fields).GetEnumerator();
+				_visibleEnumerator = ((IVisibleItemsEnumerable)this.Grid.Fields).GetEnumerator();
 			}
 			
 			// perf consideration - since the method is typically called from the left to the right
 			// reset the enumerator only if this is going back (+1)
-			if (_visEnumrtr.Current == this.Grid.Fields[((ControlDataItem)item).RenderIndex])
-				_visEnumrtr.MoveNext();
+			if (_visibleEnumerator.Current == this.Grid.Fields[((ControlDataItem)item).RenderIndex])
+				_visibleEnumerator.MoveNext();
 			else
 			{
-				_visEnumrtr.Reset();
-				while (_visEnumrtr.MoveNext())
+				_visibleEnumerator.Reset();
+				while (_visibleEnumerator.MoveNext())
 				{
-					if (_visEnumrtr.Current == this.Grid.Fields[((ControlDataItem)item).RenderIndex])
+					if (_visibleEnumerator.Current == this.Grid.Fields[((ControlDataItem)item).RenderIndex])
 						break;
 				}
 
 				// If the field was not found, Current is null and no step is taken, so null is
 				// returned.
-				if (_visEnumrtr.Current != null)
+				if (_visibleEnumerator.Current != null)
 				{
-					_visEnumrtr.MoveNext();
+					_visibleEnumerator.MoveNext();
 				}
 			}
 
 			// A null Current after the last visible field means there is no next sibling.
-			if (_visEnumrtr.Current != null)
+			if (_visibleEnumerator.Current != null)
 			{
-				dataObj = this[((ControlDataField)_visEnumrtr.Current).RenderIndex];
+				dataObj = this[((ControlDataField)_visibleEnumerator.Current).RenderIndex];
 			}
 			return dataObj;
 		}
 
 		IXPathDataNavigableChild IXPathDataNavigableParent.GetPrevSibling(IXPathDataNavigableChild item)
 		{
-			if (this._visEnumrtr == null)
+			if (this._visibleEnumerator == null)
 			{
-				_visEnumrtr = ((IVisibleItemsEnumerable)this.Grid.Fields).GetEnumerator();
+				_visibleEnumerator = ((IVisibleItemsEnumerable)this.Grid.Fields).GetEnumerator();
 			}
 
 			// Reset the enumerator since we could have had MoveNext called just before now and are
 			// looking at an index BEFORE the one at which we last looked. After we get here, Current 
 			// will be null if the last item was the last in the enumeration.
-			_visEnumrtr.Reset();
+			_visibleEnumerator.Reset();
 
 			// find the item in arguments - do not use IndexOf to get better performance
 			IXPathDataNavigableChild dataObj = null;
-			while (_visEnumrtr.MoveNext())
+			while (_visibleEnumerator.MoveNext())
 			{
-				if (_visEnumrtr.Current == this.Grid.Fields[((ControlDataItem)item).RenderIndex])
+				if (_visibleEnumerator.Current == this.Grid.Fields[((ControlDataItem)item).RenderIndex])
 					break;
 				// Remembers the last visible field before the match; it stays null when the item
 				// is the first visible one.
-				dataObj = _visEnumrtr.Current as IXPathDataNavigableChild;
+				dataObj = _visibleEnumerator.Current as IXPathDataNavigableChild;
 			}
 
 			// mind 0 in the next Sibling
-			if (_visEnumrtr.Current == null)
+			if (_visibleEnumerator.Current == null)
 				return null;
 
 			if (dataObj != null)

@@ -441,20 +441,20 @@ namespace Infragistics.Web.UI.GridControls
         void IXPathDataNavigableObject.Reset()
         {
             this._xml = null;
-            this.__visEnumrtr = null;
+            this._visibleEnumerator = null;
         }
         #endregion IXPathDataNavigableObject
 
         #region IXPathDataNavigableParent methods
-        private VisibleItemsEnumerator VisEnumrtr
+        private VisibleItemsEnumerator VisibleEnumerator
         {
             get
             {
-                if (this.__visEnumrtr == null)
+                if (this._visibleEnumerator == null)
                 {
-                    this.__visEnumrtr = ((IVisibleItemsEnumerable)this.Fields).GetEnumerator();
+                    this._visibleEnumerator = ((IVisibleItemsEnumerable)this.Fields).GetEnumerator();
                 }
-                return this.__visEnumrtr;
+                return this._visibleEnumerator;
             }
         }
 
@@ -467,17 +467,17 @@ namespace Infragistics.Web.UI.GridControls
                 // visibility. Later calls only rewind it, until Reset drops the enumerator.
                 if (this._isInvalid)
                 {
-                    this.VisEnumrtr.Invalidate();
+                    this.VisibleEnumerator.Invalidate();
                     this._isInvalid = false;
                 }
                 else
                 {
-                    this.VisEnumrtr.Reset();
+                    this.VisibleEnumerator.Reset();
                 }
 
-                if (this.VisEnumrtr.MoveNext())
+                if (this.VisibleEnumerator.MoveNext())
                 {
-                    firstChild = this.VisEnumrtr.Current as IXPathDataNavigableChild;
+                    firstChild = this.VisibleEnumerator.Current as IXPathDataNavigableChild;
                 }
 
                 if (firstChild != null)
@@ -497,24 +497,24 @@ namespace Infragistics.Web.UI.GridControls
 
             // Fast path for walking siblings in order: if the enumerator already sits on this
             // item's field, one step forward is enough.
-            if (this.VisEnumrtr.Current == ((FieldCaption)item).OwnerField)
+            if (this.VisibleEnumerator.Current == ((FieldCaption)item).OwnerField)
             {
-                this.VisEnumrtr.MoveNext();
+                this.VisibleEnumerator.MoveNext();
             }
             else
             {
-                while (this.VisEnumrtr.Current != ((FieldCaption)item).OwnerField && this.VisEnumrtr.MoveNext()) ;
+                while (this.VisibleEnumerator.Current != ((FieldCaption)item).OwnerField && this.VisibleEnumerator.MoveNext()) ;
                 // If the item was never found, the enumerator has run past the end, so it is not
                 // moved again and the result is null.
-                if (this.VisEnumrtr.Current != null)
+                if (this.VisibleEnumerator.Current != null)
                 {
-                    this.VisEnumrtr.MoveNext();
+                    this.VisibleEnumerator.MoveNext();
                 }
             }
 
-            if (this.VisEnumrtr.Current != null)
+            if (this.VisibleEnumerator.Current != null)
             {
-                nextSibling = this[((ControlDataField)this.VisEnumrtr.Current).RenderIndex];
+                nextSibling = this[((ControlDataField)this.VisibleEnumerator.Current).RenderIndex];
             }
 
             return nextSibling;
@@ -524,21 +524,21 @@ namespace Infragistics.Web.UI.GridControls
         {
             // Always scans from the start. The enumerator is left positioned on the item, which
             // lets a following GetNextSibling take the fast path.
-            this.VisEnumrtr.Reset();
+            this.VisibleEnumerator.Reset();
             IXPathDataNavigableChild prevSibling = null;
-            while (this.VisEnumrtr.MoveNext())
+            while (this.VisibleEnumerator.MoveNext())
             {
-                if (this.VisEnumrtr.Current == ((FieldCaption)item).OwnerField)
+                if (this.VisibleEnumerator.Current == ((FieldCaption)item).OwnerField)
                 {
                     break;
                 }
 
-                prevSibling = this[((ControlDataField)this.VisEnumrtr.Current).RenderIndex];
+                prevSibling = this[((ControlDataField)this.VisibleEnumerator.Current).RenderIndex];
             }
 
             // A null Current means the scan ran off the end without finding the item, so there is
             // no previous sibling to return.
-            if (this.VisEnumrtr.Current == null)
+            if (this.VisibleEnumerator.Current == null)
             {
                 return null;
             }
@@ -574,7 +574,7 @@ namespace Infragistics.Web.UI.GridControls
         private FieldCollection _fields;
         private Hashtable _xmlAttributes;
         private IXPathDataNavigable _xml;
-        private VisibleItemsEnumerator __visEnumrtr;
+        private VisibleItemsEnumerator _visibleEnumerator;
         private bool _isInvalid = true;
         private IXPathDataNavigableParent _xmlParent;
 

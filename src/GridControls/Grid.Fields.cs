@@ -220,7 +220,7 @@ namespace Infragistics.Web.UI.GridControls
         {
             // Cached visible-item enumerators are dropped on every change to the collection, so
             // they are rebuilt against the new list of items.
-            this.__visEnumrtr = null;
+            this._visibleEnumerator = null;
             this.__visItemsEnumtr = null;
             return base.InternalInsert(index, collectionObject);
         }
@@ -232,7 +232,7 @@ namespace Infragistics.Web.UI.GridControls
         /// </summary>
         protected override void InternalRemove(ICollectionObject collectionObject)
         {
-            this.__visEnumrtr = null;
+            this._visibleEnumerator = null;
             this.__visItemsEnumtr = null;
             base.InternalRemove(collectionObject);
         }
@@ -274,7 +274,7 @@ namespace Infragistics.Web.UI.GridControls
         #region OnClear
         protected override void OnClear()
         {
-            this.__visEnumrtr = null;
+            this._visibleEnumerator = null;
             this.__visItemsEnumtr = null;
             base.OnClear();
         }
@@ -340,7 +340,7 @@ namespace Infragistics.Web.UI.GridControls
         {
             this._xml = null;
             this.__visItemsEnumtr = null;
-            this.__visEnumrtr = null;
+            this._visibleEnumerator = null;
         }
         #endregion IXPathDataNavigableObject
 
@@ -393,15 +393,15 @@ namespace Infragistics.Web.UI.GridControls
         #endregion IXPathDataNavigableChild methods
 
         #region IXPathDataNavigableParent methods
-        private VisibleItemsEnumerator VisEnumrtr
+        private VisibleItemsEnumerator VisibleEnumerator
         {
             get
             {
-                if (this.__visEnumrtr == null)
+                if (this._visibleEnumerator == null)
                 {
-                    this.__visEnumrtr = ((IVisibleItemsEnumerable)this).GetEnumerator();
+                    this._visibleEnumerator = ((IVisibleItemsEnumerable)this).GetEnumerator();
                 }
-                return this.__visEnumrtr;
+                return this._visibleEnumerator;
             }
         }
 
@@ -411,52 +411,52 @@ namespace Infragistics.Web.UI.GridControls
 
             // Rewinds the shared enumerator first, so the first visible field is returned
             // whatever position earlier navigation left it at.
-            this.VisEnumrtr.Reset();
-            if (this.Count > 0 && this.VisEnumrtr.MoveNext())
+            this.VisibleEnumerator.Reset();
+            if (this.Count > 0 && this.VisibleEnumerator.MoveNext())
             {
-                firstChild = this.VisEnumrtr.Current as IXPathDataNavigableChild;
+                firstChild = this.VisibleEnumerator.Current as IXPathDataNavigableChild;
             }
             return firstChild;
         }
 
         IXPathDataNavigableChild IXPathDataNavigableParent.GetNextSibling(IXPathDataNavigableChild item)
         {
-            if (this.VisEnumrtr.Current == item)
+            if (this.VisibleEnumerator.Current == item)
             {
-                this.VisEnumrtr.MoveNext();
+                this.VisibleEnumerator.MoveNext();
             }
             else
             {
-                this.VisEnumrtr.Reset();
-                while (this.VisEnumrtr.MoveNext())
+                this.VisibleEnumerator.Reset();
+                while (this.VisibleEnumerator.MoveNext())
                 {
-                    if (this.VisEnumrtr.Current == item)
+                    if (this.VisibleEnumerator.Current == item)
                     {
                         break;
                     }
                 }
-                if (this.VisEnumrtr.Current != null)
+                if (this.VisibleEnumerator.Current != null)
                 {
-                    this.VisEnumrtr.MoveNext();
+                    this.VisibleEnumerator.MoveNext();
                 }
             }
             // Returns null at the end of the list or when the item is not a visible field.
-            return this.VisEnumrtr.Current as IXPathDataNavigableChild;
+            return this.VisibleEnumerator.Current as IXPathDataNavigableChild;
         }
 
         IXPathDataNavigableChild IXPathDataNavigableParent.GetPrevSibling(IXPathDataNavigableChild item)
         {
-            this.VisEnumrtr.Reset();
+            this.VisibleEnumerator.Reset();
             IXPathDataNavigableChild prevSibling = null;
-            while (this.VisEnumrtr.MoveNext())
+            while (this.VisibleEnumerator.MoveNext())
             {
-                if (this.VisEnumrtr.Current == item)
+                if (this.VisibleEnumerator.Current == item)
                 {
                     break;
                 }
-                prevSibling = this.VisEnumrtr.Current as IXPathDataNavigableChild;
+                prevSibling = this.VisibleEnumerator.Current as IXPathDataNavigableChild;
             }
-            if (this.VisEnumrtr.Current == null)
+            if (this.VisibleEnumerator.Current == null)
             {
                 return null;
             }
@@ -474,7 +474,7 @@ namespace Infragistics.Web.UI.GridControls
         private IXPathDataNavigable _xml;
         private VisibleItemsEnumerator __visItemsEnumtr;
         private IXPathDataNavigableParent _xmlParent;
-        private VisibleItemsEnumerator __visEnumrtr;
+        private VisibleItemsEnumerator _visibleEnumerator;
 
         #endregion privates
     }

@@ -73,7 +73,7 @@ namespace Infragistics.Web.UI.Framework.Data
 		/// </summary>
 		private SortableRecordsList.SortableRecordsEnumerator enumerator;
 
-		private Hashtable _hastable = new Hashtable();
+		private Hashtable _recordsByKey = new Hashtable();
 
 		private ArrayList _arrayList = new ArrayList();
 
@@ -114,7 +114,7 @@ namespace Infragistics.Web.UI.Framework.Data
 				object[] dataKey = this[index].DataKey;
 				if (dataKey != null)
 				{
-					this._hastable.Remove(dataKey);
+					this._recordsByKey.Remove(dataKey);
 				}
 				this._arrayList[index] = value;
 				dataKey = value.DataKey;
@@ -122,7 +122,7 @@ namespace Infragistics.Web.UI.Framework.Data
 				{
 					// Hashtable.Add throws on a duplicate key, so assigning a record whose key is
 					// already held by another slot fails after the list slot has already changed.
-					this._hastable.Add(dataKey, value);
+					this._recordsByKey.Add(dataKey, value);
 				}
 			}
 		}
@@ -131,14 +131,14 @@ namespace Infragistics.Web.UI.Framework.Data
 		{
 			get
 			{
-				return this._hastable[key] as DataRecord;
+				return this._recordsByKey[key] as DataRecord;
 			}
 			set
 			{
 				// The position is looked up before the Hashtable entry is overwritten, because
 				// afterwards the old record could no longer be found.
-				int index = this._arrayList.IndexOf(this._hastable[key]);
-				this._hastable[key] = value;
+				int index = this._arrayList.IndexOf(this._recordsByKey[key]);
+				this._recordsByKey[key] = value;
 				this._arrayList[index] = value;
 			}
 		}
@@ -186,7 +186,7 @@ namespace Infragistics.Web.UI.Framework.Data
 			{
 				// Keys are added only for non-null DataKeys; a duplicate key throws after the
 				// record is already in the list.
-				this._hastable.Add(item.DataKey, item);
+				this._recordsByKey.Add(item.DataKey, item);
 			}
 		}
 
@@ -196,7 +196,7 @@ namespace Infragistics.Web.UI.Framework.Data
 			// shifts later entries down.
 			if (this[index].DataKey != null)
 			{
-				this._hastable.Remove(this[index].DataKey);
+				this._recordsByKey.Remove(this[index].DataKey);
 			}
 			this._arrayList.RemoveAt(index);
 		}
@@ -206,21 +206,21 @@ namespace Infragistics.Web.UI.Framework.Data
 			this._arrayList.Add(item);
 			if (item.DataKey != null)
 			{
-				this._hastable.Add(item.DataKey, item);
+				this._recordsByKey.Add(item.DataKey, item);
 			}
 		}
 
 		public void Clear()
 		{
 			this._arrayList.Clear();
-			this._hastable.Clear();
+			this._recordsByKey.Clear();
 		}
 
 		public bool Contains(DataRecord item)
 		{
 			// Membership is judged by DataKey alone, so a record without a key is never reported
 			// as contained.
-			return item.DataKey != null && this._hastable.Contains(item.DataKey);
+			return item.DataKey != null && this._recordsByKey.Contains(item.DataKey);
 		}
 
 		public void CopyTo(DataRecord[] array, int arrayIndex)
@@ -232,7 +232,7 @@ namespace Infragistics.Web.UI.Framework.Data
 			this._arrayList.Remove(item);
 			if (item.DataKey != null)
 			{
-				this._hastable.Remove(item.DataKey);
+				this._recordsByKey.Remove(item.DataKey);
 			}
 			return true;
 		}
@@ -257,7 +257,7 @@ namespace Infragistics.Web.UI.Framework.Data
 
 		public bool ContainsKey(object[] key)
 		{
-			return this._hastable.ContainsKey(key);
+			return this._recordsByKey.ContainsKey(key);
 		}
 
 		public bool Remove(object[] key)
@@ -267,7 +267,7 @@ namespace Infragistics.Web.UI.Framework.Data
 			DataRecord record = this[key];
 			if (key != null)
 			{
-				this._hastable.Remove(key);
+				this._recordsByKey.Remove(key);
 			}
 			this._arrayList.Remove(record);
 			return true;
