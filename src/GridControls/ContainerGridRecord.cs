@@ -424,7 +424,7 @@ namespace Infragistics.Web.UI.GridControls
 					 this.OwnerControl.RunBot.XAttribute,
 					RowIslandXAttribute,
 					RowIslandStyle,
-					EnableColGrouping ? string.Format("<td style=\"width:{0}px;\" class=\"{1}\"></td>", IndentationFactor > 0? this.OwnerControl.GroupByExpansionTDWith * IndentationFactor : 20 , this.OwnerControl.MainGrid.RunBot.StyleBot.GetStyleClassString(10) ) : "",
+					EnableColGrouping ? string.Format("<td style=\"width:{0}px;\" class=\"{1}\"></td>", IndentationFactor > 0? this.OwnerControl.GroupByExpansionTDWith * IndentationFactor : 20 , this.OwnerControl.MainGrid.RunBot.StyleBot.GetStyleClassString((int)WebHierarchicalDataGridRoles.GroupIndentCellCssClass) ) : "",
 					SpanCount,
 					ExpAreaCssClassResolved,
 					string.Empty);
@@ -541,7 +541,7 @@ namespace Infragistics.Web.UI.GridControls
         {
             get
             {
-                return this.OwnerControl.MainGrid.RunBot.StyleBot.GetStyleClassString(2, this.OwnerControl.ExpandableAreaCssClass);
+                return this.OwnerControl.MainGrid.RunBot.StyleBot.GetStyleClassString((int)WebHierarchicalDataGridRoles.ExpandableAreaCssClass, this.OwnerControl.ExpandableAreaCssClass);
             }
         }
         #endregion //Properties

@@ -1076,8 +1076,8 @@ namespace Infragistics.Web.UI.GridControls
             WriteClientOnlyProperty("bu", (object)BatchUpdating);
             if (BatchUpdating)
             {
-                WriteClientOnlyProperty("ric", Grid.RunBot.StyleBot.GetStyleClassString(5, Grid.ItemCssClass));
-                WriteClientOnlyProperty("rac", Grid.RunBot.StyleBot.GetStyleClassString(6, Grid.AltItemCssClass));
+                WriteClientOnlyProperty("ric", Grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.Item, Grid.ItemCssClass));
+                WriteClientOnlyProperty("rac", Grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.AltItem, Grid.AltItemCssClass));
                 WriteClientOnlyProperty("urc", ResolveCssClass(string.Empty, 0));
                 WriteClientOnlyProperty("drc", ResolveCssClass(string.Empty, 1));
                 WriteClientOnlyProperty("aric", ResolveCssClass(string.Empty, 2));
@@ -1094,9 +1094,9 @@ namespace Infragistics.Web.UI.GridControls
                     WebHierarchicalDataGrid mainGrid = containerGrid.MainGrid;
                     if (containerGrid.Fields != null && containerGrid.Fields.XmlAttributes.ContainsKey("hasChildBands") && bool.Parse(containerGrid.Fields.XmlAttributes["hasChildBands"].ToString()))
                     {
-                        WriteClientOnlyProperty("ecc", mainGrid.RunBot.StyleBot.GetStyleClassString(4, containerGrid.ExpansionColumnCss));
+                        WriteClientOnlyProperty("ecc", mainGrid.RunBot.StyleBot.GetStyleClassString((int)WebHierarchicalDataGridRoles.ExpansionColumnCssClass, containerGrid.ExpansionColumnCss));
                     }
-                    WriteClientOnlyProperty("gic", mainGrid.RunBot.StyleBot.GetStyleClassString(10, string.Empty));
+                    WriteClientOnlyProperty("gic", mainGrid.RunBot.StyleBot.GetStyleClassString((int)WebHierarchicalDataGridRoles.GroupIndentCellCssClass, string.Empty));
                 }
             }
         }

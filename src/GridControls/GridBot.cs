@@ -161,7 +161,7 @@ namespace Infragistics.Web.UI.GridControls
                     this.WriteClientOnlyProperty("ertmpl", ((GridClientRenderer)_grid.Renderer).GenerateEmptyRowsTemplate());
             }
 
-            this.WriteClientOnlyProperty("rac", StyleBot.GetStyleClassString(6, Grid.AltItemCssClass));
+            this.WriteClientOnlyProperty("rac", StyleBot.GetStyleClassString((int)WebDataGridRoles.AltItem, Grid.AltItemCssClass));
 
             // This index is recorded during SaveClientObjects; it is only correct if client
             // objects are saved before properties are written.

@@ -169,7 +169,7 @@ namespace Infragistics.Web.UI.GridControls
             if (adr % 2 == 1)
             {
                 if (cssBuilder.Length > 0) cssBuilder.Append(" ");
-                cssBuilder.Append(grid.RunBot.StyleBot.GetStyleClassString(6, grid.AltItemCssClass ));
+                cssBuilder.Append(grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.AltItem, grid.AltItemCssClass ));
             }
             
 

@@ -35,7 +35,7 @@ namespace Infragistics.Web.UI.GridControls
 
             WebDataGrid grid = this.ControlMain as WebDataGrid;
             // The item class replaces any class set by the base.
-            attributes["class"] = grid.RunBot.StyleBot.GetStyleClassString(5, grid.ItemCssClass);
+            attributes["class"] = grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.Item, grid.ItemCssClass);
         }
 
         #endregion //Base Class Overrides

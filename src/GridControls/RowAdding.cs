@@ -951,7 +951,7 @@ namespace Infragistics.Web.UI.GridControls
 			// Appends to the record's class rather than replacing it, so a class set through
 			// Row.XmlAttributes is kept. PreRender running again on the same record will append
 			// the same classes again.
-			styleClassString += className + " " + Grid.RunBot.StyleBot.GetStyleClassString( 5, this.Grid.ItemCssClass );
+			styleClassString += className + " " + Grid.RunBot.StyleBot.GetStyleClassString( (int)WebDataGridRoles.Item, this.Grid.ItemCssClass );
 
 			if ( Alignment == AddNewRowAlignment.Top )
 			{

@@ -1015,14 +1015,14 @@ namespace Infragistics.Web.UI.GridControls
 			if (this.Grid is ContainerGrid)
 			{
 				ContainerGrid child = (ContainerGrid)this.Grid;
-				rowExpanderCss = child.MainGrid.RunBot.StyleBot.GetStyleClassString(5, "");
+				rowExpanderCss = child.MainGrid.RunBot.StyleBot.GetStyleClassString((int)WebHierarchicalDataGridRoles.ExpansionColumnFooterCssClass, "");
 				showRowExpander = child.Fields != null && child.Fields.XmlAttributes.ContainsKey("hasChildBands")
 					? bool.Parse(child.Fields.XmlAttributes["hasChildBands"].ToString()) : false;
 				
 				if (child.Band != null && child.Band.GroupingSettings.EnableColumnGroupingResolved)
 				{
 					noGroupedColumns = child.Band.GroupingSettings.GroupedColumns.Count;
-					groupedColCss = child.MainGrid.RunBot.StyleBot.GetStyleClassString(8, "");
+					groupedColCss = child.MainGrid.RunBot.StyleBot.GetStyleClassString((int)WebHierarchicalDataGridRoles.GroupIndentFooterCellCssClass, "");
 				}
 			}
 			#endregion

@@ -886,7 +886,7 @@ namespace Infragistics.Web.UI.GridControls
 				}
 
 				InitStyleSheet(grid.RunBot);
-				this.tableStyle = grid.RunBot.StyleBot.GetStyleClassString(0, grid.ControlStyle.CssClass);
+				this.tableStyle = grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.Control, grid.ControlStyle.CssClass);
 				// The first class not starting with "igg" is taken as the control's own class.
 				// Header cells include it in their style lookup.
 				string[] styles = this.tableStyle.Split(' ');
@@ -954,7 +954,7 @@ namespace Infragistics.Web.UI.GridControls
 				}
 
 				InitStyleSheet(grid.RunBot);
-				this.tableStyle = grid.RunBot.StyleBot.GetStyleClassString(0, grid.ControlStyle.CssClass);
+				this.tableStyle = grid.RunBot.StyleBot.GetStyleClassString((int)WebHierarchicalDataGridRoles.Control, grid.ControlStyle.CssClass);
 				string[] styles = this.tableStyle.Split(' ');
 				foreach (string style in styles)
 				{
@@ -1128,14 +1128,14 @@ namespace Infragistics.Web.UI.GridControls
 
 		private void InitStyles(WebDataGrid grid)
 		{
-			footerAreaClass = grid.RunBot.StyleBot.GetStyleClassString(3);
-			footerCaptionClass = grid.RunBot.StyleBot.GetStyleClassString(4);
+			footerAreaClass = grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.Footer);
+			footerCaptionClass = grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.FooterCaption);
 			rowSelectorStyle = grid.RunBot.StyleBot.GetStyleClassString("RowSelector");
 			expansionStyle = grid.RunBot.StyleBot.GetStyleClassString("ExpansionColumn");
-			headerCellClass = grid.RunBot.StyleBot.GetStyleClassString(2);
-			headerRowClass = grid.RunBot.StyleBot.GetStyleClassString(1);
-			itemClass = grid.RunBot.StyleBot.GetStyleClassString(5, grid.ItemCssClass);
-			altClass = grid.RunBot.StyleBot.GetStyleClassString(6, grid.AltItemCssClass);
+			headerCellClass = grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.HeaderCaption);
+			headerRowClass = grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.Header);
+			itemClass = grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.Item, grid.ItemCssClass);
+			altClass = grid.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.AltItem, grid.AltItemCssClass);
 			groupIndentCellStyle = grid.RunBot.StyleBot.GetStyleClassString("GroupIndentCell");
 			if (grid.Behaviors != null && grid.Behaviors.Sorting != null)
 			{
@@ -1154,14 +1154,14 @@ namespace Infragistics.Web.UI.GridControls
         /// <param name="grid">Grid which is rendered to Document object.</param>
 		private void InitStyles(WebHierarchicalDataGrid grid)
 		{
-			headerCellClass = grid.GridView.RunBot.StyleBot.GetStyleClassString(2);
-			headerRowClass = grid.GridView.RunBot.StyleBot.GetStyleClassString(1);
-			itemClass = grid.GridView.RunBot.StyleBot.GetStyleClassString(5, grid.ItemCssClass);
-			altClass = grid.GridView.RunBot.StyleBot.GetStyleClassString(6, grid.AltItemCssClass);
+			headerCellClass = grid.GridView.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.HeaderCaption);
+			headerRowClass = grid.GridView.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.Header);
+			itemClass = grid.GridView.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.Item, grid.ItemCssClass);
+			altClass = grid.GridView.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.AltItem, grid.AltItemCssClass);
 			rowSelectorStyle = grid.GridView.RunBot.StyleBot.GetStyleClassString("RowSelector");
 			expansionStyle = grid.GridView.RunBot.StyleBot.GetStyleClassString("ExpansionColumn");
-			footerAreaClass = grid.GridView.RunBot.StyleBot.GetStyleClassString(3);
-			footerCaptionClass = grid.GridView.RunBot.StyleBot.GetStyleClassString(4);
+			footerAreaClass = grid.GridView.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.Footer);
+			footerCaptionClass = grid.GridView.RunBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.FooterCaption);
 			headerRowSelectorStyle = grid.GridView.RunBot.StyleBot.GetStyleClassString("HeaderRowSelector");
 			if (grid.GridView.HasGroupedRows)
 			{
@@ -1178,8 +1178,8 @@ namespace Infragistics.Web.UI.GridControls
 			{
 				sortMergeClass = "";
 			}
-			groupMergeClass = grid.RunBot.StyleBot.GetStyleClassString(22) + " " +
-							  grid.RunBot.StyleBot.GetStyleClassString(21);
+			groupMergeClass = grid.RunBot.StyleBot.GetStyleClassString((int)WebHierarchicalDataGridRoles.MergedCellTop) + " " +
+							  grid.RunBot.StyleBot.GetStyleClassString((int)WebHierarchicalDataGridRoles.MergedCell);
 
 			// Expander images are optional. Any failure, including a null path from ResolvePath,
 			// leaves the image fields as they were, and ExportRow then omits the icon.
@@ -1511,7 +1511,7 @@ namespace Infragistics.Web.UI.GridControls
 				// Group-field header cells take an extra class from whichever RunBot owns the
 				// columns.
 				RunBot runBot = grid is WebDataGrid ? grid.RunBot : ((WebHierarchicalDataGrid)grid).GridView.RunBot;
-				sclass += " " + runBot.StyleBot.GetStyleClassString(10, string.Empty);
+				sclass += " " + runBot.StyleBot.GetStyleClassString((int)WebDataGridRoles.GroupFieldHeaderCaption, string.Empty);
 			}
 
 			CssStyle cssStyle = GetCssStyle(inlineStyles, controlStyle, headerRowClass, sclass);

@@ -170,7 +170,7 @@ namespace Infragistics.Web.UI.ListControls
 				{
 					if (string.IsNullOrEmpty(this._webDropDown.CurrentValue) && this._webDropDown.NullText != string.Empty)
 					{
-						writer.AddAttribute(System.Web.UI.HtmlTextWriterAttribute.Class, this.StyleBot.GetStyleClassString(5) + " " + this.StyleBot.GetStyleClassString(26));
+						writer.AddAttribute(System.Web.UI.HtmlTextWriterAttribute.Class, this.StyleBot.GetStyleClassString((int)DropDownRoles.ValueDisplay) + " " + this.StyleBot.GetStyleClassString((int)DropDownRoles.NullText));
 					}
 				}
 			}
@@ -292,7 +292,7 @@ namespace Infragistics.Web.UI.ListControls
 				}
 				else
 				{
-					text = text + " " + this.StyleBot.GetStyleClassString(20);
+					text = text + " " + this.StyleBot.GetStyleClassString((int)DropDownRoles.ListItemSelected);
 				}
 			}
 			bool disabled = item.Disabled;
@@ -304,7 +304,7 @@ namespace Infragistics.Web.UI.ListControls
 				}
 				else
 				{
-					text = text + " " + this.StyleBot.GetStyleClassString(21);
+					text = text + " " + this.StyleBot.GetStyleClassString((int)DropDownRoles.ListItemDisabled);
 				}
 			}
 			bool activated = item.Activated;
@@ -316,7 +316,7 @@ namespace Infragistics.Web.UI.ListControls
 				}
 				else
 				{
-					text = text + " " + this.StyleBot.GetStyleClassString(18);
+					text = text + " " + this.StyleBot.GetStyleClassString((int)DropDownRoles.ListItemActive);
 				}
 			}
 			bool Visible = item.Visible;

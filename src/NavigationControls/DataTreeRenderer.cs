@@ -253,7 +253,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		{
 			RunBot.AddXAttribute(writer, ClientAttributeMarker, DataLoadingMessageMarker);
 
-			string classname = StyleBot.GetStyleClassString(3);
+			string classname = StyleBot.GetStyleClassString((int)WebDataTreeRoles.DataLoadingContainer);
 
 			writer.AddAttribute(HtmlTextWriterAttribute.Class, classname);
 			writer.AddStyleAttribute(HtmlTextWriterStyle.Position, "absolute");
@@ -287,7 +287,7 @@ namespace Infragistics.Web.UI.NavigationControls
 			// else display DataLoadingMessage
 			else
 			{
-				string classDataLoadingMessage = StyleBot.GetStyleClassString(4);
+				string classDataLoadingMessage = StyleBot.GetStyleClassString((int)WebDataTreeRoles.DataLoadingMessage);
 				if (!string.IsNullOrEmpty(_dataTree.DataLoadingMessageCssClass))
 				{
 					classDataLoadingMessage = string.Format("{0} {1}", classDataLoadingMessage, _dataTree.DataLoadingMessageCssClass);

@@ -898,14 +898,14 @@ namespace Infragistics.Web.UI.NavigationControls
 		internal void SetupItemStyles()
 		{
             // update node settings nodes
-            InternalTree.NodeSettings.ActiveCssClass = this.StyleBot.GetStyleClassString(8);
-            InternalTree.NodeSettings.SelectedCssClass = this.StyleBot.GetStyleClassString(7);
-            InternalTree.NodeSettings.DisabledCssClass = this.StyleBot.GetStyleClassString(10);
-            InternalTree.NodeSettings.HoverCssClass = this.StyleBot.GetStyleClassString(9);
-            InternalTree.NodeSettings.CssClass = this.StyleBot.GetStyleClassString(5);
-            InternalTree.NodeSettings.GroupCssClass = this.StyleBot.GetStyleClassString(11);
-            InternalTree.NodeSettings.HolderCssClass = this.StyleBot.GetStyleClassString(16);
-            InternalTree.NodeSettings.NodeParentCssClass = this.StyleBot.GetStyleClassString(19);
+            InternalTree.NodeSettings.ActiveCssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.ItemActive);
+            InternalTree.NodeSettings.SelectedCssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.ItemSelected);
+            InternalTree.NodeSettings.DisabledCssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.ItemDisabled);
+            InternalTree.NodeSettings.HoverCssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.ItemHover);
+            InternalTree.NodeSettings.CssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.Item);
+            InternalTree.NodeSettings.GroupCssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.GroupContents);
+            InternalTree.NodeSettings.HolderCssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.Holder);
+            InternalTree.NodeSettings.NodeParentCssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.ItemParent);
             InternalTree._explorerBarCss = this.StyleBot.GetCssClassAttribute(this.CssClass, 0);
 		}
 
@@ -1025,31 +1025,31 @@ namespace Infragistics.Web.UI.NavigationControls
             {
                 // Only groups are restyled; nested items keep their classes.
                 if (node.Level < 1)
-                    node.SelectedCssClass = this.StyleBot.GetStyleClassString(2);
+                    node.SelectedCssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.GroupSelected);
             }
 
             if (string.IsNullOrEmpty(node.ActiveCssClass) || node.ActiveCssClass.Contains(ExplorerBarRoles.GroupActive.ToString()))
             {
                 if (node.Level < 1)
-                    node.ActiveCssClass = this.StyleBot.GetStyleClassString(3);
+                    node.ActiveCssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.GroupActive);
             }
 
             if (string.IsNullOrEmpty(node.HoverCssClass) || node.HoverCssClass.Contains(ExplorerBarRoles.GroupHover.ToString()))
             {
                 if (node.Level < 1)
-                    node.HoverCssClass = this.StyleBot.GetStyleClassString(4);
+                    node.HoverCssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.GroupHover);
             }
 
             if (string.IsNullOrEmpty(node.CssClass) || node.CssClass.Contains(ExplorerBarRoles.Group.ToString()))
             {
                 if (node.Level < 1)
-                    node.CssClass = this.StyleBot.GetStyleClassString(1);
+                    node.CssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.Group);
             }
 
             if (string.IsNullOrEmpty(node.DisabledCssClass) || node.DisabledCssClass.Contains(ExplorerBarRoles.GroupDisabled.ToString()))
             {
                 if (node.Level < 1)
-                    node.DisabledCssClass = this.StyleBot.GetStyleClassString(13);
+                    node.DisabledCssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.GroupDisabled);
             }
         }
 
@@ -1076,7 +1076,7 @@ namespace Infragistics.Web.UI.NavigationControls
             hdr.Attributes["class"] = this.ResolveCssClass(node);
 
             Label innerText = new Label();
-            innerText.ControlStyle.CssClass = this.StyleBot.GetStyleClassString(12);
+            innerText.ControlStyle.CssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.GroupLabel);
 
             #region simple template binding
             // Text is filled at data binding time so the header reflects the node's values when
@@ -1124,14 +1124,14 @@ namespace Infragistics.Web.UI.NavigationControls
                     expandImage.ImageUrl = GetResolvedNormalImageUrl(this.ExpandButton);
                 }
 
-                expandImage.CssClass = this.StyleBot.GetStyleClassString(14);
+                expandImage.CssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.GroupExpanderImage);
             }
 
             hLink = new HyperLink();
             // tabindex -1 keeps the link out of tab order, leaving keyboard focus to the control
             // itself.
             hLink.Attributes.Add("tabindex", "-1");
-            hLink.CssClass = this.StyleBot.GetStyleClassString(17);
+            hLink.CssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.GroupLink);
             #region simple template binding
             hLink.DataBinding += delegate
             {
@@ -1151,7 +1151,7 @@ namespace Infragistics.Web.UI.NavigationControls
 
             if (icon != null)
             {
-				icon.CssClass = this.StyleBot.GetStyleClassString(6);
+				icon.CssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.ItemImage);
                 hLink.Controls.Add(icon);
             }
 
@@ -1201,7 +1201,7 @@ namespace Infragistics.Web.UI.NavigationControls
             }
 
             Label innerText = new Label();
-            innerText.CssClass = this.StyleBot.GetStyleClassString(15);
+            innerText.CssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.ItemLabel);
             #region simple template binding
             innerText.DataBinding += delegate
             {
@@ -1226,7 +1226,7 @@ namespace Infragistics.Web.UI.NavigationControls
 
 
             HyperLink hLink = new HyperLink();
-            hLink.CssClass = this.StyleBot.GetStyleClassString(18);
+            hLink.CssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.ItemLink);
             hLink.Attributes.Add("tabindex", "-1");
             #region simple template binding
             hLink.DataBinding += delegate
@@ -1245,7 +1245,7 @@ namespace Infragistics.Web.UI.NavigationControls
 
             if (icon != null)
             {
-				icon.CssClass = this.StyleBot.GetStyleClassString(6);
+				icon.CssClass = this.StyleBot.GetStyleClassString((int)ExplorerBarRoles.ItemImage);
                 hdr.Controls.Add(icon);
             }
             hLink.Controls.Add(innerText);
