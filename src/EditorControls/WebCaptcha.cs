@@ -76,8 +76,8 @@ namespace Infragistics.Web.UI.EditorControls
 			_textEditor.ID = this.ID + "_editor";
 			this._textEditor.Width = CaptchaImageSettings.DefaultImageWidth;
 			_textEditor.NullText = SR.GetString("LS_C_DefaultNullText");
-			// TFS25014: Added code for the _textBox object, needed both on the client and server
-			// TFS51449: The _textBox object is now created on the server only
+			// Added code for the _textBox object, needed both on the client and server
+			// The _textBox object is now created on the server only
 			_textBox = new System.Web.UI.WebControls.TextBox();
 			_textBox.Text = string.Empty;
 			_textBox.ID = this.ID + "_textbox";
@@ -296,7 +296,7 @@ namespace Infragistics.Web.UI.EditorControls
 					if (ctrl == null)
 						throw new System.Exception(SR.GetString("LD_LE_CannotFindControl"));
 
-					// TFS35953: The control should be an ITextControl.
+					// The control should be an ITextControl.
 					if (ctrl is ITextControl == false)
 						throw new System.Exception(SR.GetString("LD_LE_ControlNotITextControl"));
 
@@ -316,7 +316,7 @@ namespace Infragistics.Web.UI.EditorControls
 					if (ctrl == null)
 						throw new System.Exception(SR.GetString("LD_LE_CannotFindControl"));
 
-					// TFS35953: The control should be an ITextControl.
+					// The control should be an ITextControl.
 					if (ctrl is ITextControl == false)
 						throw new System.Exception(SR.GetString("LD_LE_ControlNotITextControl"));
 
@@ -566,11 +566,11 @@ namespace Infragistics.Web.UI.EditorControls
 
 			this.Controls.Add(this.InputValueEditor);
 
-			// TFS25014: Added invisible textbox related code for general Captcha validation.
-			// TFS51449: The _textBox object is now created on the server only
+			// Added invisible textbox related code for general Captcha validation.
+			// The _textBox object is now created on the server only
 			this.Controls.Add(this.InvisibleTextBox);
 
-			// TFS25014: Added the submit button at the server.
+			// Added the submit button at the server.
 			this.Controls.Add(this.SubmitButton);
 		}
 
@@ -583,7 +583,7 @@ namespace Infragistics.Web.UI.EditorControls
 		{
 			base.OnLoad (e);
 
-			// TFS19948: ASCX control throws an error when we try to support Captcha on ASCX page.
+			// ASCX control throws an error when we try to support Captcha on ASCX page.
 			bool isWebContorlOnASCXPage = false;
 			try
 			{
@@ -664,7 +664,7 @@ namespace Infragistics.Web.UI.EditorControls
 		/// <param name="e"></param>
 		protected override void OnPreRender(EventArgs e)
 		{
-			// TFS19948: ASCX control throws an error when we try to support Captcha on ASCX page.
+			// ASCX control throws an error when we try to support Captcha on ASCX page.
 			bool isWebContorlOnASCXPage = false;
 			try
 			{
@@ -727,7 +727,7 @@ namespace Infragistics.Web.UI.EditorControls
 
 			this.InputValueEditor.Value = string.Empty; // reset this every time
 			
-			// TFS25014: Added Form Submission Timeout related code.
+			// Added Form Submission Timeout related code.
 			if (this.ProtectionMode == ProtectionMode.FormSubmissionTimeout)
 			{
 				// Create unique form submission guid.
@@ -870,7 +870,7 @@ namespace Infragistics.Web.UI.EditorControls
 			return builder.ToString();
 		}
 
-        // TFS25014: Added error message properties
+        // Added error message properties
 		/// <summary>
 		/// Gets or sets the error message that gets displayed when captcha value is not valid..
 		/// </summary>

@@ -441,7 +441,7 @@ namespace Infragistics.Web.UI.GridControls
                     this.htmlWriter.AddStyleAttribute("width", "auto");
                 }
             }
-            //BR26527 Visibility
+            // Visibility
             if (Grid.IsSetVisibleOnClient)
             {
                 this.htmlWriter.AddStyleAttribute("visibility", "hidden");
@@ -484,7 +484,6 @@ namespace Infragistics.Web.UI.GridControls
             this.htmlWriter.AddAttribute(HtmlTextWriterAttribute.Cellspacing, "0");
             this.htmlWriter.AddAttribute(HtmlTextWriterAttribute.Border, "0");
 
-            //BR33225
             if (_grid.HeightOfControl.Type.Equals(UnitType.Percentage) && !_designMode)
             {
                 this.htmlWriter.AddStyleAttribute("display", "none");
@@ -532,11 +531,10 @@ namespace Infragistics.Web.UI.GridControls
 
             this.htmlWriter.RenderBeginTag(System.Web.UI.HtmlTextWriterTag.Table);
 
-            //BR33225
             if (!this.Grid.HeightOfControl.IsEmpty && !_designMode)
             {
                 string addContentWidth = Grid.RunBot.GetXAttributeString(ClientAttributeMarker, "vsb", ClientAttributeSubMkr, "vScrWidth");
-                //BR36784. Render a <colgroup> with at least two <cols> in release mode
+                // Render a <colgroup> with at least two <cols> in release mode
                 this.o.WriteRaw(string.Format( "<colgroup><col style=\"width:100%;\"></col><col {0} style=\"width:{1};\" /></colgroup>", 
                     addContentWidth, this.Grid.GetScrollbarWidth().ToString()));
             }
@@ -654,7 +652,7 @@ namespace Infragistics.Web.UI.GridControls
                 tableStyle = string.Format(" style=\"{0}\"", tableStyle);
             }
 
-            //BR26527 Visibility
+            // Visibility
             string tableAtt;
             // The hidden variant of the client marker is used together with the visibility:hidden
             // style above.
@@ -944,7 +942,6 @@ namespace Infragistics.Web.UI.GridControls
             this.o.WriteAttributeString("mode", "SizeRow");
 
 
-            //for BR33230
             CaptionSizeCellXsl();
             this.o.WriteEndElement();
         }
@@ -1114,7 +1111,6 @@ namespace Infragistics.Web.UI.GridControls
                 tableAttr = Grid.RunBot.GetXAttributeString(ClientAttributeMarker, clientId + "Content");
             }
 
-            //BR26527: Issue with client property
             this.o.WriteRaw(string.Format("<table {0} cellpadding=\"0\" border=\"0\"{1} style=\"{2}\">", tableAttr, Grid.RunBot.UserAgent.IsIE7Compat ? " frame=\"box\" rules=\"all\"" : string.Empty, tableStyle));
 
             // xsl:attribute must come right after the raw table start tag, before any child
@@ -1407,7 +1403,7 @@ namespace Infragistics.Web.UI.GridControls
             Unit height = Grid.HeightOfControl;
             if (!height.IsEmpty && !_designMode)
             {
-                // BR32151: vertical scrollbar should never expand
+                // Vertical scrollbar should never expand
                 this.o.WriteRaw(string.Format(
                     "<td {0} style=\"display:none;vertical-align:top;\">"
                     , RunBot.GetXAttributeString(ClientAttributeMarker, "vsb")));

@@ -172,7 +172,7 @@ namespace Infragistics.Web.UI.NavigationControls
 					writer.AddStyleAttribute( HtmlTextWriterStyle.Display, "block" );
 			}
 
-			// TFS240685 - something as simple as putting a Menu into a TabPanel will cause IE7 to 
+			// Something as simple as putting a Menu into a TabPanel will cause IE7 to
 			// make the menu items wrap one at a time. It's quite a butage. Making sure the UL is 
 			// positioned relatively seems to make the problem go away.
 			if ( RunBot.UserAgent.IsIE7 && !RunBot.UserAgent.IsIE7Compat )
@@ -333,7 +333,7 @@ namespace Infragistics.Web.UI.NavigationControls
 				writer.AddAttribute( HtmlTextWriterAttribute.Title, SR.GetString( "TOP_SCROLL_BUTTON_TITLE" ) );
 			}
 
-			writer.AddStyleAttribute( HtmlTextWriterStyle.Display, "none" );        //TFS42875
+			writer.AddStyleAttribute( HtmlTextWriterStyle.Display, "none" );
 
 			this.RenderCommonScrollerSettings( writer, isHorizontal, 0 );
 		}
@@ -361,7 +361,7 @@ namespace Infragistics.Web.UI.NavigationControls
 			}
 
 			if ( !showButtons )
-				writer.AddStyleAttribute( HtmlTextWriterStyle.Display, "none" );		//TFS42875
+				writer.AddStyleAttribute( HtmlTextWriterStyle.Display, "none" );
 
 			this.RenderCommonScrollerSettings( writer, isHorizontal, 1 );
 		}
@@ -452,8 +452,8 @@ namespace Infragistics.Web.UI.NavigationControls
 
 				if ( _menu.RunBot.StyleBot.IsDesignMode )
 				{
-					writer.AddStyleAttribute( HtmlTextWriterStyle.Display, "none" );		//TFS42875
-					writer.AddStyleAttribute( HtmlTextWriterStyle.Visibility, "hidden" );		//TFS49810
+					writer.AddStyleAttribute( HtmlTextWriterStyle.Display, "none" );
+					writer.AddStyleAttribute( HtmlTextWriterStyle.Visibility, "hidden" );
 				}
 
 				writer.RenderBeginTag( "LI" );

@@ -403,7 +403,7 @@ namespace Infragistics.Web.UI.NavigationControls
 			return item;
 		}
 
-		// TFS28930 - if for any reason, the selected item is left  behind (between callbacks - e.g. a remove item callback)
+		// If for any reason, the selected item is left  behind (between callbacks - e.g. a remove item callback)
 		// clear it so its associated node doesn't think its selected
 		internal void ClearSelectedItem()
 		{
