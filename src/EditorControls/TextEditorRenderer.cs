@@ -121,7 +121,7 @@ namespace Infragistics.Web.UI.EditorControls
                 inputText = editor.ToElementValue(text);
 
                 // Reflect negative values at design time
-                if (editor._editType >= 4 && editor.Value != null && editor.Value.ToString().Length > 1 && editor.Value.ToString()[0] == '-')
+                if (editor._editType >= WebTextEditor.NumericEdit && editor.Value != null && editor.Value.ToString().Length > 1 && editor.Value.ToString()[0] == '-')
                 {
                     String negativeCss = ((WebNumericEditor)editor).NegativeCssClass;
                     if (negativeCss.Length > 0)
@@ -167,7 +167,7 @@ namespace Infragistics.Web.UI.EditorControls
                     // Don't want to use a name attribute during design-time.
                     writer.AddAttribute(HtmlTextWriterAttribute.Name, editor.ClientID);
 
-                    if (editor._editType > 1)//year, month, day, hr, min, sec, ampm
+                    if (editor._editType > WebTextEditor.MaskedEdit)//year, month, day, hr, min, sec, ampm
                         writer.AddStyleAttribute("ime-mode", "disabled");
                 }
 
@@ -291,7 +291,7 @@ namespace Infragistics.Web.UI.EditorControls
             // The variable is reused for the max length. It is emitted only for edit types 0 and
             // 1, so formatted editors do not limit by raw length.
             tabindex = _editor.MaxLength;// max length
-            if (tabindex > 0 && _editor._editType < 2)
+            if (tabindex > 0 && _editor._editType < WebTextEditor.DateTimeEdit)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Maxlength, tabindex.ToString(CultureInfo.InvariantCulture));
             }
@@ -390,7 +390,7 @@ namespace Infragistics.Web.UI.EditorControls
 
                 writer.AddAttribute(HtmlTextWriterAttribute.ReadOnly, "readonly");
 
-                if (editor._editType > 1)//year, month, day, hr, min, sec, ampm
+                if (editor._editType > WebTextEditor.MaskedEdit)//year, month, day, hr, min, sec, ampm
                     writer.AddStyleAttribute("ime-mode", "disabled");
 
                 // The marker attribute lets client script find the input among the table cells.
@@ -601,26 +601,26 @@ namespace Infragistics.Web.UI.EditorControls
             // display style of their own.
             bool _render = !multiline;
 
-            ArrayList order = new ArrayList();
-            ArrayList order1 = new ArrayList();
+            ArrayList innerStyles = new ArrayList();
+            ArrayList outerStyles = new ArrayList();
             CssStyleCollection styles = editor.Attributes.CssStyle;
 
             if (styles != null && styles.Count != 0)
             {
-                bool b1;
+                bool isOuterStyle;
                 string prop, val;
                 // Style pairs are split into two lists: layout styles (position, size, offsets,
                 // z-index, margins) go on the outer div, and the rest go on the inner element.
                 // Both keys and values are lowercased.
                 foreach (string key in styles.Keys)
                 {
-                    b1 = false;
+                    isOuterStyle = false;
                     prop = key.ToLower(CultureInfo.InvariantCulture);
                     val = styles[key].ToLower(CultureInfo.InvariantCulture);
 
                     if (prop.Equals("position"))
                     {
-                        b1 = true;
+                        isOuterStyle = true;
 
                         if (val.Equals("absolute"))
                         {
@@ -629,31 +629,31 @@ namespace Infragistics.Web.UI.EditorControls
                         }
                     }
                     else if (prop.Equals("width"))
-                        b1 = hasWidth = true;
+                        isOuterStyle = hasWidth = true;
                     else if (prop.Equals("height"))
-                        b1 = hasHeight = true;
+                        isOuterStyle = hasHeight = true;
                     else if (prop.Equals("display"))
                         _render = false;
 
 
-                    if (!b1)
+                    if (!isOuterStyle)
                     {
                         if (prop.Equals("left") || prop.Equals("right") || prop.Equals("top") || prop.Equals("bottom") ||
                             prop.Equals("height") || prop.Equals("z-index") || prop.IndexOf("margin") >= 0)
                         {
-                            b1 = true;
+                            isOuterStyle = true;
                         }
                     }
 
-                    if (b1)
+                    if (isOuterStyle)
                     {
-                        order1.Add(prop);
-                        order1.Add(val);
+                        outerStyles.Add(prop);
+                        outerStyles.Add(val);
                     }
                     else
                     {
-                        order.Add(prop);
-                        order.Add(val);
+                        innerStyles.Add(prop);
+                        innerStyles.Add(val);
                     }
                 }
             }
@@ -672,9 +672,9 @@ namespace Infragistics.Web.UI.EditorControls
                 writer.AddStyleAttribute("display", "inline-block");
             }
 
-            for (int i = 0; i + 1 < order1.Count; i += 2)
+            for (int i = 0; i + 1 < outerStyles.Count; i += 2)
             {
-                writer.AddStyleAttribute((string)order1[i], (string)order1[i + 1]);
+                writer.AddStyleAttribute((string)outerStyles[i], (string)outerStyles[i + 1]);
             }
 
             if (!hasWidth)
@@ -699,9 +699,9 @@ namespace Infragistics.Web.UI.EditorControls
 
             writer.RenderBeginTag(HtmlTextWriterTag.Div);
 
-            for (int i = 0; i + 1 < order.Count; i += 2)
+            for (int i = 0; i + 1 < innerStyles.Count; i += 2)
             {
-                writer.AddStyleAttribute((string)order[i], (string)order[i + 1]);
+                writer.AddStyleAttribute((string)innerStyles[i], (string)innerStyles[i + 1]);
             }
 
             // The inner element fills the wrapper; height is filled only when the wrapper got one.
@@ -795,7 +795,7 @@ namespace Infragistics.Web.UI.EditorControls
             else if (type == 1)
                 alt = "LS_TextEditor_LowerSpinButton_AltText";
             else
-                alt = _editor._editType == 3 ? "LS_DatePicker_CustomButton_AltText" : "LS_TextEditor_CustomButton_AltText";
+                alt = _editor._editType == WebTextEditor.DatePickerEdit ? "LS_DatePicker_CustomButton_AltText" : "LS_TextEditor_CustomButton_AltText";
 
             alt = SR.GetString(alt);
 
@@ -807,7 +807,7 @@ namespace Infragistics.Web.UI.EditorControls
                 else if (type == 1)
                     alt = "Decrement";
                 else
-                    alt = _editor._editType == 3 ? "Drop Down" : "Custom";
+                    alt = _editor._editType == WebTextEditor.DatePickerEdit ? "Drop Down" : "Custom";
             }
 
             return alt;
