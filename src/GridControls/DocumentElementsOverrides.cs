@@ -101,10 +101,6 @@ namespace Infragistics.Web.UI.GridControls
 		/// </summary>
 		private object exportValue;
 		/// <summary>
-		/// Stays null until ExportValue is assigned a different reference.
-		/// </summary>
-		private object oldExportValue;
-		/// <summary>
 		/// Set once ExportValue is assigned a different reference; HasExportValueChanged reads
 		/// only this field.
 		/// </summary>
@@ -166,9 +162,6 @@ namespace Infragistics.Web.UI.GridControls
                 // previous value untouched.
                 if (this.exportValue != value)
                 {
-                    // Keeps only the value replaced by the most recent change; after two sets,
-                    // e.g. 5 then 7 then 9, this holds 7, not the value the exporter supplied.
-                    this.oldExportValue = this.exportValue;
 				    this.exportValue = value;
 				    this.exportValueChanged = true;
                 }

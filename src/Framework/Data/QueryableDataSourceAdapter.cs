@@ -56,7 +56,7 @@ namespace Infragistics.Web.UI.Framework.Data
             // Paging is applied only when a positive page size is given and the record collection
             // does not page the rows itself; otherwise every row is returned.
             CreateRecords(arguments);
-            if (arguments.MaximumRows > 0 && arguments.StartRowIndex >= 0 && !(this.Records is SortableRecordsCollection) && !(this.Records is FilterableRecordsCollection))
+            if (arguments.MaximumRows > 0 && arguments.StartRowIndex >= 0 && !(this.Records is FilterableRecordsCollection))
             {
                 // Sorting is applied before Skip and Take, so a page is cut from the sorted order.
                 q = DynamicQueryable.Skip(q, arguments.StartRowIndex);
