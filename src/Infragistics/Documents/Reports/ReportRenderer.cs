@@ -1084,9 +1084,8 @@ Infragistics.Documents.Reports.Graphics.Image expandImg, collapseImg;
 			if (record.RowIslands != null && record.Expanded)
 			{
 				IGrid containingTable = (wrapper.currentElement as ReportTable).TableElement;
-				// The span counts visible fields, the expander and the selector. The group indent
-				// and expander cells added for each island row sit before it, so with expanders on
-				// the row covers one more column than the table has.
+				// The span counts visible fields and the selector. The group indent and expander
+				// cells added for each island row sit before it, so the row is as wide as the table.
 				int columnCount = 0;
 				foreach (ControlDataField field in record.OwnerControl.Fields)
 				{
@@ -1094,10 +1093,6 @@ Infragistics.Documents.Reports.Graphics.Image expandImg, collapseImg;
 					{
 						columnCount++;
 					}
-				}
-				if (showExpanders)
-				{
-					columnCount++;
 				}
 				if (showSelector)
 				{
