@@ -77,5 +77,16 @@ namespace Fensarix.Web.Tests
 
             Assert.Contains("VALUE=42|MAX=200", html);
         }
+
+        [Fact]
+        public void PixelSnapIntervalOfAHorizontalBarIsMeasuredAlongItsWidth()
+        {
+            PageSite.Write("fx_snap.aspx", PageSite.Page(
+                null, "<ig:WebProgressBar ID=\"pb1\" runat=\"server\" Value=\"47\" Width=\"200px\" Height=\"20px\" SnapInterval=\"10px\" />"));
+            string html = PageSite.Get("fx_snap.aspx").Text;
+
+            // 10px of 200px is a 5% step, so 47% snaps to 45% and the fill is offset by the rest.
+            Assert.Contains("left:-55%", html);
+        }
     }
 }

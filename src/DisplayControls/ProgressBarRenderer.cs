@@ -297,9 +297,11 @@ namespace Infragistics.Web.UI.DisplayControls
                 }
                 else
                 {
-                    // Non-percentage intervals are read as pixels against Height, even when
-                    // horizontal. Example: 5px on a 50px bar is 10% a step.
-                    double percentPerPixel = 100.0 * snap.Value / this._progressBar.Height.Value;
+                    // Non-percentage intervals are read as pixels along the bar, Width when
+                    // horizontal and Height when vertical, 100px when unset as rendered above.
+                    // Example: 5px on a 50px bar is 10% a step.
+                    Unit length = (_progressBar.Orientation == Orientation.Horizontal) ? _progressBar.Width : _progressBar.Height;
+                    double percentPerPixel = 100.0 * snap.Value / (length.IsEmpty ? 100 : length.Value);
                     int multiplierOfPixels = (int)(percent / percentPerPixel);
                     percentSnapped = multiplierOfPixels * percentPerPixel;
                 }
