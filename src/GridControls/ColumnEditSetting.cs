@@ -120,26 +120,26 @@ namespace Infragistics.Web.UI.GridControls {
             string validatorIDContainerGridID = null;
             if (!string.IsNullOrEmpty(this.EditorID)) {
                 this.WriteClientOnlyProperty("eid", this.EditorID);
+            }
 
-                // Remember the page and the id of the grid so that a Validator in the
-                // Page.Validators collection can be found that has the right name AND is validating a control with the correct ID
-                // for the grid.
-                if (validatorID != null) {
-                    Control grid = this.OwnerCollection == null ? null : this.OwnerCollection.Grid;
+            // Remember the page and the id of the grid so that a Validator in the
+            // Page.Validators collection can be found that has the right name AND is validating a control with the correct ID
+            // for the grid.
+            if (validatorID != null) {
+                Control grid = this.OwnerCollection == null ? null : this.OwnerCollection.Grid;
 
-                    if (grid is ContainerGrid) {
-                        // Child grids resolve validators against the main grid, because a
-                        // validator's ControlToValidate names the top-level grid.
-                        grid = ((ContainerGrid)grid).MainGrid;
+                if (grid is ContainerGrid) {
+                    // Child grids resolve validators against the main grid, because a
+                    // validator's ControlToValidate names the top-level grid.
+                    grid = ((ContainerGrid)grid).MainGrid;
+                }
+
+                if (grid != null) {
+                    if (validatorIDContainerPage == null) {
+                        validatorIDContainerPage = grid.Page;
                     }
 
-                    if (grid != null) {
-                        if (validatorIDContainerPage == null) {
-                            validatorIDContainerPage = grid.Page;
-                        }
-
-                        validatorIDContainerGridID = grid.ID;
-                    }
+                    validatorIDContainerGridID = grid.ID;
                 }
             }
 
@@ -152,8 +152,7 @@ namespace Infragistics.Web.UI.GridControls {
                 if (validatorCollection != null)
                 {
                     // The validators are searched from last to first, so when several match, the
-                    // last one registered wins. The page is set only when an editor ID exists, so
-                    // without one the raw ID is sent.
+                    // last one registered wins. When none matches, the raw ID is sent.
                     for (int i = validatorCollection.Count; i-- > 0; )
                     {
                         BaseValidator validator = validatorCollection[i] as BaseValidator;
