@@ -163,6 +163,17 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
         }
 
         [Fact]
+        public void ALoopOverTheRowsInsideALoopOverTheSameRowsVisitsEachPair()
+        {
+            PageResponse r = Get("grid_nested_rows.aspx",
+                "void Page_Load(object s, EventArgs e) { G.DataSource = Items(3); G.DataBind(); int n = 0;\n" +
+                "  foreach (object a in G.Rows) { foreach (object b in G.Rows) n++; if (n > 100) break; } Note(n); }",
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' />");
+
+            Assert.Equal("9;", LogOf(r));
+        }
+
+        [Fact]
         public void SortingOrdersTheRowsByTheColumnSetInCodeOrPostedAndFiresColumnSorted()
         {
             PageResponse first = Get("grid_sort.aspx",

@@ -473,10 +473,9 @@ namespace Infragistics.Web.UI.GridControls
         /// <returns></returns>
         public IEnumerator GetEnumerator()
         {
-            // One enumerator is shared per collection and reset by each call, so nested or
-            // parallel loops over the same collection interfere with each other.
-            if (gridRowsEnumerator == null)
-                gridRowsEnumerator = new GridRowsEnumerator(this);
+            // Each call makes a new enumerator, so nested loops over the same collection do not
+            // interfere with each other.
+            gridRowsEnumerator = new GridRowsEnumerator(this);
 
             gridRowsEnumerator.Reset();
 
