@@ -163,6 +163,17 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
         }
 
         [Fact]
+        public void ALoopOverTheRowsInsideALoopOverTheSameRowsVisitsEachPair()
+        {
+            PageResponse r = Get("grid_nested_rows.aspx",
+                "void Page_Load(object s, EventArgs e) { G.DataSource = Items(3); G.DataBind(); int n = 0;\n" +
+                "  foreach (object a in G.Rows) { foreach (object b in G.Rows) n++; if (n > 100) break; } Note(n); }",
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' DataKeyFields='Id' />");
+
+            Assert.Equal("9;", LogOf(r));
+        }
+
+        [Fact]
         public void SortingOrdersTheRowsByTheColumnSetInCodeOrPostedAndFiresColumnSorted()
         {
             PageResponse first = Get("grid_sort.aspx",
@@ -305,6 +316,21 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
             Assert.Contains("$create(Infragistics.Web.UI.WebNumericEditor, {\"id\":\"G_ctl01\"", html);
             Assert.Contains("'Name':[[],{\"c\":{\"eid\":\"TextProv\"", html);
             Assert.Contains("'Price':[[],{\"c\":{\"eid\":\"NumProv\"", html);
+        }
+
+        [Fact]
+        public void AColumnValidatorWithoutAnEditorIsSentByItsClientIdInsideANamingContainer()
+        {
+            PageSite.Write("grid_validator.ascx", "<%@ Control Language=\"C#\" %>\n" +
+                "<ig:WebDataGrid ID='G' runat='server' Height='300px' AutoGenerateColumns='false'><Columns><ig:BoundDataField DataFieldName='Name' Key='Name' /></Columns>" +
+                "<Behaviors><ig:EditingCore><Behaviors><ig:CellEditing><ColumnSettings><ig:EditingColumnSetting ColumnKey='Name' ValidatorID='V' /></ColumnSettings>" +
+                "</ig:CellEditing></Behaviors></ig:EditingCore></Behaviors></ig:WebDataGrid>\n" +
+                "<asp:RequiredFieldValidator ID='V' runat='server' ControlToValidate='G' />");
+            PageSite.Write("grid_validator.aspx", "<%@ Register TagPrefix=\"uc\" TagName=\"Box\" Src=\"grid_validator.ascx\" %>\n" +
+                PageSite.Page(null, "<uc:Box ID='uc' runat='server' />"));
+            string html = PageSite.GetOk("grid_validator.aspx").Text;
+
+            Assert.Contains("'Name':[[],{\"c\":{\"vid\":\"uc_V\"", html);
         }
 
         [Fact]
