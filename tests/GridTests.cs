@@ -325,7 +325,7 @@ static string Join(System.Collections.IEnumerable items, Func<object, object> te
                 "<ig:WebDataGrid ID='G' runat='server' Height='300px' AutoGenerateColumns='false'><Columns><ig:BoundDataField DataFieldName='Name' Key='Name' /></Columns>" +
                 "<Behaviors><ig:EditingCore><Behaviors><ig:CellEditing><ColumnSettings><ig:EditingColumnSetting ColumnKey='Name' ValidatorID='V' /></ColumnSettings>" +
                 "</ig:CellEditing></Behaviors></ig:EditingCore></Behaviors></ig:WebDataGrid>\n" +
-                "<asp:RequiredFieldValidator ID='V' runat='server' ControlToValidate='G' />");
+                "<asp:RequiredFieldValidator ID='V' runat='server' ControlToValidate='G' /><asp:RequiredFieldValidator runat='server' ControlToValidate='G' />");
             PageSite.Write("grid_validator.aspx", "<%@ Register TagPrefix=\"uc\" TagName=\"Box\" Src=\"grid_validator.ascx\" %>\n" +
                 PageSite.Page(null, "<uc:Box ID='uc' runat='server' />"));
             string html = PageSite.GetOk("grid_validator.aspx").Text;

@@ -157,7 +157,7 @@ namespace Infragistics.Web.UI.GridControls {
                     {
                         BaseValidator validator = validatorCollection[i] as BaseValidator;
 
-                        if (validator != null && validator.ID.Equals(validatorID))
+                        if (validator != null && validatorID.Equals(validator.ID))
                         {
                             // When the grid ID is unknown, any validator with the matching ID is
                             // accepted. Otherwise ControlToValidate must equal the grid's ID, and
