@@ -635,6 +635,22 @@ namespace Fensarix.Web.Tests
             Assert.Equal("tree A[A1,A2],N[Kid],B[B1],C;", PageSite.LogOf(Post("nav_tree_insert.aspx", page, new Dictionary<string, string>())));
         }
 
+        [Fact]
+        public void PopulateCallbackWithADirtyClientStateKeepsTheOtherExpandedNodesInControlState()
+        {
+            Write("nav_tree_dirty.aspx", TreeHandlers, string.Format(Tree, "EnableViewState=\"false\""));
+            PageResponse expanded = Post("nav_tree_dirty.aspx", Get("nav_tree_dirty.aspx"), Field("tree_clientState", Changes("[\"0\",9,true]")));
+            PageResponse r = Post("nav_tree_dirty.aspx", expanded, new Dictionary<string, string>
+            {
+                // the tree's property 24 marks the client state dirty
+                { "tree_clientState", "[[[[149" + string.Concat(Enumerable.Repeat(",null", 23)) + ",true]],null,null],[{},null]]" },
+                { "__IGCallback_tree", "{\"id\":\"tree\",\"context\":{\"type\":\"populate\",\"parent\":\"2\",\"dataPath\":\"\",\"displayChain\":\"\"}}" },
+            });
+            string viewState = (string)new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(r.Text)["viewState"];
+
+            Assert.Equal("tree A+[A1,A2],B[B1],C+;", PageSite.LogOf(Post("nav_tree_dirty.aspx", expanded, Field("__VIEWSTATE", viewState))));
+        }
+
         #endregion
     }
 }

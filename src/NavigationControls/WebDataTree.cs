@@ -1871,12 +1871,12 @@ namespace Infragistics.Web.UI.NavigationControls
         /// </summary>
         protected override void LoadControlState(object savedState)
         {
+            this._controlState = savedState;
+
             // When the client state is dirty, the state posted from the client wins and the stored
-            // expanded paths are not applied over it.
+            // expanded paths are kept for SaveControlState but not applied over it.
             if (this.IsClientStateDirty)
                 return;
-
-            this._controlState = savedState;
 
             this.ApplyControlState();
         }
