@@ -189,6 +189,36 @@ protected void Page_PreRenderComplete(object s, EventArgs e) {
         }
 
         [Fact]
+        public void PathOfARecordGivesTheChildrenOfEachRelationByItsOwnKeysWhenAnEarlierChildViewHasNoData()
+        {
+            // Cats has two relations: by Name to Tags, whose select is cancelled (no data), then by Id to
+            // Prods. The path of a root ("Cats/Fruit~/~1") is selected again, as load on demand does.
+            Write("data_path.aspx", @"
+protected void NoTags(object s, SqlDataSourceSelectingEventArgs e) { e.Cancel = true; }
+protected void Page_Init(object s, EventArgs e) {
+  whds.DataViews.FindByID(""Cats"").DataSource = CatsTable();
+  whds.DataViews.FindByID(""Prods"").DataSource = ProdsTable();
+}
+protected void Page_PreRenderComplete(object s, EventArgs e) {
+  IHierarchicalEnumerable roots = ((IHierarchicalDataSource)whds).GetHierarchicalView("""").Select();
+  List<string> paths = new List<string>(); foreach (object o in roots) paths.Add(roots.GetHierarchyData(o).Path);
+  foreach (string path in paths) {
+    List<string> c = new List<string>();
+    foreach (object k in ((IHierarchicalDataSource)whds).GetHierarchicalView(path).Select()) c.Add(DataBinder.Eval(k, ""Name"") + """");
+    Note(path + ""["" + string.Join("","", c.ToArray()) + ""]"");
+  }
+}",
+                "<asp:SqlDataSource ID=\"tags\" runat=\"server\" ProviderName=\"Mono.Data.Sqlite\" SelectCommand=\"SELECT 1\" OnSelecting=\"NoTags\" />\n" +
+                "<ig:WebHierarchicalDataSource ID=\"whds\" runat=\"server\">\n" +
+                "<DataViews><ig:DataView ID=\"Cats\" /><ig:DataView ID=\"Tags\" DataSourceID=\"tags\" /><ig:DataView ID=\"Prods\" /></DataViews>\n" +
+                "<DataRelations><ig:DataRelation ParentDataViewID=\"Cats\" ParentColumns=\"Name\" ChildDataViewID=\"Tags\" ChildColumns=\"Name\" />\n" +
+                "<ig:DataRelation ParentDataViewID=\"Cats\" ParentColumns=\"Id\" ChildDataViewID=\"Prods\" ChildColumns=\"CatId\" /></DataRelations>\n" +
+                "</ig:WebHierarchicalDataSource>");
+
+            Assert.Equal("Cats/Fruit~/~1[Apple,Pear];Cats/Veg~/~2[Leek];", PageSite.LogOf(PageSite.GetOk("data_path.aspx")));
+        }
+
+        [Fact]
         public void RelationNamingAColumnThatTheDataLacksFailsWithItsOwnError()
         {
             Write("data_badrel.aspx", @"

@@ -216,9 +216,9 @@ namespace Infragistics.Web.UI.DataSourceControls
                 }
                 _relations = _ownerDataSource.DataRelations.FindByParentDataViewID(_viewId);
             }
-            // From here lastIndex counts relations that have cached child records, pairing each
-            // such relation, in order, with the path entry at the same position. The first
-            // relation uses the values parsed above.
+            // From here lastIndex counts relations, pairing each relation, in order, with the path
+            // entry at the same position, whether or not its child view has cached records. The
+            // first relation uses the values parsed above.
             lastIndex = 0;
             foreach (DataRelation rel in _relations)
 			{
@@ -269,8 +269,8 @@ namespace Infragistics.Web.UI.DataSourceControls
                             }
                         }
                     }
-                    lastIndex++;
 				}
+                lastIndex++;
 			}
             return enumerable;
 		}
