@@ -135,6 +135,33 @@ protected void Page_PreRender(object s, EventArgs e) { Note(g.GetDataView().Data
             }
         }
 
+        [Fact]
+        public void GridOverADataSourceControlWithAnUnboundFieldTakesTheNewSortPostedOnALaterBind()
+        {
+            // The unbound field makes sorting need the sortable collection; the source is a data source
+            // control, so its records come through the base data source control adapter. The page binds in
+            // Page_Load, and the posted sort binds the grid again with the same adapter.
+            Write("data_sort_again.aspx", @"
+protected void Page_Init(object s, EventArgs e) { whds.DataViews.FindByID(""Persons"").DataSource = People(); }
+protected void Page_Load(object s, EventArgs e) {
+  if (!IsPostBack) g.Behaviors.Sorting.SortedColumns.Add(""Name"", Infragistics.Web.UI.SortDirection.Descending);
+  g.DataBind();
+}
+protected void Page_PreRenderComplete(object s, EventArgs e) { Note(g.GetDataView().DataAdapter.GetType().Name); }",
+                "<ig:WebHierarchicalDataSource ID=\"whds\" runat=\"server\"><DataViews><ig:DataView ID=\"Persons\" /></DataViews></ig:WebHierarchicalDataSource>\n" +
+                "<ig:WebDataGrid ID=\"g\" runat=\"server\" DataSourceID=\"whds\" DataMember=\"Persons\" DataKeyFields=\"Id\" AutoGenerateColumns=\"false\"><Columns>" +
+                "<ig:BoundDataField DataFieldName=\"Id\" Key=\"Id\" /><ig:BoundDataField DataFieldName=\"Name\" Key=\"Name\" /><ig:UnboundField Key=\"Extra\" />" +
+                "</Columns><Behaviors><ig:Sorting /></Behaviors></ig:WebDataGrid>");
+            PageResponse first = PageSite.GetOk("data_sort_again.aspx");
+            Assert.Equal("DataSourceControlAdapter;", PageSite.LogOf(first));
+            Assert.Matches(">Bob<[\\s\\S]*>Ann<", first.Text);
+
+            PageResponse r = PageSite.PostOk("data_sort_again.aspx", first, new Dictionary<string, string> { { "g_clientState",
+                "[[null,null,null],[{},[{}]],[{\"ownerName\":\"Sorting\",\"type\":\"Sort\",\"id\":null," +
+                "\"value\":[{\"id\":{\"key\":[\"Name\"],\"index\":1},\"sortDirection\":1}],\"tag\":{\"key\":[\"Name\"],\"index\":1}}]]" } });
+            Assert.Matches(">Ann<[\\s\\S]*>Bob<", r.Text);
+        }
+
         // Rules and error paths
 
         [Fact]

@@ -244,23 +244,20 @@ namespace Infragistics.Web.UI.Framework.Data
         {
             if (!this.CustomBinding && this.RequireSortableCollection)
             {
-                // The records collection is created only when none exists. An existing collection
-                // of any type is kept, and the method returns without further checks.
-                if (this.Records == null)
+                // A sortable collection is created when none exists; an existing one is kept and
+                // takes the requested sort expression.
+                if (!(this.Records is SortableRecordsCollection))
                 {
-                    if (!(this.Records is SortableRecordsCollection))
-                    {
-                        this.SetRecords(new SortableRecordsCollection(this, arguments.SortExpression));
-                        return;
-                    }
-
-                    if (((SortableRecordsCollection)this.Records).SortExpression != arguments.SortExpression)
-                    {
-                        ((SortableRecordsCollection)this.Records).SortExpression = arguments.SortExpression;
-                    }
-
+                    this.SetRecords(new SortableRecordsCollection(this, arguments.SortExpression));
                     return;
                 }
+
+                if (((SortableRecordsCollection)this.Records).SortExpression != arguments.SortExpression)
+                {
+                    ((SortableRecordsCollection)this.Records).SortExpression = arguments.SortExpression;
+                }
+
+                return;
             }
 
             // The DataView row filter handles filtering itself, so a filterable collection is
