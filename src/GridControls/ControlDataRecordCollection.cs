@@ -46,7 +46,6 @@ namespace Infragistics.Web.UI.GridControls
         /// stealth mode is on.
         /// </summary>
         private ControlDataRecord _tempRec;
-        private GridRowsEnumerator gridRowsEnumerator;
         private IXPathDataNavigable _xml;
 
         #endregion Member variables
@@ -475,11 +474,7 @@ namespace Infragistics.Web.UI.GridControls
         {
             // Each call makes a new enumerator, so nested loops over the same collection do not
             // interfere with each other.
-            gridRowsEnumerator = new GridRowsEnumerator(this);
-
-            gridRowsEnumerator.Reset();
-
-            return gridRowsEnumerator;
+            return new GridRowsEnumerator(this);
         }
 
         #endregion
