@@ -159,6 +159,12 @@ namespace Fensarix.Web.Tests
                 List<Word> words = pdf.GetPage(1).GetWords().ToList();
                 Assert.Equal(words.First(w => w.Text == "Customer").BoundingBox.Left, words.First(w => w.Text == "Cust").BoundingBox.Left, 0);
                 Assert.Contains(words, w => w.Text == "2.2");
+                // The columns share the width evenly, so a table ends one column past its last caption:
+                // the child table, in its island row, ends with the parent's last column.
+                List<Word> orderIds = words.Where(w => w.Text == "OrderId").ToList();
+                double parentEnd = 2 * words.First(w => w.Text == "Customer").BoundingBox.Left - orderIds[0].BoundingBox.Left;
+                double childEnd = 2 * words.First(w => w.Text == "Product").BoundingBox.Left - orderIds[1].BoundingBox.Left;
+                Assert.Equal(parentEnd, childEnd, 0);
             }
         }
 
@@ -323,23 +329,6 @@ namespace Fensarix.Web.Tests
 
             using (PdfDocument pdf = PdfDocument.Open(r.Body))
                 Assert.Equal((1.0, 0.0, 0.0), pdf.GetPage(1).GetWords().First(w => w.Text == "Item").Letters[0].Color.ToRGBValues());
-        }
-
-        [Fact]
-        public void HierarchicalPdfChildTableEndsWithTheParentsLastColumn()
-        {
-            PageResponse r = Export("export_hierspan.aspx", "", Orders,
-                OrdersGrid + "<ig:WebDocumentExporter ID=\"X\" runat=\"server\" EnableStylesExport=\"false\" DataExportMode=\"AllDataInDataSource\" />");
-
-            using (PdfDocument pdf = PdfDocument.Open(r.Body))
-            {
-                // The columns share the width evenly, so a table ends one column past its last caption.
-                List<Word> words = pdf.GetPage(1).GetWords().ToList();
-                List<Word> orderIds = words.Where(w => w.Text == "OrderId").ToList();
-                double parentEnd = 2 * words.First(w => w.Text == "Customer").BoundingBox.Left - orderIds[0].BoundingBox.Left;
-                double childEnd = 2 * words.First(w => w.Text == "Product").BoundingBox.Left - orderIds[1].BoundingBox.Left;
-                Assert.Equal(parentEnd, childEnd, 0);
-            }
         }
     }
 }
